@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class BuZuChongZhi : MonoBehaviour {
+
+	void Start () {
+		
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class GUILevel : MonoBehaviour {
+	
+	public enum SelectGUILevel{
+		First,
+		Second,
+		Three,
+	}
+	public SelectGUILevel level;
+}

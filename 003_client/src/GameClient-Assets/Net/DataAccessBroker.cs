@@ -1,0 +1,10 @@
+using game.log;
+
+namespace com.game.net
+{
+    class DataAccessBroker
+    {
+
+
+    }
+}

@@ -1,0 +1,9 @@
+public class SuiPianItem
+{
+    public int SuiPianType;
+    public int SuiPianId;
+    public long removeTime;
+    public int enableCreateNumber;
+    public int HeChengNeedNumber;
+    public int[] SuiPianNumber;
+}

@@ -1,0 +1,8 @@
+public class SoundData
+{
+	public string showID;
+	public int sex;
+	public string attackSound;
+	public string hitSound;
+
+}

@@ -1,0 +1,6 @@
+public class RoleRecommendationData
+{
+	public int id;
+    public int[] roleIds;
+
+}

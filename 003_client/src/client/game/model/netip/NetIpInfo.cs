@@ -1,0 +1,9 @@
+namespace game.model.netip
+{
+    public class NetIpInfo
+    {
+        public NetIpInfo()
+        {
+        }
+    }
+}

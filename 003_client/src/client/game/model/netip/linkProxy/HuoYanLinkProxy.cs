@@ -1,0 +1,9 @@
+namespace game.model.netip.linkProxy
+{
+    public class HuoYanLinkProxy : BaseLinkProxy
+    {
+        public HuoYanLinkProxy()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace game.model.netip.linkProxy
+{
+    public class L56LinkProxy : BaseLinkProxy
+    {
+        public L56LinkProxy()
+        {
+        }
+    }
+}

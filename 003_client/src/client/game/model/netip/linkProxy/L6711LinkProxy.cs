@@ -1,0 +1,9 @@
+namespace game.model.netip.linkProxy
+{
+    public class L6711LinkProxy : BaseLinkProxy
+    {
+        public L6711LinkProxy()
+        {
+        }
+    }
+}

@@ -1,0 +1,7 @@
+public enum QyGiftType
+{
+    Open = 0,//打开界面
+    GetAward = 1,//获得奖励
+    Refresh = 2, //刷新
+    GetPaiHangBang = 3,//请求排行榜面板
+}

@@ -1,0 +1,6 @@
+public enum QyLevelUpType
+{
+    Open=0,
+    Get=1,
+    Brocast=2,
+}

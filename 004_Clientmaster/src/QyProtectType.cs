@@ -1,0 +1,7 @@
+public enum QyProtectType
+{
+    Open = 0,
+    Refresh = 1,
+    QuGan = 2,
+    GetAward = 3,
+}

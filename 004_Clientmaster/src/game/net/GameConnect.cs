@@ -1,0 +1,21 @@
+using com.game.net;
+using System.Net.Sockets;
+namespace game.net
+{
+	public class GameConnect:Socket,IConnect
+	{
+		public GameConnect():base(new SocketInformation()){}
+		#region IConnect 成员
+
+		public void send(IByteBuffer data)
+		{
+		}
+		public void addListener(IConnectListener connectListener)
+		{
+		}
+		public void removeListener(IConnectListener connectListener)
+		{
+		}
+		#endregion
+	}
+}

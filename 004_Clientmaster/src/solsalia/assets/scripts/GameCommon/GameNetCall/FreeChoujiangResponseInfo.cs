@@ -1,0 +1,6 @@
+public class FreeChoujiangResponseInfo
+{
+    public bool isSuccess;
+    public int CurrentFreeTime = -1;
+    public int PositionID = -1;
+}

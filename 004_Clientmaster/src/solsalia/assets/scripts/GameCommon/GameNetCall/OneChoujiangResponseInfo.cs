@@ -1,0 +1,5 @@
+public class OneChoujiangResponseInfo
+{
+    public bool isSuccess;
+    public int PositionID = -1;
+}

@@ -1,0 +1,7 @@
+using System.Collections.Generic;
+
+public class TenChoujiangResponseInfo
+{
+    public bool isSuccess;
+    public List<int> PositonIDs = new List<int>();
+}

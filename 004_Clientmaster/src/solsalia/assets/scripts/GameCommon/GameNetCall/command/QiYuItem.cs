@@ -1,0 +1,7 @@
+public class QiYuItem
+{
+    public string id;
+    public int time;
+    public bool hasActive;
+    public int weight;
+}
