@@ -4,7 +4,6 @@ using System.Xml.Schema;
 using System.Collections.Generic;
 
 using PureMVC.Interfaces;
-using PureMVC.Observer;
 using PureMVC.Patterns;
 
 using game.facade;

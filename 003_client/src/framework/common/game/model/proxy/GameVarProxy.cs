@@ -2,7 +2,6 @@ using UnityEngine;
 
 using PureMVC.Patterns;
 using PureMVC.Interfaces;
-using PureMVC.Core;
 
 using game.facade;
 
