@@ -1,0 +1,111 @@
+// Stand-in for Unity's static services (Time, Debug, Resources, PlayerPrefs, Screen, Application, Input and others), written for this project.
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace UnityEngine
+{
+	public static class Time
+	{
+		public static float time { get { return (float)Frame.now; } }
+		public static float deltaTime { get { return Frame.Step; } }
+		// The frame clock as well, so that tests can fast-forward.
+		public static float realtimeSinceStartup { get { return (float)Frame.now; } }
+		public static int frameCount { get { return Frame.Count; } }
+	}
+
+	public static class Debug
+	{
+		public static void Log(object message) { Console.WriteLine(message); }
+		public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
+		public static void LogError(object message) { Console.WriteLine("Error: " + message); }
+		public static void LogException(Exception e) { Console.WriteLine("Exception: " + e); }
+		public static void Break() { }
+	}
+
+	public static class Resources
+	{
+		internal static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
+
+		// A text asset from a Resources folder when its file exists, else a blank placeholder prefab named after the path's last part.
+		public static Object Load(string path)
+		{
+			if (loaded.TryGetValue(path, out Object o) && o != null) return o;
+			string name = path.Substring(path.LastIndexOf('/') + 1);
+			string file = FindFile(path);
+			if (file != null) o = new TextAsset(File.ReadAllBytes(file)) { name = name };
+			else {
+				GameObject go = new GameObject(name, true);
+				go.placeholder = true;
+				o = go;
+			}
+			loaded[path] = o;
+			return o;
+		}
+
+		static string FindFile(string path)
+		{
+			List<string> roots = new List<string> { Path.Combine(AppContext.BaseDirectory, "Resources") };
+			for (DirectoryInfo d = new DirectoryInfo(AppContext.BaseDirectory); d != null; d = d.Parent)
+				if (Directory.Exists(Path.Combine(d.FullName, "005_Game", "Resources"))) { roots.Add(Path.Combine(d.FullName, "005_Game", "Resources")); break; }
+			foreach (string root in roots)
+				foreach (string ext in new[] { ".txt", ".xml", ".bytes", "" }) {
+					string f = Path.Combine(root, path + ext);
+					if (File.Exists(f)) return f;
+				}
+			return null;
+		}
+
+		public static void UnloadUnusedAssets() { }
+	}
+
+	// Kept in memory for the run.
+	public static class PlayerPrefs
+	{
+		static readonly Dictionary<string, object> values = new Dictionary<string, object>();
+		public static void SetInt(string key, int value) { values[key] = value; }
+		public static int GetInt(string key) { return values.TryGetValue(key, out object v) && v is int i ? i : 0; }
+		public static void SetString(string key, string value) { values[key] = value; }
+		public static string GetString(string key) { return values.TryGetValue(key, out object v) && v is string s ? s : ""; }
+		public static bool HasKey(string key) { return values.ContainsKey(key); }
+	}
+
+	public static class Screen
+	{
+		public static int width = 960;
+		public static int height = 640;
+	}
+
+	public static class Application
+	{
+		public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
+		// Set by Quit; the host stops its frame loop when it sees it.
+		public static bool QuitRequested;
+		public static void Quit() { QuitRequested = true; }
+	}
+
+	public static class Input
+	{
+		public static bool GetKeyDown(KeyCode key) { return false; }
+	}
+
+	public struct LayerMask
+	{
+		public static int NameToLayer(string layerName) { return layerName == "Default" ? 0 : layerName == "UI" ? 5 : 8; }
+	}
+
+	public static class Random
+	{
+		static readonly System.Random random = new System.Random();
+		public static int Range(int min, int max) { return max <= min ? min : random.Next(min, max); }
+		public static float Range(float min, float max) { return min + (float)random.NextDouble() * (max - min); }
+	}
+
+	public static class Handheld
+	{
+		public static void PlayFullScreenMovie(string path, Color bgColor, FullScreenMovieControlMode controlMode, FullScreenMovieScalingMode scalingMode)
+		{
+			Debug.Log("(movie " + path + " not played)");
+		}
+	}
+}
