@@ -27,13 +27,16 @@ namespace UnityEngine
 	{
 		internal static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
 
-		// A text asset from a Resources folder when its file exists, else a blank placeholder prefab named after the path's last part.
+		// A text asset from a Resources folder when its file exists; else, the art being missing, a blank texture or shader
+		// (by the folders the game keeps them in) or a blank placeholder prefab, named after the path's last part.
 		public static Object Load(string path)
 		{
 			if (loaded.TryGetValue(path, out Object o) && o != null) return o;
 			string name = path.Substring(path.LastIndexOf('/') + 1);
 			string file = FindFile(path);
 			if (file != null) o = new TextAsset(File.ReadAllBytes(file)) { name = name };
+			else if (path.StartsWith("shader/")) o = new Shader { name = name };
+			else if (IsTexture(path)) o = new Texture2D { name = name };
 			else {
 				GameObject go = new GameObject(name, true);
 				go.placeholder = true;
@@ -41,6 +44,13 @@ namespace UnityEngine
 			}
 			loaded[path] = o;
 			return o;
+		}
+
+		static bool IsTexture(string path)
+		{
+			foreach (string dir in new[] { "Icons/", "Qkungfu/Textures", "UI/texture/", "Juqing/JuQingRenWuPiture/", "roleShow/" })
+				if (path.StartsWith(dir)) return true;
+			return path.StartsWith("role/") && !path.EndsWith("_model");
 		}
 
 		static string FindFile(string path)
