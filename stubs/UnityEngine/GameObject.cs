@@ -158,7 +158,6 @@ namespace UnityEngine
 		internal override void DestroyNow()
 		{
 			if (destroyed) return;
-			if (activeInHierarchy) Frame.Deactivate(tf);
 			foreach (Transform child in tf.children.ToArray()) child.gameObject.DestroyNow();
 			foreach (Component c in components.ToArray()) if (!(c is Transform)) c.DestroyNow();
 			if (tf.parentField != null) tf.parentField.children.Remove(tf);
