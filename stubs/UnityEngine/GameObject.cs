@@ -30,7 +30,7 @@ namespace UnityEngine
 			if (!asset) Frame.scene.Add(this);
 		}
 
-		public Transform transform { get { return tf; } set { } }
+		public Transform transform { get { return tf; } }
 		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return activeSelfField; } }
 		public bool activeInHierarchy { get { return !asset && activeSelfField && (tf.parentField == null || tf.parentField.gameObject.activeInHierarchy); } }

@@ -11,7 +11,6 @@ namespace UnityEngine
 		public static float deltaTime { get { return Frame.Step; } }
 		// The frame clock as well, so that tests can fast-forward.
 		public static float realtimeSinceStartup { get { return (float)Frame.now; } }
-		public static int frameCount { get { return Frame.Count; } }
 	}
 
 	public static class Debug
@@ -72,12 +71,9 @@ namespace UnityEngine
 	// Kept in memory for the run.
 	public static class PlayerPrefs
 	{
-		static readonly Dictionary<string, object> values = new Dictionary<string, object>();
+		static readonly Dictionary<string, int> values = new Dictionary<string, int>();
 		public static void SetInt(string key, int value) { values[key] = value; }
-		public static int GetInt(string key) { return values.TryGetValue(key, out object v) && v is int i ? i : 0; }
-		public static void SetString(string key, string value) { values[key] = value; }
-		public static string GetString(string key) { return values.TryGetValue(key, out object v) && v is string s ? s : ""; }
-		public static bool HasKey(string key) { return values.ContainsKey(key); }
+		public static int GetInt(string key) { return values.TryGetValue(key, out int v) ? v : 0; }
 	}
 
 	public static class Screen
@@ -108,7 +104,6 @@ namespace UnityEngine
 	{
 		static readonly System.Random random = new System.Random();
 		public static int Range(int min, int max) { return max <= min ? min : random.Next(min, max); }
-		public static float Range(float min, float max) { return min + (float)random.NextDouble() * (max - min); }
 	}
 
 	public static class Handheld
