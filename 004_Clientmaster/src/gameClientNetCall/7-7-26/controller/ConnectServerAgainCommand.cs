@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using com.game.net;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
-using game.model.net.gamerun;
 using game.facade;
 using game.facade.data;
 using game.facade.net;
@@ -13,7 +12,6 @@ using game.model.vo.login;
 using game.util;
 using game.model.proxy;
 using game.model.net.clientconnect;
-using game.model.proxy.sysset;
 using game.model.service.codeKit;
 namespace com.game.net.game.controller.gamerun
 {

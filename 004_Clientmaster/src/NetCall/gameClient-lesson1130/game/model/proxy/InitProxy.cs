@@ -1,7 +1,6 @@
 using PureMVC.Patterns;
 using game.model.response.dc.gamerun;
 using game.model.proxy.status;
-using game.model.vo.carry.fort;
 using game.model.proxy.roles;
 using game.facade.data;
 using game.model.proxy.txts;

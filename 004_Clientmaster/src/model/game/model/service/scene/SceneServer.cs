@@ -7,13 +7,11 @@ using game.model.vo.guanQia;
 using game.model.vo.HeroPlayer;
 using game.util;
 using PureMVC.Patterns;
-using LanguageData = global::LanguageData;
 
 /// <summary>
  /// desc:主村场景
  /// </summary>
  
- using com.game.constants;
 
 
 

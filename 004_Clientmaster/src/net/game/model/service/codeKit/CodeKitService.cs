@@ -9,7 +9,6 @@ using game.facade;
 using com.game.util;
 using game.model.proxy.app;
 using game.model.proxy.roles;
-using game.model.user;
 
 namespace game.model.service.codeKit{
 

@@ -6,7 +6,6 @@ using PureMVC.Patterns;
 using PureMVC.Interfaces;
 using game.log;
 using game.util;
-using game.model.proxy.vo.app;
 using com.game.net;
 using game.model.service;
 

@@ -1,7 +1,6 @@
 using game.net;
 using PureMVC.Patterns;
 using game.util;
-using game.model.proxy.vo.app;
 using game.model.net;
 using game.log;
 using com.game.net;

@@ -1,7 +1,6 @@
 using com.game.net;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
-using game.model.net.gamerun;
 using game.facade.data;
 using game.facade.net;
 using game.controller;
@@ -11,7 +10,6 @@ using game.model.vo.login;
 using game.util;
 using game.model.proxy;
 using game.model.net.clientconnect;
-using game.model.proxy.sysset;
 
 public class ChangeConnectCommand : NetBaseCommand 
 {
