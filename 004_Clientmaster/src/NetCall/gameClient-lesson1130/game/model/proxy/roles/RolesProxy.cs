@@ -1,7 +1,6 @@
 using PureMVC.Patterns;
 using PureMVC.Interfaces;
 using game.log;
-using game.model.vo.roles;
 using game.util;
 namespace game.model.proxy.roles
 {
