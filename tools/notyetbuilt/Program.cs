@@ -19,8 +19,13 @@ foreach (var d in uErr) Console.WriteLine("UNITY " + Rel(d.Location.GetLineSpan(
 if (uErr.Count > 0) return 1;
 var allRefs = refs.ToList(); allRefs.Add(uComp.ToMetadataReference());
 var firstDirs = new[] { "001_1Min", "002_Assets", "003_client", "004_Clientmaster" };
-var first = firstDirs.SelectMany(d => Cs(root + "/" + d)).ToList();
-var ours = new[] { "005_Game/src", "stubs/NGUI", "stubs/PureMVC", "stubs/Sdk" }.SelectMany(d => Cs(root + "/" + d)).ToList();
+// the first commit's own files (files added beside them later, such as partial halves, are ours)
+var git = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("git", "ls-tree -r --name-only a405f9f75e2b638a21df0f6d44dafdb4275802c0") { WorkingDirectory = root, RedirectStandardOutput = true });
+var firstSet = new HashSet<string>(git.StandardOutput.ReadToEnd().Split('\n').Where(l => l.EndsWith(".cs")).Select(l => root + "/" + l));
+git.WaitForExit();
+var first = firstDirs.SelectMany(d => Cs(root + "/" + d)).Where(f => firstSet.Contains(f)).ToList();
+var ourFirstDir = firstDirs.SelectMany(d => Cs(root + "/" + d)).Where(f => !firstSet.Contains(f)).ToList();
+var ours = new[] { "005_Game/src", "stubs/NGUI", "stubs/PureMVC", "stubs/Sdk" }.SelectMany(d => Cs(root + "/" + d)).Concat(ourFirstDir).ToList();
 var trees = first.Concat(ours).ToDictionary(f => f, f => CSharpSyntaxTree.ParseText(File.ReadAllText(f), opts, path: f));
 // manual excludes (kept, with reason): lines "path<TAB>reason" in root/005_Game/keep-out.txt (not used unless present)
 var removed = new Dictionary<string, string>();
@@ -37,7 +42,7 @@ for (int round = 0; ; round++) {
     break;
   }
   foreach (var f in firstBad) {
-    var ds = byFile[f];
+    var ds = byFile[f].OrderBy(d => d.Location.SourceSpan.Start).ThenBy(d => d.Id).ToList();
     var names = new List<string>();
     foreach (var d in ds) {
       var msg = d.GetMessage(); Match m;
