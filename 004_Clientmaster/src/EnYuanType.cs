@@ -6,4 +6,5 @@ public enum EnYuanType
     GetAward = 3,
     AddPerson = 4,
     DeletePerson = 5,
+    SYSTEM = GetSystemInfo, RECEIVE_MESSAGE_AWARD = GetAward, UPDATAOVERSUCCESS = GetAward,//界面用的名字
 }

@@ -13,4 +13,18 @@ public enum QyBuBaiType
     FrushPaiHang = 9,//排行榜刷新
     End = 10,//退出当前活动
     GetPaihang = 11,//获取当前排行数据
+    // 界面用的名字：同一请求或推送的别名
+    Init = Open, OPEN = Open,
+    GetData = GetBoss,
+    ZHANDOU = Attack,
+    LIJICHONGSHENG = Chongsheng, HandleResurgence = Chongsheng,
+    GUWU = GuWu, HandleEncourage = GuWu,
+    PAIHANG = PaiHangBang, RankData = PaiHangBang,
+    BroadLianShaInfo = Othersfight,
+    BroadRefreshInfo = BtnStateChanged,
+    ENTER = BossScene, EnterScene = BossScene,
+    BroadRankInfo = FrushPaiHang,
+    CLOSE = End, ResultData = End,
+    SHENHUAIDUI = GetPaihang, BroadEnAndReInfo = GetPaihang,
+    CG_BUBAIRESULT_CLOSE = 12,//关闭不败神话结果界面
 }

@@ -5,4 +5,6 @@ public enum QyChouJiangType
     OneTimeChouJiang = 2,//单次抽奖
     TenTimeChouJiang = 3,//十次抽奖
     Brocast = 4,//转盘广播
+    Init = Open, Free = FreeChouJiang, One = OneTimeChouJiang, Ten = TenTimeChouJiang, Broadcast = Brocast,//界面用的名字
+    TYPE_FREE = FreeChouJiang, TYPE_ONE = OneTimeChouJiang, TYPE_TEN = TenTimeChouJiang,
 }

@@ -4,4 +4,5 @@ public enum QyGiftType
     GetAward = 1,//获得奖励
     Refresh = 2, //刷新
     GetPaiHangBang = 3,//请求排行榜面板
+    Init = Open, NORMAL = GetAward, PAIHANGBANG = GetPaiHangBang, RankData = GetPaiHangBang,//界面用的名字
 }

@@ -4,4 +4,5 @@ public enum QyProtectType
     Refresh = 1,
     QuGan = 2,
     GetAward = 3,
+    Init = Open, ChangePane = Refresh, D_84_QiYu_Protect_Drive = QuGan, D_83_QiYu_Protect_DriveGoods = GetAward,//界面用的名字
 }

@@ -6,6 +6,8 @@ using game.util;
 public class GoodsConfigData {
 	
 	public static int LAMIAN_ID = 13000005;	
+	public static int YUANQIDAN_ID = 13000006;//元气丹
+	public static int COMPETITION_ID = 13000007;//挑战令
 	private Dictionary<int, GoodsData> dataDic;//存放标准物品数据的列表
 	
 	private static GoodsConfigData instance = null;

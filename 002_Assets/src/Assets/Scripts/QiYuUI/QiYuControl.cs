@@ -764,15 +764,11 @@ public class QiYuControl : GUIControl
 /// <summary>
 /// 红点数据
 /// </summary>
-public class QiYuItem //旗域 额外信息 class
+public partial class QiYuItem //旗域 额外信息 class
 {
     /// <summary>
     /// 需要提示个数
     /// </summary>
     public int count { get; set; }
-    /// <summary>
-    /// 权重
-    /// </summary>
-    public int weight { get; set; }
 }
 #endregion

@@ -70,7 +70,7 @@ public class JustInTimeEatNoodle : MonoBehaviour {
 		return str;
 		
 	}
-	public void Frush(com.game.common.game.model.vo.qiyu.EatNodleData data)
+	public void Frush(EatNodleData data)
 	{
 		Debug.LogError("收到更新数据ID"+data.TimeID+"status"+data.status);
 		if (_d!=null&&_d.ContainsKey (data.TimeID)) {

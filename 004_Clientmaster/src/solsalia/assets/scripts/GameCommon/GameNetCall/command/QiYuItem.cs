@@ -1,4 +1,4 @@
-public class QiYuItem
+public partial class QiYuItem
 {
     public string id;
     public int time;
