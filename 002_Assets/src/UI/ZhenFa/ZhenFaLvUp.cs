@@ -1,4 +1,3 @@
-using game.consts.itemIds;
 using game.facade.net;
 using game.model.proxy;
 using game.model.vo.HeroPlayer;
@@ -10,7 +9,6 @@ using PureMVC.Patterns;
 using game.facade.data;
 using PureMVC.Interfaces;
 using game.model.vo;
-using game.mediator;
 using System.Collections;
 
 public class ZhenFaLvUp : MonoBehaviour {

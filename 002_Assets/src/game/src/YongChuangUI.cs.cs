@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using game.mediator;
 using game.util;
 using game.log;
 using game.facade;

@@ -3,19 +3,11 @@ using com.game.net;
 using game.facade;
 using game.facade.app;
 using game.model;
-using game.windows.npc;
-using game.windows.hun;
 using com.game.common.game.model.vo.equip;
-using game.windows.lifeSkills;
-using game.model.skill;
 using game.util;
 
 
 using game.model.vo;
-using com.game.manager;
-using game.model.Level;
-using com.game.Public.Message;
-using game.modules.vip.model;
 
 public class YueKaResponse : BaseResponse
 {

@@ -3,7 +3,6 @@ using com.game.net;
 using game.log;
 using game.util;
 using game.facade;
-using com.game.Public.Message;
 
 /// <summary>
 /// 奇遇 获取物品  应答

@@ -4,7 +4,6 @@ using game.log;
 using game.model;
 using game.util;
 using game.facade;
-using com.game.Public.Message;
 
 /// <summary>
 /// 打开奇遇礼包  应答

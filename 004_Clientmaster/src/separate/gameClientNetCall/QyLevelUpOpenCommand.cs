@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using com.game.net;
-using com.game.net.game.command;
 using game.util;
 using game.facade;
 

@@ -1,14 +1,12 @@
 using System.Collections.Generic;
 using game.log;
 using game.util;
-using game.windows.battle;
 using game.model.vo;
 using com.game.net;
 using game.model;
 using game.model.vo.guanQia;
 using game.facade;
 using com.game.common.game.model.vo.equip;
-using com.game.module.core;
 
 public class QyProtectBattleResponse : BaseResponse
 {

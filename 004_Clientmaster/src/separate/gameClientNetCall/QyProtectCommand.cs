@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using com.game.net;
-using com.game.net.game.command;
 using game.util;
 using game.facade;
 

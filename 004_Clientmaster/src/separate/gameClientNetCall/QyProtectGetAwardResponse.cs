@@ -2,7 +2,6 @@ using com.game.net;
 using game.log;
 using game.util;
 using game.facade;
-using com.game.Public.Message;
 
 public class QyProtectGetAwardResponse : BaseResponse
 {

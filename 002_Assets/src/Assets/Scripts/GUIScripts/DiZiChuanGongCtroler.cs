@@ -2,8 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using game.model.vo.goods;
-using game.cfg.property;
-using game.model.vo.soulPlace;
 using game.model.vo.HeroPlayer;
 using com.game.common.game.model.vo.ChuanGong;
 

@@ -1,5 +1,4 @@
 using game.model.vo;
-using game.communicate.core.net.netData;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

@@ -4,13 +4,9 @@ using game.facade;
 using com.game.common.config.configData;
 using game.model.vo;
 using com.game.common.config;
-using game.command.zhengba;
-using com.game.common.kind;
 using PureMVC.Interfaces;
-using game.communicate.core.net.netData;
 using game.ctroler;
 using System.Collections.Generic;
-using com.game.common.kind.item;
 //竞技抢夺界面
 public class GetRolesListControl : GUIControl {
     private game.util.Dictionary data = new game.util.Dictionary();

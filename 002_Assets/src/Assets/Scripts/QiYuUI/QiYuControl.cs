@@ -6,7 +6,6 @@ using PureMVC.Patterns;
 using game.facade;
 using System.Collections.Generic;
 using game.util;
-using MuGame;
 using game.log;
 
 /// <summary>

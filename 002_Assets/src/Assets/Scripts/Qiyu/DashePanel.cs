@@ -3,12 +3,10 @@
 /// </summary>
 using System;
 using game.facade;
-using game.proxy;
 using game.log;
 using game.util;
 using UnityEngine;
 using com.game.common.game.model.vo.qiyu;
-using com.game.module.core;
 using PureMVC.Patterns;
 using Object = UnityEngine.Object;
 using System.Collections.Generic;

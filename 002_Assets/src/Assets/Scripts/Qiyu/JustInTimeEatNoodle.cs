@@ -1,5 +1,4 @@
 using game.facade;
-using game.proxy;
 using PureMVC.Patterns;
 using System.Collections.Generic;
 using UnityEngine;

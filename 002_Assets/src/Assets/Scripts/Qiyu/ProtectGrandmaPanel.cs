@@ -1,5 +1,4 @@
 using game.facade;
-using game.proxy;
 using game.util;
 using PureMVC.Patterns;
 using System;

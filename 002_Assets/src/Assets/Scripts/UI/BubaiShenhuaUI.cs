@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using game.util;
 using game.model.vo;
-using game.msg;
 using game.facade;
 using PureMVC.Patterns;
 

@@ -4,16 +4,9 @@ using game.model.vo.HeroPlayer;
 using game.facade.data;
 using game.model.proxy;
 using UnityEngine;
-using gameClient.persist;
-using gameClient.data;
-using gameClient.Controler;
-using gameClient.control;
-using gameClient.util;
 using PureMVC.Patterns;
-using gameClientNetCall;
 using PureMVC.Interfaces;
 using game.facade;
-using gameClient.data.dataManager;
 
 public class DiZiAboutControl: GUIControl
 {

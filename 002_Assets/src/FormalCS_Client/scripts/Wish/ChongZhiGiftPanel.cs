@@ -2,8 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using PureMVC.Patterns;
-using Translate;
-using Config;
 using game.util;
 using game.facade;
 

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using System;
-using Config;
-using Translate;
 using game.util;
 using game.facade;
 

@@ -2,27 +2,12 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using game.model.vo.HeroPlayer;
-using game.command;
 using game.model.proxy;
-using game.model.messageCenter;
-using enums;
 using game.util;
-using net.torvero.core;
-using game.@delegate;
 using game.net;
-using game.data;
-using DG.Tweening;
-using game.manager;
 using PureMVC.Patterns;
 using PureMVC.Interfaces;
 using game.facade;
-using game.command.netCallBack.MessageHandlers;
-using net.torvero.service;
-using game.command.msg;
-using game.net.service;
-using game.net.core;
-using game.ui.module.messageCenter;
-using Pathfinding.Serialization.JsonFx;
 
 
 

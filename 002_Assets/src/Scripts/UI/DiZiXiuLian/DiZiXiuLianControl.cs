@@ -8,7 +8,6 @@ using game.model.vo.HeroPlayer;
 using game.model.vo.goods;
 using game.model.proxy;
 using game.util;
-using game.facade.data.command;
 using com.game.common.config.configData;
 public class DiZiXiuLianControl : MonoBehaviour
 {

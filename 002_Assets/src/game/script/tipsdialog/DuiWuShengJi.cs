@@ -1,11 +1,6 @@
 using UnityEngine;
 using System.Collections;
-using cs;
-using game.comuidata;
 using System;
-using game.ui;
-using game.manager;
-using game.data;
 using game.facade.data;
 using PureMVC.Patterns;
 using game.model.vo.HeroPlayer;

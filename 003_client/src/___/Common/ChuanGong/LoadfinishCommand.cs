@@ -1,11 +1,9 @@
-using com.game.manager;
 using game.controller;
 using game.facade;
 using game.facade.data;
 using game.facade.net;
 using game.log;
 using game.model.proxy;
-using game.model.vo.player;
 using game.view;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;

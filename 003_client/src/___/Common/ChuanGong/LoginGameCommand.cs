@@ -1,7 +1,6 @@
 using game.controller;
 using game.facade.data;
 using game.facade;
-using com.game.manager;
 using game.facade.net;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
@@ -10,7 +9,6 @@ using game.model.vo.HeroPlayer;
 using System.Collections.Generic;
 using game.util;
 using game.log;
-using game.model.vo.lianfu;
 using game.model.proxy;
 using game.view;
 namespace com.game.common

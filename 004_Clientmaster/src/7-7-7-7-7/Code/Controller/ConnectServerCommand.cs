@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using com.game.net;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
-using game.model.net.gamerun;
 using game.facade;
 using game.facade.data;
 using game.facade.net;

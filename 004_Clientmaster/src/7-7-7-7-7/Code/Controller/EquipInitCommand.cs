@@ -5,19 +5,14 @@ using game.facade.net;
 using com.game.net;
 using game.log;
 using game.model.proxy;
-using game.model.proxy.guanqia;
-using game.model.vo.guanqia;
 using game.util;
 using game.model.proxy.roles;
 using game.model.net.clientconnect;
-using game.model.proxy.system;
 using game.model.vo;
 using game.model.vo.goods;
 using game.model.vo.guanQia;
-using game.model.vo.equip;
 using game.facade;
 using game.model.vo.HeroPlayer;
-using game.model.net.gamerun;
 
 namespace com.game.net.game.controller.Equip
 {

@@ -4,7 +4,6 @@ using game.controller;
 using game.facade.net;
 using com.game.net;
 using game.log;
-using game.model.net.gamerun;
 using game.model.proxy.app;
 
 namespace com.game.net.game.controller.chat.ChatSendCommand

@@ -3,13 +3,11 @@ using com.game.net;
 using game.facade;
 using game.facade.data;
 using game.model.proxy;
-using game.model.proxy.guanqia;
 using com.game.common.game.model.vo.equip;
 using game.model.vo.HeroPlayer;
 using game.log;
 using game.util;
 using game.model.vo.goods;
-using game.model.vo.guanqia;
 
 public class EquipChongZhuResponse : BaseResponse
 {

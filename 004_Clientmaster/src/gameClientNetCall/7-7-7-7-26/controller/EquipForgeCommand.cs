@@ -1,24 +1,17 @@
 using System.Collections.Generic;
 using com.game.net;
 using game.controller;
-using game.model.proxy.guanqia;
 using game.facade.net;
 using game.facade;
 using game.facade.app;
 using game.log;
 using game.model.proxy;
 using game.model.proxy.app;
-using game.module.task.taskVo;
 using game.model.vo.goods;
 using PureMVC.Patterns;
 using PureMVC.Interfaces;
 using game.model.vo;
-using game.model.proxy.system;
-using game.model.vo.guanqia;
 using game.util;
-using game.model.proxy.scenario;
-using game.view.rongyao;
-using game.model.net.gamerun;
 
 public class EquipForgeCommand : NetBaseCommand
 {

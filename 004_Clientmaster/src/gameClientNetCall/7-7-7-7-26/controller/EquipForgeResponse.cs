@@ -1,9 +1,7 @@
 using com.game.net;
-using game.model.proxy.guanqia;
 using game.log;
 using game.util;
 using game.model.vo.goods;
-using game.model.vo.guanqia;
 
 public class EquipForgeResponse : BaseResponse
 {

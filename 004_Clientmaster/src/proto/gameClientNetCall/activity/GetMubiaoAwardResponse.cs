@@ -1,13 +1,8 @@
 using PureMVC.Interfaces;
-using game.model.npc;
 using PureMVC.Patterns;
 using game.util;
-using game.model.vo.chat;
 using game.facade;
 using com.game.net;
-using game.net.message.chat;
-using chat.data;
-using table.data;
 using game.log;
 
 

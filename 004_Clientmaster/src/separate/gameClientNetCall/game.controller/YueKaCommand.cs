@@ -1,7 +1,4 @@
 using com.game.net;
-using com.game.net.game.command;
-using com.game.net.game.controller.login;
-using com.game.net.game.model.response.login;
 using game.controller;
 using game.facade;
 using PureMVC.Interfaces;

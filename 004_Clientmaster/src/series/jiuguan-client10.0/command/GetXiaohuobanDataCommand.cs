@@ -1,5 +1,4 @@
 using com.game.net;
-using com.game.net.game.command;
 using game.controller;
 
 /// <summary>

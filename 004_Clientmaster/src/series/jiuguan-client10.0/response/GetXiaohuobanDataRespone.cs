@@ -1,7 +1,6 @@
 using com.game.net;
 using game.log;
 using game.util;
-using com.game.Public.Message;
 
 /// <summary>
 /// 获取好感度数据 查询命令

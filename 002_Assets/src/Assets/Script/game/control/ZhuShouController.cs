@@ -1,31 +1,10 @@
 using System.Collections.Generic;
 using System;
 using UnityEngine;
-using com.game.module.fight.vo;
-using com.game.module.test;
-using com.game.sound;
-using com.game.module.effect;
-using com.game.utils;
-using com.game.data;
-using com.game.manager;
 using com.game;
-using com.game.module;
-using Com.Game.Manager;
-using com.game.vo;
-using Com.Game.Module.Test;
-using com.game.data.pool;
-using com.u3d.bases.loader;
 using game.model.vo.HeroPlayer;
-using com.game.module.fight.ctrl;
 using game.facade.data;
-using com.game.module.battle;
 using game.model.proxy;
-using game.ctrl.tongqueTower;
-using com.game.Public.Utility;
-using Com.Game.TimerSystem;
-using Com.Game.Data;
-using com.game.insta;
-using com.u3d.bases.display;
 
 public class ZhuShouController : UIControl
 {

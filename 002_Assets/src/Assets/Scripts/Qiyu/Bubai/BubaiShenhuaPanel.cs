@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using game.facade;
 using game.facade.net;
 using game.util;
-using MuGame;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using game.facade.data;
 using game.facade.net;
-using game.model.cmd;
 using game.model.vo;
 using com.game.common.game.model.vo.equip;
 using game.model.vo.HeroPlayer;
@@ -11,8 +10,6 @@ using System;
 using System.Collections.Generic;
 using PureMVC.Patterns;
 using game.model.proxy;
-using game.model.vo.player;
-using Game.Guide;
 using game.model.vo.yuanfen;
 using System.Linq;
 public class DiZiInfoPanel : MonoBehaviour {

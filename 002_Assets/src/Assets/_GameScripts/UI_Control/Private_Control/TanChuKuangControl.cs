@@ -6,15 +6,12 @@ using game.facade;
 using PureMVC.Interfaces;
 using com.game.common.config.configData;
 using game.model.vo.guanQia;
-using game.model.vo.jinJi;
 using PureMVC.Patterns;
 using System;
 using game.log;
 using game.model.vo.goods;
 using game.facade.data;
 using com.game.common.game.model.vo.equip;
-using game.model.vo.play;
-using game.module.sign;
 using game.util;
 
 // 小框弹出统一管理类，只允许一个小框显示，它消失后，再弹出下一个小框

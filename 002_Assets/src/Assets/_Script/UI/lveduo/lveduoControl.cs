@@ -1,15 +1,10 @@
 using UnityEngine;
 using System;
 using System.Collections;
-using game.script;
-using game.netData;
-using Mogo.Util;
 using com.game.common.game.model.vo.lveduo;
 using System.Collections.Generic;
 using game.util;
-using com.game.common.game.config.pojo;
 using game.facade;
-using com.game.tools;
 using PureMVC.Patterns;
 
 public class lveduoControl:GUIControl 

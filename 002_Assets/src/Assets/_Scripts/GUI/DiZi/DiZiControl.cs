@@ -5,7 +5,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using game.facade.data;
-using game.model.proxy.common;
 using game.model.vo.HeroPlayer;
 using System;
 using game.facade;

@@ -1,5 +1,3 @@
-using game.configdata;
-using game.data;
 using game.facade;
 using PureMVC.Patterns;
 using System;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Mobile;
  
 //脚本功能：主界面菜单控制
 public class MenuComponent : MonoBehaviour

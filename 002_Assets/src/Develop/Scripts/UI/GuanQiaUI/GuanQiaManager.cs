@@ -7,9 +7,7 @@ using game.facade;
 using PureMVC.Interfaces;
 using game.facade.net;
 using game.facade.app;
-using game.model.vo.heroBattle;
 using System;
-using game.utils;
 
 public class GuanQiaManager : MonoBehaviour
 {

@@ -3,7 +3,6 @@ using System.Collections;
 using UnityEngine;
 using PureMVC.Patterns;
 using game.facade;
-using Mobile;
 using System.Linq;
 using System;
 public class ChatControl : GUIControl

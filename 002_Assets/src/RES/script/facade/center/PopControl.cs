@@ -3,13 +3,10 @@ using UnityEngine;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using System.Collections.Generic;
-using DataAccess;
 using game.model.proxy;
 using game.model.vo.HeroPlayer;
 using game.model.vo.goods;
-using game.model.vo.store;
 using game.log;
-using game.model.vo.player;
 using game.util;
 
 public class PopControl : Mediator

@@ -2,15 +2,12 @@ using System;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using System.Collections.Generic;
-using DataAccess;
 using game.model.proxy;
-using game.net.Command;
 using System.Collections;
 using game.model.vo.HeroPlayer;
 using UnityEngine;
 using game.util;
 using game.facade.data;
-using game.model.vo.lunjian;
 using game.log;
 
 

@@ -2,11 +2,8 @@ using System;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using System.Collections.Generic;
-using DataAccess;
-using game.model.store;
 using game.model.proxy;
 using game.facade.data;
-using game.net.Command;
 using game.model.vo.HeroPlayer;
 using game.log;
 

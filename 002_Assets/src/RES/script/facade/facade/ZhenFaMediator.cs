@@ -2,10 +2,8 @@ using System;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using System.Collections.Generic;
-using DataAccess;
 using game.model.proxy;
 using game.facade.data;
-using game.model.vo.xiaohuoban;
 using UnityEngine;
 
 

@@ -2,13 +2,11 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 
-using MuGame;
 using game.facade.data;
 using PureMVC.Interfaces;
 using game.model.proxy;
 using game.model.vo;
 using game.model.vo.HeroPlayer;
-using game.data;
 using game.facade.net;
 
 /// <summary>

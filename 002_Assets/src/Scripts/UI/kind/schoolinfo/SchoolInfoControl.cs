@@ -4,38 +4,15 @@ using System.Linq;
 using UnityEngine;
 using PureMVC.Patterns;
 using game.model;
-using com.game.data;
 using game.facade.data;
 using game.facade;
 using game.util;
-using game.consts;
-using com.u3d.bases.display;
-using game.manager;
 using game.model.vo.HeroPlayer;
 using game.model.proxy;
 using com.game;
-using game.model.cardServer;
-using com.game.module.core;
-using com.game.module.fight.vo;
-using com.game.module.fight.vo.parser;
-using com.game.manager;
-using com.game.vo;
-using com.game.open;
-using com.game.module.map;
-using com.game.module.test;
-using com.game.utils;
 using game.model.vo.goods;
-using game.model.proxy.goods;
 using game.net;
-using game.module.battle;
-using game.module.battle.battleview;
-using game.manager.instruction;
-using game.configData;
 using game.model.vo;
-using com.game.module.battle;
-using game.presenter;
-using com.game.soundMusic;
-using game.module.cardCamp.cardCampInfo;
 
 public class SchoolInfoControl : GUIControl
 {

@@ -1,6 +1,5 @@
 using com.game.common.game.model.vo.lunjian;
 using game.facade.net;
-using Instruction;
 using PureMVC.Patterns;
 using game.util;
 using System;

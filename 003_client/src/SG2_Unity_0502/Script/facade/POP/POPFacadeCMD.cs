@@ -2,21 +2,12 @@ using PureMVC.Patterns;
 using PureMVC.Interfaces;
 using game.view;
 using game.log;
-using game.model.go;
 using game.util;
-using game.module.map;
-using game.model.vo.role;
 using UnityEngine;
 using game.model.proxy;
 using game.facade.data;
-using game.manager;
 using game.model.vo.HeroPlayer;
-using game.model.vo.skill;
-using game.model.vo.equip;
 using game.model.vo.goods;
-using DirectLogin;
-using com.fox.game.util;
-using game.ctrl;
 
 
 namespace game.facade

@@ -7,8 +7,6 @@ using game.log;
 using game.util;
 using com.config;
 using System.IO;
-using game.manager;
-using com.fox.game.controller.net;
 using game.model.vo.HeroPlayer;
 
 

@@ -2,11 +2,8 @@ using com.game.net;
 using game.controller;
 using game.facade.data;
 using game.log;
-using game.model.data;
 using game.model.vo.HeroPlayer;
-using game.proxy.data;
 using game.util;
-using LanrevelGameUtil;
 using PureMVC.Interfaces;
 namespace com.game.net.game.controller.XiuLian
 {

@@ -1,22 +1,13 @@
 using UnityEngine;
 using com.game.common.game.model.vo.lunjian;
-using com.game.common.game.model.vo.heroPlayer;
-using com.game.common.game.model.msg;
-using com.game.common.bean;
 using game.model.vo.HeroPlayer;
-using com.game.common.vo;
 using game.model.proxy;
 using System;
 using PureMVC.Patterns;
-using com.game.common.bean.zhenfa;
-using com.game.common.vo.item;
-using com.game.common.game.config.itm;
 using game.facade.net;
 using game.facade.data;
-using com.game.common.vo.diZi;
 using com.game.common.game.model.vo;
 using game.util;
-using com.game.common.bean.dizi;
 
 public class LJPlayerInfoControl : GUIControl
 {

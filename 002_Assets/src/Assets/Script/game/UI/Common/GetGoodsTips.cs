@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using com.game.common.game.model.vo.goods;
-using game.data.vo.equip;
 
 /// <summary>
 /// 获得物品，提示界面

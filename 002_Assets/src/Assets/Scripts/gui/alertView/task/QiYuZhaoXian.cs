@@ -1,4 +1,3 @@
-using clientsocket;
 using game.facade.net;
 using UnityEngine;
 

@@ -3,20 +3,14 @@ using System.Collections;
 using System.Collections.Generic;
 using PureMVC.Patterns;
 using game.facade;
-using com.game.module.test;
 using game.model.proxy;
 using com.game.common.config.configData;
 using game.model.vo.HeroPlayer;
-using game.model.vo.system;
 using System.Linq;
-using game.model.vo.scene;
-using game.module.zhaoxian;
 
 using System;
 using game.facade.net;
 using game.facade.data;
-using AndroidLogic;
-using UM.GameAnalytics;
 using System.Collections.Generic;
 
 public class MainUICtroler : MonoBehaviour {

@@ -1,25 +1,14 @@
 using UnityEngine;
 using System.Collections;
-using game.model.vo.zhenFa;
 using game.model.vo.HeroPlayer;
 using PureMVC.Patterns;
-using game.utils;
 using game.model.proxy;
 using game.model.vo;
 using game.model.vo.goods;
 using game.util;
 using game.facade.data;
 using game.facade.net;
-using game.config.configData;
-using game.model.vo.item;
 using com.game.common.config.configData;
-using game.model.vo.jianSuo;
-using game.model.vo.privilege;
-using com.game.module.test;
-using com.game.module.fuBen;
-using com.game.module.effect;
-using com.game.vo;
-using game.manager;
 using ProtocolBuffer = types;
 
 public class TipsXiuLianSucced : MonoBehaviour {

@@ -2,12 +2,10 @@ using UnityEngine;
 using PureMVC.Patterns;
 using PureMVC.Interfaces;
 
-using com.game.common.language;
 using System;
 using System.Collections.Generic;
 
 using game;
-using game.manager;
 using game.facade.net;
 using game.model.proxy;
 using game.model.vo;
@@ -16,7 +14,6 @@ using game.model.vo.goods;
 using com.game.common.config.configData;
 using com.game.common;
 
-using com.game.module.Tip;
 
 using game.model.vo.HeroPlayer;
 using game.util;

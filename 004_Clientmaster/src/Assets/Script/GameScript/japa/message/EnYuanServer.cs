@@ -1,13 +1,9 @@
-using Cross;
 using com.game.net;
-using com.game.data;
-using com.game.utils;
 
 using System.Collections.Generic;
 using PureMVC.Patterns;
 
 using game.log;
-using game.player;
 using game.util;
 using game.facade;
 

@@ -1,20 +1,15 @@
 using System.Collections;
 
-using Cross;
-using com.game.utils;
-using com.game.data;
 using com.game.net;
 
 using System.Collections.Generic;
 using PureMVC.Patterns;
-using com.game.vo;
 
 using Globle = com.game.Globle;
 
 using game.log;
 using game.facade;
 using game.facade.app;
-using game.player;
 using game.util;
 
 using game.model.vo.HeroPlayer;

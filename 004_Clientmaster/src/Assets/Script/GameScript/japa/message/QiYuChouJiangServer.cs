@@ -1,4 +1,3 @@
-using Cross;
 using game.log;
 using com.game.net;
 using System.Collections.Generic;

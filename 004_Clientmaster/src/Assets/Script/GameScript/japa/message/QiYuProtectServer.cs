@@ -1,16 +1,11 @@
-using Cross;
 using com.game.net;
-using com.game.data;
-using com.game.utils;
 
 using System.Collections.Generic;
 using PureMVC.Patterns;
 
 using game.log;
-using game.player;
 
 
-using Utils = com.game.utils.Utils;
 using Globle = challenge.Globle;
 using com.game.common.game.model.vo.qiyu;
 using game.util;

@@ -1,27 +1,17 @@
-using Cross;
 using com.game.net;
-using com.game.data;
-using com.game.utils;
 
 using System.Collections.Generic;
 using PureMVC.Patterns;
 
 using game.log;
 using game.facade;
-using game.model.support;
-using game.module.ranklist;
-using game.module.chooseHero;
-using game.vip;
 using game.model.vo.HeroPlayer;
 using game.util;
 
-using Utils = com.game.utils.Utils;
 using Globle = challenge.Globle;
 
 using HeroPlayer = game.model.vo.HeroPlayer.HeroPlayer;
 
-using com.game.common.game.model.vo.qiyu.levelup;
-using com.game.source;
 
 namespace com.game.net.game.model.service.qiyu
 {

@@ -1,14 +1,10 @@
-using Cross;
 using com.game.net;
-using com.game.data;
-using com.game.utils;
 
 using PureMVC.Patterns;
 
 using game.log;
 
 
-using Utils = com.game.utils.Utils;
 using Globle = challenge.Globle;
 using game.util;
 using game.facade;

@@ -1,10 +1,8 @@
 using game.model.vo.HeroPlayer;
 using game.facade;
 using game.facade.data;
-using game.model.proxy.qiYu;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
-using game.model.vo.qiYu;
 using com.game.net;
 
 public class ServerTirenServer : IService

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using com.game.net;
 using game.controller;
-using game.model.proxy.guanQia;
 using game.model.response.dc.gamerun;
 using PureMVC.Interfaces;
 using game.util;

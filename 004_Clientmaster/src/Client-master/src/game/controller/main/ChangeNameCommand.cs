@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using com.game.net;
 using game.controller;
-using game.model.proxy.goods;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using game.util;

@@ -5,7 +5,6 @@ using game.log;
 using PureMVC.Patterns;
 using game.model.vo.guanQia;
 using game.facade;
-using game.controller.load;
 
 namespace com.game.net.game.controller.guanQia
 {

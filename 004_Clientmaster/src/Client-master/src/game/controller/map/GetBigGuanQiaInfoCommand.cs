@@ -1,12 +1,10 @@
 using System;
 using com.game.net;
 using game.controller;
-using game.model.proxy.goods;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using game.util;
 using game.log;
-using game.controller.goods;
 using game.model.response;
 using game.facade.data;
 using game.model.proxy;

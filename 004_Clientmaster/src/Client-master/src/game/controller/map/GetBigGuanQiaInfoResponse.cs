@@ -8,7 +8,6 @@ using game.facade;
 using game.facade.data;
 using game.facade.app;
 using game.model.vo.guanQia;
-using game.model.db;
 using PureMVC.Patterns;
 
 public class GetBigGuanQiaInfoResponse : BaseResponse

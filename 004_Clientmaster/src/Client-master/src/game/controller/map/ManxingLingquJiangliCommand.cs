@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using com.game.net;
 using game.controller;
-using game.model.proxy.goods;
 using PureMVC.Interfaces;
 using game.util;
 using game.log;
-using game.controller.goods;
 using PureMVC.Patterns;
 using game.facade;
 

@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using com.game.net;
 using game.controller;
-using game.model.proxy.goods;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
-using game.controller.goods;
 using game.util;
 using game.log;
 

@@ -2,12 +2,10 @@ using System;
 using System.Collections.Generic;
 using com.game.net;
 using game.controller;
-using game.model.proxy.goods;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using game.util;
 using game.log;
-using game.controller.goods;
 using com.game.net.game.controller.goods;
 
 public class SCBuyHeroCommand : NetBaseCommand

@@ -1,12 +1,10 @@
 using System.Collections.Generic;
 using com.game.net;
 using game.controller;
-using game.model.proxy.goods;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using game.util;
 using game.log;
-using game.controller.goods;
 using game.model.vo.goods;
 
 namespace com.game.net.game.controller.goods

@@ -1,11 +1,9 @@
 using com.game.net;
 using game.controller;
-using game.model.proxy.goods;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using game.util;
 using game.log;
-using game.controller.goods;
 
 namespace com.game.net.game.controller.goods
 {

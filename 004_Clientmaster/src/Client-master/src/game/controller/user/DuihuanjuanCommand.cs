@@ -1,7 +1,5 @@
 using com.game.net;
 using game.controller;
-using game.model.proxy.goods;
-using game.model.proxy.StoreProxy;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using game.util;

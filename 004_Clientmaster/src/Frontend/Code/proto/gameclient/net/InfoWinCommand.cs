@@ -1,7 +1,5 @@
 using PureMVC.Interfaces;
 using com.game.net;
-using table.data;
-using game.model.vo.loading;
 using game.controller.net;
 using game.util;
 

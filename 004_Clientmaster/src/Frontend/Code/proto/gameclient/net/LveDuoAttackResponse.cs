@@ -6,13 +6,7 @@ using game.facade.app;
 using System.Collections.Generic;
 using game.facade;
 using game.model.vo.guanQia;
-using table.data;
 using game.log;
-using game.model.proxy.resource;
-using game.model.vo.item;
-using game.util.code;
-using game.model.role;
-using game.net.message.bag;
 
 public class LveDuoAttackResponse : BaseResponse
     {

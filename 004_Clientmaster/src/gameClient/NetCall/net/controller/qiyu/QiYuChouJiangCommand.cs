@@ -1,4 +1,3 @@
-using Game.Module.Qiyu.Type;
 using game.controller;
 using game.facade;
 using game.log;

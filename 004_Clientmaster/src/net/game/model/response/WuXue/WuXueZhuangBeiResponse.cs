@@ -5,9 +5,7 @@ using game.util;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using System.Collections.Generic;
-using com.game.common.game.model.vo.enemy;
 
-using game.facade.combat;
 namespace com.game.net.game.model.response.WuXue {
 
     class WuXueZhuangBeiResponse : BaseResponse {

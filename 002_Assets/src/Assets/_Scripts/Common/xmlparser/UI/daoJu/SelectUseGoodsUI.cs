@@ -4,7 +4,6 @@ using UnityEngine;
 using com.game.common.config;
 using game.model.proxy;
 using game.model.vo.goods;
-using game.model.vo.item;
 
 public class SelectUseGoodsUI : MonoBehaviour
 {

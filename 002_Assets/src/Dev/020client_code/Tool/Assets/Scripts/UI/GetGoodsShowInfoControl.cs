@@ -5,10 +5,6 @@ using game.util;
 using game.facade;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
-using com.game.Public.Message;
-using com.game.sound;
-using Newbie;
-using com.game.Public.Confirm;
 
 public class GetGoodsShowInfoControl : MonoBehaviour
 {

@@ -7,12 +7,7 @@ using game.model.proxy.app;
 using game.facade.net;
 using game.model.proxy;
 using PureMVC.Interfaces;
-using game.model.vo.scene;
-using game.model.role;
 using game.model;
-using game.util.code;
-using com.game.net.client;
-using game.model.vo.stamp;
 
 namespace game.controller.net.debug
 {

@@ -1,8 +1,6 @@
 using PureMVC.Interfaces;
-using game.model.npc;
 using PureMVC.Patterns;
 using com.game.net;
-using table.data;
 using game.util;
 using game.log;
 

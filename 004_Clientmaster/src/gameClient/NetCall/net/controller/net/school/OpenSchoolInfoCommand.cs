@@ -1,11 +1,9 @@
 using com.game.net;
-using com.game.module.master.data;
 
 using game.controller;
 using game.controller.net;
 using PureMVC.Interfaces;
 using game.facade.net;
-using com.game.data;
 
 namespace com.game.net.game.controller.net.school {
     public class OpenSchoolInfoCommand : NetBaseCommand

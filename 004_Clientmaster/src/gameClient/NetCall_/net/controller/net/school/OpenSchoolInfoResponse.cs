@@ -1,17 +1,10 @@
 using com.game.net;
-using com.game.vo;
-using com.game.SYSdata;
 using game.util;
 using game.log;
 using game.controller.login;
 using game.net;
-using game.manager;
 using game.model.proxy;
-using com.game.module.master.type;
-using com.game.Module.Master.type;
-using game.model.proxy.role;
 using game.facade.data;
-using game.model.vo.roles;
 using game.model.vo.HeroPlayer;
 using game.model.proxy.roles;
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using game.facade;
-using game.utils;
 
 /// <summary>
 /// 大目标控制类，可转移至xml配置

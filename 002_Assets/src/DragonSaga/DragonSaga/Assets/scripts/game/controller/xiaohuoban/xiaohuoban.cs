@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using game.utils;
 
 /// <summary>
 /// 小伙伴模块

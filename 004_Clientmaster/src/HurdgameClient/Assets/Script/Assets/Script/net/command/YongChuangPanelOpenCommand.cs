@@ -3,10 +3,8 @@ using game.controller;
 using game.facade;
 using game.facade.data;
 using game.log;
-using game.model.data;
 using game.model.proxy;
 using game.model.vo.HeroPlayer;
-using game.proxy;
 using game.util;
 using PureMVC.Interfaces;
 

@@ -1,7 +1,6 @@
 using game.facade.data;
 using game.model.proxy;
 using game.model.vo.HeroPlayer;
-using game.model.vo.tipspanel;
 using game.util;
 using PureMVC.Patterns;
 using System;

@@ -8,8 +8,6 @@ using game.model.vo.goods;
 using game.model.proxy.app;
 using game.facade;
 using game.model.proxy;
-using game.model.net.gamerun;
-using game.model.proxy.scenario;
 
 namespace com.game.net.game.controller.Bag
 {

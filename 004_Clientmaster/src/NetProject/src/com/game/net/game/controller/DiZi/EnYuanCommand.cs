@@ -12,10 +12,8 @@ using game.model.vo.HeroPlayer;
 using game.model.proxy;
 using game.model.proxy.app;
 using game.model.vo.goods;
-using game.model.net.gamerun;
 using game.facade.app;
 using game.model.proxy.roles;
-using game.model.proxy.enyuan;
 using game.util;
 
 

@@ -8,7 +8,6 @@ using com.game.net;
 using game.facade.data;
 using game.model.proxy;
 using game.model.proxy.app;
-using game.model.net.gamerun;
 
 namespace com.game.net.game.controller.DiZi
 {

@@ -11,8 +11,6 @@ using game.model.vo.HeroPlayer;
 using game.model.proxy;
 using game.model.proxy.app;
 using game.model.vo.goods;
-using game.model.vo.equip;
-using game.model.net.gamerun;
 
 namespace com.game.net.game.controller.DiZi
 {

@@ -8,7 +8,6 @@ using game.log;
 using game.facade.data;
 using game.model.proxy;
 using game.model.proxy.app;
-using game.model.net.gamerun;
 using game.util;
 
 public class EquipSellCommand : NetBaseCommand

@@ -2,14 +2,11 @@ using PureMVC.Patterns;
 using game.model.proxy;
 using game.util;
 using game.log;
-using game.model.vo.guanqia;
 using com.game.net.game.model.response.Equip;
 using com.game.net;
 using game.facade.net;
-using com.game.common.game.model.vo.Equip;
 using game.facade.data;
 using game.controller;
-using game.module.task.taskVo;
 using game.facade;
 
 public class EquipSellResponse : BaseResponse

@@ -6,7 +6,6 @@ using game.facade.net;
 using com.game.net;
 using game.log;
 using com.game.net.game.model.response.Equip;
-using game.model.net.gamerun;
 using game.model.proxy.app;
 
 namespace com.game.net.game.controller.Equip

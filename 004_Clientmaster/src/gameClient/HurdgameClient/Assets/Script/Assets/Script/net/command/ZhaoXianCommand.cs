@@ -4,17 +4,10 @@ using game.facade.data;
 using game.log;
 using game.util;
 using PureMVC.Interfaces;
-using game.proxy;
-using game.model.data;
 using game.model.proxy;
-using game.model.vo.PlayerModle;
 using game.model.vo.guanQia;
-using game.model.vo.popWin.Bag;
 using game.model.vo.HeroPlayer;
-using game.proxy.data;
-using game.facade.popFacade.popWin;
 using game.model.vo;
-using LanrevelGameUtil;
 using game.facade.app;
 
 public class ZhaoXianCommand : NetBaseCommand

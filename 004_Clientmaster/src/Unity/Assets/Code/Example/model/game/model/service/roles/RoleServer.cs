@@ -3,23 +3,16 @@ using game.facade.data;
 using game.log;
 using game.model.proxy;
 using game.model.proxy.roles;
-using game.model.vo.hero;
 using game.model.vo.HeroPlayer;
-using game.model.vo.zhonger;
 using game.util;
-using game.util.stateUtil;
-using com.game.channel;
 using com.game.net;
 using game.facade;
 using game.model.vo.goods;
 using game.model.gamestatus;
 using game.model.proxy.txts;
 using com.game.common.game.model.vo.equip;
-using game.mvc.view.equipFacadeMediator;
 using PureMVC.Patterns;
-using game.mvc.view.VipMediator;
 
-using game.mvc.view.popUp.mediator;
 using PureMVC.Interfaces;
 using game.model.vo.jingmai;
 

@@ -1,25 +1,14 @@
-using game.common.game.model.vo.equip;
 using game.facade.data;
 using game.log;
-using game.model.proxy.equip;
-using game.model.proxy.wuxue;
-using game.model.service.bean.wuxue;
-using game.model.vo.bufview;
 using game.model.vo.HeroPlayer;
-using game.model.vo.liansheng;
-using game.model.vo.rank;
 using game.util;
-using game.util.stateUtil;
-using game.model.vo.lianyi;
 using com.game.net;
 using game.model.proxy;
 using System.Collections.Generic;
 using System;
 using PureMVC.Interfaces;
-using game.mvc.view.equipFacadeMediator;
 using com.game.common.game.model.vo.wuxue;
 using game.facade;
-using game.mvc.view.wuxueFacadeMediator;
 using PureMVC.Patterns;
 
 

@@ -1,24 +1,14 @@
 using com.game.net;
 using game.facade.data;
 using game.model.proxy;
-using game.model.proxy.equip;
-using game.model.proxy.wuxue;
-using game.model.service.bean.wuxue;
 using game.model.vo.HeroPlayer;
 using game.util;
 using PureMVC.Interfaces;
-using game.model.service.bean;
-using game.mvc.view.equipFacadeMediator;
 using PureMVC.Patterns;
 using game.facade;
-using game.mvc.view.wuxueFacadeMediator;
-using game.model.vo.bufview;
-using game.model.vo.hero;
 using com.game.common.game.model.vo.wuxue;
 using game.model.gamestatus;
 using game.log;
-using game.modules.beibao.mediator;
-using game.common.game.model.vo.equip;
 using com.game.common.game.model.vo.equip;
 
 

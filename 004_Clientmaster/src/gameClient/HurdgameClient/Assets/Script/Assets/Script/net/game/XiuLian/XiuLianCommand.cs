@@ -1,6 +1,5 @@
 using game.controller;
 using com.game.net;
-using LanrevelGameUtil;
 using game;
 using game.facade.data;
 using game.model.proxy;

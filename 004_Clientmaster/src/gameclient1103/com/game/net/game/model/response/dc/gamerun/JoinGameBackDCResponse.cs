@@ -4,7 +4,6 @@ using game.model.proxy;
 using PureMVC.Patterns;
 using game.model.proxy.roles;
 using PureMVC.Interfaces;
-using game.copy.popup;
 using game.model.service.codeKit;
 using game.util;
 using com.game.net;
