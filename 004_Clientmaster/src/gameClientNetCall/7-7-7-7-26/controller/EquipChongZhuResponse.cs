@@ -8,6 +8,7 @@ using game.model.vo.HeroPlayer;
 using game.log;
 using game.util;
 using game.model.vo.goods;
+using game.model.proxy.roles;
 
 public class EquipChongZhuResponse : BaseResponse
 {

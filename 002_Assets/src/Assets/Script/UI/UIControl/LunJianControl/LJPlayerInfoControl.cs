@@ -8,6 +8,7 @@ using game.facade.net;
 using game.facade.data;
 using com.game.common.game.model.vo;
 using game.util;
+using game.model.proxy.roles;
 
 public class LJPlayerInfoControl : GUIControl
 {

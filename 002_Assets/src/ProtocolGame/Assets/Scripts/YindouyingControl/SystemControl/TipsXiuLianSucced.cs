@@ -9,7 +9,6 @@ using game.util;
 using game.facade.data;
 using game.facade.net;
 using com.game.common.config.configData;
-using ProtocolBuffer = types;
 
 public class TipsXiuLianSucced : MonoBehaviour {
     private bool isInit;

@@ -5,7 +5,6 @@ using com.game.net;
 using System.Collections.Generic;
 using PureMVC.Patterns;
 
-using Globle = com.game.Globle;
 
 using game.log;
 using game.facade;

@@ -6,7 +6,6 @@ using PureMVC.Patterns;
 using game.log;
 
 
-using Globle = challenge.Globle;
 using com.game.common.game.model.vo.qiyu;
 using game.util;
 using game.facade;

@@ -8,7 +8,6 @@ using game.facade;
 using game.model.vo.HeroPlayer;
 using game.util;
 
-using Globle = challenge.Globle;
 
 using HeroPlayer = game.model.vo.HeroPlayer.HeroPlayer;
 

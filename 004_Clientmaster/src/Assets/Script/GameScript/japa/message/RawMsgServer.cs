@@ -5,7 +5,6 @@ using PureMVC.Patterns;
 using game.log;
 
 
-using Globle = challenge.Globle;
 using game.util;
 using game.facade;
 using com.game.util;

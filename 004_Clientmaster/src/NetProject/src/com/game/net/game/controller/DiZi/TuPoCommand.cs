@@ -11,6 +11,7 @@ using game.model.vo.HeroPlayer;
 using game.model.proxy;
 using game.model.proxy.app;
 using game.model.vo.goods;
+using game.model.proxy.roles;
 
 namespace com.game.net.game.controller.DiZi
 {
