@@ -9,7 +9,6 @@ using game.model.vo.HeroPlayer;
 using game.util;
 
 
-using HeroPlayer = game.model.vo.HeroPlayer.HeroPlayer;
 
 
 namespace com.game.net.game.model.service.qiyu
