@@ -6,14 +6,10 @@ using PureMVC.Patterns;
 using game.controller;
 using game.log;
 using game.util;
-using game.model.net.gamerun;
 using game.model.proxy.app;
 using game.facade.net;
-using game.model.proxy.task;
 using game.facade.app;
-using game.model.proxy.guanqia;
 using game.model.vo.guanQia;
-using game.model.vo.guanqia;
 using game.model.proxy;
 using game.model.vo;
 

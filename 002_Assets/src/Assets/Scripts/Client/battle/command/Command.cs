@@ -1,4 +1,3 @@
-using DataMgr;
 using System.Collections.Generic;
 using UnityEngine;
 
