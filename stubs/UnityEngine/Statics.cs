@@ -71,9 +71,11 @@ namespace UnityEngine
 	// Kept in memory for the run.
 	public static class PlayerPrefs
 	{
-		static readonly Dictionary<string, int> values = new Dictionary<string, int>();
+		static readonly Dictionary<string, object> values = new Dictionary<string, object>();
 		public static void SetInt(string key, int value) { values[key] = value; }
-		public static int GetInt(string key) { return values.TryGetValue(key, out int v) ? v : 0; }
+		public static int GetInt(string key) { return values.TryGetValue(key, out object v) && v is int i ? i : 0; }
+		public static void SetString(string key, string value) { values[key] = value; }
+		public static string GetString(string key) { return values.TryGetValue(key, out object v) && v is string s ? s : ""; }
 	}
 
 	public static class Screen
