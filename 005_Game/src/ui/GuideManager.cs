@@ -1,0 +1,67 @@
+using UnityEngine;
+
+/// <summary>
+/// 新手引导（预设 UI/Guide/Guide）：NowIndex 是当前步骤；showGuide 把手和光圈放到要点的按钮上，
+/// 只许点它；点了（GuildClickFun）就收起引导，进到下一步。
+/// </summary>
+public class GuideManager : MonoBehaviour
+{
+	public enum secondShangZhenEnum { First, Second }
+
+	public static GuideManager Instance;
+	public static int NowIndex { get; set; }
+	public static bool isShow;
+	public GameObject GuidQiu;
+	public GameObject GuidHand;
+	public secondShangZhenEnum secondShangZhenStatus;
+
+	void Awake()
+	{
+		Instance = this;
+	}
+
+	public void init()
+	{
+		GuidQiu.SetActive(false);
+		GuidHand.SetActive(false);
+		isShow = false;
+	}
+
+	// target 是要点的按钮；光圈偏移 offset，手在 handPos；flag 为假时不显示手
+	public void showGuide(int step, GameObject target, Vector2 offset, Vector3 handPos, bool flag = true)
+	{
+		NowIndex = step;
+		isShow = true;
+		UICamera.CurrentGuidGameObject = target;
+		Vector3 p = target.transform.position;
+		GuidQiu.transform.position = p;
+		GuidQiu.transform.localPosition += new Vector3(offset.x, offset.y, 0);
+		GuidQiu.SetActive(true);
+		GuidHand.transform.position = p;
+		GuidHand.transform.localPosition += handPos;
+		GuidHand.SetActive(flag);
+	}
+
+	// 同 showGuide，手直接放在 handPos（屏幕坐标，用于主界面地图上的关卡）
+	public void showGuide2(int step, GameObject target, Vector2 offset, Vector3 handPos, bool flag)
+	{
+		showGuide(step, target, offset, Vector3.zero, flag);
+		GuidHand.transform.localPosition = handPos;
+	}
+
+	public void closeGuide()
+	{
+		isShow = false;
+		UICamera.CurrentGuidGameObject = null;
+		GuidQiu.SetActive(false);
+		GuidHand.SetActive(false);
+	}
+
+	// 引导的按钮被点了：记下这一步做过了，收起，进到下一步
+	public void GuildClickFun()
+	{
+		PlayerPrefs.SetInt(NowIndex.ToString(), 1);
+		closeGuide();
+		NowIndex++;
+	}
+}
