@@ -195,7 +195,7 @@ public class LunJianPaiMingControl : GUIControl
     {
         if (LunJianControl.Instance)
         {
-            game.ctroler.PublicBGCtroler.instance.ShowTextureBG("Icons/scene/29");
+            PublicBGCtroler.instance.ShowTextureBG("Icons/scene/29");
             LunJianControl.Instance.isShow(true);
         }
         GUIManage.Instance.removeUIFromList(gameObject);

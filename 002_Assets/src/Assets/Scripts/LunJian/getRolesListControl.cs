@@ -5,7 +5,6 @@ using com.game.common.config.configData;
 using game.model.vo;
 using com.game.common.config;
 using PureMVC.Interfaces;
-using game.ctroler;
 using System.Collections.Generic;
 //竞技抢夺界面
 public class GetRolesListControl : GUIControl {

@@ -39,7 +39,7 @@ public class JuQingControler : MonoBehaviour
 
         if (data.LeftID == -1)
         {
-            game.model.vo.HeroPlayer.SchoolInfoVO heroInfo = cross.util.KindUtil.GetHeroInfo();
+            game.model.vo.HeroPlayer.SchoolInfoVO heroInfo = KindUtil.GetHeroInfo();
 			string name=heroInfo.headId;
             _LRole = Instantiate(Resources.Load("role/" + name + "/"+name+"_model")) as GameObject;
             _LRole.transform.Find("Xuetiao").gameObject.SetActive(false);
