@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// 一段帧特效：在 parent 下建 effect 物体，按 name 前缀的帧图播放；不循环时播完发出 PlayCompleteEvent。
 /// </summary>
-public class SpriteEffectAnimation
+public class SpriteEffectAnimation : IAnimation
 {
 	public static int DEFAULT_SPEED = 24;
 	public GameObject effect;

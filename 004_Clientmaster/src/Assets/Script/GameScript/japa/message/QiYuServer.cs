@@ -8,9 +8,7 @@ using game.facade;
 using game.model.vo.HeroPlayer;
 using game.util;
 
-using Globle = challenge.Globle;
 
-using HeroPlayer = game.model.vo.HeroPlayer.HeroPlayer;
 
 
 namespace com.game.net.game.model.service.qiyu
