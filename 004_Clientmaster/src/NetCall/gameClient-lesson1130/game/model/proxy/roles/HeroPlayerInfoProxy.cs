@@ -14,13 +14,15 @@ namespace game.model.proxy.roles
 
         }
 
+        public new SchoolInfoVO Data { get { return (SchoolInfoVO)base.Data; } set { base.Data = value; } }
+
         public object getData()
         {
             return (this.Data);
         }
         public void setData(object data)
         {
-            this.Data = data;
+            base.Data = data;
         }
     }
 }
