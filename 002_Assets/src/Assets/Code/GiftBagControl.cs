@@ -49,7 +49,7 @@ public class GiftBagControl : MonoBehaviour
     /// <param name="gifts">道具名字集合,以;分割</param>  
     /// <param name="callBack">在点击确认要执行的操作</param>  
     /// <param name="v">委托的参数</param>  
-    public void AddInfoData(string butName, string gifts, object[] v, CallBack callBack)
+    public void AddInfoData(string butName, string gifts, object[] v = null, CallBack callBack = null)
     {
         bi = new ButtonInfo();
         bi.name = butName;

@@ -79,7 +79,7 @@ public class GetRolesListControl : GUIControl {
             msg.data = dataD;
         }
 
-        HeroPlayer.SchoolInfoVO hero = KindUtil.GetHeroInfo();
+        game.model.vo.HeroPlayer.SchoolInfoVO hero = KindUtil.GetHeroInfo();
 
         gameObject.transform.Find("ProgressBaryuanqi").GetComponent<UISlider>().sliderValue = (float)(hero.yuanQi) / (float)(VipConfigData.getSelf().getVipData(hero.vipLvl).yuanqi);
         gameObject.transform.Find("yuanqi").GetComponent<UILabel>().text = hero.yuanQi + "/" + VipConfigData.getSelf().getVipData(hero.vipLvl).yuanqi;

@@ -26,7 +26,7 @@ public class ZhaoXianControl : UIControl
     /// <summary>
     /// 所有弟子数据
     /// </summary>
-    private HeroPlayer.SchoolInfoVO schoolInfoVO;
+    private game.model.vo.HeroPlayer.SchoolInfoVO schoolInfoVO;
     private ZhaoXianClent zhaoXianClent;
     private int time;
 
@@ -635,7 +635,7 @@ public class ZhaoXianControl : UIControl
     /// <returns></returns>
     private bool jiNengZu(int orderId)
     {
-        foreach (HeroPlayer.HeroPlayerSkillVO item in KindUtil.GetHeroInfo().skillList)
+        foreach (game.model.vo.HeroPlayer.HeroPlayerSkillVO item in KindUtil.GetHeroInfo().skillList)
         {
             if (item.orderId == orderId)
             {

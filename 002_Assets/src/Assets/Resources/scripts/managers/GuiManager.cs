@@ -891,7 +891,7 @@ public class GUIManage : MonoBehaviour
     /// <param name="position">三维坐标</param>
     /// <param name="data">Dictionary 上 产传来的数据</param>
     /// <returns></returns>
-    public Transform RequestFirstUI3(string uiName, Transform parent, Vector3 position, object data, bool hideMain, bool clearNowShowUI, bool hideNowShowUI)
+    public Transform RequestFirstUI3(string uiName, Transform parent = null, Vector3 position = default(Vector3), object data = null, bool hideMain = false, bool clearNowShowUI = false, bool hideNowShowUI = false)
     {
         if (Resources.Load("UI/" + uiName) == null)
         {

@@ -666,7 +666,7 @@ public class Tips:MonoBehaviour
 		UITools.SetUILabel(commonObj.transform.FindChild("Desc"),string.Empty);	
 	}
 
-    public void addLinistener(string buttonName, object[] v, CallBack cb)
+    public void addLinistener(string buttonName, object[] v = null, CallBack cb = null)
     {
         ButtonInfo bi = new ButtonInfo();
         bi.name = buttonName;

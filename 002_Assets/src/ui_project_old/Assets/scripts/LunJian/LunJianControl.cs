@@ -6,6 +6,7 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using System.Collections;
+using game.model.vo.HeroPlayer;
 
 public class LunJianControl : GUIControl {
 	private ArrayList roleList = new ArrayList();
