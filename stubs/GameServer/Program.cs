@@ -1,5 +1,6 @@
-// Stand-in for the game's servers, written for this project: starts the data centre and the game server on 127.0.0.1.
-// usage: dotnet run --project stubs/GameServer [-- --dc-port N --gs-port N]   (ports default to GameServer.settings; 0 = a free port)
+// Stand-in for the game's servers, written for this project: starts the login web server, the data centre and the game server on 127.0.0.1.
+// usage: dotnet run --project stubs/GameServer [-- --login-port N --dc-port N --gs-port N --accounts FILE]
+// (ports default to GameServer.settings; 0 = a free port; the accounts default to accounts.json beside the program)
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -14,20 +15,21 @@ namespace StandIn
 			Dictionary<string, string> settings = ReadSettings(Path.Combine(AppContext.BaseDirectory, "GameServer.settings"));
 			int dcPort = Int(settings, "dataCenterPort", 9101);
 			int gsPort = Int(settings, "gameServerPort", 9102);
+			int loginPort = Int(settings, "loginPort", 9100);
+			string accounts = null;
 			for (int i = 0; i + 1 < args.Length; i++) {
 				if (args[i] == "--dc-port") dcPort = int.Parse(args[++i]);
 				else if (args[i] == "--gs-port") gsPort = int.Parse(args[++i]);
+				else if (args[i] == "--login-port") loginPort = int.Parse(args[++i]);
+				else if (args[i] == "--accounts") accounts = args[++i];
 			}
-			StandInServer dataCentre = new StandInServer("data centre", dcPort);
-			StandInServer gameServer = new StandInServer("game server", gsPort);
-			dataCentre.Start();
-			gameServer.Start();
+			StandIns servers = StandIns.Start(loginPort, dcPort, gsPort, accounts, false);
+			Console.WriteLine("login web server http://127.0.0.1:" + servers.HttpPort + "/, data centre 127.0.0.1:" + servers.DataCentrePort + ", game server 127.0.0.1:" + servers.GameServerPort);
 			ManualResetEvent quit = new ManualResetEvent(false);
 			Console.CancelKeyPress += (s, e) => { e.Cancel = true; quit.Set(); };
 			Console.WriteLine("stand-in servers running; Ctrl-C stops them");
 			quit.WaitOne();
-			gameServer.Stop();
-			dataCentre.Stop();
+			servers.Stop();
 			return 0;
 		}
 

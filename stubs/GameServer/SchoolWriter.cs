@@ -1,0 +1,67 @@
+// Stand-in for the game's servers, written for this project: a school written field by field as SchoolInfoVO.bytesRead reads it.
+namespace StandIn
+{
+	public static class SchoolWriter
+	{
+		// YuanFenType's values (DIZI, ZHUANGBEI, JINENG, ZHENFA): HeroPlayerInfoVO.bytesRead stores the type bytes it reads back into them.
+		private static readonly int[] YuanFenTypes = { 5, 7, 6, 4 };
+
+		public static byte[] Write(School s)
+		{
+			WireWriter w = new WireWriter();
+			// bytesWriteForBaseInfo: int id; UTF campName; (bytesWriteForUpLv) long campWeiWang; int campLv; int maxDiZiLv; int maxDiZiStrengthenLv;
+			// long money; long yuanBao; int ShengWang; int tiLi; int nextTiLi; int allTiLi; int yuanQi; int nextYuanQi; int allYuanQi
+			w.Int(1).UTF(s.campName).Long(s.weiWang).Int(s.level).Int(s.maxDiZiLv).Int(0);
+			w.Long(s.money).Long(s.yuanBao).Int(s.shengWang).Int(s.tiLi).Int(0).Int(s.allTiLi).Int(s.yuanQi).Int(0).Int(s.allYuanQi);
+			// bytesWriteForHead: UTF headId
+			w.UTF(s.headId);
+			// goods: short n, n x GoodsVO (short loc; int id; short num)
+			w.Short(s.goods.Count);
+			for (int i = 0; i < s.goods.Count; i++) w.Short(i + 1).Int(s.goods[i].id).Short(s.goods[i].num);
+			// equips (EquipVO2), skills (HeroPlayerSkillVO), zhenfa (ZhenFaInfoVO): short 0 each
+			w.Short(0).Short(0).Short(0);
+			// long nowZhenFaId; int nowChuZhanShenJia
+			w.Long(0).Int(0);
+			// the line-up: byte n, n x (int diziId; byte loc)
+			int placed = 0;
+			foreach (Disciple d in s.disciples) if (d.loc > 0) placed++;
+			w.Byte(placed);
+			foreach (Disciple d in s.disciples) if (d.loc > 0) w.Int(d.id).Byte(d.loc);
+			// disciples: byte n, n x HeroPlayerInfoVO
+			w.Byte(s.disciples.Count);
+			foreach (Disciple d in s.disciples) Disciple(w, d);
+			// hunpo: byte 0; big levels: int 0
+			w.Byte(0).Int(0);
+			// byte vipLvl; int chongZhiGold; int getUpLevelGold; vip list byte 0
+			w.Byte(s.vipLvl).Int(0).Int(0).Byte(0);
+			// byte hasChickenNum; byte hasYuanQiDanNum
+			w.Byte(0).Byte(0);
+			// YongChuangInfo: byte yiChuang; byte maxChuang; short maxYiChuang; short maxStar; short nowStar; short shengYuStar; short nowGuanQian;
+			// byte shengYuGetAward; byte shengYuGetAttr; int paiMing; attributes byte 0
+			w.Byte(0).Byte(0).Short(0).Short(0).Short(0).Short(0).Short(0).Byte(0).Byte(0).Int(0).Byte(0);
+			// guide: byte 0; chengjiu: byte 0; meiri: byte 0; int YuanShen
+			w.Byte(0).Byte(0).Byte(0).Int(0);
+			return w.ToArray();
+		}
+
+		// HeroPlayerInfoVO.bytesRead
+		private static void Disciple(WireWriter w, Disciple d)
+		{
+			// long id; int showId (the DiZiCofigData id)
+			w.Long(d.id).Int(d.id);
+			// btyesReadBase: int lv; int breakLv; long exp; long needExp; int price (shenjia); int nowZhenQi; int maxZhenQi
+			w.Int(d.lv).Int(0).Long(d.exp).Long(0).Int(0).Int(0).Int(0);
+			// bytesReadForAttr: int qiXue, wuLi, neiLi, shenFa, fangYu; then (int, UTF) for mingZhong, shanBi, baoJi, kangBao, huiXin
+			w.Int(d.qiXue).Int(d.wuLi).Int(d.neiLi).Int(d.shenFa).Int(d.fangYu);
+			for (int i = 0; i < 5; i++) w.Int(0).UTF("");
+			// byte loc
+			w.Byte(d.loc);
+			// skills: byte 0; equips: byte 0; jingmai: byte 0
+			w.Byte(0).Byte(0).Byte(0);
+			// yuanfen: per type, byte type; byte 0 active
+			foreach (int t in YuanFenTypes) w.Byte(t).Byte(0);
+			// xiulian: int xinQing; int chengGongLv; byte 0
+			w.Int(0).Int(0).Byte(0);
+		}
+	}
+}
