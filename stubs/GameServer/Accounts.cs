@@ -100,8 +100,9 @@ namespace StandIn
 					School s = JsonSerializer.Deserialize<School>(JsonSerializer.Serialize(newSchool));
 					s.campName = roleName;
 					a.school = s;
-					a.roleId = 1;
-					foreach (Account other in accounts) a.roleId = Math.Max(a.roleId, other.roleId + 1);
+					int id = 1;
+					foreach (Account other in accounts) if (other != a) id = Math.Max(id, other.roleId + 1);
+					a.roleId = id;
 				}
 				return a.school;
 			}
