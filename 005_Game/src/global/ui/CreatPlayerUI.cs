@@ -45,6 +45,28 @@ public class CreatPlayerUI : MonoBehaviour
 		Loading.Instance.isLoading(false);
 	}
 
+	// 首次进入游戏：每个可选的弟子一个按钮，点了就发 CREATE_FIRST_DIZI（弟子 id）
+	public void ShowFirstDiZi(DiZiData[] dizis)
+	{
+		gameObject.SetActive(true);
+		Transform grid = Child("DiZiList");
+		foreach (DiZiData dizi in dizis)
+		{
+			GameObject button = new GameObject(dizi.id.ToString());
+			button.transform.parent = grid;
+			button.AddComponent<UILabel>().text = dizi.name;
+			UIButtonMessage msg = button.AddComponent<UIButtonMessage>();
+			msg.target = gameObject;
+			msg.functionName = "SelectDiZi";
+		}
+	}
+
+	void SelectDiZi(GameObject button)
+	{
+		Loading.Instance.isLoading(true, 60);
+		NetFacade.GetInstance().SendNotification(NetFacadeCMD.CREATE_FIRST_DIZI, int.Parse(button.name));
+	}
+
 	void Create()
 	{
 		string name = nameInput.text.Trim();
