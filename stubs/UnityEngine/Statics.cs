@@ -39,10 +39,28 @@ namespace UnityEngine
 			else {
 				GameObject go = new GameObject(name, true);
 				go.placeholder = true;
+				Prefab(go, path);
 				o = go;
 			}
 			loaded[path] = o;
 			return o;
+		}
+
+		static Dictionary<string, string[]> prefabs;
+
+		// The scripts and tag a prefab carries, from the game's Resources/prefabs.txt ("path<TAB>Script,Script<TAB>tag").
+		static void Prefab(GameObject go, string path)
+		{
+			if (prefabs == null) {
+				prefabs = new Dictionary<string, string[]>();
+				string file = FindFile("prefabs");
+				if (file != null)
+					foreach (string line in File.ReadAllLines(file))
+						if (line.Length > 0 && !line.StartsWith("#")) prefabs[line.Split('\t')[0]] = line.Split('\t');
+			}
+			if (!prefabs.TryGetValue(path, out string[] p)) return;
+			foreach (string script in p[1].Split(',')) go.AddComponent(script.Trim());
+			if (p.Length > 2) go.tag = p[2];
 		}
 
 		static bool IsTexture(string path)
