@@ -47,7 +47,7 @@ namespace com.game.net.game.controller.DiZi
             Log.LogError("onSuccess");
             int diZiId = data.readInt();
             
-            SchoolInfoVO heroInfo = (DataFacade.GetInstance().RetrieveProxy(ProxyName.HERO_PLAYER_INFO) as HeroPlayerInfoProxy).Data;
+            SchoolInfoVO heroInfo = (SchoolInfoVO)(DataFacade.GetInstance().RetrieveProxy(ProxyName.HERO_PLAYER_INFO) as HeroPlayerInfoProxy).Data;
 
             if (heroInfo.goodsList.ContainsKey(diZiId))
             {

@@ -38,7 +38,7 @@ namespace com.game.net.game.controller.DiZi
         override public void onSuccess(IByteBuffer data)
         {
             int diZiId = data.readInt();
-            SchoolInfoVO heroInfo = (DataFacade.GetInstance().RetrieveProxy(ProxyName.HERO_PLAYER_INFO) as HeroPlayerInfoProxy).Data;
+            SchoolInfoVO heroInfo = (SchoolInfoVO)(DataFacade.GetInstance().RetrieveProxy(ProxyName.HERO_PLAYER_INFO) as HeroPlayerInfoProxy).Data;
 
             HeroPlayerInfoVO heroPlayerInfoVo = heroInfo.diZiList[diZiId];
             
