@@ -10,10 +10,9 @@ static class Program
 	{
 		bool stop = false;
 		Console.CancelKeyPress += (s, e) => { e.Cancel = true; stop = true; };
-		// The scene's start object, GameLauncher (005_Game/src), is created here once it exists in the game.
-		Type launcher = typeof(UIWidget).Assembly.GetType("GameLauncher");
-		if (launcher != null) new GameObject("GameLauncher").AddComponent(launcher);
-		else Console.WriteLine("No GameLauncher in the game yet: running empty frames (Ctrl-C to stop).");
+		// The scene's start object.
+		GameObject start = new GameObject("GameLauncher");
+		start.AddComponent<GameLauncher>();
 		Frame.Step = 1f / 30f;
 		Stopwatch clock = Stopwatch.StartNew();
 		long frames = 0;
@@ -23,6 +22,8 @@ static class Program
 			int wait = (int)(frames * 1000 * Frame.Step - clock.ElapsedMilliseconds);
 			if (wait > 0) Thread.Sleep(wait);
 		}
+		UnityEngine.Object.Destroy(start);
+		Frame.Run();
 		return 0;
 	}
 }

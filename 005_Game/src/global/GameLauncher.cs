@@ -1,0 +1,64 @@
+using game.controller.net;
+using game.facade;
+using game.facade.net;
+using game.model.proxy;
+using game.model.proxy.app;
+using PureMVC.Patterns;
+using UnityEngine;
+
+/// <summary>
+/// 游戏的启动：场景里的启动物体。建好门面、UI 根与 GUIManage，注册 PopControl，初始化网络（服务器与活动的 XML），
+/// 读配置表，显示登录界面；每帧驱动网络连接。
+/// </summary>
+public class GameLauncher : MonoBehaviour
+{
+	void Awake()
+	{
+		Facade.FacadeFactory = GameFacade.CreateFacade;
+		NetFacade.GetInstance().RegisterCommand(NetFacadeCMD.INIT_NET_C, new NetInitCommand());
+		NetFacade.GetInstance().SendNotification(NetFacadeCMD.INIT_NET_C, new string[] { Text("server"), Text("action") });
+		NetFacade.GetInstance().RegisterCommand("SERVERLIST", new ServerListCommand());
+		new InitProxy();
+
+		// 场景里的常驻物体
+		GameObject scene = GameObject.Find("UI Root (2D)/Camera/Anchor/Scene");
+		scene.AddComponent<ResourceLoader>();
+		scene.AddComponent<PlatformSelector>();
+		scene.AddComponent<VersionControler>();
+		scene.AddComponent<PublicBGCtroler>();
+		scene.AddComponent<ScreenlockControler>();
+		scene.AddComponent<LoadingControl>();
+
+		GameObject ui = GameObject.Find("UI Root (2D)/Camera/Anchor/UI");
+		GUIManage gui = ui.AddComponent<GUIManage>();
+		gui.Main = ui.AddComponent<MainUICtroler>();
+		gui.InitPanel();
+
+		Facade pop = Facade.GetInstance(GameFacade.POP_FACADE);
+		pop.RegisterMediator(new PopControl());
+		pop.SendNotification("0");
+
+		gui.ShowLayer(1);
+	}
+
+	void Update()
+	{
+		Connect().Update();
+	}
+
+	void OnDestroy()
+	{
+		Connect().close(2u);
+		Connect().close(1u);
+	}
+
+	static GameConnectServer Connect()
+	{
+		return (GameConnectServer)NetFacade.GetInstance().RetrieveProxy(ProxyName.GAMESERVER_PROXY);
+	}
+
+	static string Text(string name)
+	{
+		return ((TextAsset)Resources.Load(name)).text;
+	}
+}
