@@ -25,6 +25,28 @@ namespace StandIn
 		public int num { get; set; }
 	}
 
+	// A stage the school has opened: its difficulties (type 1 normal, 2 gaoshou, 3 zongshi), each with its small levels.
+	public class BigLevel
+	{
+		public int id { get; set; }
+		public List<LevelType> types { get; set; } = new List<LevelType>();
+	}
+
+	public class LevelType
+	{
+		public int type { get; set; } = 1;
+		public bool noodles { get; set; }
+		public List<SmallLevel> small { get; set; } = new List<SmallLevel>();
+	}
+
+	public class SmallLevel
+	{
+		public int id { get; set; }
+		public int count { get; set; }
+		public int maxCount { get; set; } = 10;
+		public int star { get; set; }
+	}
+
 	public class School
 	{
 		public string campName { get; set; } = "";
@@ -43,6 +65,7 @@ namespace StandIn
 		public int vipLvl { get; set; }
 		public List<Disciple> disciples { get; set; } = new List<Disciple>();
 		public List<Goods> goods { get; set; } = new List<Goods>();
+		public List<BigLevel> bigLevels { get; set; } = new List<BigLevel>();
 	}
 
 	public class Account

@@ -30,8 +30,9 @@ namespace StandIn
 			// disciples: byte n, n x HeroPlayerInfoVO
 			w.Byte(s.disciples.Count);
 			foreach (Disciple d in s.disciples) Disciple(w, d);
-			// hunpo: byte 0; big levels: int 0
-			w.Byte(0).Int(0);
+			// hunpo: byte 0; big levels: int n, n x BigLevelInfoVO (int id; byte n, n x (byte type; BigLevelTypeInfoVO))
+			w.Byte(0).Int(s.bigLevels.Count);
+			foreach (BigLevel b in s.bigLevels) BigLevel(w, b);
 			// byte vipLvl; int chongZhiGold; int getUpLevelGold; vip list byte 0
 			w.Byte(s.vipLvl).Int(0).Int(0).Byte(0);
 			// byte hasChickenNum; byte hasYuanQiDanNum
@@ -42,6 +43,17 @@ namespace StandIn
 			// guide: byte 0; chengjiu: byte 0; meiri: byte 0; int YuanShen
 			w.Byte(0).Byte(0).Byte(0).Int(0);
 			return w.ToArray();
+		}
+
+		// BigLevelInfoVO.bytesRead; BigLevelTypeInfoVO: bool isUseNoodles; byte n, n x SmallLevelInfoVO
+		// (int id; byte isNanDu; byte count; byte maxCount; byte starLv; byte goods 0; int weiWang; int exp; int money)
+		public static void BigLevel(WireWriter w, BigLevel b)
+		{
+			w.Int(b.id).Byte(b.types.Count);
+			foreach (LevelType t in b.types) {
+				w.Byte(t.type).Bool(t.noodles).Byte(t.small.Count);
+				foreach (SmallLevel l in t.small) w.Int(l.id).Byte(t.type).Byte(l.count).Byte(l.maxCount).Byte(l.star).Byte(0).Int(0).Int(0).Int(0);
+			}
 		}
 
 		// HeroPlayerInfoVO.bytesRead

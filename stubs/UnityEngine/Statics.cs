@@ -48,7 +48,8 @@ namespace UnityEngine
 
 		static Dictionary<string, string[]> prefabs;
 
-		// The scripts and tag a prefab carries, from the game's Resources/prefabs.txt ("path<TAB>Script,Script<TAB>tag").
+		// The scripts, tag and children a prefab carries, from the game's Resources/prefabs.txt
+		// ("path<TAB>Script,Script<TAB>tag<TAB>child/path,child/path"; "-" for none): the children its code walks over.
 		static void Prefab(GameObject go, string path)
 		{
 			if (prefabs == null) {
@@ -59,8 +60,9 @@ namespace UnityEngine
 						if (line.Length > 0 && !line.StartsWith("#")) prefabs[line.Split('\t')[0]] = line.Split('\t');
 			}
 			if (!prefabs.TryGetValue(path, out string[] p)) return;
-			foreach (string script in p[1].Split(',')) go.AddComponent(script.Trim());
-			if (p.Length > 2) go.tag = p[2];
+			foreach (string script in p[1].Split(',')) if (script != "-") go.AddComponent(script.Trim());
+			if (p.Length > 2 && p[2] != "-") go.tag = p[2];
+			if (p.Length > 3) foreach (string child in p[3].Split(',')) go.transform.Find(child);
 		}
 
 		static bool IsTexture(string path)

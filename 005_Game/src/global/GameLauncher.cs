@@ -28,6 +28,18 @@ public class GameLauncher : MonoBehaviour
 		scene.AddComponent<PublicBGCtroler>();
 		scene.AddComponent<ScreenlockControler>();
 		scene.AddComponent<LoadingControl>();
+		scene.AddComponent<DelayManager>();
+
+		GameObject.Find("UI Root (2D)/Camera").AddComponent<UICamera>();
+
+		// 世界地图（关卡）
+		Transform map = GameObject.Find("UI Root (2D)/Camera/Anchor/Map").transform;
+		GuanQiaManager guanQia = map.gameObject.AddComponent<GuanQiaManager>();
+		guanQia.AutoMapPosition = map.gameObject.AddComponent<AutoMapPosition>();
+		guanQia.mapBlockCon = map.Find("Grid/Item").gameObject;
+		guanQia.trans = map.Find("Grid/Item/GameObject");
+		guanQia.forward = map.Find("forward");
+		guanQia.back = map.Find("back");
 
 		GameObject ui = GameObject.Find("UI Root (2D)/Camera/Anchor/UI");
 		GUIManage gui = ui.AddComponent<GUIManage>();

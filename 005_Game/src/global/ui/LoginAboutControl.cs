@@ -81,7 +81,6 @@ public class LoginAboutControl : MonoBehaviour
 	{
 		if (!CheckName(nameInput.text)) return;
 		eventLogin = true;
-		openAgainLogin(false);
 		Loading.Instance.isLoading(true, 60);
 		StartCoroutine(RegisterController.ExecuteRegister(nameInput.text.Trim(), pwdInput.text));
 	}
@@ -98,7 +97,6 @@ public class LoginAboutControl : MonoBehaviour
 	{
 		if (!CheckName(name)) return;
 		eventLogin = true;
-		openAgainLogin(false);
 		Loading.Instance.isLoading(true, 60);
 		StartCoroutine(LoginController.ExecuteLogin(name.Trim(), pwd));
 	}
