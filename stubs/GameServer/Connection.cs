@@ -21,6 +21,8 @@ namespace StandIn
 
 		// Whatever the handlers keep per link (the logged-in account, ...).
 		public object State;
+		// A link that has gone silent: nothing it sends is answered any more (a dead link, as the game sees it).
+		public bool Muted;
 
 		public void Start()
 		{

@@ -24,6 +24,13 @@ namespace StandIn
 			gameServer.Dispatch.Block(2, 1, (r, c) => {
 				Account a = accounts.Find(r.Fields.UTF());
 				if (a == null || a.school == null) { c.Fault(r, 500, LoginFailed); return; }
+				// the account joined again from elsewhere: the older link is told ([34][0] dinghao, then [39][0] the kick)
+				foreach (Connection other in gameServer.Connections())
+					if (other != c && other.State == a && !other.Muted) {
+						other.Push(34, new WireWriter().Byte(0).ToArray());
+						other.Push(39, new WireWriter().Byte(0).ToArray());
+						other.State = null;
+					}
 				c.State = a;
 				lock (accounts.Lock) {
 					bool first = a.school.disciples.Count == 0;

@@ -84,8 +84,21 @@ namespace StandIn
 			lock (connections) connections.Remove(c);
 		}
 
+		// The links open now.
+		public List<Connection> Connections()
+		{
+			lock (connections) return new List<Connection>(connections);
+		}
+
+		// Every open link goes silent (new links are answered as usual).
+		public void Mute()
+		{
+			foreach (Connection c in Connections()) c.Muted = true;
+		}
+
 		internal void Handle(byte[] payload, Connection c)
 		{
+			if (c.Muted) return;
 			Request r;
 			Handler h = Dispatch.Find(payload, out r);
 			if (h == null) {

@@ -34,9 +34,9 @@ namespace Game.Tests.Ui
 			servers.Stop();
 		}
 
-		static void RunUntil(Func<bool> done) {
+		static void RunUntil(Func<bool> done, int seconds = 10) {
 			Stopwatch watch = Stopwatch.StartNew();
-			while (!done() && watch.ElapsedMilliseconds < 10000) {
+			while (!done() && watch.ElapsedMilliseconds < seconds * 1000) {
 				Frame.Run();
 				Thread.Sleep(2);
 			}
@@ -52,15 +52,24 @@ namespace Game.Tests.Ui
 
 		static Transform ServerGrid { get { return Login.Find("ServerList/Grid"); } }
 
-		[Fact]
-		public void TheStartShowsTheLoginScreenAndAKnownAccountReachesTheMainUiWithItsSchool() {
-			Assert.NotNull(LoginAboutControl.instance);
+		static Transform Head { get { return MainUICtroler.instance.panels[0].transform; } }
+
+		// Types the known account, clicks login, then the server: the main UI shows its school.
+		static void LogInAsHero() {
 			Type("hero", "123456");
 			RunUntil(() => ServerGrid.childCount > 0);
 			ServerGrid.GetChild(0).gameObject.SendMessage("OnClick");
-			Transform head = null;
-			RunUntil(() => MainUICtroler.instance.panels.Count == 12 && (head = MainUICtroler.instance.panels[0].transform).Find("name1").GetComponent<UILabel>().text == "逍遥派");
+			RunUntil(() => MainUICtroler.instance.panels.Count == 12 && Head.Find("name1").GetComponent<UILabel>().text == "逍遥派");
+		}
 
+		static object School { get { return game.facade.data.DataFacade.GetInstance().RetrieveProxy(ProxyName.HERO_PLAYER_INFO).Data; } }
+
+		[Fact]
+		public void TheStartShowsTheLoginScreenAndAKnownAccountReachesTheMainUiWithItsSchool() {
+			Assert.NotNull(LoginAboutControl.instance);
+			LogInAsHero();
+
+			Transform head = Head;
 			Assert.Equal("逍遥派", head.Find("name1").GetComponent<UILabel>().text);
 			Assert.Equal("3", head.Find("Level").GetComponent<UILabel>().text);
 			Transform mount = MainUICtroler.instance.panels[8].transform;
@@ -80,6 +89,35 @@ namespace Game.Tests.Ui
 			Assert.Equal(0, ServerGrid.childCount);
 			Assert.True(Login.Find("Button_Login").gameObject.activeSelf);
 			Assert.Empty(MainUICtroler.instance.panels.FindAll(p => p.activeSelf && p.name == "Mount"));
+		}
+
+		[Fact]
+		public void WhenTheGameServerGoesSilentTheClientReconnectsAndTheMainUiStillShowsTheSchool() {
+			LogInAsHero();
+			object before = School;
+			servers.GameServer.Mute();
+			// three unanswered pings (3 s apart), then the reconnect: a new link joins and the school comes again
+			RunUntil(() => School != before && !game.model.proxy.roles.Login.getInstance().isNewConnect, 30);
+			Assert.NotSame(before, School);
+			Assert.Contains(servers.GameServer.Connections(), c => !c.Muted && c.State != null);
+			Assert.Equal("逍遥派", Head.Find("name1").GetComponent<UILabel>().text);
+			Assert.Equal("银币：5000", MainUICtroler.instance.panels[8].transform.Find("money").GetComponent<UILabel>().text);
+		}
+
+		[Fact]
+		public void LoggingInElsewhereShowsTheDuplicateLoginMessage() {
+			LogInAsHero();
+			// the same account joins the game server from a second link
+			using (Game.Tests.Net.NetLink other = new Game.Tests.Net.NetLink(servers.GameServerPort)) {
+				com.game.net.IByteBuffer join = game.util.ByteBufferFactory.getNewByteBuffer();
+				join.writeByte(2); join.writeByte(1); join.writeUTF("hero"); join.writeUTF("逍遥派"); join.writeInt(1);
+				join.writeUTF("sid"); join.writeInt(1); join.writeInt(1);
+				Game.Tests.Net.Recorded joined = new Game.Tests.Net.Recorded();
+				other.Connect.sendBlock(join, joined);
+				other.Pump(() => joined.Success != null);
+				RunUntil(() => SystemInfoControl.Instance.gameObject.activeSelf);
+			}
+			Assert.Equal("有其他账号登陆", Notice);
 		}
 
 		[Fact]
