@@ -5,6 +5,8 @@ namespace StandIn
 	{
 		// A text id of 005_Game/Resources/config/LanguageConfigData.txt ("登录失败"): LanguageKit looks the fault up there.
 		public const string LoginFailed = "LoginFailStr";
+		// "该门派名已被使用": another account's school has the name asked for
+		public const string SchoolNameTaken = "MenPaiMingYiCunZai";
 
 		public static void Register(StandInServer dataCentre, StandInServer gameServer, Accounts accounts)
 		{
@@ -12,12 +14,16 @@ namespace StandIn
 			dataCentre.Dispatch.Block(2, 1, (r, c) => Login(r, c, accounts, gameServer, false));
 			dataCentre.Dispatch.Block(2, 3, (r, c) => Login(r, c, accounts, gameServer, true));
 			// data centre [10][1] create the role: [UTF realName][UTF roleName][UTF sessionId] -> CreateRoleDCResponse: the new role
+			// (a school name another account has: fault SchoolNameTaken)
 			dataCentre.Dispatch.Block(10, 1, (r, c) => {
 				Account a = accounts.Find(r.Fields.UTF());
 				string roleName = r.Fields.UTF();
 				if (a == null) { c.Fault(r, 500, LoginFailed); return; }
-				accounts.CreateSchool(a, roleName);
-				lock (accounts.Lock) c.Reply(r, Role(new WireWriter(), a).ToArray());
+				lock (accounts.Lock) {
+					if (accounts.accounts.Exists(o => o != a && o.school != null && o.school.campName == roleName)) { c.Fault(r, 500, SchoolNameTaken); return; }
+					accounts.CreateSchool(a, roleName);
+					c.Reply(r, Role(new WireWriter(), a).ToArray());
+				}
 			});
 			// game server [2][1] join: [UTF realName][UTF roleName][int roleId][UTF sessionId][int serverId][int gameId]
 			// -> JionGameDCResponse: byte campId; byte selectLine; bool first login; on a first login byte n, n x int diziId offered

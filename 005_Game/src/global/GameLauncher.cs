@@ -50,6 +50,9 @@ public class GameLauncher : MonoBehaviour
 		pop.RegisterMediator(new PopControl());
 		pop.SendNotification("0");
 
+		// 新帐号没有角色：登录回应发 CHANGE_TO_SELECT_ROLE，转到创建门派
+		Facade.GetInstance(GameFacade.APPLICATION_FACADE).RegisterCommand(game.facade.app.ApplicationCMD.CHANGE_TO_SELECT_ROLE, new CreatCommand());
+
 		gui.ShowLayer(1);
 	}
 
