@@ -158,5 +158,7 @@ namespace StandIn
 				return sid != null && sessions.TryGetValue(sid, out name) ? Find(name) : null;
 			}
 		}
+
+		public List<GoodsUse> goodsUse { get; set; } = new List<GoodsUse>(); // what using a goods gives (BagReplies)
 	}
 }

@@ -15,9 +15,9 @@ namespace StandIn
 			w.Long(s.money).Long(s.yuanBao).Int(s.shengWang).Int(s.tiLi).Int(0).Int(s.allTiLi).Int(s.yuanQi).Int(0).Int(s.allYuanQi);
 			// bytesWriteForHead: UTF headId
 			w.UTF(s.headId);
-			// goods: short n, n x GoodsVO (short loc; int id; short num)
-			w.Short(s.goods.Count);
-			for (int i = 0; i < s.goods.Count; i++) w.Short(i + 1).Int(s.goods[i].id).Short(s.goods[i].num);
+			// goods: short n, n x GoodsVO (short loc = place in the list; int id; short num); a goods used up (num 0) is not in the bag
+			w.Short(s.goods.FindAll(g => g.num > 0).Count);
+			for (int i = 0; i < s.goods.Count; i++) if (s.goods[i].num > 0) w.Short(i + 1).Int(s.goods[i].id).Short(s.goods[i].num);
 			// equips (EquipVO2), skills (HeroPlayerSkillVO), zhenfa (ZhenFaInfoVO): short 0 each
 			w.Short(0).Short(0).Short(0);
 			// long nowZhenFaId; int nowChuZhanShenJia

@@ -49,7 +49,8 @@ namespace UnityEngine
 		static Dictionary<string, string[]> prefabs;
 
 		// The scripts, tag and children a prefab carries, from the game's Resources/prefabs.txt
-		// ("path<TAB>Script,Script<TAB>tag<TAB>child/path,child/path"; "-" for none): the children its code walks over.
+		// ("path<TAB>Script,Script<TAB>tag<TAB>child/path,child/path<TAB>fields"; "-" for none): the children its code walks over,
+		// and the fields its scripts had set in the editor: "Script.field=child/path" ("." the prefab) or "child/path>Script.field=value".
 		static void Prefab(GameObject go, string path)
 		{
 			if (prefabs == null) {
@@ -62,7 +63,25 @@ namespace UnityEngine
 			if (!prefabs.TryGetValue(path, out string[] p)) return;
 			foreach (string script in p[1].Split(',')) if (script != "-") go.AddComponent(script.Trim());
 			if (p.Length > 2 && p[2] != "-") go.tag = p[2];
-			if (p.Length > 3) foreach (string child in p[3].Split(',')) go.transform.Find(child);
+			if (p.Length > 3 && p[3] != "-") foreach (string child in p[3].Split(',')) go.transform.Find(child);
+			if (p.Length > 4) foreach (string field in p[4].Split(',')) Field(go, field.Trim());
+		}
+
+		static void Field(GameObject go, string spec)
+		{
+			int gt = spec.IndexOf('>'), dot = spec.IndexOf('.', gt + 1), eq = spec.IndexOf('=');
+			Transform owner = gt < 0 ? go.transform : go.transform.Find(spec.Substring(0, gt));
+			Component c = owner.gameObject.GetComponent(spec.Substring(gt + 1, dot - gt - 1));
+			System.Reflection.FieldInfo f = c.GetType().GetField(spec.Substring(dot + 1, eq - dot - 1),
+				System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+			string v = spec.Substring(eq + 1);
+			Type t = f.FieldType;
+			if (t == typeof(string)) f.SetValue(c, v);
+			else if (t.IsPrimitive) f.SetValue(c, Convert.ChangeType(v, t));
+			else {
+				Transform target = v == "." ? go.transform : go.transform.Find(v);
+				f.SetValue(c, t == typeof(Transform) ? target : t == typeof(GameObject) ? (object)target.gameObject : target.GetComponent(t));
+			}
 		}
 
 		static bool IsTexture(string path)

@@ -1,0 +1,93 @@
+using System;
+using game.model.vo.goods;
+using UnityEngine;
+using Xunit;
+using static Game.Tests.GameSession;
+
+namespace Game.Tests.Ui
+{
+	// The bag (packageUI) opened from the main UI's bottom-right menu; goods used through its buttons.
+	[Collection("Engine")]
+	public class BagTests : IDisposable
+	{
+		readonly GameSession session = new GameSession();
+
+		public void Dispose() { session.Dispose(); }
+
+		static Transform Bag { get { return PackageControl.Instance.transform; } }
+
+		static void OpenBag() {
+			Click(MainUICtroler.instance.panels[4].transform.Find("Panel/packageUI"));
+			RunUntil(() => PackageControl.Instance != null);
+		}
+
+		// The bag's slot that shows the goods, or null.
+		static Transform Slot(int goodsId) {
+			foreach (Transform page in Bag.Find("xingnangPanel/DraggablePanel/Grid"))
+				for (int i = 0; i < 4; i++) {
+					Transform slot = page.Find("PackageAboutUI_" + i);
+					GoodsVO vo = slot.GetComponent<GUIItem>().GameProperty as GoodsVO;
+					if (vo != null && vo.id == goodsId && slot.Find("info").gameObject.activeSelf) return slot;
+				}
+			return null;
+		}
+
+		static string Count(int goodsId) { return Label(Slot(goodsId).Find("info/LabelNumber2")); }
+
+		static void Use(int goodsId) {
+			Click(Slot(goodsId).Find("info/ButtoUseing"));
+		}
+
+		[Fact]
+		public void UsingNoodlesFromTheBagLowersTheirCountAndRaisesTheStamina() {
+			LogInAsHero();
+			OpenBag();
+			Assert.Equal("3", Count(13000005));
+			Use(13000005);
+			RunUntil(() => Count(13000005) == "2" && School.tiLi == 50);
+			Assert.Equal("2", Count(13000005));
+			// back on the main UI the head shows the stamina
+			Click(Bag.Find("ButtonClose"));
+			RunUntil(() => PackageControl.Instance == null);
+			Assert.StartsWith("50/", Label(Head.Find("Label3")));
+		}
+
+		[Fact]
+		public void UsingTheLastYuanQiDanRemovesItFromTheBagAndRaisesTheYuanQi() {
+			LogInAsHero();
+			OpenBag();
+			Use(13000006);
+			RunUntil(() => Count(13000006) == "1" && School.yuanQi == 20);
+			Use(13000006);
+			RunUntil(() => Slot(13000006) == null && School.yuanQi == 30);
+			Assert.Null(Slot(13000006));
+			Assert.Equal(30, School.yuanQi);
+			Assert.Null(School.getGoodsByGoodsId(13000006));
+			Assert.Equal("3", Count(13000005));
+		}
+
+		[Fact]
+		public void UsingAgainWhenNoneIsLeftShowsTheNotEnoughToastAndChangesNothing() {
+			LogInAsHero();
+			OpenBag();
+			Use(13000006);
+			RunUntil(() => Count(13000006) == "1");
+			// a second tap on the last one before the bag has caught up: the server has none left
+			Transform last = Slot(13000006);
+			Use(13000006);
+			Click(last.Find("info/ButtoUseing"));
+			RunUntil(() => SystemInfoControl.Instance.gameObject.activeSelf && Notice == "物品不足");
+			Assert.Equal("物品不足", Notice);
+			Assert.Null(Slot(13000006));
+			Assert.Equal(30, School.yuanQi);
+		}
+
+		[Fact]
+		public void AServerNoticeShowsItsText() {
+			LogInAsHero();
+			StandIn.BagReplies.SendNotice(session.Servers, "今晚八点停服维护");
+			RunUntil(() => SystemInfoControl.Instance.gameObject.activeSelf && Notice == "今晚八点停服维护");
+			Assert.Equal("今晚八点停服维护", Notice);
+		}
+	}
+}
