@@ -17,6 +17,8 @@ namespace StandIn
 		public int neiLi { get; set; }
 		public int shenFa { get; set; }
 		public int fangYu { get; set; }
+		public int breakLv { get; set; } // tupo level (DiZiReplies)
+		public List<JingMai> jingmai { get; set; } = new List<JingMai>(); // meridian points (DiZiReplies)
 	}
 
 	public class Goods
@@ -66,6 +68,7 @@ namespace StandIn
 		public List<Disciple> disciples { get; set; } = new List<Disciple>();
 		public List<Goods> goods { get; set; } = new List<Goods>();
 		public List<BigLevel> bigLevels { get; set; } = new List<BigLevel>();
+		public List<HunPo> hunpo { get; set; } = new List<HunPo>(); // soul stones (DiZiReplies)
 	}
 
 	public class Account
@@ -84,6 +87,8 @@ namespace StandIn
 		public School newSchool { get; set; } = new School();
 		public Disciple newDisciple { get; set; } = new Disciple();
 		public List<int> offeredDisciples { get; set; } = new List<int>();
+		public List<DiZiRule> diziRules { get; set; } = new List<DiZiRule>(); // soul stones a recruit and a tupo cost (DiZiReplies)
+		public JingMaiRule jingMai { get; set; } = new JingMaiRule(); // meridian thresholds (DiZiReplies)
 
 		private readonly Dictionary<string, string> sessions = new Dictionary<string, string>();
 		private int nextSession;

@@ -30,8 +30,10 @@ namespace StandIn
 			// disciples: byte n, n x HeroPlayerInfoVO
 			w.Byte(s.disciples.Count);
 			foreach (Disciple d in s.disciples) Disciple(w, d);
-			// hunpo: byte 0; big levels: int n, n x BigLevelInfoVO (int id; byte n, n x (byte type; BigLevelTypeInfoVO))
-			w.Byte(0).Int(s.bigLevels.Count);
+			// hunpo: byte n, n x HunPoInfoVO (int id; int num); big levels: int n, n x BigLevelInfoVO (int id; byte n, n x (byte type; BigLevelTypeInfoVO))
+			w.Byte(s.hunpo.Count);
+			foreach (HunPo h in s.hunpo) w.Int(h.id).Int(h.num);
+			w.Int(s.bigLevels.Count);
 			foreach (BigLevel b in s.bigLevels) BigLevel(w, b);
 			// byte vipLvl; int chongZhiGold; int getUpLevelGold; vip list byte 0
 			w.Byte(s.vipLvl).Int(0).Int(0).Byte(0);
@@ -57,19 +59,20 @@ namespace StandIn
 		}
 
 		// HeroPlayerInfoVO.bytesRead
-		private static void Disciple(WireWriter w, Disciple d)
+		public static void Disciple(WireWriter w, Disciple d)
 		{
 			// long id; int showId (the DiZiCofigData id)
 			w.Long(d.id).Int(d.id);
 			// btyesReadBase: int lv; int breakLv; long exp; long needExp; int price (shenjia); int nowZhenQi; int maxZhenQi
-			w.Int(d.lv).Int(0).Long(d.exp).Long(0).Int(0).Int(0).Int(0);
+			w.Int(d.lv).Int(d.breakLv).Long(d.exp).Long(0).Int(0).Int(0).Int(0);
 			// bytesReadForAttr: int qiXue, wuLi, neiLi, shenFa, fangYu; then (int, UTF) for mingZhong, shanBi, baoJi, kangBao, huiXin
 			w.Int(d.qiXue).Int(d.wuLi).Int(d.neiLi).Int(d.shenFa).Int(d.fangYu);
 			for (int i = 0; i < 5; i++) w.Int(0).UTF("");
 			// byte loc
 			w.Byte(d.loc);
-			// skills: byte 0; equips: byte 0; jingmai: byte 0
-			w.Byte(0).Byte(0).Byte(0);
+			// skills: byte 0; equips: byte 0; jingmai: byte n, n x JingMaiInfoVO (byte loc; int id; short lv; int exp)
+			w.Byte(0).Byte(0).Byte(d.jingmai.Count);
+			foreach (JingMai j in d.jingmai) w.Byte(j.loc).Int(j.id).Short(j.lv).Int(j.exp);
 			// yuanfen: per type, byte type; byte 0 active
 			foreach (int t in YuanFenTypes) w.Byte(t).Byte(0);
 			// xiulian: int xinQing; int chengGongLv; byte 0

@@ -31,6 +31,8 @@ namespace UnityEngine
 
 		public static void Run()
 		{
+			// what was destroyed between frames (a test's click) is gone before the frame, as at the end of the frame of a real click
+			DestroyDue();
 			Count++;
 			now += Step;
 			List<MonoBehaviour> live = new List<MonoBehaviour>();
@@ -56,6 +58,11 @@ namespace UnityEngine
 				if (r.wait is Coroutine co && !co.done) continue;
 				Resume(r);
 			}
+			DestroyDue();
+		}
+
+		static void DestroyDue()
+		{
 			for (int i = 0; i < destroyQueue.Count; i++) {
 				if (destroyQueue[i].Value > now + 1e-6) continue;
 				Object o = destroyQueue[i].Key;

@@ -62,7 +62,29 @@ namespace UnityEngine
 			if (!prefabs.TryGetValue(path, out string[] p)) return;
 			foreach (string script in p[1].Split(',')) if (script != "-") go.AddComponent(script.Trim());
 			if (p.Length > 2 && p[2] != "-") go.tag = p[2];
-			if (p.Length > 3) foreach (string child in p[3].Split(',')) go.transform.Find(child);
+			if (p.Length > 3 && p[3] != "-") foreach (string child in p[3].Split(',')) go.transform.Find(child);
+			if (p.Length > 4) foreach (string wire in p[4].Split(',')) Wire(go, wire.Trim());
+		}
+
+		// What the prefab's inspector set: "child/path:Script" puts the script on the child ("." is the prefab itself);
+		// "child/path:Script.field=value" also sets its field, to the GameObject (Transform, component) at "@child/path" or a plain value.
+		static void Wire(GameObject go, string wire)
+		{
+			int colon = wire.IndexOf(':'), eq = wire.IndexOf('=');
+			string path = wire.Substring(0, colon), script = eq < 0 ? wire.Substring(colon + 1) : wire.Substring(colon + 1, wire.LastIndexOf('.', eq) - colon - 1);
+			GameObject target = path == "." ? go : go.transform.Find(path).gameObject;
+			Component c = target.GetComponent(script) ?? target.AddComponent(script);
+			if (eq < 0) return;
+			System.Reflection.FieldInfo f = c.GetType().GetField(wire.Substring(colon + script.Length + 2, eq - colon - script.Length - 2));
+			string value = wire.Substring(eq + 1);
+			object v = value;
+			if (value.StartsWith("@")) {
+				GameObject o = value == "@." ? go : go.transform.Find(value.Substring(1)).gameObject;
+				v = f.FieldType == typeof(GameObject) ? o : f.FieldType == typeof(Transform) ? o.transform : (object)o.GetComponent(f.FieldType);
+			}
+			else if (f.FieldType.IsEnum) v = Enum.Parse(f.FieldType, value);
+			else v = Convert.ChangeType(value, f.FieldType);
+			f.SetValue(c, v);
 		}
 
 		static bool IsTexture(string path)
