@@ -17,6 +17,7 @@ namespace StandIn
 			Web = new LoginWeb(Accounts, httpPort, () => DataCentre.Port) { Quiet = quiet };
 			LoginReplies.Register(DataCentre, GameServer, Accounts);
 			BagReplies.Register(this);
+			DiZiReplies.Register(this);
 		}
 
 		// Starts all three in-process (tests: Start(0, 0, 0), then read the ports).

@@ -64,24 +64,29 @@ namespace UnityEngine
 			foreach (string script in p[1].Split(',')) if (script != "-") go.AddComponent(script.Trim());
 			if (p.Length > 2 && p[2] != "-") go.tag = p[2];
 			if (p.Length > 3 && p[3] != "-") foreach (string child in p[3].Split(',')) go.transform.Find(child);
-			if (p.Length > 4) foreach (string field in p[4].Split(',')) Field(go, field.Trim());
+			if (p.Length > 4) foreach (string wire in p[4].Split(',')) Wire(go, wire.Trim());
 		}
 
-		static void Field(GameObject go, string spec)
+		// What the prefab's inspector set: "child/path:Script" puts the script on the child ("." is the prefab itself);
+		// "child/path:Script.field=value" also sets its field, to the GameObject (Transform, component) at "@child/path" or a plain value.
+		static void Wire(GameObject go, string wire)
 		{
-			int gt = spec.IndexOf('>'), dot = spec.IndexOf('.', gt + 1), eq = spec.IndexOf('=');
-			Transform owner = gt < 0 ? go.transform : go.transform.Find(spec.Substring(0, gt));
-			Component c = owner.gameObject.GetComponent(spec.Substring(gt + 1, dot - gt - 1));
-			System.Reflection.FieldInfo f = c.GetType().GetField(spec.Substring(dot + 1, eq - dot - 1),
+			int colon = wire.IndexOf(':'), eq = wire.IndexOf('=');
+			string path = wire.Substring(0, colon), script = eq < 0 ? wire.Substring(colon + 1) : wire.Substring(colon + 1, wire.LastIndexOf('.', eq) - colon - 1);
+			GameObject target = path == "." ? go : go.transform.Find(path).gameObject;
+			Component c = target.GetComponent(script) ?? target.AddComponent(script);
+			if (eq < 0) return;
+			System.Reflection.FieldInfo f = c.GetType().GetField(wire.Substring(colon + script.Length + 2, eq - colon - script.Length - 2),
 				System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
-			string v = spec.Substring(eq + 1);
-			Type t = f.FieldType;
-			if (t == typeof(string)) f.SetValue(c, v);
-			else if (t.IsPrimitive) f.SetValue(c, Convert.ChangeType(v, t));
-			else {
-				Transform target = v == "." ? go.transform : go.transform.Find(v);
-				f.SetValue(c, t == typeof(Transform) ? target : t == typeof(GameObject) ? (object)target.gameObject : target.GetComponent(t));
+			string value = wire.Substring(eq + 1);
+			object v = value;
+			if (value.StartsWith("@")) {
+				GameObject o = value == "@." ? go : go.transform.Find(value.Substring(1)).gameObject;
+				v = f.FieldType == typeof(GameObject) ? o : f.FieldType == typeof(Transform) ? o.transform : (object)o.GetComponent(f.FieldType);
 			}
+			else if (f.FieldType.IsEnum) v = Enum.Parse(f.FieldType, value);
+			else v = Convert.ChangeType(value, f.FieldType);
+			f.SetValue(c, v);
 		}
 
 		static bool IsTexture(string path)
