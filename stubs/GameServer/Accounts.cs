@@ -76,6 +76,8 @@ namespace StandIn
 		public int sex { get; set; } = 1;
 		// null until the school (the role) is created
 		public School school { get; set; }
+		public List<string> usedCdKeys { get; set; } = new List<string>(); // the CD keys this account has used
+		public List<string> bugReports { get; set; } = new List<string>(); // the bug reports it sent (kept in memory)
 	}
 
 	public class Accounts
@@ -84,6 +86,7 @@ namespace StandIn
 		public School newSchool { get; set; } = new School();
 		public Disciple newDisciple { get; set; } = new Disciple();
 		public List<int> offeredDisciples { get; set; } = new List<int>();
+		public List<CdKey> cdKeys { get; set; } = new List<CdKey>(); // the CD keys and their rewards (SettingsReplies)
 
 		private readonly Dictionary<string, string> sessions = new Dictionary<string, string>();
 		private int nextSession;

@@ -49,7 +49,8 @@ namespace UnityEngine
 		static Dictionary<string, string[]> prefabs;
 
 		// The scripts, tag and children a prefab carries, from the game's Resources/prefabs.txt
-		// ("path<TAB>Script,Script<TAB>tag<TAB>child/path,child/path"; "-" for none): the children its code walks over.
+		// ("path<TAB>Script,Script<TAB>tag<TAB>child/path,child/path"; "-" for none): the children its code walks over,
+		// and the scripts a child carries ("child/path:Script+Script").
 		static void Prefab(GameObject go, string path)
 		{
 			if (prefabs == null) {
@@ -62,7 +63,13 @@ namespace UnityEngine
 			if (!prefabs.TryGetValue(path, out string[] p)) return;
 			foreach (string script in p[1].Split(',')) if (script != "-") go.AddComponent(script.Trim());
 			if (p.Length > 2 && p[2] != "-") go.tag = p[2];
-			if (p.Length > 3) foreach (string child in p[3].Split(',')) go.transform.Find(child);
+			// a child written "child/path:Script+Script" carries those scripts
+			if (p.Length > 3)
+				foreach (string child in p[3].Split(',')) {
+					string[] c = child.Split(':');
+					Transform t = go.transform.Find(c[0]);
+					if (c.Length > 1) foreach (string script in c[1].Split('+')) t.gameObject.AddComponent(script.Trim());
+				}
 		}
 
 		static bool IsTexture(string path)

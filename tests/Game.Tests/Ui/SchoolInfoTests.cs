@@ -1,0 +1,77 @@
+using System;
+using UnityEngine;
+using Xunit;
+using static Game.Tests.GameSession;
+
+namespace Game.Tests.Ui
+{
+	// J04: the school panel opened from the main UI's head; the change of name through the confirm dialog.
+	[Collection("Engine")]
+	public class SchoolInfoTests : IDisposable
+	{
+		readonly GameSession session = new GameSession();
+
+		public void Dispose() { session.Dispose(); }
+
+		static Transform Panel { get { return Child(GUIManage.Instance.transform, "mengpaixinxiUI(Clone)"); } }
+		// the confirm dialog (TanChuKuangControl) holds the open tip
+		static Transform Dialog { get { return Child(TanChuKuangControl.Instance.transform, "TipsChangeName(Clone)"); } }
+
+		// A child that is there (Find would make a missing one under a placeholder).
+		static Transform Child(Transform t, string name) {
+			foreach (Transform c in t) if (c.name == name) return c;
+			return null;
+		}
+
+		// Logs in, opens the school panel from the head and waits for the server's times (OPENSCHOOLINFOPANEL).
+		void OpenSchoolPanel() {
+			LogInAsHero();
+			Click(Head);
+			Assert.True(RunUntil(() => Panel != null && Label(Panel.Find("Info/LabelNB2")) == "00:01:00"));
+		}
+
+		// The rename button opens the dialog; a frame later its input (SensitiveScreen) has started.
+		void OpenRenameDialog() {
+			Click(Panel.Find("Info/ButtonRename"));
+			Frame.Run();
+			Assert.NotNull(Dialog);
+		}
+
+		[Fact]
+		public void TheSchoolPanelShowsTheSchoolAndANewNameReplacesTheOld() {
+			OpenSchoolPanel();
+			Assert.Equal("逍遥派", Label(Panel.Find("Info/LabelName")));
+			Assert.Equal("3", Label(Panel.Find("Info/LabelLevel2")));
+			Assert.Equal("5000", Label(Panel.Find("Info/LabelNumber1")));
+			Assert.Equal("200", Label(Panel.Find("Info/LabelNumber2")));
+			Assert.StartsWith("30/", Label(Panel.Find("Info/tili")));
+
+			OpenRenameDialog();
+			Transform input = Dialog.Find("Input");
+			Assert.NotEqual("", input.GetComponent<UIInput>().text);	// a name from MingZiConfigData
+			Type(input, "慕容云天");
+			Click(Dialog.Find("ButtonConfirm"));
+			Assert.True(RunUntil(() => Label(Panel.Find("Info/LabelName")) == "慕容云天"));
+			Assert.Equal("慕容云天", School.campName);
+			Assert.Equal("更名成功", Notice);
+			Assert.Null(School.getGoodsByGoodsId(11000021));	// the 更名令 is used up
+		}
+
+		[Fact]
+		public void ANameWithASensitiveWordIsRefusedBeforeSending() {
+			OpenSchoolPanel();
+			OpenRenameDialog();
+			// typed and submitted: the input (SensitiveScreen.InputAdd) hides the word
+			Transform input = Dialog.Find("Input");
+			Type(input, "混蛋门");
+			input.gameObject.SendMessage("InputAdd", "混蛋门");
+			Assert.Equal("**门", input.GetComponent<UIInput>().text);
+			Click(Dialog.Find("ButtonConfirm"));
+			Assert.Equal("亲，队伍名有敏感字或*，请重新输入!", Notice);
+			Frame.RunFor(1);
+			Assert.Equal("逍遥派", School.campName);
+			Assert.Equal("逍遥派", Label(Panel.Find("Info/LabelName")));
+			Assert.Equal(1, School.getGoodsByGoodsId(11000021).num);
+		}
+	}
+}
