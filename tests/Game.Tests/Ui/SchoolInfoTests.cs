@@ -23,11 +23,13 @@ namespace Game.Tests.Ui
 			return null;
 		}
 
-		// Logs in, opens the school panel from the head and waits for the server's times (OPENSCHOOLINFOPANEL).
+		// Logs in, opens the school panel from the head; it asks the server for its times (OPENSCHOOLINFOPANEL).
 		void OpenSchoolPanel() {
 			LogInAsHero();
 			Click(Head);
-			Assert.True(RunUntil(() => Panel != null && Label(Panel.Find("Info/LabelNB2")) == "00:01:00"));
+			Assert.NotNull(Panel);
+			Assert.Equal("00:01:00", Label(Panel.Find("Info/LabelNB2")));	// seconds to full stamina
+			Frame.RunFor(0.5f);
 		}
 
 		// The rename button opens the dialog; a frame later its input (SensitiveScreen) has started.
