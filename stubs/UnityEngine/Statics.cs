@@ -49,8 +49,8 @@ namespace UnityEngine
 		static Dictionary<string, string[]> prefabs;
 
 		// The scripts, tag and children a prefab carries, from the game's Resources/prefabs.txt
-		// ("path<TAB>Script,Script<TAB>tag<TAB>child/path,child/path<TAB>fields"; "-" for none): the children its code walks over,
-		// and the fields its scripts had set in the editor: "Script.field=child/path" ("." the prefab) or "child/path>Script.field=value".
+		// ("path<TAB>Script,Script<TAB>tag<TAB>child/path,child/path<TAB>wiring"; "-" for none): the children its code walks over,
+		// and what its inspector set (see Wire).
 		static void Prefab(GameObject go, string path)
 		{
 			if (prefabs == null) {
