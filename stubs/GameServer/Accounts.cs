@@ -17,6 +17,29 @@ namespace StandIn
 		public int neiLi { get; set; }
 		public int shenFa { get; set; }
 		public int fangYu { get; set; }
+		public string name { get; set; } = ""; // its name, written on the equipment it wears
+	}
+
+	// An item of equipment as EquipVO2 reads it; money is the next level-up's cost, price what selling pays, dizi the wearer (0 none),
+	// slot its place on a disciple (EquipConfigData ztype). Attributes are "type:value" (ShuXingJianSuoConfigData keys);
+	// rebuild: the appended attributes a rebuild gives; forge: the item forging it makes (null: none).
+	public class Equip
+	{
+		public long onlyId { get; set; }
+		public int id { get; set; }
+		public int lv { get; set; } = 1;
+		public int quality { get; set; } = 1;
+		public int chushi { get; set; }
+		public string chengzhang { get; set; } = "";
+		public int money { get; set; }
+		public int price { get; set; }
+		public int dizi { get; set; }
+		public int slot { get; set; }
+		public List<string> basic { get; set; } = new List<string>();
+		public List<string> next { get; set; } = new List<string>();
+		public List<string> append { get; set; } = new List<string>();
+		public List<string> rebuild { get; set; } = new List<string>();
+		public Equip forge { get; set; }
 	}
 
 	public class Goods
@@ -66,6 +89,7 @@ namespace StandIn
 		public List<Disciple> disciples { get; set; } = new List<Disciple>();
 		public List<Goods> goods { get; set; } = new List<Goods>();
 		public List<BigLevel> bigLevels { get; set; } = new List<BigLevel>();
+		public List<Equip> equips { get; set; } = new List<Equip>(); // the equipment bag (EquipVO2); dizi is the disciple wearing it
 	}
 
 	public class Account

@@ -18,8 +18,11 @@ namespace StandIn
 			// goods: short n, n x GoodsVO (short loc; int id; short num)
 			w.Short(s.goods.Count);
 			for (int i = 0; i < s.goods.Count; i++) w.Short(i + 1).Int(s.goods[i].id).Short(s.goods[i].num);
-			// equips (EquipVO2), skills (HeroPlayerSkillVO), zhenfa (ZhenFaInfoVO): short 0 each
-			w.Short(0).Short(0).Short(0);
+			// equips: short n, n x EquipVO2
+			w.Short(s.equips.Count);
+			foreach (Equip e in s.equips) EquipReplies.Equip(w, s, e);
+			// skills (HeroPlayerSkillVO), zhenfa (ZhenFaInfoVO): short 0 each
+			w.Short(0).Short(0);
 			// long nowZhenFaId; int nowChuZhanShenJia
 			w.Long(0).Int(0);
 			// the line-up: byte n, n x (int diziId; byte loc)
@@ -29,7 +32,7 @@ namespace StandIn
 			foreach (Disciple d in s.disciples) if (d.loc > 0) w.Int(d.id).Byte(d.loc);
 			// disciples: byte n, n x HeroPlayerInfoVO
 			w.Byte(s.disciples.Count);
-			foreach (Disciple d in s.disciples) Disciple(w, d);
+			foreach (Disciple d in s.disciples) Disciple(w, s, d);
 			// hunpo: byte 0; big levels: int n, n x BigLevelInfoVO (int id; byte n, n x (byte type; BigLevelTypeInfoVO))
 			w.Byte(0).Int(s.bigLevels.Count);
 			foreach (BigLevel b in s.bigLevels) BigLevel(w, b);
@@ -57,7 +60,7 @@ namespace StandIn
 		}
 
 		// HeroPlayerInfoVO.bytesRead
-		private static void Disciple(WireWriter w, Disciple d)
+		private static void Disciple(WireWriter w, School s, Disciple d)
 		{
 			// long id; int showId (the DiZiCofigData id)
 			w.Long(d.id).Int(d.id);
@@ -68,8 +71,10 @@ namespace StandIn
 			for (int i = 0; i < 5; i++) w.Int(0).UTF("");
 			// byte loc
 			w.Byte(d.loc);
-			// skills: byte 0; equips: byte 0; jingmai: byte 0
-			w.Byte(0).Byte(0).Byte(0);
+			// skills: byte 0; equips: byte n, n x (int id; long onlyId; short lv); jingmai: byte 0
+			w.Byte(0);
+			EquipReplies.Worn(w, s, d);
+			w.Byte(0);
 			// yuanfen: per type, byte type; byte 0 active
 			foreach (int t in YuanFenTypes) w.Byte(t).Byte(0);
 			// xiulian: int xinQing; int chengGongLv; byte 0

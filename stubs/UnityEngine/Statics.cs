@@ -62,7 +62,26 @@ namespace UnityEngine
 			if (!prefabs.TryGetValue(path, out string[] p)) return;
 			foreach (string script in p[1].Split(',')) if (script != "-") go.AddComponent(script.Trim());
 			if (p.Length > 2 && p[2] != "-") go.tag = p[2];
-			if (p.Length > 3) foreach (string child in p[3].Split(',')) go.transform.Find(child);
+			if (p.Length > 3 && p[3] != "-") foreach (string child in p[3].Split(',')) go.transform.Find(child);
+			if (p.Length > 4) foreach (string link in p[4].Split(',')) Link(go, link.Split('='));
+		}
+
+		// A reference the prefab's script held (set in the editor): field=child/path, an array field=a|b; the first script with the field gets it.
+		static void Link(GameObject go, string[] link)
+		{
+			foreach (Component c in go.components) {
+				System.Reflection.FieldInfo f = c.GetType().GetField(link[0], System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+				if (f == null) continue;
+				string[] paths = link[1].Split('|');
+				Type t = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
+				Array items = Array.CreateInstance(t, paths.Length);
+				for (int i = 0; i < paths.Length; i++) {
+					Transform tf = go.transform.Find(paths[i]);
+					items.SetValue(t == typeof(GameObject) ? tf.gameObject : t == typeof(Transform) ? (object)tf : tf.GetComponent(t), i);
+				}
+				f.SetValue(c, f.FieldType.IsArray ? items : items.GetValue(0));
+				return;
+			}
 		}
 
 		static bool IsTexture(string path)

@@ -119,14 +119,9 @@ public class ForgeControl : MonoBehaviour
 		return s;
 	}
 
-	// 强化：[装备 id, 唯一 id]，成功后 EquipBagServer 推 EQUIP_LEVEL
+	// 强化：[装备 id, 唯一 id]，成功后 EquipBagServer 推 EQUIP_LEVEL；银两不足由服务器回错误提示
 	void QiangHua()
 	{
-		if (KindUtil.GetHeroInfo().money < vo.money)
-		{
-			SystemInfoControl.Instance.ShowInfo("银两不足");
-			return;
-		}
 		List<object> body = new List<object>();
 		body.Add(vo.equipId);
 		body.Add(vo.onlyId);

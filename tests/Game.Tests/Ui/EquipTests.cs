@@ -1,0 +1,78 @@
+using System;
+using UnityEngine;
+using Xunit;
+using static Game.Tests.GameSession;
+
+namespace Game.Tests.Ui
+{
+	// J02: the equipment screen (equipUI) opened from the main UI: selling through the confirm dialog, levelling up in the forge panel.
+	[Collection("Engine")]
+	public class EquipTests : IDisposable
+	{
+		readonly GameSession session = new GameSession();
+
+		public void Dispose() { session.Dispose(); }
+
+		// The main UI's "Shiji/equipUI" button; the list shows 青钢剑 (quality 3), 布衣, 铁剑.
+		static void OpenEquipUI() {
+			LogInAsHero();
+			Click(MainUICtroler.instance.panels[2].transform.Find("equipUI"));
+			RunUntil(() => EquipControl.Instance != null);
+		}
+
+		static Transform Item(int i) { return EquipControl.Instance.uiGrid.Find("EquipListitem_0/EquipAboutUI_" + i + "/info"); }
+
+		// An item's forge button opens the forge panel on it.
+		static Transform Forge(int i) {
+			Click(Item(i).Find("forgePanel"));
+			return EquipControl.Instance.transform.Find("forgePanel");
+		}
+
+		[Fact]
+		public void LevellingAnItemUpTakesTheMoneyAndShowsTheNewLevel() {
+			OpenEquipUI();
+			Assert.Contains("铁剑", Label(Item(2).Find("LabelName")));
+			Transform forge = Forge(2);
+			Assert.Equal("1级", Label(forge.Find("LabelLevel")));
+			Assert.Equal("100", Label(forge.Find("qianghua/LabelMoney")));
+
+			Click(forge.Find("qianghua/ButtonQiangHua"));
+			Assert.True(RunUntil(() => Label(forge.Find("LabelLevel")) == "2级"));
+			Assert.Equal("2级", Label(Item(2).Find("LabelLevel")));
+			RunUntil(() => School.money == 4900);
+			Assert.Equal(4900, School.money);
+		}
+
+		[Fact]
+		public void ALevelUpWithoutTheMoneyIsRefusedAndTheLevelStays() {
+			OpenEquipUI();
+			Transform forge = Forge(0);
+			Assert.Equal("3级", Label(forge.Find("LabelLevel")));
+			Click(forge.Find("qianghua/ButtonQiangHua"));
+			Assert.True(RunUntil(() => SystemInfoControl.Instance.gameObject.activeSelf));
+			Assert.Equal("银币不足", Notice);
+			Assert.Equal("3级", Label(forge.Find("LabelLevel")));
+			Assert.Equal(5000, School.money);
+		}
+
+		[Fact]
+		public void SellingAnItemRemovesItFromTheListAndRaisesTheMoney() {
+			OpenEquipUI();
+			Click(Item(1).Find("Box"));
+			Click(Tips.Instance.twoObj.transform.Find("Button1"));
+			Transform confirm = TanChuKuangControl.Instance.transform.Find("sellEquipTips(Clone)");
+			Assert.Contains("布衣", Label(confirm.Find("Name")));
+			Click(confirm.Find("ButtonConfirm"));
+
+			Assert.True(RunUntil(() => !Item(2).gameObject.activeSelf));
+			Assert.Contains("青钢剑", Label(Item(0).Find("LabelName")));
+			Assert.Contains("铁剑", Label(Item(1).Find("LabelName")));
+			Assert.False(School.equipList.ContainsKey(2));
+			RunUntil(() => School.money == 5040);
+			// back to the main UI (the screen's close button): the money label shows the price paid
+			EquipControl.Instance.gameObject.SendMessage("Close");
+			Frame.Run();
+			Assert.Equal("银币：5040", Label(Mount.Find("money")));
+		}
+	}
+}
