@@ -19,6 +19,29 @@ namespace StandIn
 		public int fangYu { get; set; }
 		public int breakLv { get; set; } // tupo level (DiZiReplies)
 		public List<JingMai> jingmai { get; set; } = new List<JingMai>(); // meridian points (DiZiReplies)
+		public string name { get; set; } = ""; // its name, written on the equipment it wears
+	}
+
+	// An item of equipment as EquipVO2 reads it; money is the next level-up's cost, price what selling pays, dizi the wearer (0 none),
+	// slot its place on a disciple (EquipConfigData ztype). Attributes are "type:value" (ShuXingJianSuoConfigData keys);
+	// rebuild: the appended attributes a rebuild gives; forge: the item forging it makes (null: none).
+	public class Equip
+	{
+		public long onlyId { get; set; }
+		public int id { get; set; }
+		public int lv { get; set; } = 1;
+		public int quality { get; set; } = 1;
+		public int chushi { get; set; }
+		public string chengzhang { get; set; } = "";
+		public int money { get; set; }
+		public int price { get; set; }
+		public int dizi { get; set; }
+		public int slot { get; set; }
+		public List<string> basic { get; set; } = new List<string>();
+		public List<string> next { get; set; } = new List<string>();
+		public List<string> append { get; set; } = new List<string>();
+		public List<string> rebuild { get; set; } = new List<string>();
+		public Equip forge { get; set; }
 	}
 
 	public class Goods
@@ -69,6 +92,7 @@ namespace StandIn
 		public List<Goods> goods { get; set; } = new List<Goods>();
 		public List<BigLevel> bigLevels { get; set; } = new List<BigLevel>();
 		public List<HunPo> hunpo { get; set; } = new List<HunPo>(); // soul stones (DiZiReplies)
+		public List<Equip> equips { get; set; } = new List<Equip>(); // the equipment bag (EquipVO2); dizi is the disciple wearing it
 	}
 
 	public class Account

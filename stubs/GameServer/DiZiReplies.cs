@@ -64,7 +64,7 @@ namespace StandIn
 					school.disciples.Add(dizi);
 					UseHunPo(c, school, hp, rule.zhaoMuHunPo);
 					WireWriter add = new WireWriter().Byte(17).Byte(1);
-					SchoolWriter.Disciple(add, dizi);
+					SchoolWriter.Disciple(add, school, dizi);
 					c.Push(13, add.ToArray());
 					c.Reply(r, new WireWriter().Int(id).ToArray());
 				}

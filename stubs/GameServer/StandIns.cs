@@ -20,6 +20,7 @@ namespace StandIn
 			DiZiReplies.Register(this);
 			SchoolReplies.Register(this);
 			SettingsReplies.Register(this);
+			EquipReplies.Register(this);
 		}
 
 		// Starts all three in-process (tests: Start(0, 0, 0), then read the ports).

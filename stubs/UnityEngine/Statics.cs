@@ -68,7 +68,8 @@ namespace UnityEngine
 		}
 
 		// What the prefab's inspector set: "child/path:Script" puts the script on the child ("." is the prefab itself);
-		// "child/path:Script.field=value" also sets its field, to the GameObject (Transform, component) at "@child/path" or a plain value.
+		// "child/path:Script.field=value" also sets its field, to the GameObject (Transform, component) at "@child/path" ("@a|@b" an
+		// array of them) or a plain value.
 		static void Wire(GameObject go, string wire)
 		{
 			int colon = wire.IndexOf(':'), eq = wire.IndexOf('=');
@@ -81,8 +82,15 @@ namespace UnityEngine
 			string value = wire.Substring(eq + 1);
 			object v = value;
 			if (value.StartsWith("@")) {
-				GameObject o = value == "@." ? go : go.transform.Find(value.Substring(1)).gameObject;
-				v = f.FieldType == typeof(GameObject) ? o : f.FieldType == typeof(Transform) ? o.transform : (object)o.GetComponent(f.FieldType);
+				// "@a|@b" fills an array field
+				string[] refs = value.Split('|');
+				Type t = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
+				Array items = Array.CreateInstance(t, refs.Length);
+				for (int i = 0; i < refs.Length; i++) {
+					GameObject o = refs[i] == "@." ? go : go.transform.Find(refs[i].Substring(1)).gameObject;
+					items.SetValue(t == typeof(GameObject) ? o : t == typeof(Transform) ? o.transform : (object)o.GetComponent(t), i);
+				}
+				v = f.FieldType.IsArray ? items : items.GetValue(0);
 			}
 			else if (f.FieldType.IsEnum) v = Enum.Parse(f.FieldType, value);
 			else v = Convert.ChangeType(value, f.FieldType);
