@@ -37,6 +37,7 @@ namespace StandIn
 		public int type { get; set; } = 1;
 		public bool noodles { get; set; }
 		public List<SmallLevel> small { get; set; } = new List<SmallLevel>();
+		public bool lingQu { get; set; } // the full-stars reward of this line taken (J17)
 	}
 
 	public class SmallLevel

@@ -35,7 +35,7 @@ namespace UnityEngine
 			string file = FindFile(path);
 			if (file != null) o = new TextAsset(File.ReadAllBytes(file)) { name = name };
 			else if (path.StartsWith("shader/")) o = new Shader { name = name };
-			else if (IsTexture(path)) o = new Texture2D { name = name };
+			else if (IsTexture(path) && !Listed(path)) o = new Texture2D { name = name };
 			else {
 				GameObject go = new GameObject(name, true);
 				go.placeholder = true;
@@ -50,6 +50,13 @@ namespace UnityEngine
 
 		// The scripts, tag and children a prefab carries, from the game's Resources/prefabs.txt
 		// ("path<TAB>Script,Script<TAB>tag<TAB>child/path,child/path"; "-" for none): the children its code walks over.
+		// A path listed in prefabs.txt is a prefab, also in the folders that otherwise hold textures.
+		static bool Listed(string path)
+		{
+			Prefab(null, null);
+			return prefabs.ContainsKey(path);
+		}
+
 		static void Prefab(GameObject go, string path)
 		{
 			if (prefabs == null) {
@@ -59,7 +66,7 @@ namespace UnityEngine
 					foreach (string line in File.ReadAllLines(file))
 						if (line.Length > 0 && !line.StartsWith("#")) prefabs[line.Split('\t')[0]] = line.Split('\t');
 			}
-			if (!prefabs.TryGetValue(path, out string[] p)) return;
+			if (path == null || !prefabs.TryGetValue(path, out string[] p)) return;
 			foreach (string script in p[1].Split(',')) if (script != "-") go.AddComponent(script.Trim());
 			if (p.Length > 2 && p[2] != "-") go.tag = p[2];
 			if (p.Length > 3) foreach (string child in p[3].Split(',')) go.transform.Find(child);

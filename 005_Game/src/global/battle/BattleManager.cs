@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using game.model.vo.guanQia;
 
 /// <summary>
 /// 战斗播放：按服务器的战斗数据摆出双方角色，逐回合逐条执行攻击命令（一条完成后再执行下一条），最后显示战斗结果
@@ -23,6 +24,7 @@ public class BattleManager : MonoBehaviour
 	public bool isVirtualBattle;
 
 	private StartBattleInfo sbi;
+	private GameObject result;
 	private Dictionary<int, BattleRole> roles = new Dictionary<int, BattleRole>();
 	private List<BaseCommand> commands = new List<BaseCommand>();
 	private int turnIndex;
@@ -157,10 +159,37 @@ public class BattleManager : MonoBehaviour
 
 	private void showResult()
 	{
-		GameObject result = (GameObject)Instantiate(Resources.Load("battleAssets/BattleResult"));
+		result = (GameObject)Instantiate(Resources.Load("battleAssets/BattleResult"));
 		result.transform.parent = root.transform;
 		result.GetComponent("BattleResultControl");
+		UIButtonMessage msg = result.transform.Find("ButtonContinue").GetComponent<UIButtonMessage>();
+		msg.target = gameObject;
+		msg.functionName = "backToMap";
 		result.SendMessage("InitData", sbi, SendMessageOptions.DontRequireReceiver);
+	}
+
+	/// <summary>
+	/// 结果界面的“继续”：离开战斗回到地图（关掉小关卡界面，主界面按新数据刷新），再逐个显示奖励
+	/// </summary>
+	void backToMap()
+	{
+		Destroy(result);
+		foreach (BattleRole br in roles.Values) {
+			Destroy(br.battleRole);
+		}
+		roles.Clear();
+		root.SetActive(false);
+		if (GuanQiaUIControl.instance != null) {
+			GUIManage.Instance.CloseRequestUI(GuanQiaUIControl.instance.gameObject);
+		} else {
+			GUIManage.Instance.showMainUI();
+		}
+		if (sbi.award != null && sbi.award.Length > 0) {
+			foreach (AwardItem ai in sbi.award) {
+				GetGoodsShowInfoControl.Instance.AddInfoData(ai);
+			}
+			GetGoodsShowInfoControl.Instance.ShowInfo();
+		}
 	}
 
 	public void showHeadTxt(bool isRight, GameObject role, string txt, float delay = 0, Action callback = null)

@@ -1,0 +1,91 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+using static Game.Tests.GameSession;
+
+namespace Game.Tests.Ui
+{
+	// J17: the stage map, a stage's panel, its battles (the stand-in's stages.json) and the way back to the map.
+	[Collection("Engine")]
+	public class StageMapTests : IDisposable
+	{
+		GameSession session;
+
+		public void Dispose() { session.Dispose(); }
+
+		// The hero account, changed by replacing text of accounts.json (stamina, opened stages).
+		void Start(string from = null, string to = null) {
+			string file = null;
+			if (from != null) {
+				string text = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "accounts.json"));
+				Assert.Contains(from, text);
+				file = Path.GetTempFileName();
+				File.WriteAllText(file, text.Replace(from, to));
+			}
+			session = new GameSession(file);
+			LogInAsHero();
+		}
+
+		static Transform Block(int big) { return GuanQiaManager.getSelf().mapBlockCon.transform.Find("xiaoguankaUI_" + big); }
+		// Children that are there (Find would make a missing one on the blank scene objects).
+		static Transform Child(Transform t, string name) {
+			if (t != null) foreach (Transform c in t) if (c.name == name) return c;
+			return null;
+		}
+		static Transform BattleUI { get { return Child(GUIManage.Instance.transform, "battleUI"); } }
+		static Transform Result { get { return Child(BattleUI, "BattleResult(Clone)"); } }
+
+		// Clicks the big stage on the map, then its small level's row on the stage panel.
+		static void Fight(int big, int row) {
+			Click(Block(big));
+			Assert.True(RunUntil(() => GuanQiaUIControl.instance != null && GuanQiaUIControl.instance.gameObject.activeSelf));
+			Click(GuanQiaUIControl.instance.transform.Find("DraggablePanel/UIGrid/xiaoguanka_" + row));
+		}
+
+		[Fact]
+		public void AWonStageBattleUpdatesTheSchoolAndOpensTheNextStage() {
+			Start();
+			Assert.Null(Block(2).GetComponent<UIButtonMessage>().target);
+			Fight(1, 1);
+			Assert.True(RunUntil(() => Result != null && Result.Find("Checkbox2/Checkmark").gameObject.activeSelf, 30));
+			Assert.Equal("+30", Label(Result.Find("weiwang")));
+			Assert.Equal("+150", Label(Result.Find("money")));
+			Assert.False(Result.Find("Checkbox3/Checkmark").gameObject.activeSelf);
+
+			Click(Result.Find("ButtonContinue"));
+			Assert.True(RunUntil(() => MainUICtroler.instance.panels[9].activeSelf));
+			Assert.Equal("银币：5150", Label(Mount.Find("money")));
+			Assert.StartsWith("150/", Label(Head.Find("Label1")));
+			Assert.StartsWith("24/", Label(Head.Find("Label3")));
+			Assert.False(BattleUI.gameObject.activeSelf);
+			Assert.Same(GuanQiaManager.getSelf().gameObject, Block(2).GetComponent<UIButtonMessage>().target);
+			Assert.Equal(2, School.bigLvList.Count);
+		}
+
+		[Fact]
+		public void TooLittleStaminaShowsTheRefusalAndStartsNoBattle() {
+			Start("\"tiLi\": 30,", "\"tiLi\": 2,");
+			Fight(1, 0);
+			Frame.RunFor(1);
+			Transform tips = TanChuKuangControl.Instance.transform.Find("GuanqiaNumTips(Clone)");
+			Assert.NotNull(tips);
+			Assert.StartsWith("使用", Label(tips.Find("Label1")));
+			Assert.Null(BattleUI);
+			Assert.Equal(2, School.tiLi);
+		}
+
+		[Fact]
+		public void ALostBattleShowsTheLoss() {
+			Start("\"bigLevels\": [ { \"id\": 1,", "\"bigLevels\": [ { \"id\": 2, \"types\": [ { \"type\": 1, \"small\": [ { \"id\": 201 }, { \"id\": 202 } ] } ] }, { \"id\": 1,");
+			Fight(2, 0);
+			Assert.True(RunUntil(() => Result != null, 30));
+			Frame.RunFor(1);
+			Assert.NotEqual("", Label(Result.Find("tisheng1/Label")));
+			Assert.True(string.IsNullOrEmpty(Label(Result.Find("weiwang"))));
+			Click(Result.Find("ButtonContinue"));
+			Assert.True(RunUntil(() => MainUICtroler.instance.panels[9].activeSelf));
+			Assert.Equal("银币：5000", Label(Mount.Find("money")));
+		}
+	}
+}
