@@ -20,6 +20,8 @@ namespace StandIn
 	{
 		public int id { get; set; }
 		public List<int> small { get; set; } = new List<int>();
+		// the full-stars reward of a line
+		public List<Goods> fullStars { get; set; } = new List<Goods>();
 	}
 
 	public class StageSmall
@@ -100,10 +102,7 @@ namespace StandIn
 						sc.weiWang += st.exp;
 						sc.money += st.money;
 						sl.star = Math.Max(sl.star, st.star);
-						foreach (Goods g in st.awards) {
-							Goods have = sc.goods.Find(x => x.id == g.id);
-							if (have != null) have.num += g.num; else sc.goods.Add(new Goods { id = g.id, num = g.num });
-						}
+						Give(c, sc, st.awards);
 						changed.Add(sc.bigLevels.Find(x => x.id == bigId));
 						BigLevel opened = OpenNext(stages, sc, bigId, smallId);
 						if (opened != null) changed.Add(opened);
@@ -158,10 +157,23 @@ namespace StandIn
 					BigLevel b = a.school.bigLevels.Find(x => x.id == bigId);
 					LevelType t = b == null ? null : b.types.Find(x => x.type == type);
 					bool ok = t != null && !t.lingQu && Stars(t) == t.small.Count * 3;
-					if (ok) t.lingQu = true;
+					if (ok) {
+						t.lingQu = true;
+						Give(c, a.school, stages.bigLevels.Find(x => x.id == bigId).fullStars);
+					}
 					c.Reply(r, new WireWriter().Bool(ok).ToArray());
 				}
 			});
+		}
+
+		// Goods into the bag, each pushed as ↓16/1 (short loc; int id; short num), loc as SchoolWriter numbers the goods
+		static void Give(Connection c, School sc, List<Goods> goods)
+		{
+			foreach (Goods g in goods) {
+				Goods have = sc.goods.Find(x => x.id == g.id);
+				if (have != null) have.num += g.num; else sc.goods.Add(have = new Goods { id = g.id, num = g.num });
+				c.Push(16, new WireWriter().Byte(1).Short(sc.goods.IndexOf(have) + 1).Int(have.id).Short(have.num).ToArray());
+			}
 		}
 
 		static SmallLevel Small(School sc, int bigId, int type, int smallId)

@@ -61,6 +61,35 @@ namespace Game.Tests.Ui
 			Assert.False(BattleUI.gameObject.activeSelf);
 			Assert.Same(GuanQiaManager.getSelf().gameObject, Block(2).GetComponent<UIButtonMessage>().target);
 			Assert.Equal(2, School.bigLvList.Count);
+			// the award, shown over the map: one more noodle in the bag (3 before)
+			Transform award = Child(GetGoodsShowInfoControl.Instance.transform, "TipsDaoju(Clone)");
+			Assert.NotNull(award);
+			Assert.Equal("4", Label(award.Find("Label1")));
+		}
+
+		[Fact]
+		public void NoodlesOnceALineGiveStamina() {
+			Start();
+			Click(Block(1));
+			Assert.True(RunUntil(() => GuanQiaUIControl.instance != null));
+			Transform panel = GuanQiaUIControl.instance.transform;
+			Assert.StartsWith("30/", Label(panel.Find("LabelTiLi")));
+			Click(panel.Find("ButtonNoodle"));
+			Assert.True(RunUntil(() => Label(panel.Find("LabelTiLi")).StartsWith("50/")));
+			Assert.False(panel.Find("ButtonNoodle").gameObject.activeSelf);
+			Assert.Equal(50, School.tiLi);
+		}
+
+		[Fact]
+		public void AFullStarsLineGivesItsRewardOnce() {
+			Start("{ \"id\": 101 }, { \"id\": 102 }", "{ \"id\": 101, \"star\": 3 }, { \"id\": 102, \"star\": 3 }");
+			Click(Block(1));
+			Assert.True(RunUntil(() => GuanQiaUIControl.instance != null));
+			Transform button = GuanQiaUIControl.instance.transform.Find("ButtonManXing");
+			Assert.True(button.gameObject.activeSelf);
+			Click(button);
+			Assert.True(RunUntil(() => !button.gameObject.activeSelf));
+			Assert.Equal(4, KindUtil.GetBagGoodsNum(13000006));
 		}
 
 		[Fact]

@@ -51,6 +51,7 @@ public class GuanQiaUIControl : MonoBehaviour
 		UITools.SetUILabel(transform.FindChild("LabelName"), DaGuanQiaConfigData.getSelf().getDaGuanQiaData(bigId).name);
 		SetButton(transform.FindChild("ButtonClose"), "Close");
 		SetButton(transform.FindChild("ButtonNoodle"), "EatNoodle");
+		SetButton(transform.FindChild("ButtonManXing"), "LingQuManXing");
 		for (int i = 1; i <= 3; i++)
 		{
 			Transform tab = transform.FindChild("Difficulty/" + i);
@@ -96,6 +97,41 @@ public class GuanQiaUIControl : MonoBehaviour
 		grid.GetComponent<UIGrid>().Reposition();
 		BigLevelTypeInfoVO typeVO = slvList.ContainsKey(type) ? slvList[type] : null;
 		transform.FindChild("ButtonNoodle").gameObject.SetActive(typeVO != null && !typeVO.isUseNoodles);
+		ShowManXing();
+	}
+
+	// 这条线的满星奖励（大关卡数据里的 DifficultyToAwards）：星星全满且还没领时可领（LINGQU_MANXING_JIANGLI）
+	difficultyToAward GetManXing(int type)
+	{
+		foreach (BigLevelInfoVO vo in KindUtil.GetHeroInfo().bigLvList)
+		{
+			if (vo.id == bigId && vo.DifficultyToAwards != null && vo.DifficultyToAwards.ContainsKey(type))
+				return vo.DifficultyToAwards[type];
+		}
+		return null;
+	}
+
+	void ShowManXing()
+	{
+		difficultyToAward a = GetManXing(nanDu);
+		transform.FindChild("ButtonManXing").gameObject.SetActive(a != null && a.LingQuFlag == 0 && a.currentStarsNumber >= a.maxStarsNumber);
+	}
+
+	void LingQuManXing()
+	{
+		int type = nanDu;
+		game.util.Dictionary d = new game.util.Dictionary();
+		d["bigid"] = bigId;
+		d["dflevel"] = type;
+		d["callback"] = (Action<bool>)delegate(bool ok)
+		{
+			if (!ok || GetManXing(type) == null)
+				return;
+			GetManXing(type).LingQuFlag = 1;
+			if (this != null && type == nanDu)
+				ShowManXing();
+		};
+		Facade.GetInstance(GameFacade.NET_FACADE).SendNotification(NetFacadeCMD.LINGQU_MANXING_JIANGLI, d);
 	}
 
 	// 一行：没有服务端数据的小关卡还没开启，上锁不能点
