@@ -11,7 +11,8 @@ namespace StandIn
 	public class Stages
 	{
 		public int noodleTiLi { get; set; }
-		public int buyCountYuanBao { get; set; }
+		// what clearing a small level's tries takes from the bag (the client names it: ClientSpecialLimintCenter 101)
+		public Goods buyCount { get; set; } = new Goods();
 		public List<StageBig> bigLevels { get; set; } = new List<StageBig>();
 		public List<StageSmall> smallLevels { get; set; } = new List<StageSmall>();
 	}
@@ -133,18 +134,20 @@ namespace StandIn
 				}
 			});
 
-			// [7][4] the day's tries again: [int bigid][byte nandu][int smallid] -> BuyAttCountResponse: int, byte, int as asked; bool ok; ok: long yuanBao, else UTF note
+			// [7][4] the day's tries again: [int bigid][byte nandu][int smallid] -> BuyAttCountResponse: int, byte, int as asked; bool ok; ok: long yuanBao, else UTF note.
+			// It takes stages.json's buyCount goods from the bag (pushed ↓16/1).
 			d.Block(7, 4, (r, c) => {
 				Account a = (Account)c.State;
 				int bigId = r.Fields.Int(), type = r.Fields.Byte(), smallId = r.Fields.Int();
 				lock (accounts.Lock) {
 					SmallLevel sl = Small(a.school, bigId, type, smallId);
+					Goods have = a.school.goods.Find(x => x.id == stages.buyCount.id);
 					WireWriter w = new WireWriter().Int(bigId).Byte(type).Int(smallId);
-					if (sl != null && a.school.yuanBao >= stages.buyCountYuanBao) {
-						a.school.yuanBao -= stages.buyCountYuanBao;
+					if (sl != null && have != null && have.num >= stages.buyCount.num) {
+						Give(c, a.school, new List<Goods> { new Goods { id = have.id, num = -stages.buyCount.num } });
 						sl.count = 0;
 						w.Bool(true).Long(a.school.yuanBao);
-					} else w.Bool(false).UTF("元宝不足");
+					} else w.Bool(false).UTF("物品不足");
 					c.Reply(r, w.ToArray());
 				}
 			});

@@ -14,14 +14,17 @@ namespace Game.Tests.Ui
 
 		public void Dispose() { session.Dispose(); }
 
-		// The hero account, changed by replacing text of accounts.json (stamina, opened stages).
-		void Start(string from = null, string to = null) {
+		// The hero account, changed by replacing text of accounts.json (pairs: from, to).
+		void Start(params string[] swaps) {
 			string file = null;
-			if (from != null) {
+			if (swaps.Length > 0) {
 				string text = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "accounts.json"));
-				Assert.Contains(from, text);
+				for (int i = 0; i < swaps.Length; i += 2) {
+					Assert.Contains(swaps[i], text);
+					text = text.Replace(swaps[i], swaps[i + 1]);
+				}
 				file = Path.GetTempFileName();
-				File.WriteAllText(file, text.Replace(from, to));
+				File.WriteAllText(file, text);
 			}
 			session = new GameSession(file);
 			LogInAsHero();
@@ -90,6 +93,22 @@ namespace Game.Tests.Ui
 			Click(button);
 			Assert.True(RunUntil(() => !button.gameObject.activeSelf));
 			Assert.Equal(4, KindUtil.GetBagGoodsNum(13000006));
+		}
+
+		[Fact]
+		public void TriesUsedUpAreClearedWithTheItem() {
+			Start("{ \"id\": 13000006, \"num\": 2 },", "{ \"id\": 13000006, \"num\": 2 }, { \"id\": 13000007, \"num\": 1 },",
+				"{ \"id\": 101 }", "{ \"id\": 101, \"count\": 10 }");
+			Fight(1, 0);
+			Frame.RunFor(1);
+			Transform tips = Child(TanChuKuangControl.Instance.transform, "xiaoguankaTips(Clone)");
+			Assert.StartsWith("关卡挑战次数已达到今日上限", Label(tips.Find("Label1")));
+			Click(tips.Find("ButtonConfirm"));
+			Transform row = GuanQiaUIControl.instance.transform.Find("DraggablePanel/UIGrid/xiaoguanka_0");
+			Assert.True(RunUntil(() => Label(row.Find("LabelCount")) == "10/10"));
+			Assert.Equal("购买成功", Notice);
+			Assert.Equal(0, KindUtil.GetBagGoodsNum(13000007));
+			Assert.Null(BattleUI);
 		}
 
 		[Fact]
