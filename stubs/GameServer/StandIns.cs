@@ -21,6 +21,7 @@ namespace StandIn
 			SchoolReplies.Register(this);
 			SettingsReplies.Register(this);
 			EquipReplies.Register(this);
+			GuanQiaReplies.Register(this);
 		}
 
 		// Starts all three in-process (tests: Start(0, 0, 0), then read the ports).

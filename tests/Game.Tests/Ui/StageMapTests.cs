@@ -1,0 +1,139 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+using static Game.Tests.GameSession;
+
+namespace Game.Tests.Ui
+{
+	// J17: the stage map, a stage's panel, its battles (the stand-in's stages.json) and the way back to the map.
+	[Collection("Engine")]
+	public class StageMapTests : IDisposable
+	{
+		GameSession session;
+
+		public void Dispose() { session.Dispose(); }
+
+		// The hero account, changed by replacing text of accounts.json (pairs: from, to).
+		void Start(params string[] swaps) {
+			string file = null;
+			if (swaps.Length > 0) {
+				string text = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "accounts.json"));
+				for (int i = 0; i < swaps.Length; i += 2) {
+					Assert.Contains(swaps[i], text);
+					text = text.Replace(swaps[i], swaps[i + 1]);
+				}
+				file = Path.GetTempFileName();
+				File.WriteAllText(file, text);
+			}
+			session = new GameSession(file);
+			LogInAsHero();
+		}
+
+		static Transform Block(int big) { return GuanQiaManager.getSelf().mapBlockCon.transform.Find("xiaoguankaUI_" + big); }
+		// Children that are there (Find would make a missing one on the blank scene objects).
+		static Transform Child(Transform t, string name) {
+			if (t != null) foreach (Transform c in t) if (c.name == name) return c;
+			return null;
+		}
+		static Transform BattleUI { get { return Child(GUIManage.Instance.transform, "battleUI"); } }
+		static Transform Result { get { return Child(BattleUI, "BattleResult(Clone)"); } }
+
+		// Clicks the big stage on the map, then its small level's row on the stage panel.
+		static void Fight(int big, int row) {
+			Click(Block(big));
+			Assert.True(RunUntil(() => GuanQiaUIControl.instance != null && GuanQiaUIControl.instance.gameObject.activeSelf));
+			Click(GuanQiaUIControl.instance.transform.Find("DraggablePanel/UIGrid/xiaoguanka_" + row));
+		}
+
+		[Fact]
+		public void AWonStageBattleUpdatesTheSchoolAndOpensTheNextStage() {
+			Start();
+			Assert.Null(Block(2).GetComponent<UIButtonMessage>().target);
+			Fight(1, 1);
+			Assert.True(RunUntil(() => Result != null && Result.Find("Checkbox2/Checkmark").gameObject.activeSelf, 30));
+			Assert.Equal("+30", Label(Result.Find("weiwang")));
+			Assert.Equal("+150", Label(Result.Find("money")));
+			Assert.False(Result.Find("Checkbox3/Checkmark").gameObject.activeSelf);
+
+			Click(Result.Find("ButtonContinue"));
+			Assert.True(RunUntil(() => MainUICtroler.instance.panels[9].activeSelf));
+			Assert.Equal("银币：5150", Label(Mount.Find("money")));
+			Assert.StartsWith("150/", Label(Head.Find("Label1")));
+			Assert.StartsWith("24/", Label(Head.Find("Label3")));
+			Assert.False(BattleUI.gameObject.activeSelf);
+			Assert.Same(GuanQiaManager.getSelf().gameObject, Block(2).GetComponent<UIButtonMessage>().target);
+			Assert.Equal(2, School.bigLvList.Count);
+			// the award, shown over the map: one more noodle in the bag (3 before)
+			Transform award = Child(GetGoodsShowInfoControl.Instance.transform, "TipsDaoju(Clone)");
+			Assert.NotNull(award);
+			Assert.Equal("4", Label(award.Find("Label1")));
+		}
+
+		[Fact]
+		public void NoodlesOnceALineGiveStamina() {
+			Start();
+			Click(Block(1));
+			Assert.True(RunUntil(() => GuanQiaUIControl.instance != null));
+			Transform panel = GuanQiaUIControl.instance.transform;
+			Assert.StartsWith("30/", Label(panel.Find("LabelTiLi")));
+			Click(panel.Find("ButtonNoodle"));
+			Assert.True(RunUntil(() => Label(panel.Find("LabelTiLi")).StartsWith("50/")));
+			Assert.False(panel.Find("ButtonNoodle").gameObject.activeSelf);
+			Assert.Equal(50, School.tiLi);
+		}
+
+		[Fact]
+		public void AFullStarsLineGivesItsRewardOnce() {
+			Start("{ \"id\": 101 }, { \"id\": 102 }", "{ \"id\": 101, \"star\": 3 }, { \"id\": 102, \"star\": 3 }");
+			Click(Block(1));
+			Assert.True(RunUntil(() => GuanQiaUIControl.instance != null));
+			Transform button = GuanQiaUIControl.instance.transform.Find("ButtonManXing");
+			Assert.True(button.gameObject.activeSelf);
+			Click(button);
+			Assert.True(RunUntil(() => !button.gameObject.activeSelf));
+			Assert.Equal(4, KindUtil.GetBagGoodsNum(13000006));
+		}
+
+		[Fact]
+		public void TriesUsedUpAreClearedWithTheItem() {
+			Start("{ \"id\": 13000006, \"num\": 2 },", "{ \"id\": 13000006, \"num\": 2 }, { \"id\": 13000007, \"num\": 1 },",
+				"{ \"id\": 101 }", "{ \"id\": 101, \"count\": 10 }");
+			Fight(1, 0);
+			Frame.RunFor(1);
+			Transform tips = Child(TanChuKuangControl.Instance.transform, "xiaoguankaTips(Clone)");
+			Assert.StartsWith("关卡挑战次数已达到今日上限", Label(tips.Find("Label1")));
+			Click(tips.Find("ButtonConfirm"));
+			Transform row = GuanQiaUIControl.instance.transform.Find("DraggablePanel/UIGrid/xiaoguanka_0");
+			Assert.True(RunUntil(() => Label(row.Find("LabelCount")) == "10/10"));
+			Assert.Equal("购买成功", Notice);
+			Assert.Equal(0, KindUtil.GetBagGoodsNum(13000007));
+			Assert.Null(BattleUI);
+		}
+
+		[Fact]
+		public void TooLittleStaminaShowsTheRefusalAndStartsNoBattle() {
+			Start("\"tiLi\": 30,", "\"tiLi\": 2,");
+			Fight(1, 0);
+			Frame.RunFor(1);
+			Transform tips = TanChuKuangControl.Instance.transform.Find("GuanqiaNumTips(Clone)");
+			Assert.NotNull(tips);
+			Assert.StartsWith("使用", Label(tips.Find("Label1")));
+			Assert.Null(BattleUI);
+			Assert.Equal(2, School.tiLi);
+		}
+
+		[Fact]
+		public void ALostBattleShowsTheLoss() {
+			Start("\"bigLevels\": [ { \"id\": 1,", "\"bigLevels\": [ { \"id\": 2, \"types\": [ { \"type\": 1, \"small\": [ { \"id\": 201 }, { \"id\": 202 } ] } ] }, { \"id\": 1,");
+			Fight(2, 0);
+			Assert.True(RunUntil(() => Result != null, 30));
+			Frame.RunFor(1);
+			Assert.NotEqual("", Label(Result.Find("tisheng1/Label")));
+			Assert.True(string.IsNullOrEmpty(Label(Result.Find("weiwang"))));
+			Click(Result.Find("ButtonContinue"));
+			Assert.True(RunUntil(() => MainUICtroler.instance.panels[9].activeSelf));
+			Assert.Equal("银币：5000", Label(Mount.Find("money")));
+		}
+	}
+}
