@@ -66,6 +66,8 @@ namespace StandIn
 		public List<Disciple> disciples { get; set; } = new List<Disciple>();
 		public List<Goods> goods { get; set; } = new List<Goods>();
 		public List<BigLevel> bigLevels { get; set; } = new List<BigLevel>();
+		public List<Skill> skills { get; set; } = new List<Skill>(); // the school's martial arts (WuXueReplies)
+		public Tower tower { get; set; } = new Tower(); // the YongChuang tower run (YongChuangReplies)
 	}
 
 	public class Account
@@ -158,5 +160,6 @@ namespace StandIn
 				return sid != null && sessions.TryGetValue(sid, out name) ? Find(name) : null;
 			}
 		}
+		public TowerData yongChuang { get; set; } = new TowerData(); // the YongChuang tower's floors and ranking (YongChuangReplies)
 	}
 }

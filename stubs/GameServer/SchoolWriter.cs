@@ -18,8 +18,13 @@ namespace StandIn
 			// goods: short n, n x GoodsVO (short loc; int id; short num)
 			w.Short(s.goods.Count);
 			for (int i = 0; i < s.goods.Count; i++) w.Short(i + 1).Int(s.goods[i].id).Short(s.goods[i].num);
-			// equips (EquipVO2), skills (HeroPlayerSkillVO), zhenfa (ZhenFaInfoVO): short 0 each
-			w.Short(0).Short(0).Short(0);
+			// equips (EquipVO2): short 0
+			w.Short(0);
+			// skills: short n, n x HeroPlayerSkillVO
+			w.Short(s.skills.Count);
+			foreach (Skill k in s.skills) WuXueReplies.Write(w, k);
+			// zhenfa (ZhenFaInfoVO): short 0
+			w.Short(0);
 			// long nowZhenFaId; int nowChuZhanShenJia
 			w.Long(0).Int(0);
 			// the line-up: byte n, n x (int diziId; byte loc)
@@ -38,8 +43,8 @@ namespace StandIn
 			// byte hasChickenNum; byte hasYuanQiDanNum
 			w.Byte(0).Byte(0);
 			// YongChuangInfo: byte yiChuang; byte maxChuang; short maxYiChuang; short maxStar; short nowStar; short shengYuStar; short nowGuanQian;
-			// byte shengYuGetAward; byte shengYuGetAttr; int paiMing; attributes byte 0
-			w.Byte(0).Byte(0).Short(0).Short(0).Short(0).Short(0).Short(0).Byte(0).Byte(0).Int(0).Byte(0);
+			// byte shengYuGetAward; byte shengYuGetAttr; int paiMing; attributes byte n, n x (UTF name; UTF data)
+			YongChuangReplies.Info(w, s.tower);
 			// guide: byte 0; chengjiu: byte 0; meiri: byte 0; int YuanShen
 			w.Byte(0).Byte(0).Byte(0).Int(0);
 			return w.ToArray();
@@ -57,7 +62,7 @@ namespace StandIn
 		}
 
 		// HeroPlayerInfoVO.bytesRead
-		private static void Disciple(WireWriter w, Disciple d)
+		public static void Disciple(WireWriter w, Disciple d)
 		{
 			// long id; int showId (the DiZiCofigData id)
 			w.Long(d.id).Int(d.id);

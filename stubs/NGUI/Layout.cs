@@ -54,6 +54,13 @@ public class UIDraggablePanel : MonoBehaviour
 	public UIScrollBar verticalScrollBar;
 	public Vector3 currentMomentum = Vector3.zero;
 
+	// The prefab's scroll bars: on a placeholder (missing art) they are made on demand; on objects the code builds they stay unset.
+	void Awake()
+	{
+		if (horizontalScrollBar == null && transform.Find("ScrollBarH") != null) horizontalScrollBar = transform.Find("ScrollBarH").GetComponent<UIScrollBar>();
+		if (verticalScrollBar == null && transform.Find("ScrollBarV") != null) verticalScrollBar = transform.Find("ScrollBarV").GetComponent<UIScrollBar>();
+	}
+
 	public void ResetPosition() { SetDragAmount(0f, 0f, true); }
 
 	public void UpdateScrollbars(bool recalculateBounds) { }

@@ -1,0 +1,102 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+using static Game.Tests.GameSession;
+
+namespace Game.Tests.Ui
+{
+	// The martial-arts panel (wuxueUI) opened from the main UI: its list, and a skill levelled up by feeding others.
+	[Collection("Engine")]
+	public class WuXueTests : IDisposable
+	{
+		readonly GameSession session = new GameSession();
+
+		public void Dispose() { session.Dispose(); }
+
+		static Transform Panel { get { return WuXueControl.Instance.transform; } }
+
+		// Opens the panel with the main UI's button (Shiji/wuxueUI).
+		static void Open() {
+			LogInAsHero();
+			Click(MainUICtroler.instance.panels[2].transform.Find("wuxueUI"));
+			RunUntil(() => WuXueControl.Instance != null && WuXueControl.Instance.transform.parent != null);
+			// what the missing prefab held: the level list's grid, the buttons' messages
+			WuXueControl.Instance.levelUIGrid = Panel.Find("upgrade1Panel/Panel/UIGrid");
+			Wire(Panel.Find("upgrade1Panel/1/ButtonLevel"), "SkillLevelButton");
+		}
+
+		static void Wire(Transform button, string functionName) {
+			UIButtonMessage m = button.GetComponent<UIButtonMessage>();
+			m.target = WuXueControl.Instance.gameObject;
+			m.functionName = functionName;
+		}
+
+		// The cards of the main list, in order: (name label, level label).
+		static List<Transform> Cards() {
+			List<Transform> cards = new List<Transform>();
+			Transform grid = Panel.Find("wuxuePanel/DraggablePanel0/UIGrid");
+			for (int g = 0; grid.Find("skillGroup_" + g) != null && g < 10; g++)
+				for (int i = 0; i < 4; i++) {
+					Transform card = grid.Find("skillGroup_" + g + "/TipsSkills_" + i);
+					if (card.GetComponent<GUIItem>().GameProperty != null) cards.Add(card);
+				}
+			return cards;
+		}
+
+		// The skills offered to feed (the level panel's list).
+		static List<Transform> Feed() {
+			List<Transform> items = new List<Transform>();
+			foreach (Transform group in WuXueControl.Instance.levelUIGrid)
+				foreach (Transform item in group)
+					if (item.GetComponent<GUIItem>().GameProperty != null && item.gameObject.activeSelf) items.Add(item);
+			return items;
+		}
+
+		static void Tick(Transform item) {
+			Wire(item.Find("Checkbox"), "ClickBox");
+			Click(item.Find("Checkbox"));
+		}
+
+		[Fact]
+		public void TheListShowsTheSchoolsSkillsAndFeedingTwoRaisesTheLevelAndTakesThemOffTheList() {
+			Open();
+			List<Transform> cards = Cards();
+			Assert.Equal(4, cards.Count);
+			Assert.Contains("太极拳", Label(cards[0].Find("LabelName")));
+			Assert.Equal("1级", Label(cards[0].Find("LabelLevel")));
+			Assert.Contains("吐纳法", Label(cards[3].Find("LabelName")));
+			Assert.Equal("2级", Label(cards[3].Find("LabelLevel")));
+
+			// level 太极拳 up: the three others are offered; feed 凌波步 and 吐纳法
+			Click(cards[0].Find("upgrade1Panel"));
+			Assert.Equal("1", Label(Panel.Find("upgrade1Panel/Label2")));
+			List<Transform> feed = Feed();
+			Assert.Equal(3, feed.Count);
+			foreach (Transform item in feed)
+				if (!Label(item.Find("Name")).Contains("降龙掌")) Tick(item);
+			Click(Panel.Find("upgrade1Panel/1/ButtonLevel"));
+			RunUntil(() => Label(Panel.Find("upgrade1Panel/Label2")) == "2");
+
+			Assert.Equal("2", Label(Panel.Find("upgrade1Panel/Label2")));
+			Assert.Equal("1", Label(Panel.Find("upgrade1Panel/2/Label7")));
+			Assert.Equal("2", Label(Panel.Find("upgrade1Panel/2/Label8")));
+			Frame.Run();
+			feed = Feed();
+			Assert.Single(feed);
+			Assert.Contains("降龙掌", Label(feed[0].Find("Name")));
+			Assert.Equal(2, School.skillList.Count);
+		}
+
+		[Fact]
+		public void LevellingWithNothingFedIsRefused() {
+			Open();
+			Click(Cards()[0].Find("upgrade1Panel"));
+			Click(Panel.Find("upgrade1Panel/1/ButtonLevel"));
+			Assert.Equal("亲，请先选择消耗的忍术!", Notice);
+			Frame.RunFor(1);
+			Assert.Equal("1", Label(Panel.Find("upgrade1Panel/Label2")));
+			Assert.Equal(4, School.skillList.Count);
+		}
+	}
+}
