@@ -161,5 +161,6 @@ namespace StandIn
 			}
 		}
 		public TowerData yongChuang { get; set; } = new TowerData(); // the YongChuang tower's floors and ranking (YongChuangReplies)
+		public List<QiYuEntry> qiYu { get; set; } = new List<QiYuEntry>(); // the adventures the QiYu hub lists (YongChuangReplies)
 	}
 }

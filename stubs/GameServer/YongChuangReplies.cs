@@ -69,6 +69,15 @@ namespace StandIn
 		public List<Disciple> team { get; set; } = new List<Disciple>();
 	}
 
+	// An adventure of the QiYu hub: its key (qy_bloodWar is the tower), time, whether it is on, its weight (the heaviest opens first).
+	public class QiYuEntry
+	{
+		public string id { get; set; }
+		public int time { get; set; }
+		public bool active { get; set; } = true;
+		public int weight { get; set; }
+	}
+
 	public static class YongChuangReplies
 	{
 		// YongChuangInfo.bytesReadForBase: byte yiChuang; byte maxChuang; short maxYiChuang; short maxStar; short nowStar; short shengYuStar;
@@ -90,6 +99,12 @@ namespace StandIn
 		{
 			Accounts accounts = s.Accounts;
 			TowerData data = accounts.yongChuang;
+			// [25][1] the QiYu hub -> QiYuResponse: byte n, n x (UTF id; int time; bool active; int weight)
+			s.GameServer.Dispatch.Block(25, 1, (r, c) => {
+				WireWriter w = new WireWriter().Byte(accounts.qiYu.Count);
+				foreach (QiYuEntry q in accounts.qiYu) w.UTF(q.id).Int(q.time).Bool(q.active).Int(q.weight);
+				c.Reply(r, w.ToArray());
+			});
 			// [26][1] open -> YongChuangPanelOpenResponse: byte n, n x (byte index; UTF name; UTF data) the attributes offered;
 			// byte n, n x (byte index; short id; int diZiId) the guards of the floor
 			s.GameServer.Dispatch.Block(26, 1, (r, c) => {

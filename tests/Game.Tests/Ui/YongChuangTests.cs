@@ -1,0 +1,71 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+using static Game.Tests.GameSession;
+
+namespace Game.Tests.Ui
+{
+	// The YongChuang tower, opened from the QiYu hub (its MojiaoUI tab): a floor fought, the ranking.
+	[Collection("Engine")]
+	public class YongChuangTests : IDisposable
+	{
+		readonly string file = Path.Combine(Path.GetTempPath(), "yongchuang-" + Guid.NewGuid() + ".json");
+		readonly GameSession session;
+
+		// The tower wants four in the line-up: the account file with two more disciples placed.
+		public YongChuangTests() {
+			string text = File.ReadAllText(StandIn.Accounts.DefaultFile);
+			File.WriteAllText(file, text.Replace("\"fangYu\": 24 }", "\"fangYu\": 24 }, { \"id\": 10003, \"lv\": 3, \"loc\": 3, \"qiXue\": 360 }, { \"id\": 10004, \"lv\": 3, \"loc\": 4, \"qiXue\": 360 }"));
+			session = new GameSession(file);
+		}
+
+		public void Dispose() { session.Dispose(); File.Delete(file); }
+
+		static Transform Gui { get { return GUIManage.Instance.transform; } }
+
+		// What the missing prefab held: a button's message.
+		static void Wire(Transform button, GameObject target, string functionName) {
+			UIButtonMessage m = button.GetComponent<UIButtonMessage>();
+			m.target = target;
+			m.functionName = functionName;
+		}
+
+		static Transform OpenTower() {
+			LogInAsHero();
+			Click(MainUICtroler.instance.panels[2].transform.Find("QiyuUI"));
+			RunUntil(() => QiYuControl.Instance != null && QiYuControl.Instance.transform.Find("MojiaoUI").gameObject.activeSelf);
+			Transform tab = QiYuControl.Instance.transform.Find("MojiaoUI");
+			Wire(tab.Find("RightPanel/ButtonContuine"), tab.gameObject, "YongChuang");
+			Click(tab.Find("RightPanel/ButtonContuine"));
+			RunUntil(() => School.chuang.guanQia != null);
+			return Gui.Find("MojiaoUI2(Clone)");
+		}
+
+		[Fact]
+		public void AFloorWonMovesTheRunToTheNextFloor() {
+			Transform tower = OpenTower();
+			Assert.Equal(KindUtil.GetNumTexture(1), tower.Find("group/ge").GetComponent<UISprite>().spriteName);
+			Assert.Equal(3, School.chuang.guanQia.Count);
+
+			Wire(tower.Find("Button3"), tower.gameObject, "StartAtk");
+			Click(tower.Find("Button3"));
+			RunUntil(() => School.chuang.nowGuanQian == 2);
+			Assert.Equal(2, School.chuang.nowGuanQian);
+			Assert.Equal(3, School.chuang.nowStar);
+		}
+
+		[Fact]
+		public void TheRankingListsThePlayers() {
+			Transform tower = OpenTower();
+			Wire(tower.Find("ButtonPaiHang"), tower.gameObject, "PaiHangBang");
+			Click(tower.Find("ButtonPaiHang"));
+			Transform grid = null;
+			RunUntil(() => Gui.Find("MojiaopaihangUI(Clone)") != null && (grid = Gui.Find("MojiaopaihangUI(Clone)/Panel/UIGrid")).childCount == 2);
+			Assert.Equal(2, grid.childCount);
+			Assert.Equal("峨眉派", Label(grid.GetChild(0).Find("info/LabelName")));
+			Assert.Equal("20", Label(grid.GetChild(0).Find("info/lvNum")));
+			Assert.Equal("武当派", Label(grid.GetChild(1).Find("info/LabelName")));
+		}
+	}
+}
