@@ -94,6 +94,8 @@ namespace StandIn
 		public List<BigLevel> bigLevels { get; set; } = new List<BigLevel>();
 		public List<HunPo> hunpo { get; set; } = new List<HunPo>(); // soul stones (DiZiReplies)
 		public List<Equip> equips { get; set; } = new List<Equip>(); // the equipment bag (EquipVO2); dizi is the disciple wearing it
+		public List<Skill> skills { get; set; } = new List<Skill>(); // the school's martial arts (WuXueReplies)
+		public Tower tower { get; set; } = new Tower(); // the YongChuang tower run (YongChuangReplies)
 	}
 
 	public class Account
@@ -193,5 +195,7 @@ namespace StandIn
 		}
 
 		public List<GoodsUse> goodsUse { get; set; } = new List<GoodsUse>(); // what using a goods gives (BagReplies)
+		public TowerData yongChuang { get; set; } = new TowerData(); // the YongChuang tower's floors and ranking (YongChuangReplies)
+		public List<QiYuEntry> qiYu { get; set; } = new List<QiYuEntry>(); // the adventures the QiYu hub lists (YongChuangReplies)
 	}
 }

@@ -21,8 +21,11 @@ namespace StandIn
 			// equips: short n, n x EquipVO2
 			w.Short(s.equips.Count);
 			foreach (Equip e in s.equips) EquipReplies.Equip(w, s, e);
-			// skills (HeroPlayerSkillVO), zhenfa (ZhenFaInfoVO): short 0 each
-			w.Short(0).Short(0);
+			// skills: short n, n x HeroPlayerSkillVO
+			w.Short(s.skills.Count);
+			foreach (Skill k in s.skills) WuXueReplies.Write(w, k);
+			// zhenfa (ZhenFaInfoVO): short 0
+			w.Short(0);
 			// long nowZhenFaId; int nowChuZhanShenJia
 			w.Long(0).Int(0);
 			// the line-up: byte n, n x (int diziId; byte loc)
@@ -43,8 +46,8 @@ namespace StandIn
 			// byte hasChickenNum; byte hasYuanQiDanNum
 			w.Byte(0).Byte(0);
 			// YongChuangInfo: byte yiChuang; byte maxChuang; short maxYiChuang; short maxStar; short nowStar; short shengYuStar; short nowGuanQian;
-			// byte shengYuGetAward; byte shengYuGetAttr; int paiMing; attributes byte 0
-			w.Byte(0).Byte(0).Short(0).Short(0).Short(0).Short(0).Short(0).Byte(0).Byte(0).Int(0).Byte(0);
+			// byte shengYuGetAward; byte shengYuGetAttr; int paiMing; attributes byte n, n x (UTF name; UTF data)
+			YongChuangReplies.Info(w, s.tower);
 			// guide: byte 0; chengjiu: byte 0; meiri: byte 0; int YuanShen
 			w.Byte(0).Byte(0).Byte(0).Int(0);
 			return w.ToArray();

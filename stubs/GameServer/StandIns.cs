@@ -22,6 +22,8 @@ namespace StandIn
 			SettingsReplies.Register(this);
 			EquipReplies.Register(this);
 			GuanQiaReplies.Register(this);
+			WuXueReplies.Register(this);
+			YongChuangReplies.Register(this);
 		}
 
 		// Starts all three in-process (tests: Start(0, 0, 0), then read the ports).
