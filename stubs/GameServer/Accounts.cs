@@ -17,6 +17,26 @@ namespace StandIn
 		public int neiLi { get; set; }
 		public int shenFa { get; set; }
 		public int fangYu { get; set; }
+		public int shenJia { get; set; } // J06: the disciple's battle worth, summed over the line-up
+	}
+
+	// J06: a formation the school owns (ZhenFaInfoVO: the ZhenFaConfigData id, its own id, its level).
+	public class ZhenFa
+	{
+		public int orderId { get; set; }
+		public long id { get; set; }
+		public int lv { get; set; } = 1;
+	}
+
+	// J07: a partner slot: open or locked; its disciple (0 none), its xiaohuobanjiacheng row and value; refresh takes the next row of "next".
+	public class Partner
+	{
+		public int loc { get; set; }
+		public bool open { get; set; }
+		public int diziId { get; set; }
+		public int configId { get; set; }
+		public int add { get; set; }
+		public List<int> next { get; set; } = new List<int>();
 	}
 
 	public class Goods
@@ -66,6 +86,9 @@ namespace StandIn
 		public List<Disciple> disciples { get; set; } = new List<Disciple>();
 		public List<Goods> goods { get; set; } = new List<Goods>();
 		public List<BigLevel> bigLevels { get; set; } = new List<BigLevel>();
+		public List<ZhenFa> zhenfa { get; set; } = new List<ZhenFa>(); // J06: the formations
+		public long nowZhenFaId { get; set; } // J06: the formation in use
+		public List<Partner> partners { get; set; } = new List<Partner>(); // J07: the partner slots
 	}
 
 	public class Account

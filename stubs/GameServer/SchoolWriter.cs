@@ -18,10 +18,13 @@ namespace StandIn
 			// goods: short n, n x GoodsVO (short loc; int id; short num)
 			w.Short(s.goods.Count);
 			for (int i = 0; i < s.goods.Count; i++) w.Short(i + 1).Int(s.goods[i].id).Short(s.goods[i].num);
-			// equips (EquipVO2), skills (HeroPlayerSkillVO), zhenfa (ZhenFaInfoVO): short 0 each
-			w.Short(0).Short(0).Short(0);
+			// equips (EquipVO2), skills (HeroPlayerSkillVO): short 0 each
+			w.Short(0).Short(0);
+			// zhenfa: short n, n x ZhenFaInfoVO (int orderId; long zhenFaId; short zhenFaLv)
+			w.Short(s.zhenfa.Count);
+			foreach (ZhenFa z in s.zhenfa) w.Int(z.orderId).Long(z.id).Short(z.lv);
 			// long nowZhenFaId; int nowChuZhanShenJia
-			w.Long(0).Int(0);
+			w.Long(s.nowZhenFaId).Int(ShenJia(s));
 			// the line-up: byte n, n x (int diziId; byte loc)
 			int placed = 0;
 			foreach (Disciple d in s.disciples) if (d.loc > 0) placed++;
@@ -43,6 +46,14 @@ namespace StandIn
 			// guide: byte 0; chengjiu: byte 0; meiri: byte 0; int YuanShen
 			w.Byte(0).Byte(0).Byte(0).Int(0);
 			return w.ToArray();
+		}
+
+		// J06: the line-up's battle worth: the placed disciples' shenJia from the data file
+		public static int ShenJia(School s)
+		{
+			int sum = 0;
+			foreach (Disciple d in s.disciples) if (d.loc > 0) sum += d.shenJia;
+			return sum;
 		}
 
 		// BigLevelInfoVO.bytesRead; BigLevelTypeInfoVO: bool isUseNoodles; byte n, n x SmallLevelInfoVO

@@ -16,6 +16,7 @@ namespace StandIn
 			GameServer = new StandInServer("game server", gameServerPort) { Quiet = quiet };
 			Web = new LoginWeb(Accounts, httpPort, () => DataCentre.Port) { Quiet = quiet };
 			LoginReplies.Register(DataCentre, GameServer, Accounts);
+			ZhenFaReplies.Register(this);
 		}
 
 		// Starts all three in-process (tests: Start(0, 0, 0), then read the ports).

@@ -62,7 +62,25 @@ namespace UnityEngine
 			if (!prefabs.TryGetValue(path, out string[] p)) return;
 			foreach (string script in p[1].Split(',')) if (script != "-") go.AddComponent(script.Trim());
 			if (p.Length > 2 && p[2] != "-") go.tag = p[2];
-			if (p.Length > 3) foreach (string child in p[3].Split(',')) go.transform.Find(child);
+			if (p.Length > 3) foreach (string child in p[3].Split(',')) Child(go, child);
+		}
+
+		// "child/path" makes the child; "child/path:Script" adds a script to it ("." is the prefab itself);
+		// "child/path:Script.field=value" sets a field the prefab set: a Transform or GameObject as a path from the prefab ("." itself), else the text.
+		static void Child(GameObject go, string entry)
+		{
+			string[] parts = entry.Split(':');
+			Transform t = parts[0] == "." ? go.transform : go.transform.Find(parts[0]);
+			if (parts.Length < 2) return;
+			string[] script = parts[1].Split(new[] { '.' }, 2);
+			Component c = t.gameObject.GetComponent(script[0]) ?? t.gameObject.AddComponent(script[0]);
+			if (script.Length < 2) return;
+			string[] kv = script[1].Split(new[] { '=' }, 2);
+			System.Reflection.FieldInfo f = c.GetType().GetField(kv[0], System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+			Transform to = kv[1] == "." ? go.transform : f.FieldType == typeof(Transform) || f.FieldType == typeof(GameObject) ? go.transform.Find(kv[1]) : null;
+			if (f.FieldType == typeof(Transform)) f.SetValue(c, to);
+			else if (f.FieldType == typeof(GameObject)) f.SetValue(c, to.gameObject);
+			else f.SetValue(c, Convert.ChangeType(kv[1], f.FieldType));
 		}
 
 		static bool IsTexture(string path)
