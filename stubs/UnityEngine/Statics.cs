@@ -66,7 +66,7 @@ namespace UnityEngine
 		}
 
 		// "child/path" makes the child; "child/path:Script" adds a script to it ("." is the prefab itself);
-		// "child/path:Script.field=value" sets a field the prefab set: a Transform or GameObject as a path from the prefab ("." itself), else the text.
+		// "child/path:Script.field=value" sets a field the prefab set: a GameObject or component as a path from the prefab ("." itself), else the text.
 		static void Child(GameObject go, string entry)
 		{
 			string[] parts = entry.Split(':');
@@ -77,9 +77,11 @@ namespace UnityEngine
 			if (script.Length < 2) return;
 			string[] kv = script[1].Split(new[] { '=' }, 2);
 			System.Reflection.FieldInfo f = c.GetType().GetField(kv[0], System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-			Transform to = kv[1] == "." ? go.transform : f.FieldType == typeof(Transform) || f.FieldType == typeof(GameObject) ? go.transform.Find(kv[1]) : null;
+			bool isObject = typeof(Component).IsAssignableFrom(f.FieldType) || f.FieldType == typeof(GameObject);
+			Transform to = kv[1] == "." ? go.transform : isObject ? go.transform.Find(kv[1]) : null;
 			if (f.FieldType == typeof(Transform)) f.SetValue(c, to);
 			else if (f.FieldType == typeof(GameObject)) f.SetValue(c, to.gameObject);
+			else if (isObject) f.SetValue(c, to.gameObject.GetComponent(f.FieldType));
 			else f.SetValue(c, Convert.ChangeType(kv[1], f.FieldType));
 		}
 

@@ -39,5 +39,32 @@ namespace Game.Tests.Ui
 			Assert.Contains("张无忌", Label(left.Find("2/Label")));
 			Assert.Contains("赵敏", Label(left.Find("1/Label")));
 		}
+
+		[Fact]
+		public void AFormationPutInUseAndLevelledUpShowsItsNewLevel() {
+			OpenManoeuver();
+			Click(Screen.Find("Tab/ZhenFa"));
+			Transform zhenFa = Screen.Find("ZhenFa");
+			Assert.True(zhenFa.gameObject.activeSelf);
+			Assert.Contains("一字长蛇阵", Label(zhenFa.Find("LabeName")));
+			Assert.Equal("1", Label(zhenFa.Find("Label1")));
+
+			Click(zhenFa.Find("ButtonUse/ButtonUse"));
+			RunUntil(() => School.nowZhenFaId == 1);
+			Assert.True(zhenFa.Find("ButtonUse/ButtonUsed").gameObject.activeSelf);
+
+			// level it up, eating the other 一字长蛇阵 (the first in the list: lower pinZhi first)
+			Click(zhenFa.Find("ButtonLvUp"));
+			Transform lvUp = Screen.Find("ZhenFaShenji");
+			Transform box = lvUp.Find("Panel/Grid/zfLevelItem_0/Item0/Checkbox");
+			Click(box);
+			lvUp.gameObject.SendMessage("ClickBox", box.gameObject);
+			Click(lvUp.Find("1/ButtonLevel"));
+			RunUntil(() => School.zhenFaList[1].zhenFaLv == 2 && !School.zhenFaList.ContainsKey(3));
+
+			Assert.True(lvUp.Find("2").gameObject.activeSelf);
+			Assert.Equal("2", Label(lvUp.Find("2/Label8")));
+			Assert.Equal(2, School.zhenFaList.Count);
+		}
 	}
 }
