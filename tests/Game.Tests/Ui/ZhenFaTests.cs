@@ -67,4 +67,75 @@ namespace Game.Tests.Ui
 			Assert.Equal(2, School.zhenFaList.Count);
 		}
 	}
+
+	// J07: the partner slots, the XiaoHuoBan tab of the same screen.
+	[Collection("Engine")]
+	public class XiaoHuoBanTests : IDisposable
+	{
+		readonly GameSession session = new GameSession(WithFreeDisciple());
+
+		// The account file with a third disciple (小昭) out of the line-up, free to be a partner.
+		static string WithFreeDisciple() {
+			string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "j07-accounts.json");
+			string text = System.IO.File.ReadAllText(StandIn.Accounts.DefaultFile);
+			string free = "{ \"id\": 10003, \"lv\": 2, \"loc\": 0, \"qiXue\": 330, \"wuLi\": 55, \"neiLi\": 44, \"shenFa\": 33, \"fangYu\": 22 }, ";
+			System.IO.File.WriteAllText(file, text.Replace("\"disciples\": [", "\"disciples\": [ " + free));
+			return file;
+		}
+
+		public void Dispose() { session.Dispose(); }
+
+		static Transform Screen { get { return GUIManage.Instance.transform.Find("Manoeuver(Clone)"); } }
+		static Transform Partners { get { return Screen.Find("XiaoHuoBan"); } }
+
+		static void OpenPartners() {
+			LogInAsHero();
+			Click(MainUICtroler.instance.panels[2].transform.Find("Manoeuver"));
+			RunUntil(() => ManoeuverControl.Instance != null);
+			Frame.Run();
+			Click(Screen.Find("Tab/XiaoHuoBan"));
+			RunUntil(() => Partners.gameObject.activeSelf && xiaohuoban.Instance.SelectedSlot != null);
+		}
+
+		[Fact]
+		public void ADisciplePutInTheOpenSlotShowsInIt() {
+			OpenPartners();
+			Assert.Equal("小伙伴一", Label(Partners.Find("line1/Name")));
+			Assert.False(Partners.Find("Slot1/Unlock/show").gameObject.activeSelf);
+			Assert.True(Partners.Find("Slot2/lock").gameObject.activeSelf);
+
+			// 上场: the disciples not in the line-up, then 使用 on the first (小昭)
+			Click(Partners.Find("BtnShangChang"));
+			Transform first = GUIManage.Instance.transform.Find("DiZiHuanrenUI(Clone)/Panel/DiZiList/dizihuanrenListitem_0/dizihuanrenAboutUI_0");
+			Assert.Contains("小昭", Label(first.Find("info/name")));
+			Click(first.Find("info/diziShangZhenUI"));
+			RunUntil(() => Partners.Find("Slot1/Unlock/show").gameObject.activeSelf);
+
+			Assert.True(Partners.gameObject.activeSelf);
+			Assert.True(Partners.Find("Slot1/Unlock/show").gameObject.activeSelf);
+			Assert.Equal("18", Partners.Find("Slot1/Unlock/pinzhi").GetComponent<UISprite>().spriteName);
+		}
+
+		[Fact]
+		public void ALockedSlotRefuses() {
+			OpenPartners();
+			Click(Partners.Find("Slot2"));
+			Assert.Equal("队伍等级达到10开启", Notice);
+			Assert.Same(Partners.Find("Slot1").gameObject, xiaohuoban.Instance.SelectedSlot);
+		}
+
+		[Fact]
+		public void RefreshingThroughTheConfirmDialogUsesAnItemAndChangesTheBonus() {
+			OpenPartners();
+			Assert.Contains("气血+30", Label(Partners.Find("line2/xiaoguo")));
+			Assert.Equal("2", Label(Partners.Find("num")));
+
+			Click(Partners.Find("Btnnizhuan"));
+			Click(TanChuKuangControl.Instance.transform.Find("NiZhuanTips(Clone)/ButtonConfirm"));
+			RunUntil(() => Label(Partners.Find("num")) == "1");
+
+			Assert.Contains("武功+30", Label(Partners.Find("line2/xiaoguo")));
+			Assert.Equal("1", Label(Partners.Find("num")));
+		}
+	}
 }
