@@ -20,6 +20,7 @@ namespace StandIn
 		public int breakLv { get; set; } // tupo level (DiZiReplies)
 		public List<JingMai> jingmai { get; set; } = new List<JingMai>(); // meridian points (DiZiReplies)
 		public string name { get; set; } = ""; // its name, written on the equipment it wears
+		public int shenJia { get; set; } // J06: the disciple's battle worth, summed over the line-up
 	}
 
 	// An item of equipment as EquipVO2 reads it; money is the next level-up's cost, price what selling pays, dizi the wearer (0 none),
@@ -42,6 +43,25 @@ namespace StandIn
 		public List<string> append { get; set; } = new List<string>();
 		public List<string> rebuild { get; set; } = new List<string>();
 		public Equip forge { get; set; }
+	}
+
+	// J06: a formation the school owns (ZhenFaInfoVO: the ZhenFaConfigData id, its own id, its level).
+	public class ZhenFa
+	{
+		public int orderId { get; set; }
+		public long id { get; set; }
+		public int lv { get; set; } = 1;
+	}
+
+	// J07: a partner slot: open or locked; its disciple (0 none), its xiaohuobanjiacheng row and value; refresh takes the next row of "next".
+	public class Partner
+	{
+		public int loc { get; set; }
+		public bool open { get; set; }
+		public int diziId { get; set; }
+		public int configId { get; set; }
+		public int add { get; set; }
+		public List<int> next { get; set; } = new List<int>();
 	}
 
 	public class Goods
@@ -96,6 +116,9 @@ namespace StandIn
 		public List<Equip> equips { get; set; } = new List<Equip>(); // the equipment bag (EquipVO2); dizi is the disciple wearing it
 		public List<Skill> skills { get; set; } = new List<Skill>(); // the school's martial arts (WuXueReplies)
 		public Tower tower { get; set; } = new Tower(); // the YongChuang tower run (YongChuangReplies)
+		public List<ZhenFa> zhenfa { get; set; } = new List<ZhenFa>(); // J06: the formations
+		public long nowZhenFaId { get; set; } // J06: the formation in use
+		public List<Partner> partners { get; set; } = new List<Partner>(); // J07: the partner slots
 	}
 
 	public class Account

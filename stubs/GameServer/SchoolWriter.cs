@@ -24,10 +24,11 @@ namespace StandIn
 			// skills: short n, n x HeroPlayerSkillVO
 			w.Short(s.skills.Count);
 			foreach (Skill k in s.skills) WuXueReplies.Write(w, k);
-			// zhenfa (ZhenFaInfoVO): short 0
-			w.Short(0);
+			// zhenfa: short n, n x ZhenFaInfoVO (int orderId; long zhenFaId; short zhenFaLv)
+			w.Short(s.zhenfa.Count);
+			foreach (ZhenFa z in s.zhenfa) w.Int(z.orderId).Long(z.id).Short(z.lv);
 			// long nowZhenFaId; int nowChuZhanShenJia
-			w.Long(0).Int(0);
+			w.Long(s.nowZhenFaId).Int(ShenJia(s));
 			// the line-up: byte n, n x (int diziId; byte loc)
 			int placed = 0;
 			foreach (Disciple d in s.disciples) if (d.loc > 0) placed++;
@@ -51,6 +52,14 @@ namespace StandIn
 			// guide: byte 0; chengjiu: byte 0; meiri: byte 0; int YuanShen
 			w.Byte(0).Byte(0).Byte(0).Int(0);
 			return w.ToArray();
+		}
+
+		// J06: the line-up's battle worth: the placed disciples' shenJia from the data file
+		public static int ShenJia(School s)
+		{
+			int sum = 0;
+			foreach (Disciple d in s.disciples) if (d.loc > 0) sum += d.shenJia;
+			return sum;
 		}
 
 		// BigLevelInfoVO.bytesRead; BigLevelTypeInfoVO: bool isUseNoodles; byte n, n x SmallLevelInfoVO

@@ -24,6 +24,7 @@ namespace StandIn
 			GuanQiaReplies.Register(this);
 			WuXueReplies.Register(this);
 			YongChuangReplies.Register(this);
+			ZhenFaReplies.Register(this);
 		}
 
 		// Starts all three in-process (tests: Start(0, 0, 0), then read the ports).

@@ -16,7 +16,7 @@ namespace Game.Tests.Ui
 		// The tower wants four in the line-up: the account file with two more disciples placed.
 		public YongChuangTests() {
 			string text = File.ReadAllText(StandIn.Accounts.DefaultFile);
-			File.WriteAllText(file, text.Replace("\"fangYu\": 24 }", "\"fangYu\": 24 }, { \"id\": 10003, \"lv\": 3, \"loc\": 3, \"qiXue\": 360 }, { \"id\": 10004, \"lv\": 3, \"loc\": 4, \"qiXue\": 360 }"));
+			File.WriteAllText(file, text.Replace("\"shenJia\": 900 }", "\"shenJia\": 900 }, { \"id\": 10003, \"lv\": 3, \"loc\": 3, \"qiXue\": 360 }, { \"id\": 10004, \"lv\": 3, \"loc\": 4, \"qiXue\": 360 }"));
 			session = new GameSession(file);
 		}
 
