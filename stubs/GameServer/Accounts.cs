@@ -69,6 +69,7 @@ namespace StandIn
 		public List<Goods> goods { get; set; } = new List<Goods>();
 		public List<BigLevel> bigLevels { get; set; } = new List<BigLevel>();
 		public List<HunPo> hunpo { get; set; } = new List<HunPo>(); // soul stones (DiZiReplies)
+		public QiYuState qiyu { get; set; } = new QiYuState(); // sign-in, awards taken, draws, boss damage (QiYuReplies)
 	}
 
 	public class Account
@@ -165,5 +166,6 @@ namespace StandIn
 		}
 
 		public List<GoodsUse> goodsUse { get; set; } = new List<GoodsUse>(); // what using a goods gives (BagReplies)
+		public QiYuData qiyu { get; set; } = new QiYuData(); // the adventures hub's data (QiYuReplies)
 	}
 }

@@ -18,6 +18,7 @@ namespace StandIn
 			LoginReplies.Register(DataCentre, GameServer, Accounts);
 			BagReplies.Register(this);
 			DiZiReplies.Register(this);
+			QiYuReplies.Register(this);
 		}
 
 		// Starts all three in-process (tests: Start(0, 0, 0), then read the ports).

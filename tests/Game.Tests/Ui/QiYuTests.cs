@@ -1,0 +1,100 @@
+using System;
+using UnityEngine;
+using Xunit;
+using static Game.Tests.GameSession;
+
+namespace Game.Tests.Ui
+{
+	// The adventures hub (QiyuUI) opened from the main UI's Shiji menu; its tabs (sign-in, level-up awards, lottery, Bubai boss).
+	// The account xia (level 30) has every tab open.
+	[Collection("Engine")]
+	public class QiYuTests : IDisposable
+	{
+		readonly GameSession session = new GameSession();
+
+		public void Dispose() { session.Dispose(); }
+
+		static Transform QiYu { get { return QiYuControl.Instance.transform; } }
+
+		// Logs in, opens the hub and the tab named after its panel; the hub opens on the sign-in tab (the highest weight).
+		static Transform Open(string tab) {
+			LogIn("xia", "123456", "峨眉派");
+			OpenHub();
+			if (tab != "QiandaoUI") Click(QiYu.Find("DraggablePanel/UIGrid/" + tab));
+			return QiYu.Find(tab);
+		}
+
+		static void OpenHub() {
+			Click(MainUICtroler.instance.panels[2].transform.Find("QiyuUI"));
+			RunUntil(() => QiYuControl.Instance != null && QiYu.gameObject.activeInHierarchy && QiYu.Find("DraggablePanel/UIGrid").childCount == 4);
+		}
+
+		[Fact]
+		public void SigningInMarksTheDaySignedAndASecondSignInTheSameDayIsRefused() {
+			Transform panel = Open("QiandaoUI");
+			RunUntil(() => Label(panel.Find("LabelDay")) == "0/7");
+			Assert.Equal("0/7", Label(panel.Find("LabelDay")));
+			Assert.True(panel.Find("ButtonSign").gameObject.activeSelf);
+			Assert.Equal("令狐冲\n", Label(panel.Find("LabelPlayers")));
+			// a second tap before the panel has caught up: the server has the day signed already and refuses it
+			Click(panel.Find("ButtonSign"));
+			Click(panel.Find("ButtonSign"));
+			RunUntil(() => Label(panel.Find("LabelDay")) == "1/7" && Notice == "领取成功！");
+			Assert.False(panel.Find("ButtonSign").gameObject.activeSelf);
+			// the hub opened again shows one day signed and no sign button
+			Click(QiYu.Find("ButtonClose"));
+			RunUntil(() => QiYuControl.Instance == null || !QiYu.gameObject.activeInHierarchy);
+			OpenHub();
+			panel = QiYu.Find("QiandaoUI");
+			RunUntil(() => Label(panel.Find("LabelDay")) == "1/7");
+			Assert.Equal("1/7", Label(panel.Find("LabelDay")));
+			Assert.False(panel.Find("ButtonSign").gameObject.activeSelf);
+		}
+
+		[Fact]
+		public void AFreeDrawShowsTheDrawnItemAndUsesTheFreeDraw() {
+			Transform panel = Open("ChoujiangUI");
+			RunUntil(() => Label(panel.Find("ButtonFree/Label")) == " (1/1)");
+			Assert.Equal("经验丹", Label(panel.Find("PanelSlots/slot3/name")));
+			Click(panel.Find("ButtonFree"));
+			Transform results = panel.Find("PanelsResults");
+			RunUntil(() => results.gameObject.activeSelf && results.Find("jiangliSolts").childCount == 1, 15);
+			Transform drawn = results.Find("jiangliSolts").GetChild(0);
+			Assert.Equal("经验丹", Label(drawn.Find("name")));
+			Assert.Equal("3", Label(drawn.Find("Label")));
+			Assert.Equal(" (0/1)", Label(panel.Find("ButtonFree/Label")));
+			Assert.True(panel.Find("ButtonFree/yiFaBu").gameObject.activeSelf);
+			Assert.Equal(3, School.getGoodsByGoodsId(11000015).num);
+		}
+
+		[Fact]
+		public void ALevelUpAwardAboveTheSchoolsLevelIsRefused() {
+			Transform panel = Open("UpgradeAwardUI");
+			Transform grid = panel.Find("DragPanel/UIGrid");
+			RunUntil(() => grid.childCount == 3 && grid.Find("40") != null);
+			Click(grid.Find("40/Button"));
+			RunUntil(() => SystemInfoControl.Instance.gameObject.activeSelf && Notice == "天骄不足");
+			Assert.Equal("天骄不足", Notice);
+			Assert.True(grid.Find("40/Button").gameObject.activeSelf);
+			// the level-10 award can be taken: its button goes, the yuanbao comes
+			Click(grid.Find("10/Button"));
+			RunUntil(() => !grid.Find("10/Button").gameObject.activeSelf && School.yuanBao == 250);
+			Assert.False(grid.Find("10/Button").gameObject.activeSelf);
+			Assert.Equal(250, School.yuanBao);
+		}
+
+		[Fact]
+		public void ABubaiAttackShowsTheBossBloodLowerByTheDamage() {
+			Transform panel = Open("BuBaiShenHuaUI");
+			RunUntil(() => BubaiShenhuaPanel.Instance != null && Label(panel.Find("open/xueliang")) == "100000/100000");
+			Assert.Equal("东方不败", Label(panel.Find("name")));
+			Click(panel.Find("open/BtnTiaozhan"));
+			RunUntil(() => BubaiShenhuaUI.Instance != null && BubaiShenhuaUI.Instance.gameObject.activeSelf);
+			Transform battle = BubaiShenhuaUI.Instance.transform;
+			Assert.Equal("HP:100000/100000", Label(battle.Find("battle/xueliang")));
+			Click(battle.Find("Panel/BtnTiaozhan"));
+			RunUntil(() => Label(battle.Find("battle/xueliang")) == "HP:98766/100000");
+			Assert.Equal("HP:98766/100000", Label(battle.Find("battle/xueliang")));
+		}
+	}
+}
