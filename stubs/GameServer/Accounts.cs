@@ -119,6 +119,7 @@ namespace StandIn
 		public List<ZhenFa> zhenfa { get; set; } = new List<ZhenFa>(); // J06: the formations
 		public long nowZhenFaId { get; set; } // J06: the formation in use
 		public List<Partner> partners { get; set; } = new List<Partner>(); // J07: the partner slots
+		public QiYuState qiyu { get; set; } = new QiYuState(); // sign-in, awards taken, draws, boss damage (QiYuReplies)
 	}
 
 	public class Account
@@ -219,6 +220,6 @@ namespace StandIn
 
 		public List<GoodsUse> goodsUse { get; set; } = new List<GoodsUse>(); // what using a goods gives (BagReplies)
 		public TowerData yongChuang { get; set; } = new TowerData(); // the YongChuang tower's floors and ranking (YongChuangReplies)
-		public List<QiYuEntry> qiYu { get; set; } = new List<QiYuEntry>(); // the adventures the QiYu hub lists (YongChuangReplies)
+		public QiYuData qiyu { get; set; } = new QiYuData(); // the adventures hub's data (QiYuReplies)
 	}
 }

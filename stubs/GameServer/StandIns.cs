@@ -25,6 +25,7 @@ namespace StandIn
 			WuXueReplies.Register(this);
 			YongChuangReplies.Register(this);
 			ZhenFaReplies.Register(this);
+			QiYuReplies.Register(this);
 		}
 
 		// Starts all three in-process (tests: Start(0, 0, 0), then read the ports).
