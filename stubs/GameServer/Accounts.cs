@@ -69,6 +69,9 @@ namespace StandIn
 		public List<Goods> goods { get; set; } = new List<Goods>();
 		public List<BigLevel> bigLevels { get; set; } = new List<BigLevel>();
 		public List<HunPo> hunpo { get; set; } = new List<HunPo>(); // soul stones (DiZiReplies)
+		public List<WuLinPuEntry> wuLinPu { get; set; } = new List<WuLinPuEntry>(); // the collection book's entries (WuLinPuReplies)
+		public int zhaoXianBoard { get; set; } // which of the file's recruit boards is on show (ZhaoXianReplies)
+		public long zhaoXianRefreshed { get; set; } // when that board came, unix seconds; 0 = not yet shown (ZhaoXianReplies)
 	}
 
 	public class Account
@@ -165,5 +168,7 @@ namespace StandIn
 		}
 
 		public List<GoodsUse> goodsUse { get; set; } = new List<GoodsUse>(); // what using a goods gives (BagReplies)
+		public ZhaoXianRule zhaoXian { get; set; } = new ZhaoXianRule(); // the recruit board's data (ZhaoXianReplies)
+		public List<QiYuEntry> qiYu { get; set; } = new List<QiYuEntry>(); // the QiYu panel's tabs (ZhaoXianReplies)
 	}
 }

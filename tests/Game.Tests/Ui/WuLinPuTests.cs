@@ -1,0 +1,62 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+using static Game.Tests.GameSession;
+
+namespace Game.Tests.Ui
+{
+	// J12: the collection book (WulinPuUI), opened from the assistant (ZhushouUI) of the main UI as a player does.
+	[Collection("Engine")]
+	public class WuLinPuTests : IDisposable
+	{
+		readonly GameSession session = new GameSession();
+
+		public void Dispose() { session.Dispose(); }
+
+		static Transform Book { get { return WuLinPuController.instance.transform; } }
+
+		static void OpenBook() {
+			LogInAsHero();
+			Click(MainUICtroler.instance.panels.Find(p => p.name == "Button_X").transform.Find("Panel/ZhushouUI"));
+			RunUntil(() => ZhuShouController.instance != null);
+			Click(ZhuShouController.instance.transform.Find("ButtonWuLinPu"));
+			RunUntil(() => WuLinPuController.instance != null && Marked().Count > 0);
+		}
+
+		// The names of the shown entries the book marks as collected.
+		static List<string> Marked() {
+			List<string> names = new List<string>();
+			foreach (Transform item in Book.Find("WuLinPu/UIGrid"))
+				if (item.gameObject.activeSelf && item.Find("Have").gameObject.activeSelf) names.Add(Label(item.Find("Have/Label")));
+			names.Sort(StringComparer.Ordinal);
+			return names;
+		}
+
+		static Transform Entry(string name) {
+			foreach (Transform item in Book.Find("WuLinPu/UIGrid"))
+				if (item.gameObject.activeSelf && item.Find("Have").gameObject.activeSelf && Label(item.Find("Have/Label")) == name) return item;
+			return null;
+		}
+
+		[Fact]
+		public void TheBookMarksTheCollectedEntriesAndShowsADisciplesTip() {
+			OpenBook();
+			Click(Entry("张无忌"));
+			Transform tips = TipsDiZi.instance.transform;
+			Assert.Contains("张无忌", Label(tips.Find("LabelName")));
+			Assert.Equal("Lv.5", Label(tips.Find("LabelLv")));
+		}
+
+		[Fact]
+		public void TheBookMarksExactlyTheAccountsCollectedEntries() {
+			OpenBook();
+			Assert.Equal(new[] { "张无忌", "赵敏" }, Marked());
+			Assert.False(Book.Find("WuLinPu/UIGrid/WuLinPuItem_2/Have").gameObject.activeSelf);
+			Click(Book.Find("Tab/Tab_1"));
+			Assert.Equal(new[] { "青钢剑" }, Marked());
+			Click(Book.Find("Tab/Tab_3"));
+			Assert.Equal(new[] { "天罡北斗阵" }, Marked());
+		}
+	}
+}

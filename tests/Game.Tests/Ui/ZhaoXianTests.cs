@@ -1,0 +1,101 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+using static Game.Tests.GameSession;
+
+namespace Game.Tests.Ui
+{
+	// J13: the recruit board (ZhaoXIanUI), opened from the QiYu panel's ZhaoXian tab of the main UI as a player does.
+	[Collection("Engine")]
+	public class ZhaoXianTests : IDisposable
+	{
+		GameSession session;
+
+		public void Dispose() { session.Dispose(); }
+
+		static Transform Board { get { return ZhaoXianControl.instance.transform; } }
+
+		// The main UI's QiYu button, its ZhaoXian tab, then the tab's button to the board.
+		void Open(string accounts = null) {
+			session = new GameSession(accounts);
+			LogInAsHero();
+			Click(MainUICtroler.instance.panels.Find(p => p.name == "Shiji").transform.Find("QiyuUI"));
+			RunUntil(() => QiYuControl.Instance != null && Label(QiYuControl.Instance.transform.Find("ZhaoXianUI/Fond/LabelTimeValue")) != "");
+			Click(QiYuControl.Instance.transform.Find("ZhaoXianUI/ButtonZhaoXian"));
+			RunUntil(() => ZhaoXianControl.instance != null && Item.Find("Button").GetComponent<GUIItem>().GameProperty != null);
+		}
+
+		// The disciples on show on the board.
+		static List<int> Candidates() {
+			List<int> ids = new List<int>();
+			for (int i = 0; i < 4; i++) {
+				Transform t = Board.Find("ZhaoXianUI/TipsDiziHuoInfo_" + i);
+				if (t.gameObject.activeSelf) ids.Add(((DiZiData)t.GetComponent<GUIItem>().GameProperty).id);
+			}
+			return ids;
+		}
+
+		static Transform Item { get { return Board.Find("DragPanel/UIGrid/ZhaoXianWuPin_0"); } }
+
+		// A tip GUIManage opened (not made on demand by a Find).
+		static Transform Opened(string name) {
+			foreach (Transform t in GUIManage.Instance.transform) if (t.name.EndsWith(name + "(Clone)")) return t;
+			return null;
+		}
+
+		static int Goods(int id) {
+			foreach (game.model.vo.goods.GoodsVO g in School.goodsList.Values) if (g.id == id) return g.num;
+			return 0;
+		}
+
+		[Fact]
+		public void TheBoardShowsItsCandidatesAndARecruitAddsTheDisciple() {
+			Open();
+			Assert.Equal(new[] { 10002, 10003 }, Candidates());
+			Frame.RunFor(2);
+			Assert.Matches("^00:59:5[0-9]$", Label(Board.Find("Fond/LabelTimeValue")));
+			Assert.Equal("200", Label(Board.Find("Fond/LabelJinBi")));
+			Assert.Equal("x3", Label(Item.Find("TipsDiziInfo/NumLabel")));
+
+			Click(Item.Find("Button"));
+			RunUntil(() => TipsAward.instance != null);
+			Assert.True(School.diZiList.ContainsKey(10003));
+			Assert.Equal(0, Goods(13000005));
+			Assert.Contains("小昭", Label(TipsAward.instance.transform.Find("Label")));
+		}
+
+		[Fact]
+		public void ARefreshForYuanbaoShowsTheNextBoard() {
+			Open();
+			Click(Board.Find("Fond/ButtonShuaXin"));
+			RunUntil(() => Candidates().Count == 3);
+			Assert.Equal(new[] { 10001, 10002, 10003 }, Candidates());
+			Assert.Equal(185, School.yuanBao);
+			Assert.Equal("185", Label(Board.Find("Fond/LabelJinBi")));
+		}
+
+		[Fact]
+		public void ARefreshWithoutTheYuanbaoIsRefused() {
+			string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "j13-accounts-" + Guid.NewGuid() + ".json");
+			System.IO.File.WriteAllText(file, System.IO.File.ReadAllText(StandIn.Accounts.DefaultFile).Replace("\"yuanBao\": 200,", "\"yuanBao\": 10,"));
+			Open(file);
+			Click(Board.Find("Fond/ButtonShuaXin"));
+			Frame.RunFor(1);
+			Transform buZu = Opened("WuPinBuZu");
+			Assert.NotNull(buZu);
+			Assert.Equal("元宝不足", Label(buZu.Find("LabelTitle")));
+			Assert.Equal(new[] { 10002, 10003 }, Candidates());
+			Assert.Equal(10, School.yuanBao);
+		}
+
+		[Fact]
+		public void TooFewItemsOpenTheShopTip() {
+			Open();
+			Click(Item.Find("Button"));
+			RunUntil(() => School.diZiList.ContainsKey(10003));
+			Click(Item.Find("Button"));
+			Assert.NotNull(Opened("TipsDaoJuYong"));
+		}
+	}
+}
