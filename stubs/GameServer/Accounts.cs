@@ -120,6 +120,9 @@ namespace StandIn
 		public long nowZhenFaId { get; set; } // J06: the formation in use
 		public List<Partner> partners { get; set; } = new List<Partner>(); // J07: the partner slots
 		public QiYuState qiyu { get; set; } = new QiYuState(); // sign-in, awards taken, draws, boss damage (QiYuReplies)
+		public List<WuLinPuEntry> wuLinPu { get; set; } = new List<WuLinPuEntry>(); // the collection book's entries (WuLinPuReplies)
+		public int zhaoXianBoard { get; set; } // which of the file's recruit boards is on show (ZhaoXianReplies)
+		public long zhaoXianRefreshed { get; set; } // when that board came, unix seconds; 0 = not yet shown (ZhaoXianReplies)
 	}
 
 	public class Account
@@ -221,5 +224,6 @@ namespace StandIn
 		public List<GoodsUse> goodsUse { get; set; } = new List<GoodsUse>(); // what using a goods gives (BagReplies)
 		public TowerData yongChuang { get; set; } = new TowerData(); // the YongChuang tower's floors and ranking (YongChuangReplies)
 		public QiYuData qiyu { get; set; } = new QiYuData(); // the adventures hub's data (QiYuReplies)
+		public ZhaoXianRule zhaoXian { get; set; } = new ZhaoXianRule(); // the recruit board's data (ZhaoXianReplies)
 	}
 }

@@ -26,6 +26,8 @@ namespace StandIn
 			YongChuangReplies.Register(this);
 			ZhenFaReplies.Register(this);
 			QiYuReplies.Register(this);
+			WuLinPuReplies.Register(this);
+			ZhaoXianReplies.Register(this);
 		}
 
 		// Starts all three in-process (tests: Start(0, 0, 0), then read the ports).

@@ -26,7 +26,7 @@ namespace Game.Tests.Ui
 
 		static void OpenHub() {
 			Click(MainUICtroler.instance.panels[2].transform.Find("QiyuUI"));
-			RunUntil(() => QiYuControl.Instance != null && QiYu.gameObject.activeInHierarchy && QiYu.Find("DraggablePanel/UIGrid").childCount == 4);
+			RunUntil(() => QiYuControl.Instance != null && QiYu.gameObject.activeInHierarchy && QiYu.Find("DraggablePanel/UIGrid").childCount == 6);
 		}
 
 		[Fact]

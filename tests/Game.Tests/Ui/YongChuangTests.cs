@@ -34,7 +34,9 @@ namespace Game.Tests.Ui
 		static Transform OpenTower() {
 			LogInAsHero();
 			Click(MainUICtroler.instance.panels[2].transform.Find("QiyuUI"));
-			RunUntil(() => QiYuControl.Instance != null && QiYuControl.Instance.transform.Find("MojiaoUI").gameObject.activeSelf);
+			RunUntil(() => QiYuControl.Instance != null && QiYuControl.Instance.transform.Find("DraggablePanel/UIGrid").childCount > 0);
+			Click(QiYuControl.Instance.transform.Find("DraggablePanel/UIGrid/MojiaoUI"));
+			RunUntil(() => QiYuControl.Instance.transform.Find("MojiaoUI").gameObject.activeSelf);
 			Transform tab = QiYuControl.Instance.transform.Find("MojiaoUI");
 			Wire(tab.Find("RightPanel/ButtonContuine"), tab.gameObject, "YongChuang");
 			Click(tab.Find("RightPanel/ButtonContuine"));
