@@ -79,6 +79,8 @@ namespace UnityEngine
 		// array of them) or a plain value.
 		static void Wire(GameObject go, string wire)
 		{
+			// "!child/path": the child starts inactive
+			if (wire.StartsWith("!")) { go.transform.Find(wire.Substring(1)).gameObject.SetActive(false); return; }
 			int colon = wire.IndexOf(':'), eq = wire.IndexOf('=');
 			string path = wire.Substring(0, colon), script = eq < 0 ? wire.Substring(colon + 1) : wire.Substring(colon + 1, wire.LastIndexOf('.', eq) - colon - 1);
 			GameObject target = path == "." ? go : go.transform.Find(path).gameObject;
