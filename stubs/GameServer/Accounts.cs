@@ -69,6 +69,8 @@ namespace StandIn
 		public List<Goods> goods { get; set; } = new List<Goods>();
 		public List<BigLevel> bigLevels { get; set; } = new List<BigLevel>();
 		public List<HunPo> hunpo { get; set; } = new List<HunPo>(); // soul stones (DiZiReplies)
+		public LunJian lunJian { get; set; } // the arena: rank, honour, award, opponents (LunJianReplies)
+		public List<SuiPianSet> lveDuo { get; set; } = new List<SuiPianSet>(); // plunder: fragment sets and their holders (LveDuoReplies)
 	}
 
 	public class Account

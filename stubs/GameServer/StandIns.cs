@@ -18,6 +18,8 @@ namespace StandIn
 			LoginReplies.Register(DataCentre, GameServer, Accounts);
 			BagReplies.Register(this);
 			DiZiReplies.Register(this);
+			LunJianReplies.Register(this);
+			LveDuoReplies.Register(this);
 		}
 
 		// Starts all three in-process (tests: Start(0, 0, 0), then read the ports).

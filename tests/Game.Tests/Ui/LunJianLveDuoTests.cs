@@ -1,0 +1,134 @@
+using System;
+using com.game.common.game.model.vo.lunjian;
+using UnityEngine;
+using Xunit;
+using static Game.Tests.GameSession;
+
+namespace Game.Tests.Ui
+{
+	// J10 the LunJian arena and J11 plunder, opened from the main UI's bottom-right menu as a player does.
+	[Collection("Engine")]
+	public class LunJianLveDuoTests : IDisposable
+	{
+		GameSession session;
+
+		// The school at level 12, where both open (ClientSpecialLimintCenter 302: 10, 303: 12).
+		static string Level12() {
+			string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "j19-accounts-" + Guid.NewGuid() + ".json");
+			System.IO.File.WriteAllText(file, System.IO.File.ReadAllText(StandIn.Accounts.DefaultFile).Replace("\"level\": 3,", "\"level\": 12,"));
+			return file;
+		}
+
+		public void Dispose() { session.Dispose(); }
+
+		static Transform Menu(string button) { return MainUICtroler.instance.panels[4].transform.Find("Panel/" + button); }
+
+		static Transform Arena { get { return LunJianControl.Instance.transform; } }
+
+		void OpenArena() {
+			session = new GameSession(Level12());
+			LogInAsHero();
+			Click(Menu("lujianUI"));
+			RunUntil(() => LunJianControl.Instance != null);
+		}
+
+		// The opponent's figure on the arena (the model with the player's data), clicked to show his popup.
+		static Transform Rival(string name) {
+			foreach (UIButtonEvents e in Arena.GetComponentsInChildren<UIButtonEvents>(true))
+				if (e.target != null && e.data is PlayerInfo && ((PlayerInfo)e.data).playerName == name) return e.transform;
+			return null;
+		}
+
+		[Fact]
+		public void AWonChallengeMovesTheRankAndHonour() {
+			OpenArena();
+			Transform zhujiao = Arena.Find("zhujiao");
+			Assert.Equal("8", Label(zhujiao.Find("Labelnumber1")));
+			Assert.Equal("100", Label(zhujiao.Find("Labelnumber2")));
+			Click(Rival("令狐冲"));
+			Transform popup = Arena.Find("luanjianPopup(Clone)");
+			Assert.Equal("令狐冲", Label(popup.Find("Info/LabelName")));
+			Frame.Run();
+			Click(popup.Find("tiaozhan/Checkbox"));
+			// the battle is replayed to its result, and the arena's labels show the rank taken and the honour won
+			RunUntil(() => GameObject.Find("UI Root (2D)/Camera/Anchor/UI/battleUI/BattleResult(Clone)") != null && Label(zhujiao.Find("Labelnumber1")) == "5");
+			Assert.Equal("5", Label(zhujiao.Find("Labelnumber1")));
+			Assert.Equal("130", Label(zhujiao.Find("Labelnumber2")));
+		}
+
+		[Fact]
+		public void TheDailyAwardIsGivenOnceAndTheSecondClaimIsRefused() {
+			OpenArena();
+			Click(Arena.Find("left/Buttonreaward"));
+			Transform award = Arena.Find("luanjianAward(Clone)");
+			Frame.Run();
+			Transform box = award.Find("Panel/UIGrid/12/Checkbox");
+			Assert.Equal("可领取昨日排名奖励", Label(award.Find("LabelName")));
+			Click(box);
+			RunUntil(() => Label(award.Find("LabelName")) == "每天可在24点整领取当日奖励");
+			Assert.Equal(5, School.goodsList[1].num);
+			// the award's slot is made anew and its box can no longer be ticked
+			Frame.Run();
+			box = award.Find("Panel/UIGrid/12/Checkbox");
+			Click(box);
+			Frame.RunFor(1);
+			Assert.False(box.GetComponent<UICheckbox>().isChecked);
+			Assert.Equal(5, School.goodsList[1].num);
+		}
+
+		[Fact]
+		public void BelowTheirLevelsTheArenaAndPlunderDoNotOpen() {
+			session = new GameSession();
+			LogInAsHero();
+			Click(Menu("lujianUI"));
+			Assert.Equal("队伍等级需10级开启", Notice);
+			Click(Menu("lveduoUI"));
+			Assert.Equal("亲，等级小于12级，你不能进入掠夺", Notice);
+			Frame.RunFor(1);
+			Assert.Null(GUIManage.Instance.transform.Find("lujianUI(Clone)"));
+			Assert.Null(GUIManage.Instance.transform.Find("lveduoUI(Clone)"));
+		}
+
+		static Transform Plunder { get { return GUIManage.Instance.transform.Find("lveduoUI(Clone)"); } }
+
+		void OpenPlunder() {
+			session = new GameSession(Level12());
+			LogInAsHero();
+			Click(Menu("lveduoUI"));
+			RunUntil(() => Plunder != null && Plunder.Find("Panel/UIGrid").childCount == 2);
+		}
+
+		// The fragment won reaches the list only when the battle is left (the battle's exit, J17, calls lveduoControl.BattleReslut,
+		// which asks for the fragments again); here the attack is replayed to its won result.
+		[Fact]
+		public void APlunderOfAMissingPieceIsReplayedToAWin() {
+			OpenPlunder();
+			// 青钢剑 is shown first: its three pieces are LeftItem 1, 4 and 5, the second one missing
+			Assert.Equal("1", Label(Plunder.Find("LeftItem/1/Tips/Label")));
+			Assert.False(Plunder.Find("LeftItem/4/Tips").gameObject.activeSelf);
+			Click(Plunder.Find("LeftItem/4"));
+			Transform list = null;
+			RunUntil(() => (list = GUIManage.Instance.transform.Find("lveduoduishouUI(Clone)")) != null && Label(list.Find("duishouList/duishouItem_0/LabelName")) == "田伯光");
+			Assert.Equal("10", Label(list.Find("duishouList/duishouItem_0/LabelLevel")));
+			Frame.RunFor(2);
+			Click(list.Find("duishouList/duishouItem_0/ButtonQiangDuo"));
+			Transform result = null;
+			RunUntil(() => (result = GameObject.Find("UI Root (2D)/Camera/Anchor/UI/battleUI")?.transform.Find("BattleResult(Clone)")) != null);
+			Assert.Equal("dasheng", result.Find("Sprite (dasheng)").GetComponent<UISprite>().spriteName);
+		}
+
+		[Fact]
+		public void CombiningAFullSetMakesTheItemAndEmptiesTheFragments() {
+			OpenPlunder();
+			Click(Plunder.Find("Panel/UIGrid/21000001"));
+			Assert.Equal("1", Label(Plunder.Find("enableCreateNumber")));
+			Assert.True(Plunder.Find("ButtonPinHe/liang").gameObject.activeSelf);
+			Click(Plunder.Find("ButtonPinHe"));
+			RunUntil(() => School.equipList.Count == 1 && Label(Plunder.Find("enableCreateNumber")) == "0");
+			foreach (var e in School.equipList.Values) Assert.Equal(21000001, e.equipId);
+			Assert.False(Plunder.Find("LeftItem/1/Tips").gameObject.activeSelf);
+			Assert.False(Plunder.Find("LeftItem/6/Tips").gameObject.activeSelf);
+			Assert.True(Plunder.Find("ButtonPinHe/hui").gameObject.activeSelf);
+		}
+	}
+}
