@@ -123,6 +123,8 @@ namespace StandIn
 		public List<WuLinPuEntry> wuLinPu { get; set; } = new List<WuLinPuEntry>(); // the collection book's entries (WuLinPuReplies)
 		public int zhaoXianBoard { get; set; } // which of the file's recruit boards is on show (ZhaoXianReplies)
 		public long zhaoXianRefreshed { get; set; } // when that board came, unix seconds; 0 = not yet shown (ZhaoXianReplies)
+		public LunJian lunJian { get; set; } // the arena: rank, honour, award, opponents (LunJianReplies)
+		public List<SuiPianSet> lveDuo { get; set; } = new List<SuiPianSet>(); // plunder: fragment sets and their holders (LveDuoReplies)
 	}
 
 	public class Account

@@ -28,6 +28,8 @@ namespace StandIn
 			QiYuReplies.Register(this);
 			WuLinPuReplies.Register(this);
 			ZhaoXianReplies.Register(this);
+			LunJianReplies.Register(this);
+			LveDuoReplies.Register(this);
 		}
 
 		// Starts all three in-process (tests: Start(0, 0, 0), then read the ports).
