@@ -123,6 +123,11 @@ namespace StandIn
 		public List<WuLinPuEntry> wuLinPu { get; set; } = new List<WuLinPuEntry>(); // the collection book's entries (WuLinPuReplies)
 		public int zhaoXianBoard { get; set; } // which of the file's recruit boards is on show (ZhaoXianReplies)
 		public long zhaoXianRefreshed { get; set; } // when that board came, unix seconds; 0 = not yet shown (ZhaoXianReplies)
+		public List<Badge> badges { get; set; } = new List<Badge>(); // J15: the main UI's badges, pushed when the school enters the game (ChatReplies)
+		public List<MuBiao> muBiao { get; set; } = new List<MuBiao>(); // J16: the goals (MuBiaoReplies)
+		public List<OpeningGift> kaifulibao { get; set; } = new List<OpeningGift>(); // J16: the opening gifts (MuBiaoReplies)
+		public List<ZhuShouTask> chengJiu { get; set; } = new List<ZhuShouTask>(); // J19: the achievements (ZhuShouReplies)
+		public List<ZhuShouTask> meiRi { get; set; } = new List<ZhuShouTask>(); // J19: the daily tasks (ZhuShouReplies)
 	}
 
 	public class Account
@@ -225,5 +230,6 @@ namespace StandIn
 		public TowerData yongChuang { get; set; } = new TowerData(); // the YongChuang tower's floors and ranking (YongChuangReplies)
 		public QiYuData qiyu { get; set; } = new QiYuData(); // the adventures hub's data (QiYuReplies)
 		public ZhaoXianRule zhaoXian { get; set; } = new ZhaoXianRule(); // the recruit board's data (ZhaoXianReplies)
+		public List<ChatLine> chat { get; set; } = new List<ChatLine>(); // J15: the world chat's recent messages (ChatReplies)
 	}
 }

@@ -59,7 +59,10 @@ namespace StandIn
 			gameServer.Dispatch.Block(8, Dispatch.NoCmd, (r, c) => {
 				Account a = c.State as Account;
 				if (a == null) { c.Fault(r, 500, LoginFailed); return; }
-				lock (accounts.Lock) c.Reply(r, SchoolWriter.Write(a.school));
+				lock (accounts.Lock) {
+					c.Reply(r, SchoolWriter.Write(a.school));
+					ChatReplies.Badges(c, a.school); // J15: the badges follow
+				}
 			});
 		}
 

@@ -49,8 +49,10 @@ namespace StandIn
 			// YongChuangInfo: byte yiChuang; byte maxChuang; short maxYiChuang; short maxStar; short nowStar; short shengYuStar; short nowGuanQian;
 			// byte shengYuGetAward; byte shengYuGetAttr; int paiMing; attributes byte n, n x (UTF name; UTF data)
 			YongChuangReplies.Info(w, s.tower);
-			// guide: byte 0; chengjiu: byte 0; meiri: byte 0; int YuanShen
-			w.Byte(0).Byte(0).Byte(0).Int(0);
+			// guide: byte 0; chengjiu and meiri (ZhuShouReplies); int YuanShen
+			w.Byte(0);
+			ZhuShouReplies.Write(w, s);
+			w.Int(0);
 			return w.ToArray();
 		}
 

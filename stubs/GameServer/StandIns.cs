@@ -28,6 +28,9 @@ namespace StandIn
 			QiYuReplies.Register(this);
 			WuLinPuReplies.Register(this);
 			ZhaoXianReplies.Register(this);
+			ChatReplies.Register(this);
+			MuBiaoReplies.Register(this);
+			ZhuShouReplies.Register(this);
 		}
 
 		// Starts all three in-process (tests: Start(0, 0, 0), then read the ports).
