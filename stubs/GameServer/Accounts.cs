@@ -125,6 +125,11 @@ namespace StandIn
 		public long zhaoXianRefreshed { get; set; } // when that board came, unix seconds; 0 = not yet shown (ZhaoXianReplies)
 		public LunJian lunJian { get; set; } // the arena: rank, honour, award, opponents (LunJianReplies)
 		public List<SuiPianSet> lveDuo { get; set; } = new List<SuiPianSet>(); // plunder: fragment sets and their holders (LveDuoReplies)
+		public List<Badge> badges { get; set; } = new List<Badge>(); // J15: the main UI's badges, pushed when the school enters the game (ChatReplies)
+		public List<MuBiao> muBiao { get; set; } = new List<MuBiao>(); // J16: the goals (MuBiaoReplies)
+		public List<OpeningGift> kaifulibao { get; set; } = new List<OpeningGift>(); // J16: the opening gifts (MuBiaoReplies)
+		public List<ZhuShouTask> chengJiu { get; set; } = new List<ZhuShouTask>(); // J19: the achievements (ZhuShouReplies)
+		public List<ZhuShouTask> meiRi { get; set; } = new List<ZhuShouTask>(); // J19: the daily tasks (ZhuShouReplies)
 	}
 
 	public class Account
@@ -227,5 +232,6 @@ namespace StandIn
 		public TowerData yongChuang { get; set; } = new TowerData(); // the YongChuang tower's floors and ranking (YongChuangReplies)
 		public QiYuData qiyu { get; set; } = new QiYuData(); // the adventures hub's data (QiYuReplies)
 		public ZhaoXianRule zhaoXian { get; set; } = new ZhaoXianRule(); // the recruit board's data (ZhaoXianReplies)
+		public List<ChatLine> chat { get; set; } = new List<ChatLine>(); // J15: the world chat's recent messages (ChatReplies)
 	}
 }

@@ -30,6 +30,9 @@ namespace StandIn
 			ZhaoXianReplies.Register(this);
 			LunJianReplies.Register(this);
 			LveDuoReplies.Register(this);
+			ChatReplies.Register(this);
+			MuBiaoReplies.Register(this);
+			ZhuShouReplies.Register(this);
 		}
 
 		// Starts all three in-process (tests: Start(0, 0, 0), then read the ports).
