@@ -123,6 +123,7 @@ namespace StandIn
 		public List<WuLinPuEntry> wuLinPu { get; set; } = new List<WuLinPuEntry>(); // the collection book's entries (WuLinPuReplies)
 		public int zhaoXianBoard { get; set; } // which of the file's recruit boards is on show (ZhaoXianReplies)
 		public long zhaoXianRefreshed { get; set; } // when that board came, unix seconds; 0 = not yet shown (ZhaoXianReplies)
+		public StoreState store { get; set; } = new StoreState(); // J14: gifts bought, VIP gifts, recharge total, month card, orders, recruit draws (StoreReplies)
 	}
 
 	public class Account
@@ -225,5 +226,6 @@ namespace StandIn
 		public TowerData yongChuang { get; set; } = new TowerData(); // the YongChuang tower's floors and ranking (YongChuangReplies)
 		public QiYuData qiyu { get; set; } = new QiYuData(); // the adventures hub's data (QiYuReplies)
 		public ZhaoXianRule zhaoXian { get; set; } = new ZhaoXianRule(); // the recruit board's data (ZhaoXianReplies)
+		public StoreData store { get; set; } = new StoreData(); // J14: the store, gifts, recruit hall, VIP table and recharge offers (StoreReplies)
 	}
 }

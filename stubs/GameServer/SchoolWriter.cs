@@ -42,8 +42,8 @@ namespace StandIn
 			foreach (HunPo h in s.hunpo) w.Int(h.id).Int(h.num);
 			w.Int(s.bigLevels.Count);
 			foreach (BigLevel b in s.bigLevels) BigLevel(w, b);
-			// byte vipLvl; int chongZhiGold; int getUpLevelGold; vip list byte 0
-			w.Byte(s.vipLvl).Int(0).Int(0).Byte(0);
+			// byte vipLvl; int chongZhiGold; int getUpLevelGold; vip list byte n x VipInfoVO (StoreReplies)
+			StoreReplies.Vip(w, s);
 			// byte hasChickenNum; byte hasYuanQiDanNum
 			w.Byte(0).Byte(0);
 			// YongChuangInfo: byte yiChuang; byte maxChuang; short maxYiChuang; short maxStar; short nowStar; short shengYuStar; short nowGuanQian;
