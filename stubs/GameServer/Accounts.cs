@@ -130,6 +130,7 @@ namespace StandIn
 		public List<OpeningGift> kaifulibao { get; set; } = new List<OpeningGift>(); // J16: the opening gifts (MuBiaoReplies)
 		public List<ZhuShouTask> chengJiu { get; set; } = new List<ZhuShouTask>(); // J19: the achievements (ZhuShouReplies)
 		public List<ZhuShouTask> meiRi { get; set; } = new List<ZhuShouTask>(); // J19: the daily tasks (ZhuShouReplies)
+		public StoreState store { get; set; } = new StoreState(); // J14: gifts bought, VIP gifts, recharge total, month card, orders, recruit draws (StoreReplies)
 	}
 
 	public class Account
@@ -233,5 +234,6 @@ namespace StandIn
 		public QiYuData qiyu { get; set; } = new QiYuData(); // the adventures hub's data (QiYuReplies)
 		public ZhaoXianRule zhaoXian { get; set; } = new ZhaoXianRule(); // the recruit board's data (ZhaoXianReplies)
 		public List<ChatLine> chat { get; set; } = new List<ChatLine>(); // J15: the world chat's recent messages (ChatReplies)
+		public StoreData store { get; set; } = new StoreData(); // J14: the store, gifts, recruit hall, VIP table and recharge offers (StoreReplies)
 	}
 }

@@ -33,6 +33,7 @@ namespace StandIn
 			ChatReplies.Register(this);
 			MuBiaoReplies.Register(this);
 			ZhuShouReplies.Register(this);
+			StoreReplies.Register(this);
 		}
 
 		// Starts all three in-process (tests: Start(0, 0, 0), then read the ports).
