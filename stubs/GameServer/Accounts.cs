@@ -123,6 +123,7 @@ namespace StandIn
 		public List<WuLinPuEntry> wuLinPu { get; set; } = new List<WuLinPuEntry>(); // the collection book's entries (WuLinPuReplies)
 		public int zhaoXianBoard { get; set; } // which of the file's recruit boards is on show (ZhaoXianReplies)
 		public long zhaoXianRefreshed { get; set; } // when that board came, unix seconds; 0 = not yet shown (ZhaoXianReplies)
+		public List<int> guide { get; set; } = new List<int>(); // the guide's steps 1..n, 1 done, 0 not yet (GuideReplies)
 	}
 
 	public class Account

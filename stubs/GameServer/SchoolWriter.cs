@@ -49,8 +49,11 @@ namespace StandIn
 			// YongChuangInfo: byte yiChuang; byte maxChuang; short maxYiChuang; short maxStar; short nowStar; short shengYuStar; short nowGuanQian;
 			// byte shengYuGetAward; byte shengYuGetAttr; int paiMing; attributes byte n, n x (UTF name; UTF data)
 			YongChuangReplies.Info(w, s.tower);
-			// guide: byte 0; chengjiu: byte 0; meiri: byte 0; int YuanShen
-			w.Byte(0).Byte(0).Byte(0).Int(0);
+			// guide: byte n, n x byte (step 1..n: 1 done, 0 not yet)
+			w.Byte(s.guide.Count);
+			foreach (int step in s.guide) w.Byte(step);
+			// chengjiu: byte 0; meiri: byte 0; int YuanShen
+			w.Byte(0).Byte(0).Int(0);
 			return w.ToArray();
 		}
 

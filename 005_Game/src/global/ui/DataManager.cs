@@ -41,15 +41,21 @@ public static class DataManager
 	}
 
 	/// <summary>
-	/// 把服务器记下的引导进度（SchoolInfoVO.guideData）存到本机
+	/// 把服务器记下的引导进度（SchoolInfoVO.guideData：第 1..n 步，0 还没做）存到本机，
+	/// 引导从第一个没做的步骤开始（GuideManager.NowIndex），都做完了为 0：不再引导
 	/// </summary>
 	public static void SetGuildData() {
 		SchoolInfoVO info = DataFacade.GetInstance().RetrieveProxy(ProxyName.HERO_PLAYER_INFO).Data as SchoolInfoVO;
 		if (info == null || info.guideData == null) {
 			return;
 		}
-		foreach (string guideId in info.guideData.Keys) {
+		GuideManager.NowIndex = 0;
+		for (int i = info.guideData.Count; i >= 1; i--) {
+			string guideId = i.ToString();
 			PlayerPrefs.SetInt(guideId, info.guideData[guideId]);
+			if (info.guideData[guideId] == 0) {
+				GuideManager.NowIndex = i;
+			}
 		}
 	}
 

@@ -60,6 +60,9 @@ public class GuanQiaUIControl : MonoBehaviour
 		}
 		ShowDifficulty(PrebigId == bigId && slvList.ContainsKey(PreDifficultyLevel) ? PreDifficultyLevel : 1);
 		updateTiLi();
+		// 新手引导第 2 步：指着第一个小关卡
+		if (GuideManager.NowIndex == 2 && rows.Count > 0)
+			GuideManager.Instance.showGuide(2, rows[0].gameObject, Vector2.zero, Vector3.zero);
 	}
 
 	void SetButton(Transform t, string fn)
