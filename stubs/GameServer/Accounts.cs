@@ -131,6 +131,7 @@ namespace StandIn
 		public List<ZhuShouTask> chengJiu { get; set; } = new List<ZhuShouTask>(); // J19: the achievements (ZhuShouReplies)
 		public List<ZhuShouTask> meiRi { get; set; } = new List<ZhuShouTask>(); // J19: the daily tasks (ZhuShouReplies)
 		public StoreState store { get; set; } = new StoreState(); // J14: gifts bought, VIP gifts, recharge total, month card, orders, recruit draws (StoreReplies)
+		public List<int> guide { get; set; } = new List<int>(); // the guide's steps 1..n, 1 done, 0 not yet (GuideReplies)
 	}
 
 	public class Account

@@ -34,6 +34,7 @@ namespace StandIn
 			MuBiaoReplies.Register(this);
 			ZhuShouReplies.Register(this);
 			StoreReplies.Register(this);
+			GuideReplies.Register(this);
 		}
 
 		// Starts all three in-process (tests: Start(0, 0, 0), then read the ports).
