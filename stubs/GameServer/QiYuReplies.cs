@@ -37,6 +37,22 @@ namespace StandIn
 		public int diziId { get; set; } // the disciple shown attacking
 	}
 
+	public class QiYuNoodle { public int index { get; set; } public int state { get; set; } } // state: 0 not yet,1 on the table,2 eaten,3 past
+	public class QiYuFighter { public int id { get; set; } public string name { get; set; } = ""; public int hp { get; set; } public int damage { get; set; } } // the enemy and each hit's damage
+	public class QiYuProtect { public int maxDrives { get; set; } public List<QiYuGoods> awards { get; set; } = new List<QiYuGoods>(); public QiYuFighter enemy { get; set; } = new QiYuFighter(); }
+	public class QiYuGiftTier { public int index { get; set; } public int id { get; set; } public int money { get; set; } }
+	public class QiYuGift { public string aid { get; set; } public long seconds { get; set; } public List<QiYuGiftTier> tiers { get; set; } = new List<QiYuGiftTier>(); }
+	public class QiYuRecharge { public int money { get; set; } public bool paid { get; set; } } // an order; only a test's own call may mark it paid
+	public class QiYuFuben { public int id { get; set; } public bool open { get; set; } public List<int> awards { get; set; } = new List<int>(); }
+	public class QiYuDashe
+	{
+		public int joins { get; set; }
+		public int freeRefresh { get; set; }
+		public int cost { get; set; }
+		public List<List<QiYuFuben>> boards { get; set; } = new List<List<QiYuFuben>>(); // each refresh shows the next board
+		public QiYuFighter enemy { get; set; } = new QiYuFighter();
+	}
+
 	// The data file's "qiyu" entry.
 	public class QiYuData
 	{
@@ -45,6 +61,10 @@ namespace StandIn
 		public List<QiYuLevelAward> levelAwards { get; set; } = new List<QiYuLevelAward>();
 		public QiYuChouJiang choujiang { get; set; } = new QiYuChouJiang();
 		public QiYuBoss bubai { get; set; } = new QiYuBoss();
+		public int noodleTiLi { get; set; } // stamina a bowl gives
+		public QiYuProtect protect { get; set; } = new QiYuProtect();
+		public QiYuGift gift { get; set; } = new QiYuGift();
+		public QiYuDashe dashe { get; set; } = new QiYuDashe();
 	}
 
 	// An account's QiYu state.
@@ -58,6 +78,14 @@ namespace StandIn
 		public long bossDamage { get; set; } // damage done to the boss so far
 		public bool bossIn { get; set; }
 		public int attacks { get; set; }
+		public List<QiYuNoodle> noodles { get; set; } = new List<QiYuNoodle>(); // the day's meal times
+		public int protectState { get; set; } = 1; // 1 can drive the robbers off,2 award to take,3 none left
+		public int drives { get; set; }
+		public List<QiYuRecharge> recharges { get; set; } = new List<QiYuRecharge>();
+		public List<int> giftsTaken { get; set; } = new List<int>();
+		public int dasheJoined { get; set; }
+		public int dasheRefreshed { get; set; }
+		public int dasheBoard { get; set; }
 	}
 
 	public static class QiYuReplies
@@ -67,6 +95,10 @@ namespace StandIn
 		public const string LevelTooLow = "DengJiBuZu";
 		public const string NoFreeDraw = "MianFeiYongWan";
 		public const string NotEnoughYuanBao = "YuanBaoBuZu";
+		public const string NotMealTime = "BuZaiChiMianShiJian";
+		public const string NoProtect = "BaoHuBuKe";
+		public const string RechargeTooLow = "ChongZhiBuZu";
+		public const string NoDasheJoins = "DaSheCiShuYongWan";
 
 		public static void Register(StandIns s)
 		{
@@ -180,6 +212,157 @@ namespace StandIn
 					c.Push(46, BossState(new WireWriter().Byte(7), st).ToArray());
 				}
 			});
+			// [25][8] noodles open: byte n×(byte time,byte state); [25][3 byte time] eat: byte state,int stamina added (↓13/19)
+			d.Block(25, 8, (r, c) => {
+				lock (accounts.Lock) {
+					QiYuState st = State(c);
+					WireWriter w = new WireWriter().Byte(st.noodles.Count);
+					foreach (QiYuNoodle n in st.noodles) w.Byte(n.index).Byte(n.state);
+					c.Reply(r, w.ToArray());
+				}
+			});
+			d.Block(25, 3, (r, c) => {
+				int index = r.Fields.Byte();
+				lock (accounts.Lock) {
+					School s = (c.State as Account).school;
+					QiYuNoodle n = s.qiyu.noodles.Find(x => x.index == index);
+					if (n == null || n.state != 1) { c.Fault(r, 500, NotMealTime); return; }
+					n.state = 2;
+					s.tiLi += q.noodleTiLi;
+					c.Push(13, new WireWriter().Byte(19).Byte(0).Int(s.tiLi).Int(0).Int(s.allTiLi).ToArray());
+					c.Reply(r, new WireWriter().Byte(n.state).Int(q.noodleTiLi).ToArray());
+				}
+			});
+			// [31][1] protect open: QyProtectInfo; [31][2] drive off: the BATTLE block, then ↓31/1; [31][3] take the award: nothing, the goods (↓16/1) and ↓31/1
+			d.Block(31, 1, (r, c) => { lock (accounts.Lock) c.Reply(r, Protect(q.protect, State(c))); });
+			d.Block(31, 2, (r, c) => {
+				lock (accounts.Lock) {
+					Account a = c.State as Account;
+					QiYuState st = a.school.qiyu;
+					if (st.protectState != 1) { c.Fault(r, 500, NoProtect); return; }
+					bool win = Battle(r, c, a, q.protect.enemy);
+					if (win) { st.drives++; st.protectState = 2; }
+					c.Push(31, new WireWriter().Byte(1).Bytes(Protect(q.protect, st)).ToArray());
+				}
+			});
+			d.Block(31, 3, (r, c) => {
+				lock (accounts.Lock) {
+					QiYuState st = State(c);
+					if (st.protectState != 2) { c.Fault(r, 500, NoProtect); return; }
+					foreach (QiYuGoods g in q.protect.awards) AddGoods(c, g.id, g.num);
+					st.protectState = st.drives < q.protect.maxDrives ? 1 : 3;
+					c.Reply(r, new byte[0]);
+					c.Push(31, new WireWriter().Byte(1).Bytes(Protect(q.protect, st)).ToArray());
+				}
+			});
+			// [44][2 UTF id] recharge gift open: bool,QyGiftInfo (UTF id,long seconds left,long paid total,byte n×(byte index,int item,int money,byte flag 0 short|1 can take|2 taken))
+			// [44][3 UTF id,byte index] take: bool,byte index,byte flag
+			d.Block(44, 2, (r, c) => {
+				string id = r.Fields.UTF();
+				lock (accounts.Lock) {
+					QiYuState st = State(c);
+					WireWriter w = new WireWriter().Bool(true).UTF(id).Long(q.gift.seconds).Long(Paid(st)).Byte(q.gift.tiers.Count);
+					foreach (QiYuGiftTier t in q.gift.tiers) w.Byte(t.index).Int(t.id).Int(t.money).Byte(GiftFlag(st, t));
+					c.Reply(r, w.ToArray());
+				}
+			});
+			d.Block(44, 3, (r, c) => {
+				r.Fields.UTF();
+				int index = r.Fields.Byte();
+				lock (accounts.Lock) {
+					QiYuState st = State(c);
+					QiYuGiftTier t = q.gift.tiers.Find(x => x.index == index);
+					if (t == null || GiftFlag(st, t) != 1) { c.Fault(r, 500, RechargeTooLow); return; }
+					st.giftsTaken.Add(index);
+					AddGoods(c, t.id, 1);
+					c.Reply(r, new WireWriter().Bool(true).Byte(index).Byte(GiftFlag(st, t)).ToArray());
+				}
+			});
+			// [45][1] Dashe open, [45][3] refresh (free ones first, then yuanbao): QyDasheInfo; [45][2] join the open one: the BATTLE block, then ↓45/4 QyDasheInfo
+			d.Block(45, 1, (r, c) => { lock (accounts.Lock) c.Reply(r, Dashe(q.dashe, State(c))); });
+			d.Block(45, 3, (r, c) => {
+				lock (accounts.Lock) {
+					School s = (c.State as Account).school;
+					QiYuState st = s.qiyu;
+					if (st.dasheRefreshed >= q.dashe.freeRefresh) {
+						if (s.yuanBao < q.dashe.cost) { c.Fault(r, 500, NotEnoughYuanBao); return; }
+						s.yuanBao -= q.dashe.cost;
+						c.Push(13, new WireWriter().Byte(8).Long(s.yuanBao).ToArray());
+					}
+					st.dasheRefreshed++;
+					st.dasheBoard = (st.dasheBoard + 1) % q.dashe.boards.Count;
+					c.Reply(r, Dashe(q.dashe, st));
+				}
+			});
+			d.Block(45, 2, (r, c) => {
+				lock (accounts.Lock) {
+					Account a = c.State as Account;
+					QiYuState st = a.school.qiyu;
+					if (st.dasheJoined >= q.dashe.joins) { c.Fault(r, 500, NoDasheJoins); return; }
+					st.dasheJoined++;
+					Battle(r, c, a, q.dashe.enemy);
+					c.Push(45, new WireWriter().Byte(4).Bytes(Dashe(q.dashe, st)).ToArray());
+				}
+			});
+		}
+
+		// A fight of the school's disciple against the data's enemy, hit after hit, replied as the BATTLE block (no awards); true when won.
+		static bool Battle(Request r, Connection c, Account a, QiYuFighter e)
+		{
+			Disciple dz = a.school.disciples.Find(x => x.loc > 0);
+			WireWriter w = new WireWriter();
+			w.UTF(a.school.campName).Byte(1).Int(dz.id).UTF(dz.id.ToString()).UTF(dz.id.ToString()).Byte(0).Int(dz.qiXue).Int(dz.qiXue).UTF("").UTF("");
+			w.UTF("").Byte(1).Int(e.id).UTF(e.id.ToString()).UTF(e.name).Byte(0).Int(e.hp).Int(e.hp).UTF("").UTF("");
+			int hp = e.hp, turn = 0;
+			while (hp > 0 && turn < 10) {
+				hp -= e.damage;
+				w.Byte(++turn).Byte(1).Int(dz.id).Bool(false).Int(0).Byte(1).Int(e.id).Short(0).Int(e.damage).Short(0).Int(0);
+			}
+			w.Byte(-1);
+			w.Bool(hp <= 0).Byte(hp <= 0 ? 3 : 0).Int(0).Bool(false).Int(0).Int(0).Byte(0).Byte(0).Int(0);
+			c.Reply(r, w.ToArray());
+			return hp <= 0;
+		}
+
+		static void AddGoods(Connection c, int id, int num)
+		{
+			List<Goods> goods = (c.State as Account).school.goods;
+			int loc = goods.FindIndex(x => x.id == id);
+			if (loc < 0) { goods.Add(new Goods { id = id }); loc = goods.Count - 1; }
+			goods[loc].num += num;
+			c.Push(16, new WireWriter().Byte(1).Short(loc + 1).Int(id).Short(goods[loc].num).ToArray());
+		}
+
+		// QyProtectInfo: byte state,byte drives,int item1,int num1,int item2,int num2
+		static byte[] Protect(QiYuProtect p, QiYuState st)
+		{
+			WireWriter w = new WireWriter().Byte(st.protectState).Byte(st.drives);
+			for (int i = 0; i < 2; i++) w.Int(i < p.awards.Count ? p.awards[i].id : 0).Int(i < p.awards.Count ? p.awards[i].num : 0);
+			return w.ToArray();
+		}
+
+		static long Paid(QiYuState st)
+		{
+			long sum = 0;
+			foreach (QiYuRecharge o in st.recharges) if (o.paid) sum += o.money;
+			return sum;
+		}
+
+		static int GiftFlag(QiYuState st, QiYuGiftTier t)
+		{
+			return st.giftsTaken.Contains(t.index) ? 2 : Paid(st) >= t.money ? 1 : 0;
+		}
+
+		// QyDasheInfo: byte joins left,byte free refreshes left,int refresh cost,byte n×(int id,bool open[,byte k×int award])
+		static byte[] Dashe(QiYuDashe ds, QiYuState st)
+		{
+			List<QiYuFuben> board = ds.boards[st.dasheBoard];
+			WireWriter w = new WireWriter().Byte(ds.joins - st.dasheJoined).Byte(System.Math.Max(0, ds.freeRefresh - st.dasheRefreshed)).Int(ds.cost).Byte(board.Count);
+			foreach (QiYuFuben f in board) {
+				w.Int(f.id).Bool(f.open);
+				if (f.open) { w.Byte(f.awards.Count); foreach (int id in f.awards) w.Int(id); }
+			}
+			return w.ToArray();
 		}
 
 		static QiYuState State(Connection c)

@@ -15,6 +15,7 @@ namespace Game.Tests.Ui
 		public void Dispose() { session.Dispose(); }
 
 		static Transform QiYu { get { return QiYuControl.Instance.transform; } }
+		static Transform BattleUI { get { foreach (Transform c in GUIManage.Instance.transform) if (c.name == "battleUI") return c; return null; } }
 
 		// Logs in, opens the hub and the tab named after its panel; the hub opens on the sign-in tab (the highest weight).
 		static Transform Open(string tab) {
@@ -26,7 +27,7 @@ namespace Game.Tests.Ui
 
 		static void OpenHub() {
 			Click(MainUICtroler.instance.panels[2].transform.Find("QiyuUI"));
-			RunUntil(() => QiYuControl.Instance != null && QiYu.gameObject.activeInHierarchy && QiYu.Find("DraggablePanel/UIGrid").childCount == 6);
+			RunUntil(() => QiYuControl.Instance != null && QiYu.gameObject.activeInHierarchy && QiYu.Find("DraggablePanel/UIGrid").childCount == 10);
 		}
 
 		[Fact]
@@ -36,11 +37,15 @@ namespace Game.Tests.Ui
 			Assert.Equal("0/7", Label(panel.Find("LabelDay")));
 			Assert.True(panel.Find("ButtonSign").gameObject.activeSelf);
 			Assert.Equal("令狐冲\n", Label(panel.Find("LabelPlayers")));
-			// a second tap before the panel has caught up: the server has the day signed already and refuses it
-			Click(panel.Find("ButtonSign"));
 			Click(panel.Find("ButtonSign"));
 			RunUntil(() => Label(panel.Find("LabelDay")) == "1/7" && Notice == "领取成功！");
 			Assert.False(panel.Find("ButtonSign").gameObject.activeSelf);
+			// a second tap (the button shown again): the server has the day signed already and refuses it
+			panel.Find("ButtonSign").gameObject.SetActive(true);
+			Click(panel.Find("ButtonSign"));
+			RunUntil(() => Notice == "今天已经签到过了");
+			Assert.Equal("今天已经签到过了", Notice);
+			Assert.Equal("1/7", Label(panel.Find("LabelDay")));
 			// the hub opened again shows one day signed and no sign button
 			Click(QiYu.Find("ButtonClose"));
 			RunUntil(() => QiYuControl.Instance == null || !QiYu.gameObject.activeInHierarchy);
@@ -95,6 +100,68 @@ namespace Game.Tests.Ui
 			Click(battle.Find("Panel/BtnTiaozhan"));
 			RunUntil(() => Label(battle.Find("battle/xueliang")) == "HP:98766/100000");
 			Assert.Equal("HP:98766/100000", Label(battle.Find("battle/xueliang")));
+		}
+			[Fact]
+		public void OneAndTenDrawsCostYuanbaoAndShowTheDrawnItems() {
+			Transform panel = Open("ChoujiangUI");
+			RunUntil(() => Label(panel.Find("ButtonFree/Label")) == " (1/1)");
+			Click(panel.Find("ButtonOne"));
+			Transform results = panel.Find("PanelsResults");
+			RunUntil(() => results.gameObject.activeSelf && results.Find("jiangliSolts").childCount == 1 && School.yuanBao == 150, 15);
+			Assert.Equal("经验丹", Label(results.Find("jiangliSolts").GetChild(0).Find("name")));
+			Assert.Equal(3, School.getGoodsByGoodsId(11000015).num);
+			// ten draws cost 500: the school has 150, the server refuses
+			Click(panel.Find("ButtonTen"));
+			Frame.RunFor(2);
+			Assert.Equal(150, School.yuanBao);
+		}
+
+		[Fact]
+		public void NoodlesOnTheTableAreEatenForStamina() {
+			Transform panel = Open("MeishiUI");
+			RunUntil(() => Label(panel.Find("Label2")).Contains("已经上桌"));
+			Assert.Equal("[3a3a3a]正午\n（12点-14点）\n时间过了[-]", Label(panel.Find("Label1")));
+			Click(panel.Find("Button"));
+			RunUntil(() => Label(panel.Find("Label2")).Contains("已经吃了") && School.tiLi == 60);
+			Assert.Equal("恭喜你的体力增加30", Notice);
+			Assert.Equal(60, School.tiLi);
+		}
+
+		[Fact]
+		public void DrivingTheRobbersOffReplaysTheBattleAndCountsTheProtection() {
+			Transform panel = Open("BaohuUI");
+			RunUntil(() => Label(panel.Find("Label1")) == "已保护次数：0/3次");
+			Assert.True(panel.Find("RightPanel/Qugan").gameObject.activeSelf);
+			Click(panel.Find("RightPanel/Qugan/Button"));
+			RunUntil(() => BattleUI != null && BattleUI.gameObject.activeSelf && Label(panel.Find("Label1")) == "已保护次数：1/3次", 15);
+			Assert.True(panel.Find("RightPanel/Linqu").gameObject.activeSelf);
+			Assert.False(panel.Find("RightPanel/Qugan").gameObject.activeSelf);
+		}
+
+		[Fact]
+		public void TheRechargeGiftCountsOnlyPaidRecharges() {
+			Transform panel = Open("ChongZhiGiftUI");
+			Transform grid = panel.Find("DragPanel/UIGrid");
+			RunUntil(() => grid.childCount == 2);
+			// the account's order of 60 is unpaid: nothing recharged, no gift can be taken
+			Assert.Equal("0", Label(panel.Find("money")));
+			Assert.Equal("60", Label(grid.Find("slot1/money")));
+			Assert.False(grid.Find("slot1/Button").GetComponent<UIButton>().enabled);
+			Assert.Equal("", grid.Find("slot1/Button").GetComponent<UIButtonMessage>().functionName);
+		}
+
+		[Fact]
+		public void DasheShowsTheOpenDungeonAndItsBattleUsesAChallenge() {
+			Transform panel = Open("DasheUI");
+			RunUntil(() => DashePanel.instance != null && Label(panel.Find("LabelCishu")).Contains("2[-] 次"));
+			Assert.Equal("[00ff00]大蛇洞口[-]", Label(panel.Find("Slot1/Labeltitle")));
+			Assert.True(panel.Find("Slot1").gameObject.activeSelf);
+			Click(panel.Find("Slot1"));
+			RunUntil(() => panel.Find("Tips").gameObject.activeSelf);
+			Assert.Equal("大蛇盘踞的洞口", Label(panel.Find("Tips/fubenmiaoshu")));
+			Click(panel.Find("Tips/ButtonJinRu"));
+			RunUntil(() => BattleUI != null && BattleUI.gameObject.activeSelf && Label(panel.Find("LabelCishu")).Contains("1[-] 次"), 15);
+			Assert.Contains("1[-] 次", Label(panel.Find("LabelCishu")));
 		}
 	}
 }

@@ -24,7 +24,7 @@ public class QyGiftGetAwardResponse : BaseResponse
         {
             dic["index"] = data.readByte();
             dic["flag"] = data.readByte();
-            dic["type"] = QyGiftType.Refresh;
+            dic["type"] = QyGiftType.GetAward;
         }
         PureMVC.Patterns.Facade.GetInstance(GameFacade.POP_FACADE).SendNotification("QIYU_FRUSH", dic);
         PureMVC.Patterns.Facade.GetInstance(GameFacade.POP_FACADE).SendNotification(com.game.net.Command.SHOW_HIDE_LOADING, false);
