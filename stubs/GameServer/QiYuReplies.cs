@@ -35,6 +35,11 @@ namespace StandIn
 		public int seconds { get; set; } // time left
 		public int players { get; set; }
 		public int diziId { get; set; } // the disciple shown attacking
+		public int cheerCost { get; set; } // the first cheer's yuanbao, one more each cheer
+		public int cheers { get; set; } // cheers allowed
+		public int fullCheerCost { get; set; } // all the cheers left at once
+		public int reviveWait { get; set; } // seconds after an attack before the next
+		public int reviveCost { get; set; } // yuanbao to attack again at once
 	}
 
 	public class QiYuNoodle { public int index { get; set; } public int state { get; set; } } // state: 0 not yet,1 on the table,2 eaten,3 past
@@ -78,6 +83,9 @@ namespace StandIn
 		public long bossDamage { get; set; } // damage done to the boss so far
 		public bool bossIn { get; set; }
 		public int attacks { get; set; }
+		public int cheered { get; set; }
+		public int bossYuanBao { get; set; } // yuanbao spent on cheers and revives
+		public long lastAttack { get; set; } // unix seconds
 		public List<QiYuNoodle> noodles { get; set; } = new List<QiYuNoodle>(); // the day's meal times
 		public int protectState { get; set; } = 1; // 1 can drive the robbers off,2 award to take,3 none left
 		public int drives { get; set; }
@@ -99,6 +107,7 @@ namespace StandIn
 		public const string NoProtect = "BaoHuBuKe";
 		public const string RechargeTooLow = "ChongZhiBuZu";
 		public const string NoDasheJoins = "DaSheCiShuYongWan";
+		public const string CheersFull = "GuWuYiMan";
 
 		public static void Register(StandIns s)
 		{
@@ -183,7 +192,7 @@ namespace StandIn
 				lock (accounts.Lock) {
 					QiYuState st = State(c);
 					st.bossIn = true;
-					c.Reply(r, BossState(new WireWriter().Int((int)st.bossDamage), st).ToArray());
+					c.Reply(r, BossState(new WireWriter().Int((int)st.bossDamage), q.bubai, st).ToArray());
 				}
 			});
 			d.Block(46, 13, (r, c) => { lock (accounts.Lock) c.Reply(r, Rank(c, q.bubai)); });
@@ -198,18 +207,32 @@ namespace StandIn
 					int dmg = (int)System.Math.Min(b.damage, hp);
 					st.bossDamage += dmg;
 					st.attacks++;
-					WireWriter w = new WireWriter();
-					w.UTF(a.school.campName).Byte(1);
-					Fighter(w, 0, b.diziId.ToString(), a.school.campName, 1000);
-					w.UTF("boss").Byte(1);
-					Fighter(w, 100, b.bossId.ToString(), "boss", (int)System.Math.Min(hp, int.MaxValue));
-					// turn 1: one plain hit
-					w.Byte(1).Byte(1).Int(0).Bool(false).Int(0).Byte(1).Int(100).Short(0).Int(dmg).Short(0).Int(0).Byte(-1);
-					// bool win,byte star,int exp,bool lvUp,int diZiExp,int money,byte 0 disciples,byte 0 awards,int extra money
-					w.Bool(hp - dmg <= 0).Byte(0).Int(0).Bool(false).Int(0).Int(0).Byte(0).Byte(0).Int(0);
-					c.Reply(r, w.ToArray());
+					st.lastAttack = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+					Battle(r, c, a, new QiYuFighter { id = b.bossId, name = "boss", hp = (int)System.Math.Min(hp, int.MaxValue), damage = dmg }, 1);
 					c.Push(46, new WireWriter().Byte(6).Int(1).UTF(a.school.campName).Int(b.diziId).Int(dmg).Long(b.maxHp - st.bossDamage).ToArray());
-					c.Push(46, BossState(new WireWriter().Byte(7), st).ToArray());
+					c.Push(46, BossState(new WireWriter().Byte(7), b, st).ToArray());
+				}
+			});
+			// [46][5 byte 1 one|2 all left] cheer, [46][4] revive: nothing; yuanbao (↓13/8) and ↓46/7 QyStateChanged
+			d.Block(46, 5, (r, c) => {
+				int kind = r.Fields.Byte();
+				lock (accounts.Lock) {
+					QiYuBoss b = q.bubai;
+					QiYuState st = State(c);
+					if (st.cheered >= b.cheers) { c.Fault(r, 500, CheersFull); return; }
+					if (!Spend(c, kind == 2 ? b.fullCheerCost : b.cheerCost + st.cheered)) { c.Fault(r, 500, NotEnoughYuanBao); return; }
+					st.cheered = kind == 2 ? b.cheers : st.cheered + 1;
+					c.Reply(r, new byte[0]);
+					c.Push(46, BossState(new WireWriter().Byte(7), b, st).ToArray());
+				}
+			});
+			d.Block(46, 4, (r, c) => {
+				lock (accounts.Lock) {
+					QiYuState st = State(c);
+					if (!Spend(c, q.bubai.reviveCost)) { c.Fault(r, 500, NotEnoughYuanBao); return; }
+					st.lastAttack = 0;
+					c.Reply(r, new byte[0]);
+					c.Push(46, BossState(new WireWriter().Byte(7), q.bubai, st).ToArray());
 				}
 			});
 			// [25][8] noodles open: byte n×(byte time,byte state); [25][3 byte time] eat: byte state,int stamina added (↓13/19)
@@ -307,16 +330,16 @@ namespace StandIn
 		}
 
 		// A fight of the school's disciple against the data's enemy, hit after hit, replied as the BATTLE block (no awards); true when won.
-		static bool Battle(Request r, Connection c, Account a, QiYuFighter e)
+		static bool Battle(Request r, Connection c, Account a, QiYuFighter e, int turns = 10)
 		{
 			Disciple dz = a.school.disciples.Find(x => x.loc > 0);
 			WireWriter w = new WireWriter();
 			w.UTF(a.school.campName).Byte(1).Int(dz.id).UTF(dz.id.ToString()).UTF(dz.id.ToString()).Byte(0).Int(dz.qiXue).Int(dz.qiXue).UTF("").UTF("");
 			w.UTF("").Byte(1).Int(e.id).UTF(e.id.ToString()).UTF(e.name).Byte(0).Int(e.hp).Int(e.hp).UTF("").UTF("");
 			int hp = e.hp, turn = 0;
-			while (hp > 0 && turn < 10) {
+			while (hp > 0 && turn < turns) {
 				hp -= e.damage;
-				w.Byte(++turn).Byte(1).Int(dz.id).Bool(false).Int(0).Byte(1).Int(e.id).Short(0).Int(e.damage).Short(0).Int(0);
+				w.Byte(++turn).Byte(1).Int(0).Bool(false).Int(0).Byte(1).Int(100).Short(0).Int(e.damage).Short(0).Int(0); // position 0 hits position 100 (the right side)
 			}
 			w.Byte(-1);
 			w.Bool(hp <= 0).Byte(hp <= 0 ? 3 : 0).Int(0).Bool(false).Int(0).Int(0).Byte(0).Byte(0).Int(0);
@@ -413,10 +436,23 @@ namespace StandIn
 			}
 		}
 
-		// QyStateChanged: int attack wait,int cheer cost,int full cheer cost,int yuanbao used,int shengwang added,int attacks
-		static WireWriter BossState(WireWriter w, QiYuState st)
+		// QyStateChanged: int attack wait (seconds),int cheer cost (0 none left),int full cheer cost,int yuanbao used,int shengwang added,int attacks
+		static WireWriter BossState(WireWriter w, QiYuBoss b, QiYuState st)
 		{
-			return w.Int(0).Int(0).Int(0).Int(0).Int(0).Int(st.attacks);
+			long wait = st.lastAttack == 0 ? 0 : System.Math.Max(0, st.lastAttack + b.reviveWait - System.DateTimeOffset.UtcNow.ToUnixTimeSeconds());
+			bool more = st.cheered < b.cheers;
+			return w.Int((int)wait).Int(more ? b.cheerCost + st.cheered : 0).Int(more ? b.fullCheerCost : 0).Int(st.bossYuanBao).Int(0).Int(st.attacks);
+		}
+
+		// Spends yuanbao on the boss (↓13/8); false when the school has too few.
+		static bool Spend(Connection c, int cost)
+		{
+			School s = (c.State as Account).school;
+			if (s.yuanBao < cost) return false;
+			s.yuanBao -= cost;
+			s.qiyu.bossYuanBao += cost;
+			c.Push(13, new WireWriter().Byte(8).Long(s.yuanBao).ToArray());
+			return true;
 		}
 
 		// QyBubaiPaihang: byte index,UTF name,long damage,int damage per 10000 of the boss,int yuanshen
@@ -426,12 +462,6 @@ namespace StandIn
 			QiYuState st = a.school.qiyu;
 			if (st.bossDamage == 0) return new WireWriter().Byte(0).ToArray();
 			return new WireWriter().Byte(1).Byte(1).UTF(a.school.campName).Long(st.bossDamage).Int((int)(st.bossDamage * 10000 / b.maxHp)).Int(0).ToArray();
-		}
-
-		// StartBattleData: int id,UTF showId,UTF name,byte sex,int maxHP,int curHP,UTF attackSound,UTF hitSound
-		static void Fighter(WireWriter w, int id, string showId, string name, int hp)
-		{
-			w.Int(id).UTF(showId).UTF(name).Byte(1).Int(hp).Int(hp).UTF("").UTF("");
 		}
 	}
 }

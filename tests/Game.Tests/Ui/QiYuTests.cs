@@ -163,5 +163,25 @@ namespace Game.Tests.Ui
 			RunUntil(() => BattleUI != null && BattleUI.gameObject.activeSelf && Label(panel.Find("LabelCishu")).Contains("1[-] 次"), 15);
 			Assert.Contains("1[-] 次", Label(panel.Find("LabelCishu")));
 		}
+			// Opens the Bubai tab and enters the boss's battlefield.
+		static Transform EnterBubai() {
+			Transform panel = Open("BuBaiShenHuaUI");
+			RunUntil(() => BubaiShenhuaPanel.Instance != null && Label(panel.Find("open/xueliang")) == "100000/100000");
+			Click(panel.Find("open/BtnTiaozhan"));
+			RunUntil(() => BubaiShenhuaUI.Instance != null && BubaiShenhuaUI.Instance.gameObject.activeSelf);
+			return BubaiShenhuaUI.Instance.transform;
+		}
+
+		[Fact]
+		public void ABubaiCheerCostsYuanbaoAndRaisesTheNextCheersCost() {
+			Transform battle = EnterBubai();
+			Assert.Equal("2", Label(battle.Find("Panel/Btnguwushiqi/yb")));
+			Click(battle.Find("Panel/Btnguwushiqi"));
+			RunUntil(() => Notice == "鼓舞成功,全属性+5.0%" && Label(battle.Find("Panel/Btnguwushiqi/yb")) == "3");
+			Assert.Equal("9", Label(battle.Find("Panel/Btnguwushiqi/cishu")));
+			Assert.Equal("5%", Label(battle.Find("state/jiacheng")));
+			Assert.Equal("198", Label(battle.Find("Panel/ybnum")));
+			Assert.Equal(198, School.yuanBao);
+		}
 	}
 }
