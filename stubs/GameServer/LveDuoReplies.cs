@@ -14,16 +14,19 @@ namespace StandIn
 		public List<int> counts { get; set; } = new List<int>();
 		public List<Rival> holders { get; set; } = new List<Rival>();
 		public int made { get; set; } // items combined from it
+		public List<Goods> cards { get; set; } = new List<Goods>(); // the cards turned after a won attack: each card's goods
 	}
 
 	public static class LveDuoReplies
 	{
 		const string NoSet = "LveDuoNoSuiPian";
+		const string NoCard = "LveDuoNoFanPai";
 
 		public static void Register(StandIns s)
 		{
 			Accounts accounts = s.Accounts;
 			StandInServer gs = s.GameServer;
+			SuiPianSet won = null; // the set whose attack was won last: one of its cards can be turned
 			// [35][1] -> LveDuoInfoVO: int roleId, for types 1..3: short n x (byte type, int id, long removeTime -1,
 			// int times it can be combined, byte k, k x int count)
 			gs.Dispatch.Block(35, 1, (r, c) => {
@@ -57,8 +60,9 @@ namespace StandIn
 					c.Reply(r, w.ToArray());
 				}
 			});
-			// [35][3 byte type, int id, byte piece, int roleId] attack -> byte type, int id, byte num won, int roleId, BATTLE,
-			// int exp, bool lvUp, int diZiExp, int money, byte 0 disciples, byte 0, and on a win byte 0 goods; a win adds the piece
+			// [35][3 byte type, int id, byte piece, int roleId] attack -> byte type, int id, byte piece, int roleId (the target), BATTLE,
+			// int exp, bool lvUp, int diZiExp, int money, byte 0 disciples, byte 0, and on a win byte n x int the cards' goods;
+			// a win adds the piece
 			gs.Dispatch.Block(35, 3, (r, c) => {
 				Account a = c.State as Account;
 				SuiPianSet set = Find(c, r.Fields);
@@ -67,10 +71,14 @@ namespace StandIn
 					Rival h = set?.holders.Find(x => x.id == roleId);
 					if (h == null || piece < 0 || piece >= set.counts.Count) { c.Fault(r, 500, NoSet); return; }
 					if (h.win) set.counts[piece]++;
-					WireWriter w = new WireWriter().Byte(set.type).Int(set.id).Byte(h.win ? 1 : 0).Int(h.id);
+					won = h.win ? set : null;
+					WireWriter w = new WireWriter().Byte(set.type).Int(set.id).Byte(piece).Int(h.id);
 					LunJianReplies.Battle(w, a.school, h.name, h.team, h.win);
 					w.Int(0).Bool(false).Int(0).Int(0).Byte(0).Byte(0);
-					if (h.win) w.Byte(0);
+					if (h.win) {
+						w.Byte(set.cards.Count);
+						foreach (Goods g in set.cards) w.Int(g.id);
+					}
 					c.Reply(r, w.ToArray());
 				}
 			});
@@ -88,6 +96,22 @@ namespace StandIn
 								.Short(2).Int(0).Byte(0).Byte(0).Byte(0).UTF(set.name).ToArray());
 					}
 					c.Reply(r, new WireWriter().Bool(full).ToArray());
+				}
+			});
+			// [35][5 byte card] turn a card after a won attack -> empty; the card's goods go to the bag, pushed ↓16/1
+			gs.Dispatch.Block(35, 5, (r, c) => {
+				Account a = c.State as Account;
+				int card = r.Fields.Byte();
+				lock (accounts.Lock) {
+					if (a == null || won == null || card < 0 || card >= won.cards.Count) { c.Fault(r, 500, NoCard); return; }
+					Goods g = won.cards[card];
+					won = null;
+					List<Goods> goods = a.school.goods;
+					Goods have = goods.Find(x => x.id == g.id);
+					if (have == null) { have = new Goods { id = g.id }; goods.Add(have); }
+					have.num += g.num;
+					c.Reply(r);
+					c.Push(16, new WireWriter().Byte(1).Short(goods.IndexOf(have) + 1).Int(have.id).Short(have.num).ToArray());
 				}
 			});
 		}

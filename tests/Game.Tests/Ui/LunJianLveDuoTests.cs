@@ -51,9 +51,17 @@ namespace Game.Tests.Ui
 			Frame.Run();
 			Click(popup.Find("tiaozhan/Checkbox"));
 			// the battle is replayed to its result, and the arena's labels show the rank taken and the honour won
-			RunUntil(() => GameObject.Find("UI Root (2D)/Camera/Anchor/UI/battleUI/BattleResult(Clone)") != null && Label(zhujiao.Find("Labelnumber1")) == "5");
+			Transform result = null;
+			RunUntil(() => (result = GameObject.Find("UI Root (2D)/Camera/Anchor/UI/battleUI")?.transform.Find("BattleResult(Clone)")) != null && Label(zhujiao.Find("Labelnumber1")) == "5");
 			Assert.Equal("5", Label(zhujiao.Find("Labelnumber1")));
 			Assert.Equal("130", Label(zhujiao.Find("Labelnumber2")));
+			// the result's continue comes back to the arena
+			Assert.False(Arena.gameObject.activeInHierarchy);
+			Click(result.Find("ButtonContinue"));
+			Frame.Run();
+			Assert.True(Arena.gameObject.activeInHierarchy);
+			Assert.False(GameObject.Find("UI Root (2D)/Camera/Anchor/UI/battleUI").activeSelf);
+			Assert.Equal("5", Label(zhujiao.Find("Labelnumber1")));
 		}
 
 		[Fact]
@@ -98,10 +106,10 @@ namespace Game.Tests.Ui
 			RunUntil(() => Plunder != null && Plunder.Find("Panel/UIGrid").childCount == 2);
 		}
 
-		// The fragment won reaches the list only when the battle is left (the battle's exit, J17, calls lveduoControl.BattleReslut,
-		// which asks for the fragments again); here the attack is replayed to its won result.
+		// The attack is replayed to its won result; leaving it returns to plunder (lveduoControl.BattleReslut), which lists the
+		// fragment won and shows the cards: the card turned gives its goods.
 		[Fact]
-		public void APlunderOfAMissingPieceIsReplayedToAWin() {
+		public void APlunderWonAddsTheFragmentToTheListAndACardIsTurned() {
 			OpenPlunder();
 			// 青钢剑 is shown first: its three pieces are LeftItem 1, 4 and 5, the second one missing
 			Assert.Equal("1", Label(Plunder.Find("LeftItem/1/Tips/Label")));
@@ -115,6 +123,17 @@ namespace Game.Tests.Ui
 			Transform result = null;
 			RunUntil(() => (result = GameObject.Find("UI Root (2D)/Camera/Anchor/UI/battleUI")?.transform.Find("BattleResult(Clone)")) != null);
 			Assert.Equal("dasheng", result.Find("Sprite (dasheng)").GetComponent<UISprite>().spriteName);
+			Click(result.Find("ButtonContinue"));
+			Transform cards = null;
+			RunUntil(() => (cards = TanChuKuangControl.Instance.transform.Find("fanpaiziTips(Clone)")) != null && Plunder.Find("LeftItem/4/Tips").gameObject.activeSelf);
+			Assert.True(Plunder.gameObject.activeSelf);
+			Assert.Null(GUIManage.Instance.transform.Find("lveduoduishouUI(Clone)"));
+			Assert.Equal("1", Label(Plunder.Find("LeftItem/4/Tips/Label")));
+			Assert.StartsWith("成功掠夺", Label(cards.Find("Label")));
+			// the second card: 2 lamian (13000005, 3 in the bag)
+			Click(cards.Find("slot1"));
+			RunUntil(() => School.goodsList[1].num == 5);
+			Assert.True(cards.Find("one").gameObject.activeSelf);
 		}
 
 		[Fact]

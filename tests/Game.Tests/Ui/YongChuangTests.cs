@@ -55,6 +55,14 @@ namespace Game.Tests.Ui
 			RunUntil(() => School.chuang.nowGuanQian == 2);
 			Assert.Equal(2, School.chuang.nowGuanQian);
 			Assert.Equal(3, School.chuang.nowStar);
+			// the battle's result closes back to the tower, which shows the next floor
+			Transform result = null;
+			RunUntil(() => (result = GameObject.Find("UI Root (2D)/Camera/Anchor/UI/battleUI")?.transform.Find("BattleResult(Clone)")) != null);
+			Click(result.Find("ButtonContinue"));
+			RunUntil(() => tower.Find("group/ge").GetComponent<UISprite>().spriteName == KindUtil.GetNumTexture(2));
+			Assert.True(tower.gameObject.activeSelf);
+			Assert.Equal(KindUtil.GetNumTexture(2), tower.Find("group/ge").GetComponent<UISprite>().spriteName);
+			Assert.Equal("3", Label(tower.Find("group/Label12")));
 		}
 
 		[Fact]

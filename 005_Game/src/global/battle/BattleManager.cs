@@ -169,7 +169,7 @@ public class BattleManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// 结果界面的“继续”：离开战斗回到地图（关掉小关卡界面，主界面按新数据刷新），再逐个显示奖励
+	/// 结果界面的“继续”：离开战斗回到打开战斗的界面（关卡战斗回到地图：关掉小关卡界面，主界面按新数据刷新），再逐个显示奖励
 	/// </summary>
 	void backToMap()
 	{
@@ -179,7 +179,26 @@ public class BattleManager : MonoBehaviour
 		}
 		roles.Clear();
 		root.SetActive(false);
-		if (GuanQiaUIControl.instance != null) {
+		if (sbi.battleType == BattleType.Lve_Duo) {
+			// 掠夺：关掉对手列表回到掠夺界面，刷新碎片并翻牌子（奖励的物品里是这次掠夺的目标：碎片类型（没抢到为 -1）、碎片、第几片）
+			GUIManage.Instance.CloseRequestUI(GetRolesListControl.Instance.gameObject);
+			game.util.Dictionary d = new game.util.Dictionary();
+			d["isWin"] = sbi.isWin;
+			d["type"] = sbi.award[0].type;
+			d["suipianID"] = sbi.award[0].id;
+			d["index"] = sbi.award[0].num;
+			d["roleID"] = sbi.roleID;
+			d["fanpai"] = sbi.WuPinID;
+			lveduoControl.Instance.BattleReslut(d);
+			return;
+		}
+		if (sbi.battleType != BattleType.COMMON) {
+			// 竞技场、勇闯等：回到打开战斗的界面；勇闯重新请求面板数据，面板按新数据刷新
+			GUIManage.Instance.ShowRequestUI(null);
+			if (sbi.battleType == BattleType.YongChuang) {
+				PureMVC.Patterns.Facade.GetInstance(game.facade.GameFacade.NET_FACADE).SendNotification("YONGCHUANG_PANEL");
+			}
+		} else if (GuanQiaUIControl.instance != null) {
 			GUIManage.Instance.CloseRequestUI(GuanQiaUIControl.instance.gameObject);
 		} else {
 			GUIManage.Instance.showMainUI();
