@@ -70,7 +70,9 @@ namespace UnityEngine
 			if (path == null || !prefabs.TryGetValue(path, out string[] p)) return;
 			foreach (string script in p[1].Split(',')) if (script != "-") go.AddComponent(script.Trim());
 			if (p.Length > 2 && p[2] != "-") go.tag = p[2];
-			if (p.Length > 3 && p[3] != "-") foreach (string child in p[3].Split(',')) go.transform.Find(child);
+			// a child listed with a trailing '/' (a grid) holds only the children listed under it: Find under it is strict
+			if (p.Length > 3 && p[3] != "-")
+				foreach (string child in p[3].Split(',')) go.transform.Find(child.TrimEnd('/')).gameObject.placeholder &= !child.EndsWith("/");
 			if (p.Length > 4) foreach (string wire in p[4].Split(',')) Wire(go, wire.Trim());
 		}
 

@@ -43,8 +43,8 @@ namespace UnityEngine
 
 		public Transform FindChild(string name) { return Find(name, gameObject.placeholder); }
 
-		// Looks a '/' path up below this transform; where makeMissing is set, missing parts are made as blank placeholders
-		// (but not a "(Clone)": only Instantiate makes those).
+		// Looks a '/' path up below this transform; where makeMissing is set, missing parts under a placeholder are made as blank
+		// placeholders (but not a "(Clone)": only Instantiate makes those).
 		internal Transform Find(string path, bool makeMissing)
 		{
 			Transform t = this;
@@ -52,7 +52,7 @@ namespace UnityEngine
 				Transform next = null;
 				foreach (Transform c in t.children) if (c.gameObject.name == part && !c.destroyed) { next = c; break; }
 				if (next == null) {
-					if (!makeMissing || part.EndsWith("(Clone)")) return null;
+					if (!makeMissing || !t.gameObject.placeholder || part.EndsWith("(Clone)")) return null;
 					GameObject go = new GameObject(part, t.gameObject.asset);
 					go.placeholder = true;
 					go.transform.SetParentRaw(t);

@@ -65,6 +65,23 @@ namespace Game.Tests.Ui
 		}
 
 		[Fact]
+		public void TheRankingListsThePlayersInTheirOrder() {
+			OpenArena();
+			Click(Arena.Find("left/ButtonPaiMing"));
+			Transform page = GUIManage.Instance.transform.Find("lunjianpaihangUI(Clone)");
+			Transform grid = page.Find("Panel/UIGrid");
+			RunUntil(() => grid.childCount == 4);
+			Assert.Equal(4, grid.childCount);
+			Assert.False(Arena.gameObject.activeSelf);
+			Assert.Equal("您的排名：8", Label(page.Find("LabelPaiMing")));
+			Assert.Equal("1/1", Label(page.Find("LabelPage")));
+			Assert.Equal("独孤求败", Label(grid.Find("LunJianitem0/LabelName")));
+			Assert.Equal("5", Label(grid.Find("LunJianitem1/LabelNumber")));
+			Assert.Equal("逍遥派", Label(grid.Find("LunJianitem2/LabelName")));
+			Assert.Equal("13", Label(grid.Find("LunJianitem3/LabelNumber")));
+		}
+
+		[Fact]
 		public void TheDailyAwardIsGivenOnceAndTheSecondClaimIsRefused() {
 			OpenArena();
 			Click(Arena.Find("left/Buttonreaward"));
