@@ -21,6 +21,7 @@ namespace StandIn
 		public List<JingMai> jingmai { get; set; } = new List<JingMai>(); // meridian points (DiZiReplies)
 		public string name { get; set; } = ""; // its name, written on the equipment it wears
 		public int shenJia { get; set; } // J06: the disciple's battle worth, summed over the line-up
+		public XiuLianState xiuLian { get; set; } = new XiuLianState(); // J08: mood, success rate, attributes cultivated (XiuLianReplies)
 	}
 
 	// An item of equipment as EquipVO2 reads it; money is the next level-up's cost, price what selling pays, dizi the wearer (0 none),
@@ -123,6 +124,7 @@ namespace StandIn
 		public List<WuLinPuEntry> wuLinPu { get; set; } = new List<WuLinPuEntry>(); // the collection book's entries (WuLinPuReplies)
 		public int zhaoXianBoard { get; set; } // which of the file's recruit boards is on show (ZhaoXianReplies)
 		public long zhaoXianRefreshed { get; set; } // when that board came, unix seconds; 0 = not yet shown (ZhaoXianReplies)
+		public List<int> xiuLianOpen { get; set; } // J08: the cultivations still open; null = all of the file's table (XiuLianReplies)
 	}
 
 	public class Account
@@ -225,5 +227,6 @@ namespace StandIn
 		public TowerData yongChuang { get; set; } = new TowerData(); // the YongChuang tower's floors and ranking (YongChuangReplies)
 		public QiYuData qiyu { get; set; } = new QiYuData(); // the adventures hub's data (QiYuReplies)
 		public ZhaoXianRule zhaoXian { get; set; } = new ZhaoXianRule(); // the recruit board's data (ZhaoXianReplies)
+		public XiuLianRule xiuLian { get; set; } = new XiuLianRule(); // J08: the cultivations, their costs and gains (XiuLianReplies)
 	}
 }

@@ -92,8 +92,8 @@ namespace StandIn
 			foreach (JingMai j in d.jingmai) w.Byte(j.loc).Int(j.id).Short(j.lv).Int(j.exp);
 			// yuanfen: per type, byte type; byte 0 active
 			foreach (int t in YuanFenTypes) w.Byte(t).Byte(0);
-			// xiulian: int xinQing; int chengGongLv; byte 0
-			w.Int(0).Int(0).Byte(0);
+			// xiulian: int xinQing; int chengGongLv; byte n x (short attr; UTF value)
+			XiuLianReplies.Write(w, d);
 		}
 	}
 }

@@ -1,0 +1,71 @@
+using System;
+using UnityEngine;
+using Xunit;
+using static Game.Tests.GameSession;
+
+namespace Game.Tests.Ui
+{
+	// J08: a disciple's cultivation, from the disciple's page (diziAboutUI) tab DiZiXiuLianUI; the account xiu is level 30
+	// (the tab opens at 22, ClientSpecialLimintCenter 311).
+	[Collection("Engine")]
+	public class XiuLianTests : IDisposable
+	{
+		readonly GameSession session = new GameSession();
+
+		public void Dispose() { session.Dispose(); }
+
+		static Transform Tab { get { return DiZiAboutControl.Instance.transform.Find("Panel/DiZiXiuLianUI"); } }
+		static Transform Screen { get { return DiZiXiuLianControl.instance.transform; } }
+		// A child the game put under the UI root (Find would make a blank one there).
+		static Transform Ui(string name) {
+			foreach (Transform t in GUIManage.Instance.transform) if (t.name == name) return t;
+			return null;
+		}
+
+		// The disciple list, 张无忌's page, its cultivation tab, then the cultivation screen with its table.
+		static void OpenCultivation() {
+			LogIn("xiu", "123456", "华山派");
+			Click(MainUICtroler.instance.panels.Find(p => p.name == "Shiji").transform.Find("diziListUI"));
+			RunUntil(() => DiZiControl.Instance != null && DiZiControl.Instance.transform.Find("Panel/DiZiList").childCount > 0);
+			foreach (Transform page in DiZiControl.Instance.transform.Find("Panel/DiZiList"))
+				foreach (Transform item in page)
+					if (Label(item.Find("info/name")).Contains("张无忌")) Click(item.Find("info/diziAboutUI"));
+			RunUntil(() => DiZiAboutControl.Instance != null && DiZiAboutControl.Instance.gameObject.activeInHierarchy);
+			Frame.Run();
+			Click(DiZiAboutControl.Instance.transform.Find("Panel/Tab/DiZiXiuLianUI"));
+			Assert.True(Tab.gameObject.activeSelf);
+			Click(Tab.Find("ButtonXiulian"));
+			RunUntil(() => DiZiXiuLianControl.instance != null && Label(Screen.Find("Font/LabelXiuLianNum")) == "2");
+		}
+
+		// Cultivate the selected entry, with the items ticked in the picker that opens.
+		static Transform Cultivate(params string[] items) {
+			Click(Screen.Find("ButtonXL"));
+			Transform picker = Ui("SelectUseGoodsUI");
+			foreach (string item in items) picker.Find("DraggablePanel/Grid/" + item + "/Checkbox").GetComponent<UICheckbox>().isChecked = true;
+			Click(picker.Find("ButtonOk"));
+			RunUntil(() => Ui("TipsXiuLianSucced") != null);
+			return Ui("TipsXiuLianSucced");
+		}
+
+		[Fact]
+		public void CultivatingShowsTheGainOnTheDisciplesAttributeLabel() {
+			OpenCultivation();
+			Assert.Equal("[000000]0[-]", Label(Tab.Find("ShuXingJcValue/qiXue")));
+			Assert.Equal("修炼获得气血", Label(Screen.Find("Font/LabelXLHDMS")));
+			Assert.Equal("需声望:10", Label(Screen.Find("Font/LabelXHSW")));
+
+			Transform tips = Cultivate();
+			Assert.Equal("气血:", Label(tips.Find("Font/AddTitle")));
+			Assert.Contains("+20", Label(tips.Find("Font/AddValue")));
+			RunUntil(() => School.ShengWang == 40);
+			Assert.Equal("1", Label(Screen.Find("Font/LabelXiuLianNum")));
+			Assert.Equal("声望: 40", Label(Screen.Find("Font/LabelSW")));
+
+			Click(tips.Find("Button"));
+			Click(Screen.Find("ButtonClose"));
+			RunUntil(() => Tab.gameObject.activeInHierarchy);
+			Assert.Equal("[238e23]20[-]", Label(Tab.Find("ShuXingJcValue/qiXue")));
+		}
+	}
+}
