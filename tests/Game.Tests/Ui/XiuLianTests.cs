@@ -22,8 +22,8 @@ namespace Game.Tests.Ui
 			return null;
 		}
 
-		// The disciple list, 张无忌's page, its cultivation tab, then the cultivation screen with its table.
-		static void OpenCultivation() {
+		// The disciple list, 张无忌's page, its cultivation tab.
+		static void OpenTab() {
 			LogIn("xiu", "123456", "华山派");
 			Click(MainUICtroler.instance.panels.Find(p => p.name == "Shiji").transform.Find("diziListUI"));
 			RunUntil(() => DiZiControl.Instance != null && DiZiControl.Instance.transform.Find("Panel/DiZiList").childCount > 0);
@@ -34,6 +34,11 @@ namespace Game.Tests.Ui
 			Frame.Run();
 			Click(DiZiAboutControl.Instance.transform.Find("Panel/Tab/DiZiXiuLianUI"));
 			Assert.True(Tab.gameObject.activeSelf);
+		}
+
+		// The tab, then the cultivation screen with its table.
+		static void OpenCultivation() {
+			OpenTab();
 			Click(Tab.Find("ButtonXiulian"));
 			RunUntil(() => DiZiXiuLianControl.instance != null && Label(Screen.Find("Font/LabelXiuLianNum")) == "2");
 		}
@@ -42,7 +47,8 @@ namespace Game.Tests.Ui
 		static Transform Cultivate(params string[] items) {
 			Click(Screen.Find("ButtonXL"));
 			Transform picker = Ui("SelectUseGoodsUI");
-			foreach (string item in items) picker.Find("DraggablePanel/Grid/" + item + "/Checkbox").GetComponent<UICheckbox>().isChecked = true;
+			Frame.Run();
+			foreach (string item in items) Click(picker.Find("DraggablePanel/Grid/" + item + "/Checkbox"));
 			Click(picker.Find("ButtonOk"));
 			RunUntil(() => Ui("TipsXiuLianSucced") != null);
 			return Ui("TipsXiuLianSucced");
@@ -66,6 +72,60 @@ namespace Game.Tests.Ui
 			Click(Screen.Find("ButtonClose"));
 			RunUntil(() => Tab.gameObject.activeInHierarchy);
 			Assert.Equal("[238e23]20[-]", Label(Tab.Find("ShuXingJcValue/qiXue")));
+		}
+
+		[Fact]
+		public void TheBloodItemDoublesTheGain() {
+			OpenCultivation();
+			Transform tips = Cultivate("SelectUseGoodsUIItem1");
+			Assert.Contains("+40", Label(tips.Find("Font/AddValue")));
+			RunUntil(() => School.getGoodsByGoodsId(11000002) == null);
+			Assert.Equal("40", School.diZiList[10001].diziXiuLian.shuXingDic[1]);
+			Assert.Equal("鸡血:0", Label(Screen.Find("ButtonJiXue/Label")));
+		}
+
+		[Fact]
+		public void ARefreshOpensTheTableAgainAndWithoutTheTokenTooLittleYuanbaoPromptsARecharge() {
+			OpenCultivation();
+			Click(Cultivate().Find("Button"));
+			Assert.Equal("1", Label(Screen.Find("Font/LabelXiuLianNum")));
+			Assert.Equal("1", Label(Screen.Find("Font/LabelXLP")));
+
+			Click(Screen.Find("ButtonXLP"));
+			RunUntil(() => Label(Screen.Find("Font/LabelXLP")) == "0" && Label(Screen.Find("Font/LabelXiuLianNum")) == "2");
+			Assert.Equal("2", Label(Screen.Find("Font/LabelXiuLianNum")));
+			Assert.Equal("修炼获得气血", Label(Screen.Find("Font/LabelXLHDMS")));
+
+			// no token left: the item tip offers to buy one for 50 yuanbao; the school has 10
+			Click(Screen.Find("ButtonXLP"));
+			Transform buy = Child(GameObject.Find("UI").transform, "TipsDaoJuYong").Find("DraggablePanel/Grid/XiuLianDaoJuItem_1");
+			Assert.Equal("50", Label(buy.Find("LabelValue2")));
+			Click(buy.Find("Button/ShopButton"));
+			Frame.Run();
+			Transform prompt = Child(GameObject.Find("UI").transform, "WuPinBuZu");
+			Assert.Equal("元宝不足", Label(prompt.Find("LabelTitle")));
+			Assert.Equal("前往充值", Label(prompt.Find("Button/Label")));
+			Assert.Null(Child(GameObject.Find("UI").transform, "TipsDaoJuYong"));
+		}
+
+		[Fact]
+		public void AnItemRaisesTheDisciplesSuccessRate() {
+			OpenTab();
+			Assert.Equal("60%", Label(Tab.Find("LabelValue2")));
+			Click(Tab.Find("ButtonChengGongLv"));
+			Transform use = Child(GameObject.Find("UI").transform, "TipsDaoJuYong").Find("DraggablePanel/Grid/XiuLianDaoJuItem_1");
+			Assert.Equal("使用(2)", Label(use.Find("Button/Label")));
+			Click(use.Find("Button/UserButton"));
+			RunUntil(() => Label(Tab.Find("LabelValue2")) == "70%");
+
+			Assert.Equal("70%", Label(Tab.Find("LabelValue2")));
+			Assert.Equal("亲，增加修炼成功率成功!", Notice);
+			Assert.Equal("使用(1)", Label(use.Find("Button/Label")));
+		}
+
+		static Transform Child(Transform parent, string name) {
+			foreach (Transform t in parent) if (t.name == name) return t;
+			return null;
 		}
 	}
 }
