@@ -21,6 +21,7 @@ namespace StandIn
 		public List<JingMai> jingmai { get; set; } = new List<JingMai>(); // meridian points (DiZiReplies)
 		public string name { get; set; } = ""; // its name, written on the equipment it wears
 		public int shenJia { get; set; } // J06: the disciple's battle worth, summed over the line-up
+		public XiuLianState xiuLian { get; set; } = new XiuLianState(); // J08: mood, success rate, attributes cultivated (XiuLianReplies)
 	}
 
 	// An item of equipment as EquipVO2 reads it; money is the next level-up's cost, price what selling pays, dizi the wearer (0 none),
@@ -132,6 +133,7 @@ namespace StandIn
 		public List<ZhuShouTask> meiRi { get; set; } = new List<ZhuShouTask>(); // J19: the daily tasks (ZhuShouReplies)
 		public StoreState store { get; set; } = new StoreState(); // J14: gifts bought, VIP gifts, recharge total, month card, orders, recruit draws (StoreReplies)
 		public List<int> guide { get; set; } = new List<int>(); // the guide's steps 1..n, 1 done, 0 not yet (GuideReplies)
+		public List<int> xiuLianOpen { get; set; } // J08: the cultivations still open; null = all of the file's table (XiuLianReplies)
 	}
 
 	public class Account
@@ -236,5 +238,6 @@ namespace StandIn
 		public ZhaoXianRule zhaoXian { get; set; } = new ZhaoXianRule(); // the recruit board's data (ZhaoXianReplies)
 		public List<ChatLine> chat { get; set; } = new List<ChatLine>(); // J15: the world chat's recent messages (ChatReplies)
 		public StoreData store { get; set; } = new StoreData(); // J14: the store, gifts, recruit hall, VIP table and recharge offers (StoreReplies)
+		public XiuLianRule xiuLian { get; set; } = new XiuLianRule(); // J08: the cultivations, their costs and gains (XiuLianReplies)
 	}
 }

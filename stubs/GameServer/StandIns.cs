@@ -35,6 +35,7 @@ namespace StandIn
 			ZhuShouReplies.Register(this);
 			StoreReplies.Register(this);
 			GuideReplies.Register(this);
+			XiuLianReplies.Register(this);
 		}
 
 		// Starts all three in-process (tests: Start(0, 0, 0), then read the ports).
