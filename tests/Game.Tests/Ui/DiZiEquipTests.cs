@@ -1,0 +1,59 @@
+using System;
+using UnityEngine;
+using Xunit;
+using static Game.Tests.GameSession;
+
+namespace Game.Tests.Ui
+{
+	// J02/J03: a disciple's screen (diziAboutUI): equipment and martial skills put on and taken off, chuangong.
+	[Collection("Engine")]
+	public class DiZiEquipTests : IDisposable
+	{
+		readonly GameSession session = new GameSession();
+
+		public void Dispose() { session.Dispose(); }
+
+		static Transform About { get { return DiZiAboutControl.Instance.transform; } }
+		static Transform Info { get { return About.Find("Panel/diziInfoUI"); } }
+
+		// The main UI's disciple button, then the disciple's own screen from the list.
+		static void OpenDiZi(string name) {
+			LogInAsHero();
+			Click(MainUICtroler.instance.panels.Find(p => p.name == "Shiji").transform.Find("diziListUI"));
+			RunUntil(() => DiZiControl.Instance != null && DiZiControl.Instance.transform.Find("Panel/DiZiList").childCount > 0);
+			foreach (Transform page in DiZiControl.Instance.transform.Find("Panel/DiZiList"))
+				foreach (Transform item in page)
+					if (item.Find("info/name") != null && Label(item.Find("info/name")).Contains(name)) Click(item.Find("info/diziAboutUI"));
+			RunUntil(() => DiZiAboutControl.Instance != null && DiZiAboutControl.Instance.gameObject.activeInHierarchy);
+			Frame.Run();
+		}
+
+		[Fact]
+		public void EquippingShowsTheItemOnTheSlotAndUnloadingClearsIt() {
+			OpenDiZi("张无忌");
+			Transform slot = Info.Find("slot_2");
+			Assert.Equal("", Label(slot.Find("name")));
+			// the empty slot opens the picker with the items of its kind
+			Click(slot);
+			Assert.True(RunUntil(() => DiZiEquipControl.Instance != null));
+			Transform item = DiZiEquipControl.Instance.transform.Find("DraggablePanel/UIGrid/EquipGroup_0/ItemEquip_0");
+			Assert.Contains("布衣", Label(item.Find("LabelName")));
+			Assert.Equal("装备", Label(item.Find("forgePanel/Label")));
+			// what the missing item prefab held: its button's message (the code sets the target)
+			item.Find("forgePanel").GetComponent<UIButtonMessage>().functionName = "ChangeDiZiEquip";
+			Click(item.Find("forgePanel"));
+			Assert.True(RunUntil(() => Label(slot.Find("name")) == "布衣" && About.gameObject.activeSelf));
+			Assert.Equal("1", Label(slot.Find("lv")));
+			Assert.Equal(2, School.diZiList[10001].equip[0].onlyId);
+
+			// the worn item's tips: 更换, 打造, 卸下
+			Click(slot);
+			Assert.True(RunUntil(() => Tips.Instance != null && Label(Tips.Instance.threeObj.transform.Find("Button3/Label")) != ""));
+			Transform unload = Tips.Instance.threeObj.transform.Find("Button3");
+			Assert.Equal("卸下", Label(unload.Find("Label")));
+			Click(unload);
+			Assert.True(RunUntil(() => Label(slot.Find("name")) == ""));
+			Assert.Empty(School.diZiList[10001].equip);
+		}
+	}
+}
