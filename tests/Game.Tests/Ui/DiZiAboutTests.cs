@@ -7,7 +7,7 @@ namespace Game.Tests.Ui
 {
 	// J02/J03: a disciple's screen (diziAboutUI): equipment and martial skills put on and taken off, chuangong.
 	[Collection("Engine")]
-	public class DiZiEquipTests : IDisposable
+	public class DiZiAboutTests : IDisposable
 	{
 		readonly GameSession session = new GameSession();
 
@@ -16,14 +16,19 @@ namespace Game.Tests.Ui
 		static Transform About { get { return DiZiAboutControl.Instance.transform; } }
 		static Transform Info { get { return About.Find("Panel/diziInfoUI"); } }
 
-		// The main UI's disciple button, then the disciple's own screen from the list.
-		static void OpenDiZi(string name) {
-			LogInAsHero();
+		// The main UI's disciple button; the list's item of the disciple named, its button given.
+		static void ClickInList(string name, string button) {
 			Click(MainUICtroler.instance.panels.Find(p => p.name == "Shiji").transform.Find("diziListUI"));
 			RunUntil(() => DiZiControl.Instance != null && DiZiControl.Instance.transform.Find("Panel/DiZiList").childCount > 0);
 			foreach (Transform page in DiZiControl.Instance.transform.Find("Panel/DiZiList"))
 				foreach (Transform item in page)
-					if (item.Find("info/name") != null && Label(item.Find("info/name")).Contains(name)) Click(item.Find("info/diziAboutUI"));
+					if (item.Find("info/name") != null && Label(item.Find("info/name")).Contains(name)) { Click(item.Find("info/" + button)); return; }
+		}
+
+		// The disciple's own screen, from the list.
+		static void OpenDiZi(string name) {
+			LogInAsHero();
+			ClickInList(name, "diziAboutUI");
 			RunUntil(() => DiZiAboutControl.Instance != null && DiZiAboutControl.Instance.gameObject.activeInHierarchy);
 			Frame.Run();
 		}
@@ -54,6 +59,33 @@ namespace Game.Tests.Ui
 			Click(unload);
 			Assert.True(RunUntil(() => Label(slot.Find("name")) == ""));
 			Assert.Empty(School.diZiList[10001].equip);
+		}
+	
+		// Account "chuan": 张无忌 in the line-up, 杨逍 (level 3, 60 exp) out of it, 2 经验丹.
+		[Fact]
+		public void ChuangongPassesTheDonorsExpAndTakesThePill() {
+			LogIn("chuan", "123456", "武当派");
+			ClickInList("张无忌", "dizichuangongUI");
+			Assert.True(RunUntil(() => DiZiChuanGongCtroler.Instance != null && DiZiChuanGongCtroler.Instance.gameObject.activeInHierarchy));
+			Transform ui = DiZiChuanGongCtroler.Instance.transform;
+			Assert.Equal("5", Label(ui.Find("JiChengZhe/LabelLevel")));
+			Transform donor = ui.Find("SanGongZheList/UIGrid").GetChild(0);
+			Assert.Contains("杨逍", Label(donor.Find("Label1")));
+			Click(donor);
+			Assert.Equal("3", Label(ui.Find("SanGongZhe/LabelLevel")));
+			Transform pill = ui.Find("DaoJuList/UIGrid/DanyaoItem_0");
+			Assert.Equal("2", Label(pill.Find("info/Label7")));
+			// no pill chosen yet
+			Click(ui.Find("ButtonChuangong"));
+			Assert.Equal(FountController.instance.getInfo(FountController.instance.MeiXunZeDanYao), Notice);
+			Click(pill.Find("Checkbox"));
+			Click(ui.Find("ButtonChuangong"));
+
+			Assert.True(RunUntil(() => ui.Find("ChuangongResult").gameObject.activeSelf));
+			Assert.Equal(0, ui.Find("SanGongZheList/UIGrid").childCount);
+			Assert.False(School.diZiList.ContainsKey(10004));
+			Assert.Equal(60, School.diZiList[10001].exp);
+			Assert.Equal(1, School.goodsList[1].num);
 		}
 	}
 }
