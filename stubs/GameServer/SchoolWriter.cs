@@ -85,8 +85,8 @@ namespace StandIn
 			for (int i = 0; i < 5; i++) w.Int(0).UTF("");
 			// byte loc
 			w.Byte(d.loc);
-			// skills: byte 0; equips: byte n, n x (int id; long onlyId; short lv); jingmai: byte n, n x JingMaiInfoVO (byte loc; int id; short lv; int exp)
-			w.Byte(0);
+			// skills: byte n, n x (int orderId; long skillId; byte loc; short lv; bool); equips: byte n, n x (int id; long onlyId; short lv); jingmai: byte n, n x JingMaiInfoVO (byte loc; int id; short lv; int exp)
+			DiZiSkillReplies.Worn(w, s, d);
 			EquipReplies.Worn(w, s, d);
 			w.Byte(d.jingmai.Count);
 			foreach (JingMai j in d.jingmai) w.Byte(j.loc).Int(j.id).Short(j.lv).Int(j.exp);

@@ -61,6 +61,31 @@ namespace Game.Tests.Ui
 			Assert.Empty(School.diZiList[10001].equip);
 		}
 	
+		[Fact]
+		public void AMartialSkillPutOnShowsOnTheSlotAndTakenOffClearsIt() {
+			OpenDiZi("张无忌");
+			Transform slot = Info.Find("wuxue_0");
+			Assert.Equal("", Label(slot.Find("name")));
+			// the empty place opens the picker with the school's skills
+			Click(slot);
+			Assert.True(RunUntil(() => DiZiSkillsControl.Instance != null && DiZiSkillsControl.Instance.gameObject.activeInHierarchy));
+			Transform item = DiZiSkillsControl.Instance.transform.Find("DraggablePanel1/UIGrid/skillGroup_0/Item_0");
+			Assert.Contains("太极拳", Label(item.Find("LabelName")));
+			// what the missing item prefab held: its button's message (the code sets the target)
+			item.Find("ButtonEquip").GetComponent<UIButtonMessage>().functionName = "ChangeSkill";
+			Click(item.Find("ButtonEquip"));
+			Assert.True(RunUntil(() => Label(slot.Find("name")) == "太极拳" && About.gameObject.activeSelf));
+			Assert.Equal(0, School.diZiList[10001].skill[0].loc);
+
+			// the worn skill's tips: unload
+			Click(slot);
+			Transform unload = About.Find("tips/ButtonThree/ButtonUnload");
+			Assert.True(unload.gameObject.activeInHierarchy);
+			Click(unload);
+			Assert.True(RunUntil(() => Label(slot.Find("name")) == ""));
+			Assert.Empty(School.diZiList[10001].skill);
+		}
+
 		// Account "chuan": 张无忌 in the line-up, 杨逍 (level 3, 60 exp) out of it, 2 经验丹.
 		[Fact]
 		public void ChuangongPassesTheDonorsExpAndTakesThePill() {

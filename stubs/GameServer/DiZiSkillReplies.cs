@@ -1,0 +1,61 @@
+// Stand-in for the game's servers, written for this project: a disciple's martial arts put on and taken off (J03) on the game server.
+namespace StandIn
+{
+	public static class DiZiSkillReplies
+	{
+		public static void Register(StandIns s)
+		{
+			Accounts accounts = s.Accounts;
+			// [9/6] wear: [long diziOnlyId][int diziId][byte loc][long skillOnlyId][int skillId]: the skill goes to that place, in place of
+			// the one there (and off any other disciple) -> WuXueZhuangBeiResponse: the disciple's skills
+			s.GameServer.Dispatch.Block(9, 6, (r, c) => {
+				r.Fields.Long();
+				int diziId = r.Fields.Int(), loc = r.Fields.Byte();
+				long onlyId = r.Fields.Long();
+				lock (accounts.Lock) {
+					School sc = (c.State as Account)?.school;
+					Disciple d = sc?.disciples.Find(x => x.id == diziId);
+					Skill k = sc?.skills.Find(x => x.onlyId == onlyId);
+					if (d == null || k == null) { c.Fault(r, 500, EquipReplies.NoSuch); return; }
+					foreach (Skill o in sc.skills) if (o.dizi == diziId && o.loc == loc) TakeOff(o);
+					k.dizi = diziId;
+					k.loc = loc;
+					k.diZi = d.name;
+					WireWriter w = new WireWriter();
+					Worn(w, sc, d);
+					c.Reply(r, w.ToArray());
+				}
+			});
+			// [9/7] take off: [long diziOnlyId][int diziId][byte loc] -> SkillUnloadResponse: the disciple's skills left
+			s.GameServer.Dispatch.Block(9, 7, (r, c) => {
+				r.Fields.Long();
+				int diziId = r.Fields.Int(), loc = r.Fields.Byte();
+				lock (accounts.Lock) {
+					School sc = (c.State as Account)?.school;
+					Disciple d = sc?.disciples.Find(x => x.id == diziId);
+					Skill k = sc?.skills.Find(x => x.dizi == diziId && x.loc == loc);
+					if (d == null || k == null) { c.Fault(r, 500, EquipReplies.NoSuch); return; }
+					TakeOff(k);
+					WireWriter w = new WireWriter();
+					Worn(w, sc, d);
+					c.Reply(r, w.ToArray());
+				}
+			});
+		}
+
+		static void TakeOff(Skill k)
+		{
+			k.dizi = 0;
+			k.loc = 0;
+			k.diZi = "";
+		}
+
+		// The skills a disciple wears, HeroPlayerSkillVO.bytesReadForDiZi: byte n, n x (int orderId; long skillId; byte loc; short lv; bool isTianFu)
+		public static void Worn(WireWriter w, School s, Disciple d)
+		{
+			System.Collections.Generic.List<Skill> on = s.skills.FindAll(k => k.dizi == d.id);
+			w.Byte(on.Count);
+			foreach (Skill k in on) w.Int(k.id).Long(k.onlyId).Byte(k.loc).Short(k.lv).Bool(false);
+		}
+	}
+}
