@@ -5,7 +5,7 @@ using static Game.Tests.GameSession;
 
 namespace Game.Tests.Ui
 {
-	// J02: the equipment screen (equipUI) opened from the main UI: selling through the confirm dialog, levelling up in the forge panel.
+	// J02: the equipment screen (equipUI) opened from the main UI: selling through the confirm dialog, levelling up, rebuilding and forging in the forge panel.
 	[Collection("Engine")]
 	public class EquipTests : IDisposable
 	{
@@ -73,6 +73,34 @@ namespace Game.Tests.Ui
 			EquipControl.Instance.gameObject.SendMessage("Close");
 			Frame.Run();
 			Assert.Equal("银币：5040", Label(Mount.Find("money")));
+		}
+
+		// 铁剑's rebuild gives 武功+5 in place of 防御+3 (accounts.json "rebuild").
+		[Fact]
+		public void ARebuildShowsTheNewAppendedAttributes() {
+			OpenEquipUI();
+			Transform forge = Forge(2);
+			Assert.Equal("防御+3\n", Label(forge.Find("chongzhu/LabelAttr")));
+			Click(forge.Find("chongzhu/ButtonChongZhu"));
+			Assert.True(RunUntil(() => Label(forge.Find("chongzhu/LabelAttr")) == "武功+5\n"));
+			Assert.Equal("wuGong", School.equipList[1].listAppend[0].typeAttr);
+		}
+
+		// 铁剑's forge makes another 铁剑 (accounts.json "forge").
+		[Fact]
+		public void ForgingAddsTheNewItemToTheList() {
+			OpenEquipUI();
+			Transform forge = Forge(2);
+			Click(forge.Find("ButtonDaZao"));
+			Assert.True(RunUntil(() => School.equipList.Count == 4));
+			Click(forge.Find("ButtonReturn"));
+			// the screen opened again lists it
+			EquipControl.Instance.gameObject.SendMessage("Close");
+			Frame.Run();
+			Click(MainUICtroler.instance.panels[2].transform.Find("equipUI"));
+			Assert.True(RunUntil(() => Item(3).gameObject.activeSelf && Label(Item(3).Find("LabelName")) != ""));
+			Assert.Contains("铁剑", Label(Item(2).Find("LabelName")));
+			Assert.Contains("铁剑", Label(Item(3).Find("LabelName")));
 		}
 	}
 }
