@@ -21,6 +21,7 @@ namespace StandIn
 		public List<JingMai> jingmai { get; set; } = new List<JingMai>(); // meridian points (DiZiReplies)
 		public string name { get; set; } = ""; // its name, written on the equipment it wears
 		public int shenJia { get; set; } // J06: the disciple's battle worth, summed over the line-up
+		public List<YuanFen> yuanfen { get; set; } = new List<YuanFen>(); // its active yuanfen (DiZiSkillReplies)
 	}
 
 	// An item of equipment as EquipVO2 reads it; money is the next level-up's cost, price what selling pays, dizi the wearer (0 none),

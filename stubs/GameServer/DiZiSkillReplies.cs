@@ -1,6 +1,13 @@
-// Stand-in for the game's servers, written for this project: a disciple's martial arts put on and taken off (J03) on the game server.
+// Stand-in for the game's servers, written for this project: a disciple's martial arts put on and taken off, its yuanfen (J03) on the game server.
 namespace StandIn
 {
+	// An active yuanfen of a disciple: its type (5 disciples, 7 equipment, 6 skills, 4 formation) and DiZiYuanFenConfigData id.
+	public class YuanFen
+	{
+		public int type { get; set; }
+		public int id { get; set; }
+	}
+
 	public static class DiZiSkillReplies
 	{
 		public static void Register(StandIns s)

@@ -90,8 +90,12 @@ namespace StandIn
 			EquipReplies.Worn(w, s, d);
 			w.Byte(d.jingmai.Count);
 			foreach (JingMai j in d.jingmai) w.Byte(j.loc).Int(j.id).Short(j.lv).Int(j.exp);
-			// yuanfen: per type, byte type; byte 0 active
-			foreach (int t in YuanFenTypes) w.Byte(t).Byte(0);
+			// yuanfen: per type, byte type; byte n, n x int the active ones' DiZiYuanFenConfigData ids
+			foreach (int t in YuanFenTypes) {
+				System.Collections.Generic.List<YuanFen> on = d.yuanfen.FindAll(y => y.type == t);
+				w.Byte(t).Byte(on.Count);
+				foreach (YuanFen y in on) w.Int(y.id);
+			}
 			// xiulian: int xinQing; int chengGongLv; byte 0
 			w.Int(0).Int(0).Byte(0);
 		}

@@ -86,6 +86,24 @@ namespace Game.Tests.Ui
 			Assert.Empty(School.diZiList[10001].skill);
 		}
 
+		// Account "chuan": 杨逍's yuanfen (DiZiYuanFenConfigData 1, 2), 神兵 active.
+		[Fact]
+		public void TheYuanfenPageShowsTheDisciplesYuanfenAndWhichAreActive() {
+			LogIn("chuan", "123456", "武当派");
+			ClickInList("杨逍", "diziAboutUI");
+			Assert.True(RunUntil(() => DiZiAboutControl.Instance != null && DiZiAboutControl.Instance.gameObject.activeInHierarchy));
+			Frame.Run();
+			Transform yuanfen = About.Find("Panel/DizhiYuanfenUI");
+			Click(About.Find("Panel/Tab/DizhiYuanfenUI"));
+			Assert.True(yuanfen.gameObject.activeSelf);
+			Assert.Equal("明教兄弟", Label(yuanfen.Find("LabelDescription1")));
+			Assert.Equal("明教兄弟:与 张无忌  齐上阵。[bd371e]武功 +20[-]", Label(yuanfen.Find("Label5")));
+			// the active one in green
+			Assert.Equal("[238e23]神兵", Label(yuanfen.Find("LabelDescription2")));
+			Assert.Equal("[238e23]神兵:穿戴 铁剑。防御 +15[-]", Label(yuanfen.Find("Label6")));
+			Assert.Equal("", Label(yuanfen.Find("LabelDescription3")));
+		}
+
 		// Account "chuan": 张无忌 in the line-up, 杨逍 (level 3, 60 exp) out of it, 2 经验丹.
 		[Fact]
 		public void ChuangongPassesTheDonorsExpAndTakesThePill() {
