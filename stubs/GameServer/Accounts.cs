@@ -124,6 +124,7 @@ namespace StandIn
 		public List<WuLinPuEntry> wuLinPu { get; set; } = new List<WuLinPuEntry>(); // the collection book's entries (WuLinPuReplies)
 		public int zhaoXianBoard { get; set; } // which of the file's recruit boards is on show (ZhaoXianReplies)
 		public long zhaoXianRefreshed { get; set; } // when that board came, unix seconds; 0 = not yet shown (ZhaoXianReplies)
+		public List<EnYuanMessage> enyuan { get; set; } = new List<EnYuanMessage>(); // the enyuan page's system messages (DiZiSkillReplies)
 	}
 
 	public class Account

@@ -1,4 +1,4 @@
-// Stand-in for the game's servers, written for this project: a disciple's martial arts put on and taken off, its yuanfen (J03) on the game server.
+// Stand-in for the game's servers, written for this project: a disciple's martial arts put on and taken off, its yuanfen, the enyuan page's messages (J03) on the game server.
 namespace StandIn
 {
 	// An active yuanfen of a disciple: its type (5 disciples, 7 equipment, 6 skills, 4 formation) and DiZiYuanFenConfigData id.
@@ -6,6 +6,16 @@ namespace StandIn
 	{
 		public int type { get; set; }
 		public int id { get; set; }
+	}
+
+	// A system message of the enyuan page: its id, text, age in seconds, whether it holds an award and whether that was taken.
+	public class EnYuanMessage
+	{
+		public int id { get; set; }
+		public string text { get; set; } = "";
+		public long time { get; set; }
+		public bool award { get; set; }
+		public bool got { get; set; }
 	}
 
 	public static class DiZiSkillReplies
@@ -31,6 +41,28 @@ namespace StandIn
 					WireWriter w = new WireWriter();
 					Worn(w, sc, d);
 					c.Reply(r, w.ToArray());
+				}
+			});
+			// [48/1] the enyuan system messages (send-only) -> push [48][1] byte n, n x EnYuanSystemInfo (int id; UTF text; long time; bool award; bool got)
+			s.GameServer.Dispatch.Plain(48, 1, (r, c) => {
+				School sc = (c.State as Account)?.school;
+				if (sc == null) return;
+				lock (accounts.Lock) {
+					WireWriter w = new WireWriter().Byte(1).Byte(sc.enyuan.Count);
+					foreach (EnYuanMessage m in sc.enyuan) w.Int(m.id).UTF(m.text).Long(m.time).Bool(m.award).Bool(m.got);
+					c.Push(48, w.ToArray());
+				}
+			});
+			// [48/4 int id] take a message's award (send-only) -> push [48][4] bool taken; the message marked taken
+			s.GameServer.Dispatch.Plain(48, 4, (r, c) => {
+				School sc = (c.State as Account)?.school;
+				if (sc == null) return;
+				int id = r.Fields.Int();
+				lock (accounts.Lock) {
+					EnYuanMessage m = sc.enyuan.Find(x => x.id == id);
+					bool ok = m != null && m.award && !m.got;
+					if (ok) m.got = true;
+					c.Push(48, new WireWriter().Byte(4).Bool(ok).ToArray());
 				}
 			});
 			// [9/7] take off: [long diziOnlyId][int diziId][byte loc] -> SkillUnloadResponse: the disciple's skills left

@@ -104,6 +104,24 @@ namespace Game.Tests.Ui
 			Assert.Equal("", Label(yuanfen.Find("LabelDescription3")));
 		}
 
+		// The enyuan page from the menu (Button_X/Panel/enyuanUI): hero's system messages, one with an award to take.
+		[Fact]
+		public void TheEnyuanPageListsTheMessagesAndAnAwardIsTaken() {
+			LogInAsHero();
+			Click(MainUICtroler.instance.panels.Find(p => p.name == "Button_X").transform.Find("Panel/enyuanUI"));
+			Assert.True(RunUntil(() => enyuanUIcontrol.Instance != null && SystemPanel.Instance != null && SystemPanel.Instance.uiGrid.childCount == 2));
+			Transform grid = SystemPanel.Instance.uiGrid;
+			Assert.Equal("峨眉派向你赠送了一份薄礼", Label(grid.GetChild(0).Find("GroupS/info/des")));
+			Assert.Equal("2小时之前", Label(grid.GetChild(0).Find("GroupS/info/time")));
+			Assert.Equal("2分钟之前", Label(grid.GetChild(1).Find("GroupS/info/time")));
+			Assert.False(grid.GetChild(1).Find("GroupS/ButtonGet").gameObject.activeSelf);
+			Transform get = grid.GetChild(0).Find("GroupS/ButtonGet");
+			Assert.True(get.gameObject.activeSelf);
+			Click(get);
+			Assert.True(RunUntil(() => !get.gameObject.activeSelf));
+			Assert.Equal("领取成功", Notice);
+		}
+
 		// Account "chuan": 张无忌 in the line-up, 杨逍 (level 3, 60 exp) out of it, 2 经验丹.
 		[Fact]
 		public void ChuangongPassesTheDonorsExpAndTakesThePill() {
