@@ -21,7 +21,7 @@ namespace StandIn
 		public List<JingMai> jingmai { get; set; } = new List<JingMai>(); // meridian points (DiZiReplies)
 		public string name { get; set; } = ""; // its name, written on the equipment it wears
 		public int shenJia { get; set; } // J06: the disciple's battle worth, summed over the line-up
-		public List<YuanFen> yuanfen { get; set; } = new List<YuanFen>(); // its active yuanfen (DiZiSkillReplies)
+		public List<YuanFen> yuanfen { get; set; } = new List<YuanFen>(); // its active yuanfen (DiZiAboutReplies)
 	}
 
 	// An item of equipment as EquipVO2 reads it; money is the next level-up's cost, price what selling pays, dizi the wearer (0 none),
@@ -124,7 +124,7 @@ namespace StandIn
 		public List<WuLinPuEntry> wuLinPu { get; set; } = new List<WuLinPuEntry>(); // the collection book's entries (WuLinPuReplies)
 		public int zhaoXianBoard { get; set; } // which of the file's recruit boards is on show (ZhaoXianReplies)
 		public long zhaoXianRefreshed { get; set; } // when that board came, unix seconds; 0 = not yet shown (ZhaoXianReplies)
-		public List<EnYuanMessage> enyuan { get; set; } = new List<EnYuanMessage>(); // the enyuan page's system messages (DiZiSkillReplies)
+		public List<EnYuanMessage> enyuan { get; set; } = new List<EnYuanMessage>(); // the enyuan page's system messages (DiZiAboutReplies)
 	}
 
 	public class Account

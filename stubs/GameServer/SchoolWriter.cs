@@ -86,7 +86,7 @@ namespace StandIn
 			// byte loc
 			w.Byte(d.loc);
 			// skills: byte n, n x (int orderId; long skillId; byte loc; short lv; bool); equips: byte n, n x (int id; long onlyId; short lv); jingmai: byte n, n x JingMaiInfoVO (byte loc; int id; short lv; int exp)
-			DiZiSkillReplies.Worn(w, s, d);
+			DiZiAboutReplies.Worn(w, s, d);
 			EquipReplies.Worn(w, s, d);
 			w.Byte(d.jingmai.Count);
 			foreach (JingMai j in d.jingmai) w.Byte(j.loc).Int(j.id).Short(j.lv).Int(j.exp);

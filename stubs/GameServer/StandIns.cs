@@ -28,7 +28,7 @@ namespace StandIn
 			QiYuReplies.Register(this);
 			WuLinPuReplies.Register(this);
 			ZhaoXianReplies.Register(this);
-			DiZiSkillReplies.Register(this);
+			DiZiAboutReplies.Register(this);
 		}
 
 		// Starts all three in-process (tests: Start(0, 0, 0), then read the ports).

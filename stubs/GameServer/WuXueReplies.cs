@@ -11,8 +11,8 @@ namespace StandIn
 		public int lv { get; set; } = 1;
 		public int shenjia { get; set; }
 		public string diZi { get; set; } = "";
-		public int dizi { get; set; } // the id of the disciple wearing it, 0 none (DiZiSkillReplies)
-		public int loc { get; set; } // its place on that disciple (DiZiSkillReplies)
+		public int dizi { get; set; } // the id of the disciple wearing it, 0 none (DiZiAboutReplies)
+		public int loc { get; set; } // its place on that disciple (DiZiAboutReplies)
 	}
 
 	public static class WuXueReplies

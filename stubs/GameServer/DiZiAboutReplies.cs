@@ -18,7 +18,7 @@ namespace StandIn
 		public bool got { get; set; }
 	}
 
-	public static class DiZiSkillReplies
+	public static class DiZiAboutReplies
 	{
 		public static void Register(StandIns s)
 		{
