@@ -22,6 +22,7 @@ namespace StandIn
 		public string name { get; set; } = ""; // its name, written on the equipment it wears
 		public int shenJia { get; set; } // J06: the disciple's battle worth, summed over the line-up
 		public XiuLianState xiuLian { get; set; } = new XiuLianState(); // J08: mood, success rate, attributes cultivated (XiuLianReplies)
+		public List<YuanFen> yuanfen { get; set; } = new List<YuanFen>(); // its active yuanfen (DiZiAboutReplies)
 	}
 
 	// An item of equipment as EquipVO2 reads it; money is the next level-up's cost, price what selling pays, dizi the wearer (0 none),
@@ -134,6 +135,7 @@ namespace StandIn
 		public StoreState store { get; set; } = new StoreState(); // J14: gifts bought, VIP gifts, recharge total, month card, orders, recruit draws (StoreReplies)
 		public List<int> guide { get; set; } = new List<int>(); // the guide's steps 1..n, 1 done, 0 not yet (GuideReplies)
 		public List<int> xiuLianOpen { get; set; } // J08: the cultivations still open; null = all of the file's table (XiuLianReplies)
+		public List<EnYuanMessage> enyuan { get; set; } = new List<EnYuanMessage>(); // the enyuan page's system messages (DiZiAboutReplies)
 	}
 
 	public class Account

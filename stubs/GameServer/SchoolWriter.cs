@@ -88,13 +88,17 @@ namespace StandIn
 			for (int i = 0; i < 5; i++) w.Int(0).UTF("");
 			// byte loc
 			w.Byte(d.loc);
-			// skills: byte 0; equips: byte n, n x (int id; long onlyId; short lv); jingmai: byte n, n x JingMaiInfoVO (byte loc; int id; short lv; int exp)
-			w.Byte(0);
+			// skills: byte n, n x (int orderId; long skillId; byte loc; short lv; bool); equips: byte n, n x (int id; long onlyId; short lv); jingmai: byte n, n x JingMaiInfoVO (byte loc; int id; short lv; int exp)
+			DiZiAboutReplies.Worn(w, s, d);
 			EquipReplies.Worn(w, s, d);
 			w.Byte(d.jingmai.Count);
 			foreach (JingMai j in d.jingmai) w.Byte(j.loc).Int(j.id).Short(j.lv).Int(j.exp);
-			// yuanfen: per type, byte type; byte 0 active
-			foreach (int t in YuanFenTypes) w.Byte(t).Byte(0);
+			// yuanfen: per type, byte type; byte n, n x int the active ones' DiZiYuanFenConfigData ids
+			foreach (int t in YuanFenTypes) {
+				System.Collections.Generic.List<YuanFen> on = d.yuanfen.FindAll(y => y.type == t);
+				w.Byte(t).Byte(on.Count);
+				foreach (YuanFen y in on) w.Int(y.id);
+			}
 			// xiulian: int xinQing; int chengGongLv; byte n x (short attr; UTF value)
 			XiuLianReplies.Write(w, d);
 		}

@@ -36,6 +36,7 @@ namespace StandIn
 			StoreReplies.Register(this);
 			GuideReplies.Register(this);
 			XiuLianReplies.Register(this);
+			DiZiAboutReplies.Register(this);
 		}
 
 		// Starts all three in-process (tests: Start(0, 0, 0), then read the ports).

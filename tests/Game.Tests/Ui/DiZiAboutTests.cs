@@ -1,0 +1,152 @@
+using System;
+using UnityEngine;
+using Xunit;
+using static Game.Tests.GameSession;
+
+namespace Game.Tests.Ui
+{
+	// J02/J03: a disciple's screen (diziAboutUI): equipment and martial skills put on and taken off, chuangong.
+	[Collection("Engine")]
+	public class DiZiAboutTests : IDisposable
+	{
+		readonly GameSession session = new GameSession();
+
+		public void Dispose() { session.Dispose(); }
+
+		static Transform About { get { return DiZiAboutControl.Instance.transform; } }
+		static Transform Info { get { return About.Find("Panel/diziInfoUI"); } }
+
+		// The main UI's disciple button; the list's item of the disciple named, its button given.
+		static void ClickInList(string name, string button) {
+			Click(MainUICtroler.instance.panels.Find(p => p.name == "Shiji").transform.Find("diziListUI"));
+			RunUntil(() => DiZiControl.Instance != null && DiZiControl.Instance.transform.Find("Panel/DiZiList").childCount > 0);
+			foreach (Transform page in DiZiControl.Instance.transform.Find("Panel/DiZiList"))
+				foreach (Transform item in page)
+					if (item.Find("info/name") != null && Label(item.Find("info/name")).Contains(name)) { Click(item.Find("info/" + button)); return; }
+		}
+
+		// The disciple's own screen, from the list.
+		static void OpenDiZi(string name) {
+			LogInAsHero();
+			ClickInList(name, "diziAboutUI");
+			RunUntil(() => DiZiAboutControl.Instance != null && DiZiAboutControl.Instance.gameObject.activeInHierarchy);
+			Frame.Run();
+		}
+
+		[Fact]
+		public void EquippingShowsTheItemOnTheSlotAndUnloadingClearsIt() {
+			OpenDiZi("张无忌");
+			Transform slot = Info.Find("slot_2");
+			Assert.Equal("", Label(slot.Find("name")));
+			// the empty slot opens the picker with the items of its kind
+			Click(slot);
+			Assert.True(RunUntil(() => DiZiEquipControl.Instance != null));
+			Transform item = DiZiEquipControl.Instance.transform.Find("DraggablePanel/UIGrid/EquipGroup_0/ItemEquip_0");
+			Assert.Contains("布衣", Label(item.Find("LabelName")));
+			Assert.Equal("装备", Label(item.Find("forgePanel/Label")));
+			// what the missing item prefab held: its button's message (the code sets the target)
+			item.Find("forgePanel").GetComponent<UIButtonMessage>().functionName = "ChangeDiZiEquip";
+			Click(item.Find("forgePanel"));
+			Assert.True(RunUntil(() => Label(slot.Find("name")) == "布衣" && About.gameObject.activeSelf));
+			Assert.Equal("1", Label(slot.Find("lv")));
+			Assert.Equal(2, School.diZiList[10001].equip[0].onlyId);
+
+			// the worn item's tips: 更换, 打造, 卸下
+			Click(slot);
+			Assert.True(RunUntil(() => Tips.Instance != null && Label(Tips.Instance.threeObj.transform.Find("Button3/Label")) != ""));
+			Transform unload = Tips.Instance.threeObj.transform.Find("Button3");
+			Assert.Equal("卸下", Label(unload.Find("Label")));
+			Click(unload);
+			Assert.True(RunUntil(() => Label(slot.Find("name")) == ""));
+			Assert.Empty(School.diZiList[10001].equip);
+		}
+	
+		[Fact]
+		public void AMartialSkillPutOnShowsOnTheSlotAndTakenOffClearsIt() {
+			OpenDiZi("张无忌");
+			Transform slot = Info.Find("wuxue_0");
+			Assert.Equal("", Label(slot.Find("name")));
+			// the empty place opens the picker with the school's skills
+			Click(slot);
+			Assert.True(RunUntil(() => DiZiSkillsControl.Instance != null && DiZiSkillsControl.Instance.gameObject.activeInHierarchy));
+			Transform item = DiZiSkillsControl.Instance.transform.Find("DraggablePanel1/UIGrid/skillGroup_0/Item_0");
+			Assert.Contains("太极拳", Label(item.Find("LabelName")));
+			// what the missing item prefab held: its button's message (the code sets the target)
+			item.Find("ButtonEquip").GetComponent<UIButtonMessage>().functionName = "ChangeSkill";
+			Click(item.Find("ButtonEquip"));
+			Assert.True(RunUntil(() => Label(slot.Find("name")) == "太极拳" && About.gameObject.activeSelf));
+			Assert.Equal(0, School.diZiList[10001].skill[0].loc);
+
+			// the worn skill's tips: unload
+			Click(slot);
+			Transform unload = About.Find("tips/ButtonThree/ButtonUnload");
+			Assert.True(unload.gameObject.activeInHierarchy);
+			Click(unload);
+			Assert.True(RunUntil(() => Label(slot.Find("name")) == ""));
+			Assert.Empty(School.diZiList[10001].skill);
+		}
+
+		// Account "chuan": 杨逍's yuanfen (DiZiYuanFenConfigData 1, 2), 神兵 active.
+		[Fact]
+		public void TheYuanfenPageShowsTheDisciplesYuanfenAndWhichAreActive() {
+			LogIn("chuan", "123456", "武当派");
+			ClickInList("杨逍", "diziAboutUI");
+			Assert.True(RunUntil(() => DiZiAboutControl.Instance != null && DiZiAboutControl.Instance.gameObject.activeInHierarchy));
+			Frame.Run();
+			Transform yuanfen = About.Find("Panel/DizhiYuanfenUI");
+			Click(About.Find("Panel/Tab/DizhiYuanfenUI"));
+			Assert.True(yuanfen.gameObject.activeSelf);
+			Assert.Equal("明教兄弟", Label(yuanfen.Find("LabelDescription1")));
+			Assert.Equal("明教兄弟:与 张无忌  齐上阵。[bd371e]武功 +20[-]", Label(yuanfen.Find("Label5")));
+			// the active one in green
+			Assert.Equal("[238e23]神兵", Label(yuanfen.Find("LabelDescription2")));
+			Assert.Equal("[238e23]神兵:穿戴 铁剑。防御 +15[-]", Label(yuanfen.Find("Label6")));
+			Assert.Equal("", Label(yuanfen.Find("LabelDescription3")));
+		}
+
+		// The enyuan page from the menu (Button_X/Panel/enyuanUI): hero's system messages, one with an award to take.
+		[Fact]
+		public void TheEnyuanPageListsTheMessagesAndAnAwardIsTaken() {
+			LogInAsHero();
+			Click(MainUICtroler.instance.panels.Find(p => p.name == "Button_X").transform.Find("Panel/enyuanUI"));
+			Assert.True(RunUntil(() => enyuanUIcontrol.Instance != null && SystemPanel.Instance != null && SystemPanel.Instance.uiGrid.childCount == 2));
+			Transform grid = SystemPanel.Instance.uiGrid;
+			Assert.Equal("峨眉派向你赠送了一份薄礼", Label(grid.GetChild(0).Find("GroupS/info/des")));
+			Assert.Equal("2小时之前", Label(grid.GetChild(0).Find("GroupS/info/time")));
+			Assert.Equal("2分钟之前", Label(grid.GetChild(1).Find("GroupS/info/time")));
+			Assert.False(grid.GetChild(1).Find("GroupS/ButtonGet").gameObject.activeSelf);
+			Transform get = grid.GetChild(0).Find("GroupS/ButtonGet");
+			Assert.True(get.gameObject.activeSelf);
+			Click(get);
+			Assert.True(RunUntil(() => !get.gameObject.activeSelf));
+			Assert.Equal("领取成功", Notice);
+		}
+
+		// Account "chuan": 张无忌 in the line-up, 杨逍 (level 3, 60 exp) out of it, 2 经验丹.
+		[Fact]
+		public void ChuangongPassesTheDonorsExpAndTakesThePill() {
+			LogIn("chuan", "123456", "武当派");
+			ClickInList("张无忌", "dizichuangongUI");
+			Assert.True(RunUntil(() => DiZiChuanGongCtroler.Instance != null && DiZiChuanGongCtroler.Instance.gameObject.activeInHierarchy));
+			Transform ui = DiZiChuanGongCtroler.Instance.transform;
+			Assert.Equal("5", Label(ui.Find("JiChengZhe/LabelLevel")));
+			Transform donor = ui.Find("SanGongZheList/UIGrid").GetChild(0);
+			Assert.Contains("杨逍", Label(donor.Find("Label1")));
+			Click(donor);
+			Assert.Equal("3", Label(ui.Find("SanGongZhe/LabelLevel")));
+			Transform pill = ui.Find("DaoJuList/UIGrid/DanyaoItem_0");
+			Assert.Equal("2", Label(pill.Find("info/Label7")));
+			// no pill chosen yet
+			Click(ui.Find("ButtonChuangong"));
+			Assert.Equal(FountController.instance.getInfo(FountController.instance.MeiXunZeDanYao), Notice);
+			Click(pill.Find("Checkbox"));
+			Click(ui.Find("ButtonChuangong"));
+
+			Assert.True(RunUntil(() => ui.Find("ChuangongResult").gameObject.activeSelf));
+			Assert.Equal(0, ui.Find("SanGongZheList/UIGrid").childCount);
+			Assert.False(School.diZiList.ContainsKey(10004));
+			Assert.Equal(60, School.diZiList[10001].exp);
+			Assert.Equal(1, School.goodsList[1].num);
+		}
+	}
+}
