@@ -20,7 +20,7 @@ namespace Game.Tests.Config
 			Assert.Equal("关闭", FountController.instance.getInfo(FountController.instance.GuanBin));
 			Assert.Equal(3, ZhangMenConfigData.getSelf().getZhangMenData(1).diziNum);
 			Assert.Null(ZhaoXianKaChiConfigData.getSelf().getZhaoXianKaChi(99999));
-			Assert.Equal(new[] { 21000001, 21000002 }, ZhuangbeituijianConfigData.getSelf().getZhuangbeituijianData(10001).lvEquipID);
+			Assert.Equal(new[] { 2100001, 2100002 }, ZhuangbeituijianConfigData.getSelf().getZhuangbeituijianData(10001).lvEquipID);
 			Assert.Equal("看招", zhandouneiJuqingConfigData.GetSelf().getTheData(1).LeftDL[3]);
 			Assert.True(texts.containsKey("DiZiCofigData"));
 			Assert.Same(texts, GameConfigLoader.load(ref index));

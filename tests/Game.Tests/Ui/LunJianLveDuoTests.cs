@@ -156,13 +156,13 @@ namespace Game.Tests.Ui
 		[Fact]
 		public void CombiningAFullSetMakesTheItemAndEmptiesTheFragments() {
 			OpenPlunder();
-			Click(Plunder.Find("Panel/UIGrid/21000001"));
+			Click(Plunder.Find("Panel/UIGrid/2100001"));
 			Assert.Equal("1", Label(Plunder.Find("enableCreateNumber")));
 			Assert.True(Plunder.Find("ButtonPinHe/liang").gameObject.activeSelf);
-			int before = System.Linq.Enumerable.Count(School.equipList.Values, e => e.equipId == 21000001);
+			int before = System.Linq.Enumerable.Count(School.equipList.Values, e => e.equipId == 2100001);
 			Click(Plunder.Find("ButtonPinHe"));
 			RunUntil(() => Label(Plunder.Find("enableCreateNumber")) == "0");
-			Assert.Equal(before + 1, System.Linq.Enumerable.Count(School.equipList.Values, e => e.equipId == 21000001));
+			Assert.Equal(before + 1, System.Linq.Enumerable.Count(School.equipList.Values, e => e.equipId == 2100001));
 			Assert.False(Plunder.Find("LeftItem/1/Tips").gameObject.activeSelf);
 			Assert.False(Plunder.Find("LeftItem/6/Tips").gameObject.activeSelf);
 			Assert.True(Plunder.Find("ButtonPinHe/hui").gameObject.activeSelf);
