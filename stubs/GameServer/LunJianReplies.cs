@@ -18,6 +18,7 @@ namespace StandIn
 		public List<Goods> awardGoods { get; set; } = new List<Goods>();
 		public List<Rival> rivals { get; set; } = new List<Rival>();
 		public int lastReport { get; set; } // the rival of the last challenge (its battle report)
+		public List<ZhengBaTab> zhengBa { get; set; } = new List<ZhengBaTab>(); // the zhengba awards by tab (1 rank, 2 level)
 	}
 
 	// Another player: rank, level, team (disciple id at loc), and what a fight with him gives (win, honour).
@@ -33,6 +34,21 @@ namespace StandIn
 		public List<Fighter> team { get; set; } = new List<Fighter>();
 	}
 
+	// A zhengba award: its condition, state (-1 not reached, 0 to claim, 1 claimed), the shares left and its goods.
+	public class ZhengBaTab
+	{
+		public int tab { get; set; }
+		public List<ZhengBaAward> awards { get; set; } = new List<ZhengBaAward>();
+	}
+
+	public class ZhengBaAward
+	{
+		public int condition { get; set; }
+		public int state { get; set; } = -1;
+		public int left { get; set; }
+		public List<Goods> goods { get; set; } = new List<Goods>();
+	}
+
 	public class Fighter
 	{
 		public int id { get; set; }
@@ -42,7 +58,7 @@ namespace StandIn
 
 	public static class LunJianReplies
 	{
-		const string Claimed = "LunJianAwardClaimed", NoRival = "LunJianNoRival";
+		const string Claimed = "LunJianAwardClaimed", NoRival = "LunJianNoRival", NoZhengBa = "LunJianZhengBaNotReady";
 
 		public static void Register(StandIns s)
 		{
@@ -137,6 +153,54 @@ namespace StandIn
 					c.Push(12, new WireWriter().Byte(9).Bool(false).Int(lj.awardRank).ToArray());
 				}
 			});
+			// [12][6 int rivalId] his team -> empty; ↓12/6 bool found, byte n x HeroPlayerInfoVO (bytesReadForOtherHero)
+			gs.Dispatch.Block(12, 6, (r, c) => {
+				Account a = c.State as Account;
+				int id = r.Fields.Int();
+				lock (accounts.Lock) {
+					c.Reply(r);
+					Rival rv = a?.school.lunJian?.rivals.Find(x => x.id == id);
+					WireWriter w = new WireWriter().Byte(6).Bool(rv != null).Byte(rv == null ? 0 : rv.team.Count);
+					if (rv != null)
+						foreach (Fighter f in rv.team) {
+							// long id, int showId; lv, breakLv, exp, needExp, price, zhenqi; qiXue and attributes; byte loc
+							w.Long(f.id).Int(f.id).Int(rv.level).Int(0).Long(0).Long(0).Int(0).Int(0).Int(0).Int(f.hp).Int(0).Int(0).Int(0).Int(0);
+							for (int i = 0; i < 5; i++) w.Int(0).UTF("");
+							w.Byte(f.loc).Byte(0).Byte(0).Byte(0);
+							// no skills, equips, jingmai; yuanfen: 4 x (type, none); xiulian: xinQing, chengGongLv, none
+							foreach (int t in new[] { 5, 7, 6, 4 }) w.Byte(t).Byte(0);
+							w.Int(0).Int(0).Byte(0);
+						}
+					c.Push(12, w.ToArray());
+				}
+			});
+			// [12][7] zhengba list -> empty; ↓12/7
+			gs.Dispatch.Block(12, 7, (r, c) => {
+				LunJian lj = (c.State as Account)?.school.lunJian;
+				lock (accounts.Lock) { c.Reply(r); if (lj != null) c.Push(12, ZhengBa(lj)); }
+			});
+			// [12][5 int tab, int condition] claim a zhengba award -> empty, refused unless it is to claim (state 0); its goods
+			// pushed ↓16/1, then ↓12/7 the list with it claimed
+			gs.Dispatch.Block(12, 5, (r, c) => {
+				Account a = c.State as Account;
+				int tab = r.Fields.Int(), condition = r.Fields.Int();
+				lock (accounts.Lock) {
+					LunJian lj = a?.school.lunJian;
+					ZhengBaAward aw = lj?.zhengBa.Find(x => x.tab == tab)?.awards.Find(x => x.condition == condition);
+					if (aw == null || aw.state != 0) { c.Fault(r, 500, NoZhengBa); return; }
+					aw.state = 1;
+					aw.left--;
+					c.Reply(r);
+					foreach (Goods g in aw.goods) {
+						List<Goods> goods = a.school.goods;
+						Goods have = goods.Find(x => x.id == g.id);
+						if (have == null) { have = new Goods { id = g.id }; goods.Add(have); }
+						have.num += g.num;
+						c.Push(16, new WireWriter().Byte(1).Short(goods.IndexOf(have) + 1).Int(have.id).Short(have.num).ToArray());
+					}
+					c.Push(12, ZhengBa(lj));
+				}
+			});
 		}
 
 		// ↓12/1 LunJianInfoVO: index, honour, matches, level and exp, honour a win gives, the ranking's count, the award,
@@ -146,6 +210,17 @@ namespace StandIn
 			WireWriter w = new WireWriter().Byte(1).Int(lj.index).Int(lj.honor).Int(lj.totalMatch).Int(lj.winMatch)
 				.Int(1).Int(0).Int(0).Int(100).Int(lj.awardHonor).Int(5).Int(5).Bool(lj.awardReady).Int(lj.awardRank);
 			return Players(w, lj.rivals).ToArray();
+		}
+
+		// ↓12/7 byte n x (byte tab, byte k x (int condition, byte state, int left))
+		static byte[] ZhengBa(LunJian lj)
+		{
+			WireWriter w = new WireWriter().Byte(7).Byte(lj.zhengBa.Count);
+			foreach (ZhengBaTab t in lj.zhengBa) {
+				w.Byte(t.tab).Byte(t.awards.Count);
+				foreach (ZhengBaAward aw in t.awards) w.Int(aw.condition).Byte(aw.state).Int(aw.left);
+			}
+			return w.ToArray();
 		}
 
 		// byte n x player (the rivals ranked below ten), byte m x player (the top ten)

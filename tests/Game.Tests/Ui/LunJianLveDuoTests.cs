@@ -102,6 +102,60 @@ namespace Game.Tests.Ui
 		}
 
 		[Fact]
+		public void AnOpponentsDetailsShowHisDisciples() {
+			OpenArena();
+			Click(Rival("令狐冲"));
+			Frame.Run();
+			Click(Arena.Find("luanjianPopup(Clone)/tiaozhan/Button"));
+			Transform about = null;
+			RunUntil(() => (about = GUIManage.Instance.transform.Find("diziAboutUI(Clone)")) != null && DiZiAboutControl.Instance.CurrentDiZiInfo != null);
+			Assert.True(DiZiAboutControl.Instance.isOther);
+			Assert.Equal(10003, DiZiAboutControl.Instance.CurrentDiZiInfo.showId);
+			Assert.NotNull(about.Find("SelectCharacter/UIGrid/0_10003"));
+			Assert.False(Arena.gameObject.activeSelf);
+		}
+
+		[Fact]
+		public void AReportReplaysItsBattleAndReturnsToTheArena() {
+			OpenArena();
+			Click(Arena.Find("left/ButtonPaiMing"));
+			Transform page = GUIManage.Instance.transform.Find("lunjianpaihangUI(Clone)");
+			RunUntil(() => page.Find("Panel/UIGrid").childCount == 4);
+			// 令狐冲 (second) fought the school last: his report
+			Click(page.Find("Panel/UIGrid/LunJianitem1/ButtonDetailed"));
+			Transform result = null;
+			RunUntil(() => (result = GameObject.Find("UI Root (2D)/Camera/Anchor/UI/battleUI")?.transform.Find("BattleResult(Clone)")) != null);
+			Click(result.Find("ButtonContinue"));
+			Frame.Run();
+			Assert.False(GameObject.Find("UI Root (2D)/Camera/Anchor/UI/battleUI").activeSelf);
+			Assert.True(page.gameObject.activeInHierarchy);
+			Click(page.Find("ButtonClose"));
+			Frame.Run();
+			Assert.True(Arena.gameObject.activeInHierarchy);
+		}
+
+		[Fact]
+		public void TheZhengBaListShowsTheRankingAndItsAwardIsClaimedOnce() {
+			OpenArena();
+			Click(Arena.Find("left/ButtonZhengBa"));
+			Transform page = null;
+			RunUntil(() => (page = GUIManage.Instance.transform.Find("LunjianPaimingUI(Clone)")) != null && page.Find("Panel/UIGrid").childCount == 2);
+			Assert.False(Arena.gameObject.activeSelf);
+			Assert.Equal("需论剑排名3", Label(page.Find("Panel/UIGrid/LunJianZhengBaItem1/infoRanking/Label4")));
+			Assert.Equal("元气丹x1", Label(page.Find("Panel/UIGrid/LunJianZhengBaItem1/infoRanking/Label1")));
+			Assert.Equal("可领取", Label(page.Find("Panel/UIGrid/LunJianZhengBaItem0/infoRanking/Button/Label4")));
+			Click(page.Find("Panel/UIGrid/LunJianZhengBaItem0/infoRanking/Button"));
+			RunUntil(() => School.goodsList[1].num == 5);
+			Frame.Run();
+			// made anew as claimed: its button no longer claims
+			Transform button = page.Find("Panel/UIGrid/LunJianZhengBaItem0/infoRanking/Button");
+			Assert.NotEqual("可领取", Label(button.Find("Label4")));
+			Click(button);
+			Frame.RunFor(1);
+			Assert.Equal(5, School.goodsList[1].num);
+		}
+
+		[Fact]
 		public void BelowTheirLevelsTheArenaAndPlunderDoNotOpen() {
 			session = new GameSession();
 			LogInAsHero();

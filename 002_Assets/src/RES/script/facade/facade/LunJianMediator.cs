@@ -35,6 +35,7 @@ public class LunJianMediator : Mediator
             list.Add("REFRESH_HONOR");
             //刷新剩余挑战次数
             list.Add("REFRESH_LUNJIAN_COUNT");
+            list.Add("REFRESH_LUNJIAN_ZHENGBA");
             return list;
         }
     }
