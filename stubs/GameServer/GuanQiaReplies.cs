@@ -15,6 +15,8 @@ namespace StandIn
 		public Goods buyCount { get; set; } = new Goods();
 		public List<StageBig> bigLevels { get; set; } = new List<StageBig>();
 		public List<StageSmall> smallLevels { get; set; } = new List<StageSmall>();
+		// the weiwang a school level needs to go up (index: level - 1; the game's ZhangMenConfigData needExp)
+		public List<int> needExp { get; set; } = new List<int>();
 	}
 
 	public class StageBig
@@ -86,7 +88,8 @@ namespace StandIn
 			});
 
 			// [7][2] a battle: [int big][int small][byte type] -> StartBattleResponse: the BATTLE block, byte n x award (byte type; int id), int ewaiMoney.
-			// Before the reply the school's changes are pushed: ↓13/19 tili, ↓13/21 weiwang, ↓13/9 money, ↓7/3 the big levels changed.
+			// Before the reply the school's changes are pushed: ↓13/19 tili, ↓13/21 weiwang, ↓13/9 money, ↓7/3 the big levels changed;
+			// weiwang reaching the level's needExp raises the level (the rest carried over): ↓13/6 long weiwang, int level, int maxDiZiLv, int 0.
 			d.Block(7, 2, (r, c) => {
 				Account a = (Account)c.State;
 				int bigId = r.Fields.Int(), smallId = r.Fields.Int(), type = r.Fields.Byte();
@@ -99,8 +102,10 @@ namespace StandIn
 					sc.tiLi -= st.tiLi;
 					sl.count++;
 					List<BigLevel> changed = new List<BigLevel>();
+					bool lvUp = false;
 					if (st.win) {
 						sc.weiWang += st.exp;
+						for (; sc.level <= stages.needExp.Count && sc.weiWang >= stages.needExp[sc.level - 1]; lvUp = true) sc.weiWang -= stages.needExp[sc.level++ - 1];
 						sc.money += st.money;
 						sl.star = Math.Max(sl.star, st.star);
 						Give(c, sc, st.awards);
@@ -111,12 +116,13 @@ namespace StandIn
 					c.Push(13, new WireWriter().Byte(19).Byte(0).Int(sc.tiLi).Int(0).Int(sc.allTiLi).ToArray());
 					c.Push(13, new WireWriter().Byte(21).Long(sc.weiWang).ToArray());
 					c.Push(13, new WireWriter().Byte(9).Long(sc.money).ToArray());
+					if (lvUp) c.Push(13, new WireWriter().Byte(6).Long(sc.weiWang).Int(sc.level).Int(sc.maxDiZiLv).Int(0).ToArray());
 					foreach (BigLevel b in changed) {
 						WireWriter p = new WireWriter().Byte(3).Bool(true);
 						SchoolWriter.BigLevel(p, b);
 						c.Push(7, p.ToArray());
 					}
-					c.Reply(r, Battle(sc, st).ToArray());
+					c.Reply(r, Battle(sc, st, lvUp).ToArray());
 				}
 			});
 
@@ -218,7 +224,7 @@ namespace StandIn
 
 		// The BATTLE block (StartBattleData: int id; UTF showId; UTF name; byte sex; int maxHP; int curHP; UTF atk sound; UTF hit sound):
 		// the left side is the school's line-up, the right the stage's monsters; then the turns, -1, and the result.
-		static WireWriter Battle(School sc, StageSmall st)
+		static WireWriter Battle(School sc, StageSmall st, bool lvUp)
 		{
 			WireWriter w = new WireWriter();
 			List<Disciple> line = sc.disciples.FindAll(x => x.loc > 0);
@@ -234,7 +240,7 @@ namespace StandIn
 			}
 			w.Byte(-1);
 			// bool win; byte star; int exp; bool lvUp; int diZiExp; int money; byte 0 disciples levelled up
-			w.Bool(st.win).Byte(st.win ? st.star : 0).Int(st.win ? st.exp : 0).Bool(false).Int(st.win ? st.diZiExp : 0).Int(st.win ? st.money : 0).Byte(0);
+			w.Bool(st.win).Byte(st.win ? st.star : 0).Int(st.win ? st.exp : 0).Bool(lvUp).Int(st.win ? st.diZiExp : 0).Int(st.win ? st.money : 0).Byte(0);
 			// awards: byte n x (byte type; int id); int ewaiMoney
 			w.Byte(st.win ? st.awards.Count : 0);
 			if (st.win) foreach (Goods g in st.awards) w.Byte(AwardGoods).Int(g.id);

@@ -135,5 +135,36 @@ namespace Game.Tests.Ui
 			Assert.True(RunUntil(() => MainUICtroler.instance.panels[9].activeSelf));
 			Assert.Equal("银币：5000", Label(Mount.Find("money")));
 		}
+
+		[Fact]
+		public void AStageStoryIsShownBeforeItsFirstBattleOnly() {
+			PlayerPrefs.SetInt("Juqing_2", 0); // this device has not shown 竹林's story yet
+			Start();
+			Fight(1, 1);
+			Assert.True(RunUntil(() => Result != null, 30));
+			Click(Result.Find("ButtonContinue"));
+			Assert.True(RunUntil(() => MainUICtroler.instance.panels[9].activeSelf));
+
+			// 竹林 (big level 2) has a story in JuQingConfigData: its lines come before the battle, a click on the background goes on
+			Fight(2, 1);
+			Transform stage = GUIManage.Instance.transform.parent, bg = PublicBGCtroler.instance.UiTextureBG.transform;
+			Assert.True(RunUntil(() => Child(stage, "_LRoleDL") != null && Child(stage, "_LRoleDL").gameObject.activeSelf));
+			Assert.Equal("[000000]竹林深处，何人拦路？[-]", Label(Child(stage, "_LRoleDL").Find("Label")));
+			Assert.False(BattleUI.gameObject.activeSelf);
+			Click(bg);
+			Assert.Equal("[000000]此路是我开！[-]", Label(Child(stage, "_RRoleDL").Find("Label")));
+			Click(bg);
+			Assert.Equal("[000000]那就手底下见真章！[-]", Label(Child(stage, "_LRoleDL").Find("Label")));
+			Click(bg);
+			Assert.True(RunUntil(() => Result != null, 30));
+			Assert.Null(Child(stage, "_LRoleDL"));
+			Click(Result.Find("ButtonContinue"));
+			Assert.True(RunUntil(() => MainUICtroler.instance.panels[9].activeSelf));
+
+			// the story was shown: the next battle there starts at once
+			Fight(2, 1);
+			Assert.True(RunUntil(() => BattleUI.gameObject.activeSelf));
+			Assert.Null(Child(stage, "_LRoleDL"));
+		}
 	}
 }

@@ -203,8 +203,10 @@ public class BattleManager : MonoBehaviour
 		} else {
 			GUIManage.Instance.showMainUI();
 		}
-		if (sbi.award != null && sbi.award.Length > 0) {
-			foreach (AwardItem ai in sbi.award) {
+		// 队伍升级了：奖励逐个显示完后弹出队伍升级界面（DuiWuShengJi）
+		GetGoodsShowInfoControl.Instance.isShow = sbi.isLv;
+		if ((sbi.award != null && sbi.award.Length > 0) || sbi.isLv) {
+			foreach (AwardItem ai in sbi.award ?? new AwardItem[0]) {
 				GetGoodsShowInfoControl.Instance.AddInfoData(ai);
 			}
 			GetGoodsShowInfoControl.Instance.ShowInfo();

@@ -14,6 +14,7 @@ public static class DataManager
 	private const string YIN_XIAO_SHUT_DOWN = "YinXiaoShutDown";
 	private const string YIN_YUE_SHUT_DOWN = "YinYueShutDown";
 	private const string JUQING_DONGHUA = "JuqingDonghua_";
+	private const string JUQING = "Juqing_";
 
 	public static string PlayerName {
 		get { return PlayerPrefs.GetString(PLAYER_NAME); }
@@ -84,5 +85,16 @@ public static class DataManager
 
 	public static void markJuqingDonghuaHadShow(int guanQiaId, bool hadShow) {
 		PlayerPrefs.SetInt(JUQING_DONGHUA + guanQiaId, hadShow ? 1 : 0);
+	}
+
+	/// <summary>
+	/// 大关卡 bigId 开战前的剧情对白（JuQingConfigData）是否已经播过
+	/// </summary>
+	public static bool isJuqingHadShow(int bigId) {
+		return PlayerPrefs.GetInt(JUQING + bigId) == 1;
+	}
+
+	public static void markJuqingHadShow(int bigId, bool hadShow) {
+		PlayerPrefs.SetInt(JUQING + bigId, hadShow ? 1 : 0);
 	}
 }

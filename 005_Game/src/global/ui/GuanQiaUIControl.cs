@@ -190,6 +190,14 @@ public class GuanQiaUIControl : MonoBehaviour
 			TanChuKuangControl.Instance.Show(TanChuKuangType.GuanQiaTiliBuzu, d);
 			return;
 		}
+		// 这一大关卡有剧情对白且还没播过：先播剧情，播完再开战
+		JuQingData juqing = JuQingConfigData.GetSelf().getTheData(bigId);
+		if (juqing != null && !DataManager.isJuqingHadShow(bigId))
+		{
+			DataManager.markJuqingHadShow(bigId, true);
+			gameObject.AddComponent<JuQingControler>().init(juqing, bigId, () => StartBattle(go));
+			return;
+		}
 		PrebigId = bigId;
 		PreDifficultyLevel = nanDu;
 		PreSelectIndex = index;

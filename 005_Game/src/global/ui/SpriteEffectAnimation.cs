@@ -13,7 +13,7 @@ public class SpriteEffectAnimation : IAnimation
 	public SpriteEffectAnimation(GameObject parent, string name, int framesPerSecond, bool loop)
 	{
 		effect = NGUITools.AddChild(parent);
-		effect.name = name;
+		effect.name = name + "(Clone)";//同特效预设实例化出来的名字
 		effect.AddComponent<UISprite>();
 		UISpriteAnimation ani = effect.AddComponent<UISpriteAnimation>();
 		ani.namePrefix = name;
