@@ -197,7 +197,9 @@ namespace StandIn
 			});
 			d.Block(46, 13, (r, c) => { lock (accounts.Lock) c.Reply(r, Rank(c, q.bubai)); });
 			d.Block(46, 9, (r, c) => { lock (accounts.Lock) c.Reply(r, Rank(c, q.bubai)); });
-			// [46][3] attack: the BATTLE block (the disciple hits the boss for the data's damage); pushes ↓46/6 QyBuBaiZhanDou and ↓46/7 QyStateChanged
+			// [46][3] attack: the BATTLE block (the disciple hits the boss for the data's damage); pushes ↓46/6 QyBuBaiZhanDou and ↓46/7 QyStateChanged,
+			// and when the boss's blood is gone ↓46/12 QyBuBaiEnd (bool killed,int yuanshen,int my damage,int shengwang,int shengwang added,
+			// int damage per 10000 of the boss,byte n×QyBubaiPaihang)
 			d.Block(46, 3, (r, c) => {
 				lock (accounts.Lock) {
 					Account a = c.State as Account;
@@ -211,6 +213,9 @@ namespace StandIn
 					Battle(r, c, a, new QiYuFighter { id = b.bossId, name = "boss", hp = (int)System.Math.Min(hp, int.MaxValue), damage = dmg }, 1);
 					c.Push(46, new WireWriter().Byte(6).Int(1).UTF(a.school.campName).Int(b.diziId).Int(dmg).Long(b.maxHp - st.bossDamage).ToArray());
 					c.Push(46, BossState(new WireWriter().Byte(7), b, st).ToArray());
+					if (st.bossDamage >= b.maxHp)
+						c.Push(46, new WireWriter().Byte(12).Bool(true).Int(b.yuanShen).Int((int)st.bossDamage).Int(a.school.shengWang).Int(0)
+							.Int((int)(st.bossDamage * 10000 / b.maxHp)).Bytes(Rank(c, b)).ToArray());
 				}
 			});
 			// [46][5 byte 1 one|2 all left] cheer, [46][4] revive: nothing; yuanbao (↓13/8) and ↓46/7 QyStateChanged

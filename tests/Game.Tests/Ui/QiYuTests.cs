@@ -18,8 +18,8 @@ namespace Game.Tests.Ui
 		static Transform BattleUI { get { foreach (Transform c in GUIManage.Instance.transform) if (c.name == "battleUI") return c; return null; } }
 
 		// Logs in, opens the hub and the tab named after its panel; the hub opens on the sign-in tab (the highest weight).
-		static Transform Open(string tab) {
-			LogIn("xia", "123456", "峨眉派");
+		static Transform Open(string tab, string name = "xia", string school = "峨眉派") {
+			LogIn(name, "123456", school);
 			OpenHub();
 			if (tab != "QiandaoUI") Click(QiYu.Find("DraggablePanel/UIGrid/" + tab));
 			return QiYu.Find(tab);
@@ -164,9 +164,9 @@ namespace Game.Tests.Ui
 			Assert.Contains("1[-] 次", Label(panel.Find("LabelCishu")));
 		}
 			// Opens the Bubai tab and enters the boss's battlefield.
-		static Transform EnterBubai() {
-			Transform panel = Open("BuBaiShenHuaUI");
-			RunUntil(() => BubaiShenhuaPanel.Instance != null && Label(panel.Find("open/xueliang")) == "100000/100000");
+		static Transform EnterBubai(string name = "xia", string school = "峨眉派") {
+			Transform panel = Open("BuBaiShenHuaUI", name, school);
+			RunUntil(() => BubaiShenhuaPanel.Instance != null && Label(panel.Find("open/xueliang")).EndsWith("/100000"));
 			Click(panel.Find("open/BtnTiaozhan"));
 			RunUntil(() => BubaiShenhuaUI.Instance != null && BubaiShenhuaUI.Instance.gameObject.activeSelf);
 			return BubaiShenhuaUI.Instance.transform;
@@ -182,6 +182,54 @@ namespace Game.Tests.Ui
 			Assert.Equal("5%", Label(battle.Find("state/jiacheng")));
 			Assert.Equal("198", Label(battle.Find("Panel/ybnum")));
 			Assert.Equal(198, School.yuanBao);
+		}
+
+		// Attacks the boss and waits for the battle's result screen; its continue leaves the battle.
+		static void AttackAndContinue(Transform battle) {
+			Click(battle.Find("Panel/BtnTiaozhan"));
+			Transform result = null;
+			RunUntil(() => BattleUI != null && (result = BattleUI.Find("BattleResult(Clone)")) != null, 15);
+			Assert.False(battle.gameObject.activeSelf);
+			Click(result.Find("ButtonContinue"));
+		}
+
+		[Fact]
+		public void AfterAnAttackAndItsResultARevivePaysItsYuanbaoAndEndsTheWait() {
+			Transform battle = EnterBubai();
+			AttackAndContinue(battle);
+			RunUntil(() => battle.gameObject.activeSelf && battle.Find("Panel/Btnchongsheng").gameObject.activeSelf);
+			Assert.True(battle.gameObject.activeSelf);
+			Assert.False(battle.Find("Panel/BtnTiaozhan").gameObject.activeSelf);
+			Assert.True(battle.Find("state/time").gameObject.activeSelf);
+			Click(battle.Find("Panel/Btnchongsheng"));
+			RunUntil(() => Notice == "复活成功,全属性+5.0%" && battle.Find("Panel/BtnTiaozhan").gameObject.activeSelf);
+			Assert.False(battle.Find("Panel/Btnchongsheng").gameObject.activeSelf);
+			Assert.False(battle.Find("state/time").gameObject.activeSelf);
+			Assert.Equal(190, School.yuanBao);
+			Assert.Equal("190", Label(battle.Find("Panel/ybnum")));
+		}
+
+		[Fact]
+		public void TheBossKilledShowsTheResultWithTheDamageRanking() {
+			// bai has done 99000 of the boss's 100000 already: one attack kills it
+			Transform battle = EnterBubai("bai", "丐帮");
+			AttackAndContinue(battle);
+			RunUntil(() => BubaiResultUI.Instance != null && BubaiResultUI.Instance.gameObject.activeSelf);
+			Transform result = BubaiResultUI.Instance.transform;
+			Assert.Equal("东方不败", Label(result.Find("name")));
+			Assert.Equal("100000", Label(result.Find("shanghai")));
+			Assert.Equal("100.00%", Label(result.Find("shanghaibi")));
+			Assert.Equal("x500", Label(result.Find("Slot1/num")));
+			Transform row = result.Find("DragPanel/UIGrid").GetChild(0);
+			Assert.Equal("1", Label(row.Find("index")));
+			Assert.Equal("丐帮", Label(row.Find("name")));
+			Assert.Equal("100000(100.00%)", Label(row.Find("shanghai")));
+			Assert.True(result.Find("paiming").gameObject.activeSelf);
+			Assert.Equal("1", Label(result.Find("paiming")));
+			// closed, the hub shows again
+			Click(result.Find("ButtonClose"));
+			RunUntil(() => QiYu.gameObject.activeSelf);
+			Assert.True(QiYu.gameObject.activeSelf);
 		}
 	}
 }

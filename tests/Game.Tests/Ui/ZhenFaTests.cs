@@ -41,6 +41,28 @@ namespace Game.Tests.Ui
 		}
 
 		[Fact]
+		public void ADisciplePlacedInAnEmptySlotRaisesTheShenjiaByItsWorth() {
+			// zhen: 张无忌 (1200) in the line-up, 杨逍 (800) out of it, slot 2 empty
+			LogIn("zhen", "123456", "昆仑派");
+			Click(MainUICtroler.instance.panels[2].transform.Find("Manoeuver"));
+			RunUntil(() => ManoeuverControl.Instance != null);
+			Frame.Run();
+			Assert.Equal("1200", Label(Screen.Find("BuZhen/shenjia")));
+
+			// the empty slot opens the disciples out of the line-up; 上阵 on 杨逍
+			Click(Screen.Find("BuZhen/Left/2"));
+			Transform first = GUIManage.Instance.transform.Find("DiZiHuanrenUI(Clone)/Panel/DiZiList/dizihuanrenListitem_0/dizihuanrenAboutUI_0");
+			Assert.Contains("杨逍", Label(first.Find("info/name")));
+			Click(first.Find("info/diziShangZhenUI"));
+			RunUntil(() => Label(Screen.Find("BuZhen/shenjia")) == "2000");
+
+			Assert.Equal("2000", Label(Screen.Find("BuZhen/shenjia")));
+			Assert.Equal(10004, School.locDic[2]);
+			Assert.Contains("杨逍", Label(Screen.Find("BuZhen/Left/2/Label")));
+			Assert.True(Screen.Find("BuZhen").gameObject.activeSelf);
+		}
+
+		[Fact]
 		public void AFormationPutInUseAndLevelledUpShowsItsNewLevel() {
 			OpenManoeuver();
 			Click(Screen.Find("Tab/ZhenFa"));
