@@ -40,8 +40,6 @@ public class GameLauncher : MonoBehaviour
 		guanQia.trans = map.Find("Grid/Item/GameObject");
 		guanQia.forward = map.Find("forward");
 		guanQia.back = map.Find("back");
-		// 地图上大关卡块的按钮（预设里设好的）：点击调 GuanQiaManager.clickGuanQia
-		((GameObject)Resources.Load("UI/element/mapBlock")).GetComponent<UIButtonMessage>().functionName = "clickGuanQia";
 
 		GameObject ui = GameObject.Find("UI Root (2D)/Camera/Anchor/UI");
 		GUIManage gui = ui.AddComponent<GUIManage>();
