@@ -21,9 +21,6 @@ namespace Game.Tests.Ui
 			LogInAsHero();
 			Click(MainUICtroler.instance.panels[2].transform.Find("wuxueUI"));
 			RunUntil(() => WuXueControl.Instance != null && WuXueControl.Instance.transform.parent != null);
-			// what the missing prefab held: the level list's grid, the buttons' messages
-			WuXueControl.Instance.levelUIGrid = Panel.Find("upgrade1Panel/Panel/UIGrid");
-			Wire(Panel.Find("upgrade1Panel/1/ButtonLevel"), "SkillLevelButton");
 		}
 
 		static void Wire(Transform button, string functionName) {

@@ -24,13 +24,6 @@ namespace Game.Tests.Ui
 
 		static Transform Gui { get { return GUIManage.Instance.transform; } }
 
-		// What the missing prefab held: a button's message.
-		static void Wire(Transform button, GameObject target, string functionName) {
-			UIButtonMessage m = button.GetComponent<UIButtonMessage>();
-			m.target = target;
-			m.functionName = functionName;
-		}
-
 		static Transform OpenTower() {
 			LogInAsHero();
 			Click(MainUICtroler.instance.panels[2].transform.Find("QiyuUI"));
@@ -38,7 +31,6 @@ namespace Game.Tests.Ui
 			Click(QiYuControl.Instance.transform.Find("DraggablePanel/UIGrid/MojiaoUI"));
 			RunUntil(() => QiYuControl.Instance.transform.Find("MojiaoUI").gameObject.activeSelf);
 			Transform tab = QiYuControl.Instance.transform.Find("MojiaoUI");
-			Wire(tab.Find("RightPanel/ButtonContuine"), tab.gameObject, "YongChuang");
 			Click(tab.Find("RightPanel/ButtonContuine"));
 			RunUntil(() => School.chuang.guanQia != null);
 			return Gui.Find("MojiaoUI2(Clone)");
@@ -50,7 +42,6 @@ namespace Game.Tests.Ui
 			Assert.Equal(KindUtil.GetNumTexture(1), tower.Find("group/ge").GetComponent<UISprite>().spriteName);
 			Assert.Equal(3, School.chuang.guanQia.Count);
 
-			Wire(tower.Find("Button3"), tower.gameObject, "StartAtk");
 			Click(tower.Find("Button3"));
 			RunUntil(() => School.chuang.nowGuanQian == 2);
 			Assert.Equal(2, School.chuang.nowGuanQian);
@@ -68,7 +59,6 @@ namespace Game.Tests.Ui
 		[Fact]
 		public void TheRankingListsThePlayers() {
 			Transform tower = OpenTower();
-			Wire(tower.Find("ButtonPaiHang"), tower.gameObject, "PaiHangBang");
 			Click(tower.Find("ButtonPaiHang"));
 			Transform grid = null;
 			RunUntil(() => Gui.Find("MojiaopaihangUI(Clone)") != null && (grid = Gui.Find("MojiaopaihangUI(Clone)/Panel/UIGrid")).childCount == 2);
