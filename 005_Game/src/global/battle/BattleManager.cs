@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using game.model.vo.guanQia;
+using com.game.common.config.configData;
 
 /// <summary>
 /// 战斗播放：按服务器的战斗数据摆出双方角色，逐回合逐条执行攻击命令（一条完成后再执行下一条），最后显示战斗结果
@@ -28,6 +29,7 @@ public class BattleManager : MonoBehaviour
 	private Dictionary<int, BattleRole> roles = new Dictionary<int, BattleRole>();
 	private List<BaseCommand> commands = new List<BaseCommand>();
 	private int turnIndex;
+	private List<int> juqingIds = new List<int>();//剧本战斗每回合的战斗内剧情（0 为没有）
 
 	public static BattleManager getSelf()
 	{
@@ -46,11 +48,34 @@ public class BattleManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// 新手的第一场战斗（剧情战斗），同样播放服务器的战斗数据
+	/// 新手的第一场战斗（剧本战斗）：角色和结果用服务器的，回合按 virtrualBattal 表（一行一回合），表里写了剧情的回合先播战斗内剧情
 	/// </summary>
 	public void viRtualBattleInit(int big, int small, StartBattleInfo sbi)
 	{
 		isVirtualBattle = true;
+		sbi.battleTurnStack = new ArrayList();
+		juqingIds.Clear();
+		foreach (turnInfo ti in virtrualBattalConfigData.getSelf().getThedata(small).TurnInfos) {
+			BattleTurnData btd = new BattleTurnData();
+			btd.turnNum = ti.turnNumber;
+			foreach (com.game.common.config.configData.BattleData d in ti.Datas) {
+				BattleData bd = new BattleData();
+				bd.sourceId = d.sourceId;
+				bd.IsWuxu = d.IsWuXu;
+				bd.skillId = d.skillId;
+				bd.effetives = new ArrayList();
+				foreach (com.game.common.config.configData.Effetive e in d.Effetives) {
+					Effetive eff = new Effetive();
+					eff.targetId = e.targetId;
+					eff.damageType = e.damageType;
+					eff.damage = e.damage;
+					bd.effetives.Add(eff);
+				}
+				btd.turnList.Add(bd);
+			}
+			sbi.battleTurnStack.Add(btd);
+			juqingIds.Add(ti.JuQingId);
+		}
 		startBattle(sbi);
 	}
 
@@ -117,6 +142,13 @@ public class BattleManager : MonoBehaviour
 			}
 			if (commands.Count > 0) {
 				commands[0].updateTurn = true;
+			}
+			// 剧本战斗：这一回合有剧情，战斗停下播剧情，点完接着打
+			if (isVirtualBattle && juqingIds[turnIndex - 1] > 0) {
+				GameObject juqing = (GameObject)Instantiate(Resources.Load("Juqing/zhandouneiJuqing"));
+				juqing.transform.parent = root.transform;
+				juqing.GetComponent<zhandouneiJuqingControler>().init(juqingIds[turnIndex - 1], nextCommand, true);
+				return;
 			}
 		}
 		BaseCommand command = commands[0];
