@@ -136,6 +136,8 @@ namespace StandIn
 		public List<int> guide { get; set; } = new List<int>(); // the guide's steps 1..n, 1 done, 0 not yet (GuideReplies)
 		public List<int> xiuLianOpen { get; set; } // J08: the cultivations still open; null = all of the file's table (XiuLianReplies)
 		public List<EnYuanMessage> enyuan { get; set; } = new List<EnYuanMessage>(); // the enyuan page's system messages (DiZiAboutReplies)
+		public int hasChickenNum { get; set; } // J04: how many noodles (lamian) may still be used today (SchoolInfoVO.hasChickenNum, BagReplies)
+		public int hasYuanQiDanNum { get; set; } // J04: how many yuanqi pills may still be used today (SchoolInfoVO.hasYuanQiDanNum, BagReplies)
 	}
 
 	public class Account

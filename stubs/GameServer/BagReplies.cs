@@ -58,15 +58,18 @@ namespace StandIn
 		}
 
 		// ↓13/19 byte hasChickenNum, int tiLi, int nextTiLi, int allTiLi; ↓13/20 byte hasYuanQiDanNum, int yuanQi, int nextYuanQi, int allYuanQi
+		// (a use counts against today's uses left)
 		static void Apply(Connection c, School s, GoodsUse use)
 		{
 			if (use.tiLi != 0) {
 				s.tiLi += use.tiLi;
-				c.Push(13, new WireWriter().Byte(19).Byte(0).Int(s.tiLi).Int(0).Int(s.allTiLi).ToArray());
+				if (s.hasChickenNum > 0) s.hasChickenNum--;
+				c.Push(13, new WireWriter().Byte(19).Byte(s.hasChickenNum).Int(s.tiLi).Int(0).Int(s.allTiLi).ToArray());
 			}
 			if (use.yuanQi != 0) {
 				s.yuanQi += use.yuanQi;
-				c.Push(13, new WireWriter().Byte(20).Byte(0).Int(s.yuanQi).Int(0).Int(s.allYuanQi).ToArray());
+				if (s.hasYuanQiDanNum > 0) s.hasYuanQiDanNum--;
+				c.Push(13, new WireWriter().Byte(20).Byte(s.hasYuanQiDanNum).Int(s.yuanQi).Int(0).Int(s.allYuanQi).ToArray());
 			}
 		}
 

@@ -113,7 +113,7 @@ namespace StandIn
 						BigLevel opened = OpenNext(stages, sc, bigId, smallId);
 						if (opened != null) changed.Add(opened);
 					}
-					c.Push(13, new WireWriter().Byte(19).Byte(0).Int(sc.tiLi).Int(0).Int(sc.allTiLi).ToArray());
+					c.Push(13, new WireWriter().Byte(19).Byte(sc.hasChickenNum).Int(sc.tiLi).Int(0).Int(sc.allTiLi).ToArray());
 					c.Push(13, new WireWriter().Byte(21).Long(sc.weiWang).ToArray());
 					c.Push(13, new WireWriter().Byte(9).Long(sc.money).ToArray());
 					if (lvUp) c.Push(13, new WireWriter().Byte(6).Long(sc.weiWang).Int(sc.level).Int(sc.maxDiZiLv).Int(0).ToArray());

@@ -257,7 +257,7 @@ namespace StandIn
 					if (n == null || n.state != 1) { c.Fault(r, 500, NotMealTime); return; }
 					n.state = 2;
 					s.tiLi += q.noodleTiLi;
-					c.Push(13, new WireWriter().Byte(19).Byte(0).Int(s.tiLi).Int(0).Int(s.allTiLi).ToArray());
+					c.Push(13, new WireWriter().Byte(19).Byte(s.hasChickenNum).Int(s.tiLi).Int(0).Int(s.allTiLi).ToArray());
 					c.Reply(r, new WireWriter().Byte(n.state).Int(q.noodleTiLi).ToArray());
 				}
 			});

@@ -44,8 +44,8 @@ namespace StandIn
 			foreach (BigLevel b in s.bigLevels) BigLevel(w, b);
 			// byte vipLvl; int chongZhiGold; int getUpLevelGold; vip list byte n x VipInfoVO (StoreReplies)
 			StoreReplies.Vip(w, s);
-			// byte hasChickenNum; byte hasYuanQiDanNum
-			w.Byte(0).Byte(0);
+			// byte hasChickenNum; byte hasYuanQiDanNum (noodles and yuanqi pills that may still be used today)
+			w.Byte(s.hasChickenNum).Byte(s.hasYuanQiDanNum);
 			// YongChuangInfo: byte yiChuang; byte maxChuang; short maxYiChuang; short maxStar; short nowStar; short shengYuStar; short nowGuanQian;
 			// byte shengYuGetAward; byte shengYuGetAttr; int paiMing; attributes byte n, n x (UTF name; UTF data)
 			YongChuangReplies.Info(w, s.tower);

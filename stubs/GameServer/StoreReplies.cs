@@ -207,7 +207,7 @@ namespace StandIn
 					school.store.vipGifts.Add(lv);
 					c.Push(13, new WireWriter().Byte(8).Long(school.yuanBao).ToArray());
 					Add(c, school, v.box, 1);
-					c.Push(13, Vip(new WireWriter().Byte(5), school).Byte(0).Byte(0).ToArray());
+					c.Push(13, Vip(new WireWriter().Byte(5), school).Byte(school.hasChickenNum).Byte(school.hasYuanQiDanNum).ToArray());
 				}
 			});
 			// [32][1] the recharge list -> short n x (int id; UTF name; int yuanbao; UTF price in yuan)
@@ -255,7 +255,7 @@ namespace StandIn
 				foreach (Connection c in s.GameServer.Connections()) {
 					if (c.State != a) continue;
 					c.Push(13, new WireWriter().Byte(8).Long(school.yuanBao).ToArray());
-					c.Push(13, Vip(new WireWriter().Byte(5), school).Byte(0).Byte(0).ToArray());
+					c.Push(13, Vip(new WireWriter().Byte(5), school).Byte(school.hasChickenNum).Byte(school.hasYuanQiDanNum).ToArray());
 				}
 				return true;
 			}

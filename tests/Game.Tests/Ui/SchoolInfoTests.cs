@@ -5,7 +5,7 @@ using static Game.Tests.GameSession;
 
 namespace Game.Tests.Ui
 {
-	// J04: the school panel opened from the main UI's head; the change of name through the confirm dialog.
+	// J04: the school panel opened from the main UI's head; the change of name and the stamina refill through the confirm dialog.
 	[Collection("Engine")]
 	public class SchoolInfoTests : IDisposable
 	{
@@ -57,6 +57,44 @@ namespace Game.Tests.Ui
 			Assert.Equal("慕容云天", School.campName);
 			Assert.Equal("更名成功", Notice);
 			Assert.Null(School.getGoodsByGoodsId(11000021));	// the 更名令 is used up
+		}
+
+		// The stamina "+" opens the noodle dialog (TanChuKuangControl, TiLiBuZu): its tip NumTips.
+		Transform OpenNoodleDialog() {
+			Click(Panel.Find("Info/Button2+"));
+			Frame.Run();
+			Transform tips = Child(TanChuKuangControl.Instance.transform, "NumTips(Clone)");
+			Assert.NotNull(tips);
+			return tips;
+		}
+
+		[Fact]
+		public void ANoodleFromTheBagRefillsStaminaThroughTheDialog() {
+			OpenSchoolPanel();
+			Transform tips = OpenNoodleDialog();
+			Assert.Equal("今日剩余使用次数：2", Label(tips.Find("Label2")));
+			Assert.Equal("拥有：3", Label(tips.Find("GameObject1/Label3")));
+			Click(tips.Find("ButtonUseing"));
+			Assert.True(RunUntil(() => Label(Panel.Find("Info/tili")).StartsWith("50/")));
+			Assert.Equal(2, School.getGoodsByGoodsId(13000005).num);
+			Assert.Equal(1, School.hasChickenNum);
+		}
+
+		[Fact]
+		public void WithNoUsesLeftTodayTheUseButtonIsGrey() {
+			OpenSchoolPanel();
+			for (int i = 0; i < 2; i++) {
+				Click(OpenNoodleDialog().Find("ButtonUseing"));
+				Assert.True(RunUntil(() => School.hasChickenNum == 1 - i));
+				Frame.RunFor(0.5f);
+			}
+			Transform tips = OpenNoodleDialog();
+			Assert.Equal("今日剩余使用次数：0", Label(tips.Find("Label2")));
+			Assert.Equal("anniu-Gray", tips.Find("ButtonUseing/Background").GetComponent<UISprite>().spriteName);
+			Click(tips.Find("ButtonUseing"));
+			Frame.RunFor(1);
+			Assert.StartsWith("70/", Label(Panel.Find("Info/tili")));
+			Assert.Equal(1, School.getGoodsByGoodsId(13000005).num);
 		}
 
 		[Fact]
