@@ -150,6 +150,7 @@ namespace StandIn
 		public School school { get; set; }
 		public List<string> usedCdKeys { get; set; } = new List<string>(); // the CD keys this account has used
 		public List<string> bugReports { get; set; } = new List<string>(); // the bug reports it sent (kept in memory)
+		public List<string> debugRequests { get; set; } = new List<string>(); // J18: the debug input's requests it sent, their fields as hex (SettingsReplies)
 	}
 
 	public class Accounts

@@ -63,11 +63,19 @@ namespace StandIn
 			// [10] the debug input's requests, logged: /send plain [10][fields]; /sendDC blocking [10][int id][fields], answered with
 			// an empty body (SendDebugDCResponse reads nothing). The framing can't tell them apart: a plain one of 5 bytes or more
 			// is taken as blocking, and the client drops the reply, as no request waits for that id.
-			gs.Dispatch.Plain(10, Dispatch.NoCmd, (r, c) => gs.Log("debug request [10] " + Rest(r.Fields)));
+			// Each is kept with the account (debugRequests).
+			gs.Dispatch.Plain(10, Dispatch.NoCmd, (r, c) => Debug(gs, accounts, c, "debug request [10] " + Rest(r.Fields)));
 			gs.Dispatch.Block(10, Dispatch.NoCmd, (r, c) => {
-				gs.Log("debug request [10] id " + r.Id + " " + Rest(r.Fields));
+				Debug(gs, accounts, c, "debug request [10] id " + r.Id + " " + Rest(r.Fields));
 				c.Reply(r);
 			});
+		}
+
+		private static void Debug(StandInServer gs, Accounts accounts, Connection c, string text)
+		{
+			gs.Log(text);
+			Account a = c.State as Account;
+			if (a != null) lock (accounts.Lock) a.debugRequests.Add(text);
 		}
 
 		private static string Rest(WireReader f)

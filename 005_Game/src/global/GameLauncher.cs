@@ -45,6 +45,8 @@ public class GameLauncher : MonoBehaviour
 		GUIManage gui = ui.AddComponent<GUIManage>();
 		gui.Main = ui.AddComponent<MainUICtroler>();
 		gui.InitPanel();
+		// 左下角的调试输入（Input）：预制上的 UIButtonMessage（sendCommand）指向场景里的 MainUICtroler
+		gui.Main.InputChat.GetComponent<UIButtonMessage>().target = ui;
 
 		Facade pop = Facade.GetInstance(GameFacade.POP_FACADE);
 		pop.RegisterMediator(new PopControl());

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 using static Game.Tests.GameSession;
@@ -121,6 +122,24 @@ namespace Game.Tests.Ui
 			Assert.True(grid.GetChild(0).Find("new").gameObject.activeSelf);
 			Click(grid.GetChild(1));
 			Assert.Equal("充值返利", Label(Screen.Find("Activity/Title")));
+		}
+	
+
+		// The main UI's debug input (bottom-left Input): "/sendDC types values" clicked sends a blocking [10] request;
+		// the stand-in keeps it and answers, and SendDebugDCResponse logs the reply.
+		[Fact]
+		public void TheDebugInputSendsADCRequestAndItsReplyComesBack() {
+			LogInAsHero();
+			Transform input = MainUICtroler.instance.InputChat.transform;
+			Type(input, "/sendDC byte,int 1,42");
+			TextWriter old = Console.Out;
+			StringWriter log = new StringWriter();
+			Console.SetOut(log);
+			try {
+				Click(input);
+				Assert.True(RunUntil(() => log.ToString().Contains("接收消息成功")));
+			} finally { Console.SetOut(old); }
+			Assert.Contains(session.Servers.Accounts.Find("hero").debugRequests, t => t.EndsWith("[01-00-00-00-2A]"));
 		}
 	}
 }
