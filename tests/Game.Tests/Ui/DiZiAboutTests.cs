@@ -44,8 +44,6 @@ namespace Game.Tests.Ui
 			Transform item = DiZiEquipControl.Instance.transform.Find("DraggablePanel/UIGrid/EquipGroup_0/ItemEquip_0");
 			Assert.Contains("布衣", Label(item.Find("LabelName")));
 			Assert.Equal("装备", Label(item.Find("forgePanel/Label")));
-			// what the missing item prefab held: its button's message (the code sets the target)
-			item.Find("forgePanel").GetComponent<UIButtonMessage>().functionName = "ChangeDiZiEquip";
 			Click(item.Find("forgePanel"));
 			Assert.True(RunUntil(() => Label(slot.Find("name")) == "布衣" && About.gameObject.activeSelf));
 			Assert.Equal("1", Label(slot.Find("lv")));
@@ -59,6 +57,16 @@ namespace Game.Tests.Ui
 			Click(unload);
 			Assert.True(RunUntil(() => Label(slot.Find("name")) == ""));
 			Assert.Empty(School.diZiList[10001].equip);
+
+			// the picker's back leads to the page, the page's close to the main UI
+			Click(slot);
+			Assert.True(RunUntil(() => DiZiEquipControl.Instance != null && DiZiEquipControl.Instance.gameObject.activeInHierarchy));
+			Click(DiZiEquipControl.Instance.transform.Find("ButtonBack"));
+			Assert.True(RunUntil(() => About.gameObject.activeSelf && DiZiEquipControl.Instance == null));
+			Click(About.Find("ButtonClose"));
+			Frame.Run();
+			Assert.True(Head.gameObject.activeInHierarchy);
+			Assert.Null(GUIManage.Instance.transform.Find("diziAboutUI(Clone)"));
 		}
 	
 		[Fact]
@@ -71,8 +79,6 @@ namespace Game.Tests.Ui
 			Assert.True(RunUntil(() => DiZiSkillsControl.Instance != null && DiZiSkillsControl.Instance.gameObject.activeInHierarchy));
 			Transform item = DiZiSkillsControl.Instance.transform.Find("DraggablePanel1/UIGrid/skillGroup_0/Item_0");
 			Assert.Contains("太极拳", Label(item.Find("LabelName")));
-			// what the missing item prefab held: its button's message (the code sets the target)
-			item.Find("ButtonEquip").GetComponent<UIButtonMessage>().functionName = "ChangeSkill";
 			Click(item.Find("ButtonEquip"));
 			Assert.True(RunUntil(() => Label(slot.Find("name")) == "太极拳" && About.gameObject.activeSelf));
 			Assert.Equal(0, School.diZiList[10001].skill[0].loc);
@@ -147,6 +153,9 @@ namespace Game.Tests.Ui
 			Assert.False(School.diZiList.ContainsKey(10004));
 			Assert.Equal(60, School.diZiList[10001].exp);
 			Assert.Equal(1, School.goodsList[1].num);
+			// the screen's return leads to the disciple list
+			Click(ui.Find("ButtonReturn"));
+			Assert.True(RunUntil(() => DiZiControl.Instance != null && DiZiControl.Instance.gameObject.activeInHierarchy));
 		}
 	}
 }

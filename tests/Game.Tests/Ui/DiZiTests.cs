@@ -14,10 +14,11 @@ namespace Game.Tests.Ui
 
 		public DiZiTests() { session = new GameSession(); }
 
-		// The school at level 18, where the meridians open (ClientSpecialLimintCenter 305).
+		// The school at level 18, where the meridians open (ClientSpecialLimintCenter 305), with a meridian reset stone.
 		static string Level18() {
 			string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "j03-accounts-" + Guid.NewGuid() + ".json");
-			System.IO.File.WriteAllText(file, System.IO.File.ReadAllText(StandIn.Accounts.DefaultFile).Replace("\"level\": 3,", "\"level\": 18,"));
+			System.IO.File.WriteAllText(file, System.IO.File.ReadAllText(StandIn.Accounts.DefaultFile).Replace("\"level\": 3,", "\"level\": 18,")
+				.Replace("{ \"id\": 11000021, \"num\": 1 },", "{ \"id\": 11000021, \"num\": 1 }, { \"id\": 11000011, \"num\": 1 },"));
 			return file;
 		}
 
@@ -102,8 +103,8 @@ namespace Game.Tests.Ui
 			Assert.Equal("1级(0)", ShowDiZi("小昭"));
 		}
 	
-		[Fact]
-		public void AMeridianLevelUpFromSoulStonesShowsTheNewLevel() {
+		// 张无忌's meridian page, from the list at level 18.
+		Transform OpenMeridians() {
 			session.Dispose();
 			meridians = new GameSession(Level18());
 			OpenList();
@@ -113,6 +114,12 @@ namespace Game.Tests.Ui
 			Frame.Run();
 			Click(about.Find("Panel/Tab/DizhiJingmeiqianghuaUI"));
 			Assert.True(jingmai.gameObject.activeSelf);
+			return jingmai;
+		}
+
+		[Fact]
+		public void AMeridianLevelUpFromSoulStonesShowsTheNewLevel() {
+			Transform jingmai = OpenMeridians();
 			Assert.Equal("1", Label(jingmai.Find("info/xueweiInfo/Label2")));
 
 			Click(jingmai.Find("JingmeishengjiUI"));
@@ -126,6 +133,25 @@ namespace Game.Tests.Ui
 			Assert.Equal("2", Label(jingmai.Find("info/xueweiInfo/Label2")));
 			Assert.Equal(50, School.diZiList[10001].jingmai[0].exp);
 			Assert.Equal(3, School.hunPoList[10002].num);
+		}
+
+		// The reset (ButtonYimei) asks first; confirmed, the stone is used and the point becomes the next xuewei (accounts.json jingMai).
+		// The page's back button (ChangeUI) leads to the list, whose close leads to the main UI.
+		[Fact]
+		public void AMeridianResetTakesTheStoneAndGivesTheNextPoint() {
+			Transform jingmai = OpenMeridians();
+			Assert.Equal("[00ff00]百会穴", Label(jingmai.Find("info/xueweiInfo/LabelName")));
+			Click(jingmai.Find("ButtonYimei"));
+			Click(TanChuKuangControl.Instance.transform.Find("TipsJingmaiRemove(Clone)/ButtonConfirm"));
+			Assert.True(RunUntil(() => Label(jingmai.Find("info/xueweiInfo/LabelName")) == "[00a2ff]膻中穴"));
+			Assert.Equal(0, meridians.Servers.Accounts.Find("hero").school.goods.Find(g => g.id == 11000011).num);
+
+			Click(DiZiAboutControl.Instance.transform.Find("diziIntroduceUI"));
+			Frame.Run();
+			Assert.True(List.gameObject.activeSelf);
+			Click(List.Find("ButtonClose"));
+			Frame.Run();
+			Assert.True(Head.gameObject.activeInHierarchy);
 		}
 	}
 }

@@ -70,7 +70,7 @@ namespace Game.Tests.Ui
 			Assert.False(School.equipList.ContainsKey(2));
 			RunUntil(() => School.money == 5040);
 			// back to the main UI (the screen's close button): the money label shows the price paid
-			EquipControl.Instance.gameObject.SendMessage("Close");
+			Click(EquipControl.Instance.transform.Find("ButtonClose"));
 			Frame.Run();
 			Assert.Equal("银币：5040", Label(Mount.Find("money")));
 		}
@@ -95,7 +95,7 @@ namespace Game.Tests.Ui
 			Assert.True(RunUntil(() => School.equipList.Count == 4));
 			Click(forge.Find("ButtonReturn"));
 			// the screen opened again lists it
-			EquipControl.Instance.gameObject.SendMessage("Close");
+			Click(EquipControl.Instance.transform.Find("ButtonClose"));
 			Frame.Run();
 			Click(MainUICtroler.instance.panels[2].transform.Find("equipUI"));
 			Assert.True(RunUntil(() => Item(3).gameObject.activeSelf && Label(Item(3).Find("LabelName")) != ""));

@@ -113,6 +113,11 @@ namespace Game.Tests.Ui
 			Assert.Equal(10003, DiZiAboutControl.Instance.CurrentDiZiInfo.showId);
 			Assert.NotNull(about.Find("SelectCharacter/UIGrid/0_10003"));
 			Assert.False(Arena.gameObject.activeSelf);
+			// the page's back button: the arena again
+			Click(about.Find("diziIntroduceUI"));
+			Frame.Run();
+			Assert.True(Arena.gameObject.activeSelf);
+			Assert.Null(GUIManage.Instance.transform.Find("diziAboutUI(Clone)"));
 		}
 
 		[Fact]

@@ -47,6 +47,9 @@ namespace Game.Tests.Ui
 			Assert.Equal("5000", Label(Panel.Find("Info/LabelNumber1")));
 			Assert.Equal("200", Label(Panel.Find("Info/LabelNumber2")));
 			Assert.StartsWith("30/", Label(Panel.Find("Info/tili")));
+			// a slot beyond the school level's disciples tells the level it opens at
+			Click(Panel.Find("DiZiList/item6"));
+			Assert.Equal("12级开启", Notice);
 
 			OpenRenameDialog();
 			Transform input = Dialog.Find("Input");
@@ -57,6 +60,11 @@ namespace Game.Tests.Ui
 			Assert.Equal("慕容云天", School.campName);
 			Assert.Equal("更名成功", Notice);
 			Assert.Null(School.getGoodsByGoodsId(11000021));	// the 更名令 is used up
+			// the panel's close: the main UI's head shows the new name
+			Click(Panel.Find("ButtonClose"));
+			Frame.Run();
+			Assert.Null(Panel);
+			Assert.Equal("慕容云天", Label(Head.Find("name1")));
 		}
 
 		// The stamina "+" opens the noodle dialog (TanChuKuangControl, TiLiBuZu): its tip NumTips.

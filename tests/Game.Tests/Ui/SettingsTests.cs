@@ -32,19 +32,10 @@ namespace Game.Tests.Ui
 			Frame.Run();
 		}
 
-		// A button of the screen, with the UIButtonMessage its prefab gives it (the art is missing), clicked.
-		static void Press(string path, string function) {
-			Transform button = Screen.Find(path);
-			UIButtonMessage m = button.GetComponent<UIButtonMessage>();
-			m.target = Screen.gameObject;
-			m.functionName = function;
-			Click(button);
-		}
-
 		static void RedeemKey(string key) {
-			Press("SetUpMain/ButtonCDKey", "ShowGift");
+			Click(Screen.Find("SetUpMain/ButtonCDKey"));
 			Type(Screen.Find("CDKey/input"), key);
-			Press("CDKey/ButtonOK", "GoCDKey");
+			Click(Screen.Find("CDKey/ButtonOK"));
 		}
 
 		[Fact]
@@ -82,9 +73,9 @@ namespace Game.Tests.Ui
 		public void ABugReportReachesTheServer() {
 			OpenSettings();
 			Frame.RunFor(3);
-			Press("SetUpMain/ButtonBug", "ShowBugCallback");
+			Click(Screen.Find("SetUpMain/ButtonBug"));
 			Type(Screen.Find("BugCallBack/input"), "关卡二打不过");
-			Press("BugCallBack/ButtonSend", "sendTheBugMessage");
+			Click(Screen.Find("BugCallBack/ButtonSend"));
 			Assert.Equal("感谢您的意见和反馈", Notice);
 			Assert.True(RunUntil(() => session.Servers.Accounts.Find("hero").bugReports.Contains("关卡二打不过")));
 		}
@@ -92,15 +83,15 @@ namespace Game.Tests.Ui
 		[Fact]
 		public void ResettingTheAccountDeletesTheRoleAndLeadsBackToLogin() {
 			OpenSettings();
-			Press("SetUpMain/ButtonReset", "ShowResetAccountWarming");
+			Click(Screen.Find("SetUpMain/ButtonReset"));
 			string text = Label(Screen.Find("resetAccountWarming/LabelUP"));
 			string code = text.Substring(text.IndexOf("请输入") + 3, 6);
 			Type(Screen.Find("resetAccountWarming/input"), "wrong");
-			Press("resetAccountWarming/ButtonOK", "ResetAccount");
+			Click(Screen.Find("resetAccountWarming/ButtonOK"));
 			Assert.Equal("验证码有误，区分大小写", Notice);
 
 			Type(Screen.Find("resetAccountWarming/input"), code);
-			Press("resetAccountWarming/ButtonOK", "ResetAccount");
+			Click(Screen.Find("resetAccountWarming/ButtonOK"));
 			Assert.True(RunUntil(() => Notice == "重置成功，返回登陆界面"));
 			Assert.True(RunUntil(() => LoginAboutControl.instance.gameObject.activeInHierarchy));
 			Assert.Null(session.Servers.Accounts.Find("hero").school);
@@ -109,19 +100,26 @@ namespace Game.Tests.Ui
 		[Fact]
 		public void TheHelpAndActivityPagesShowTheirTables() {
 			OpenSettings();
-			Press("SetUpMain/ButtonHelp", "ShowHelper");
+			Click(Screen.Find("SetUpMain/ButtonHelp"));
 			Transform grid = Screen.Find("Helper/Back/DragPanel/Grid");
 			Assert.Equal(2, grid.childCount);
 			Assert.Equal("如何招募弟子", Label(grid.GetChild(1).Find("Label")));
 			Assert.Equal("如何升级", Label(Screen.Find("Helper/Title")));
 
-			Press("Helper/ButtonBack", "GoBackToMain");
-			Press("SetUpMain/ButtonActivity", "ShowActivity");
+			Click(Screen.Find("Helper/ButtonBack"));
+			Click(Screen.Find("SetUpMain/ButtonActivity"));
 			grid = Screen.Find("Activity/Back/DragPanel/Grid");
 			Assert.Equal(2, grid.childCount);
 			Assert.True(grid.GetChild(0).Find("new").gameObject.activeSelf);
 			Click(grid.GetChild(1));
 			Assert.Equal("充值返利", Label(Screen.Find("Activity/Title")));
+			// the page's back, then the screen's close: the main UI again
+			Click(Screen.Find("Activity/ButtonBack"));
+			Assert.True(Screen.Find("SetUpMain").gameObject.activeSelf);
+			Click(Screen.Find("ButtonClose"));
+			Frame.Run();
+			Assert.Null(Screen);
+			Assert.True(Head.gameObject.activeInHierarchy);
 		}
 	
 
