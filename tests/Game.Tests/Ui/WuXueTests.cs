@@ -23,12 +23,6 @@ namespace Game.Tests.Ui
 			RunUntil(() => WuXueControl.Instance != null && WuXueControl.Instance.transform.parent != null);
 		}
 
-		static void Wire(Transform button, string functionName) {
-			UIButtonMessage m = button.GetComponent<UIButtonMessage>();
-			m.target = WuXueControl.Instance.gameObject;
-			m.functionName = functionName;
-		}
-
 		// The cards of the main list, in order: (name label, level label).
 		static List<Transform> Cards() {
 			List<Transform> cards = new List<Transform>();
@@ -50,11 +44,6 @@ namespace Game.Tests.Ui
 			return items;
 		}
 
-		static void Tick(Transform item) {
-			Wire(item.Find("Checkbox"), "ClickBox");
-			Click(item.Find("Checkbox"));
-		}
-
 		[Fact]
 		public void TheListShowsTheSchoolsSkillsAndFeedingTwoRaisesTheLevelAndTakesThemOffTheList() {
 			Open();
@@ -71,7 +60,7 @@ namespace Game.Tests.Ui
 			List<Transform> feed = Feed();
 			Assert.Equal(3, feed.Count);
 			foreach (Transform item in feed)
-				if (!Label(item.Find("Name")).Contains("降龙掌")) Tick(item);
+				if (!Label(item.Find("Name")).Contains("降龙掌")) Click(item.Find("Checkbox"));
 			Click(Panel.Find("upgrade1Panel/1/ButtonLevel"));
 			RunUntil(() => Label(Panel.Find("upgrade1Panel/Label2")) == "2");
 
@@ -83,6 +72,12 @@ namespace Game.Tests.Ui
 			Assert.Single(feed);
 			Assert.Contains("降龙掌", Label(feed[0].Find("Name")));
 			Assert.Equal(2, School.skillList.Count);
+
+			// back to the list, then the panel's close shows the main UI again
+			Click(Panel.Find("upgrade1Panel/wuxuePanel"));
+			Assert.True(Panel.Find("wuxuePanel").gameObject.activeSelf);
+			Click(Panel.Find("wuxuePanel/ButtonClose"));
+			Assert.True(RunUntil(() => Head.gameObject.activeSelf));
 		}
 
 		[Fact]

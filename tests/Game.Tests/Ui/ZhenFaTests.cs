@@ -38,6 +38,9 @@ namespace Game.Tests.Ui
 			Assert.Equal(10002, School.locDic[1]);
 			Assert.Contains("张无忌", Label(left.Find("2/Label")));
 			Assert.Contains("赵敏", Label(left.Find("1/Label")));
+			// the line-up's close shows the main UI again
+			Click(Screen.Find("BuZhen/Close"));
+			Assert.True(RunUntil(() => Head.gameObject.activeSelf));
 		}
 
 		[Fact]
@@ -51,6 +54,7 @@ namespace Game.Tests.Ui
 
 			// the empty slot opens the disciples out of the line-up; 上阵 on 杨逍
 			Click(Screen.Find("BuZhen/Left/2"));
+			Assert.False(Screen.Find("BuZhen").gameObject.activeSelf);
 			Transform first = GUIManage.Instance.transform.Find("DiZiHuanrenUI(Clone)/Panel/DiZiList/dizihuanrenListitem_0/dizihuanrenAboutUI_0");
 			Assert.Contains("杨逍", Label(first.Find("info/name")));
 			Click(first.Find("info/diziShangZhenUI"));
@@ -80,13 +84,15 @@ namespace Game.Tests.Ui
 			Transform lvUp = Screen.Find("ZhenFaShenji");
 			Transform box = lvUp.Find("Panel/Grid/zfLevelItem_0/Item0/Checkbox");
 			Click(box);
-			lvUp.gameObject.SendMessage("ClickBox", box.gameObject);
 			Click(lvUp.Find("1/ButtonLevel"));
 			RunUntil(() => School.zhenFaList[1].zhenFaLv == 2 && !School.zhenFaList.ContainsKey(3));
 
 			Assert.True(lvUp.Find("2").gameObject.activeSelf);
 			Assert.Equal("2", Label(lvUp.Find("2/Label8")));
 			Assert.Equal(2, School.zhenFaList.Count);
+			// its return shows the formations and the tabs again
+			Click(lvUp.Find("ButtonReturn"));
+			Assert.True(zhenFa.gameObject.activeSelf && Screen.Find("Tab").gameObject.activeSelf);
 		}
 	}
 

@@ -2,7 +2,7 @@ using game.util;
 using UnityEngine;
 
 /// <summary>
-/// 点击时把 {gameobject: 被点的物体, data: 数据} 交给目标的 OnClick(Dictionary)。
+/// 点击时把 {gameobject: 被点的物体, data: 数据} 交给目标的 OnClick(Dictionary)；没有目标时不发送。
 /// init(点击, 按下)：点击时是否发送；按下不另发送。
 /// </summary>
 public class UIButtonEvents : MonoBehaviour
@@ -21,10 +21,10 @@ public class UIButtonEvents : MonoBehaviour
 	}
 
 	void OnClick() {
-		if (!onClick) return;
+		if (!onClick || target == null) return;
 		Dictionary dic = new Dictionary();
 		dic["gameobject"] = gameObject;
 		dic["data"] = data;
-		(target ?? gameObject).SendMessage("OnClick", dic, SendMessageOptions.DontRequireReceiver);
+		target.SendMessage("OnClick", dic, SendMessageOptions.DontRequireReceiver);
 	}
 }
