@@ -65,6 +65,20 @@ namespace Game.Tests.Ui
 		}
 
 		[Fact]
+		public void ATopTenNameOpensThePlayerAndHisPopupClosesForAnother() {
+			OpenArena();
+			Click(Arena.Find("RivalPlayer/back2/tapPlayer0"));
+			Assert.Equal("独孤求败", Label(Arena.Find("luanjianPopup(Clone)/Info/LabelName")));
+			Click(Arena.Find("luanjianPopup(Clone)/ButtonClose"));
+			Frame.Run();
+			Click(Arena.Find("RivalPlayer/back0/labelPlayer1"));
+			Assert.Equal("岳不群", Label(Arena.Find("luanjianPopup(Clone)/Info/LabelName")));
+			// the arena's close shows the main UI again
+			Click(Arena.Find("ButtonClose"));
+			Assert.True(RunUntil(() => Head.gameObject.activeSelf));
+		}
+
+		[Fact]
 		public void TheRankingListsThePlayersInTheirOrder() {
 			OpenArena();
 			Click(Arena.Find("left/ButtonPaiMing"));
@@ -152,7 +166,9 @@ namespace Game.Tests.Ui
 			Assert.NotEqual("可领取", Label(button.Find("Label4")));
 			Click(button);
 			Frame.RunFor(1);
-			Assert.Equal(5, School.goodsList[1].num);
+			Assert.Equal(5, School.goodsList[1].num);			Click(page.Find("ButtonClose"));
+			Frame.Run();
+			Assert.True(Arena.gameObject.activeInHierarchy);
 		}
 
 		[Fact]

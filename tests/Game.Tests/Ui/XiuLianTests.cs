@@ -75,6 +75,15 @@ namespace Game.Tests.Ui
 		}
 
 		[Fact]
+		public void TheSecondEntryChosenIsTheOneCultivated() {
+			OpenCultivation();
+			Click(Screen.Find("XiuLianTab/ButtonXLB_1"));
+			Assert.Equal("修炼获得防御", Label(Screen.Find("Font/LabelXLHDMS")));
+			Assert.Equal("需声望:20", Label(Screen.Find("Font/LabelXHSW")));
+			Assert.Contains("+10", Label(Cultivate().Find("Font/AddValue")));
+		}
+
+		[Fact]
 		public void TheBloodItemDoublesTheGain() {
 			OpenCultivation();
 			Transform tips = Cultivate("SelectUseGoodsUIItem1");

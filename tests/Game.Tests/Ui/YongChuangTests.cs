@@ -66,6 +66,11 @@ namespace Game.Tests.Ui
 			Assert.Equal("峨眉派", Label(grid.GetChild(0).Find("info/LabelName")));
 			Assert.Equal("20", Label(grid.GetChild(0).Find("info/lvNum")));
 			Assert.Equal("武当派", Label(grid.GetChild(1).Find("info/LabelName")));
+			// each close goes back: the ranking to the tower, the tower to the adventures hub
+			Click(Gui.Find("MojiaopaihangUI(Clone)/ButtonClose"));
+			Assert.True(RunUntil(() => tower.gameObject.activeInHierarchy));
+			Click(tower.Find("ButtonClose"));
+			Assert.True(RunUntil(() => QiYuControl.Instance.gameObject.activeInHierarchy));
 		}
 	}
 }
