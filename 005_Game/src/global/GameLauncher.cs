@@ -32,14 +32,22 @@ public class GameLauncher : MonoBehaviour
 
 		GameObject.Find("UI Root (2D)/Camera").AddComponent<UICamera>();
 
-		// 世界地图（关卡）
+		// 世界地图（关卡）：Grid/Item 里三张底图并排（GameObject 的宽是一张图的宽 1024，放在半个设计屏宽处），
+		// forward、back 标着地图的左右两端，随地图拖动；MapControl 开场把地图摆到左端
 		Transform map = GameObject.Find("UI Root (2D)/Camera/Anchor/Map").transform;
 		GuanQiaManager guanQia = map.gameObject.AddComponent<GuanQiaManager>();
 		guanQia.AutoMapPosition = map.gameObject.AddComponent<AutoMapPosition>();
 		guanQia.mapBlockCon = map.Find("Grid/Item").gameObject;
 		guanQia.trans = map.Find("Grid/Item/GameObject");
-		guanQia.forward = map.Find("forward");
-		guanQia.back = map.Find("back");
+		guanQia.trans.localScale = new Vector3(1024, 640, 1);
+		guanQia.trans.localPosition = new Vector3(480, 0, 0);
+		guanQia.forward = map.Find("Grid/Item/forward");
+		guanQia.forward.localPosition = new Vector3(480 - 1024 / 2, 0, 0);
+		guanQia.back = map.Find("Grid/Item/back");
+		guanQia.back.localPosition = new Vector3(480 + 1024 * 5 / 2, 0, 0);
+		MapControl mapControl = map.gameObject.AddComponent<MapControl>();
+		mapControl.trans = guanQia.trans;
+		mapControl.item = guanQia.mapBlockCon.transform;
 
 		GameObject ui = GameObject.Find("UI Root (2D)/Camera/Anchor/UI");
 		GUIManage gui = ui.AddComponent<GUIManage>();

@@ -42,6 +42,14 @@ namespace Game.Tests.Ui
 			Assert.Same(Stage1.gameObject, UICamera.CurrentGuidGameObject);
 			Assert.True(Guide.GuidHand.activeSelf);
 			Assert.True(Guide.GuidQiu.activeSelf);
+			// the hand's circle turns and its rings pulse; the map under it does not move
+			GuidHandControler hand = Guide.GuidHand.GetComponent<GuidHandControler>();
+			Frame.RunFor(0.5f);
+			Assert.True(hand.caiquan.transform.localEulerAngles.z > 45f);
+			Assert.True(hand.baiquan1.transform.localScale.x > 1f);
+			float x = Stage1.parent.localPosition.x;
+			Stage1.gameObject.SendMessage("OnDrag", new Vector2(-80, 0));
+			Assert.Equal(x, Stage1.parent.localPosition.x);
 
 			Click(Stage1);
 			Assert.Equal(2, GuideManager.NowIndex);

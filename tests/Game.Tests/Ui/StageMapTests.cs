@@ -70,6 +70,36 @@ namespace Game.Tests.Ui
 			Assert.Equal("4", Label(award.Find("Label1")));
 		}
 
+		// A drag on a stage's block, as NGUI sends it (press, drag, release), then a frame.
+		static void Drag(Transform block, float dx) {
+			block.gameObject.SendMessage("OnPress", true);
+			block.gameObject.SendMessage("OnDrag", new Vector2(dx, 0));
+			block.gameObject.SendMessage("OnPress", false);
+			Frame.Run();
+		}
+
+		[Fact]
+		public void TheMapIsDraggedWithinItsEnds() {
+			Start();
+			Frame.Run();
+			Transform map = GuanQiaManager.getSelf().mapBlockCon.transform;
+			// the map starts at its left end (MapControl): its first piece (1024 wide) from the screen's left edge (960 wide)
+			Assert.Equal(33f, map.localPosition.x);
+			Drag(Block(1), -80);
+			Assert.Equal(-47f, map.localPosition.x);
+			Drag(Block(1), 200);
+			Assert.Equal(32f, map.localPosition.x);
+			// its right end: the third piece's right edge at the screen's right edge
+			Drag(Block(1), -5000);
+			Assert.Equal(480f - 2.5f * 1024, map.localPosition.x);
+			Drag(Block(1), -80);
+			Assert.Equal(480f - 2.5f * 1024, map.localPosition.x);
+			// a drag's release is no click on the stage: the map stays
+			Click(Block(1));
+			Frame.RunFor(1);
+			Assert.True(MainUICtroler.instance.panels[9].activeSelf);
+		}
+
 		[Fact]
 		public void NoodlesOnceALineGiveStamina() {
 			Start();

@@ -32,7 +32,7 @@ public class GuideManager : MonoBehaviour
 		UICamera.CurrentGuidGameObject = null;
 	}
 
-	// target 是要点的按钮；光圈偏移 offset，手在 handPos；flag 为假时不显示手
+	// target 是要点的按钮；光圈偏移 offset，手在 handPos；flag 为假时不显示手，显示时手转着闪（StartTexiao）
 	public void showGuide(int step, GameObject target, Vector2 offset, Vector3 handPos, bool flag = true)
 	{
 		NowIndex = step;
@@ -45,6 +45,8 @@ public class GuideManager : MonoBehaviour
 		GuidHand.transform.position = p;
 		GuidHand.transform.localPosition += handPos;
 		GuidHand.SetActive(flag);
+		if (flag)
+			GuidHand.GetComponent<GuidHandControler>().StartTexiao();
 		UIEventListener.Get(target).onClick += OnTargetClick;
 	}
 
