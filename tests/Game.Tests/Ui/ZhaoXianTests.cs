@@ -25,7 +25,7 @@ namespace Game.Tests.Ui
 			Click(QiYuControl.Instance.transform.Find("DraggablePanel/UIGrid/ZhaoXianUI"));
 			RunUntil(() => QiYuControl.Instance != null && Label(QiYuControl.Instance.transform.Find("ZhaoXianUI/Fond/LabelTimeValue")) != "");
 			Click(QiYuControl.Instance.transform.Find("ZhaoXianUI/ButtonZhaoXian"));
-			RunUntil(() => ZhaoXianControl.instance != null && Item.Find("Button").GetComponent<GUIItem>().GameProperty != null);
+			RunUntil(() => ZhaoXianControl.instance != null && Item != null && Item.Find("Button").GetComponent<GUIItem>().GameProperty != null);
 		}
 
 		// The disciples on show on the board.
