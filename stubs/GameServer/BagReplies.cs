@@ -3,13 +3,16 @@ using System.Collections.Generic;
 
 namespace StandIn
 {
-	// What using one of a goods gives, and its price when bought and used at once (yuanbao): from the data file's goodsUse.
+	// What using one of a goods gives (a gift's money and goods as its GoodsConfigData effect1 lists them), and its price when
+	// bought and used at once (yuanbao): from the data file's goodsUse.
 	public class GoodsUse
 	{
 		public int id { get; set; }
 		public int tiLi { get; set; }
 		public int yuanQi { get; set; }
 		public int price { get; set; }
+		public long money { get; set; }
+		public List<Goods> goods { get; set; } = new List<Goods>();
 	}
 
 	public static class BagReplies
@@ -58,9 +61,11 @@ namespace StandIn
 		}
 
 		// ↓13/19 byte hasChickenNum, int tiLi, int nextTiLi, int allTiLi; ↓13/20 byte hasYuanQiDanNum, int yuanQi, int nextYuanQi, int allYuanQi
-		// (a use counts against today's uses left)
+		// (a use counts against today's uses left); a gift's money ↓13/9 and goods ↓16/1
 		static void Apply(Connection c, School s, GoodsUse use)
 		{
+			MuBiaoReplies.Reward(c, s, use.money, 0);
+			GuanQiaReplies.Give(c, s, use.goods);
 			if (use.tiLi != 0) {
 				s.tiLi += use.tiLi;
 				if (s.hasChickenNum > 0) s.hasChickenNum--;

@@ -176,7 +176,7 @@ namespace StandIn
 		}
 
 		// Goods into the bag, each pushed as ↓16/1 (short loc; int id; short num), loc as SchoolWriter numbers the goods
-		static void Give(Connection c, School sc, List<Goods> goods)
+		internal static void Give(Connection c, School sc, List<Goods> goods)
 		{
 			foreach (Goods g in goods) {
 				Goods have = sc.goods.Find(x => x.id == g.id);
