@@ -34,6 +34,18 @@ namespace Game.Tests.Ui
 		}
 
 		[Fact]
+		public void ALevel15SchoolShowsItsHeadAndItsLevel12DisciplesPage() {
+			// men: school level 15 (13800 weiwang to the next, 7 in the line-up), 张无忌 at level 12 (1200 exp to the next)
+			LogIn("men", "123456", "少林派");
+			Assert.Equal("100/13800", Label(Head.Find("Label1")));
+			Assert.Equal("出战：1/7", Label(Mount.Find("chuzhan")));
+			ClickInList("张无忌", "diziAboutUI");
+			RunUntil(() => DiZiAboutControl.Instance != null && DiZiAboutControl.Instance.gameObject.activeInHierarchy);
+			Assert.Equal("等级:12(0)", Label(About.Find("level")));
+			Assert.Equal("经验：300/1200", Label(About.Find("exp")));
+		}
+
+		[Fact]
 		public void EquippingShowsTheItemOnTheSlotAndUnloadingClearsIt() {
 			OpenDiZi("张无忌");
 			Transform slot = Info.Find("slot_2");
