@@ -119,6 +119,7 @@ namespace Game.Tests.Ui
 		[Fact]
 		public void NoodlesOnTheTableAreEatenForStamina() {
 			Transform panel = Open("MeishiUI");
+			Assert.Equal("美食", Label(QiYu.Find("DraggablePanel/UIGrid/MeishiUI/Label")));
 			RunUntil(() => Label(panel.Find("Label2")).Contains("已经上桌"));
 			Assert.Equal("[3a3a3a]正午\n（12点-14点）\n时间过了[-]", Label(panel.Find("Label1")));
 			Click(panel.Find("Button"));
@@ -182,6 +183,10 @@ namespace Game.Tests.Ui
 			Assert.Equal("5%", Label(battle.Find("state/jiacheng")));
 			Assert.Equal("198", Label(battle.Find("Panel/ybnum")));
 			Assert.Equal(198, School.yuanBao);
+			// closed, the battlefield leaves no loading screen up
+			Click(battle.Find("ButtonClose"));
+			RunUntil(() => QiYu.gameObject.activeSelf && !Loading.Instance.gameObject.activeSelf);
+			Assert.False(Loading.Instance.gameObject.activeSelf);
 		}
 
 		// Attacks the boss and waits for the battle's result screen; its continue leaves the battle.
@@ -228,8 +233,9 @@ namespace Game.Tests.Ui
 			Assert.Equal("1", Label(result.Find("paiming")));
 			// closed, the hub shows again
 			Click(result.Find("ButtonClose"));
-			RunUntil(() => QiYu.gameObject.activeSelf);
+			RunUntil(() => QiYu.gameObject.activeSelf && !Loading.Instance.gameObject.activeSelf);
 			Assert.True(QiYu.gameObject.activeSelf);
+			Assert.False(Loading.Instance.gameObject.activeSelf);
 		}
 	}
 }

@@ -48,7 +48,7 @@ public class QyBuBaiCommand : NetBaseCommand
                 getConnect().sendBlock(buffer, new QyBuBaiResponse(type), 2);
                 break;
             default:
-                break;
+                return;
         }
         Facade.GetInstance(GameFacade.POP_FACADE).SendNotification("SHOW_HIDE_LOADING", true);
     }
