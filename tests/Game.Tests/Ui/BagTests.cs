@@ -83,6 +83,31 @@ namespace Game.Tests.Ui
 		}
 
 		[Fact]
+		public void AGoodsTipOpensFromItsSlotAndAGiftUsedGrantsItsContents() {
+			// men's bag holds the meridian reset stone and a 中经验丹, a gift of 1000 silver and 2 noodles
+			LogIn("men", "123456", "少林派");
+			OpenBag();
+			Assert.Equal("1", Count(11000011));
+			// the slot's find button opens the item's tip
+			Click(Slot(11000014).Find("info/equipCao/ButtonFind"));
+			Assert.True(Tips.Instance.gameObject.activeSelf);
+			Assert.Contains("中经验丹", Label(Tips.Instance.commonObj.transform.Find("LabelName")));
+			// used, the gift shows its contents; taken, they are in the bag and the school
+			Use(11000014);
+			Transform gift = null;
+			RunUntil(() => (gift = GiftBagControl.Instance.transform.Find("TipsGift(Clone)")) != null);
+			Transform grid = gift.Find("Panel/UIGrid");
+			Assert.Equal(new[] { "13000002", "13000005" }, new[] { grid.GetChild(0).name, grid.GetChild(1).name });
+			Click(gift.Find("ButtonUpgrade"));
+			RunUntil(() => School.money == 6000 && Slot(13000005) != null && Slot(11000014) == null);
+			Assert.Equal("2", Count(13000005));
+			Assert.Null(Slot(11000014));
+			Click(Bag.Find("ButtonClose"));
+			RunUntil(() => PackageControl.Instance == null);
+			Assert.Equal("银币：6000", Label(Mount.Find("money")));
+		}
+
+		[Fact]
 		public void AServerNoticeShowsItsText() {
 			LogInAsHero();
 			StandIn.BagReplies.SendNotice(session.Servers, "今晚八点停服维护");
