@@ -98,6 +98,19 @@ namespace Game.Tests.Ui
 		}
 
 		[Fact]
+		public void WithNoYuanQiPillTheDialogSellsOneAtTheShopsPrice() {
+			// men has no pill: the yuanqi "+" dialog prices one as ShopConfigData does, and its button buys and uses it
+			LogIn("men", "123456", "少林派");
+			Click(Head);
+			Click(Panel.Find("Info/Button1+"));
+			Frame.Run();
+			Transform tips = Child(TanChuKuangControl.Instance.transform, "NumTips(Clone)");
+			Assert.Equal("30", Label(tips.Find("GameObject2/Label4")));
+			Click(tips.Find("ButtonUseing"));
+			Assert.True(RunUntil(() => School.yuanBao == 70 && School.yuanQi == 20));
+		}
+
+		[Fact]
 		public void ANameWithASensitiveWordIsRefusedBeforeSending() {
 			OpenSchoolPanel();
 			OpenRenameDialog();

@@ -893,7 +893,7 @@ public class TanChuKuangControl : MonoBehaviour
 			item.Find("ButtonUseing/Sprite (MPXX0004)").localScale = new Vector3(56, 33, 1);
 		}else{
 			item.Find("GameObject1").gameObject.SetActive (false);
-			item.Find("GameObject2/Label4").GetComponent<UILabel> ().text = "" + ShopConfigData.getSelf().dicForGoodsId[13000005].price/ShopConfigData.getSelf().dicForGoodsId[13000005].num;
+			item.Find("GameObject2/Label4").GetComponent<UILabel> ().text = "" + ShopConfigData.getSelf().dicForGoodsId[GoodsConfigData.YUANQIDAN_ID].price/ShopConfigData.getSelf().dicForGoodsId[GoodsConfigData.YUANQIDAN_ID].num;
 			item.Find("ButtonUseing/Sprite (MPXX0004)").GetComponent<UISprite>().spriteName = "MPXX0003";
 			item.Find("ButtonUseing/Sprite (MPXX0004)").localScale = new Vector3(143, 33, 1);
 		}
