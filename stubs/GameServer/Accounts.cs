@@ -105,6 +105,7 @@ namespace StandIn
 		public long money { get; set; }
 		public long yuanBao { get; set; }
 		public int shengWang { get; set; }
+		public int yuanShen { get; set; } // SchoolInfoVO.YuanShen: what Bubai kills gave (QiYuReplies)
 		public int tiLi { get; set; }
 		public int allTiLi { get; set; }
 		public int yuanQi { get; set; }

@@ -8,7 +8,7 @@ namespace StandIn
 		public int id { get; set; }
 	}
 
-	// A system message of the enyuan page: its id, text, age in seconds, whether it holds an award and whether that was taken.
+	// A system message of the enyuan page: its id, text, age in seconds, whether it holds an award (its goods) and whether that was taken.
 	public class EnYuanMessage
 	{
 		public int id { get; set; }
@@ -16,6 +16,7 @@ namespace StandIn
 		public long time { get; set; }
 		public bool award { get; set; }
 		public bool got { get; set; }
+		public System.Collections.Generic.List<Goods> goods { get; set; } = new System.Collections.Generic.List<Goods>();
 	}
 
 	public static class DiZiAboutReplies
@@ -53,7 +54,7 @@ namespace StandIn
 					c.Push(48, w.ToArray());
 				}
 			});
-			// [48/4 int id] take a message's award (send-only) -> push [48][4] bool taken; the message marked taken
+			// [48/4 int id] take a message's award (send-only) -> its goods given (QiYuReplies.AddGoods), push [48][4] bool taken; the message marked taken
 			s.GameServer.Dispatch.Plain(48, 4, (r, c) => {
 				School sc = (c.State as Account)?.school;
 				if (sc == null) return;
@@ -62,6 +63,7 @@ namespace StandIn
 					EnYuanMessage m = sc.enyuan.Find(x => x.id == id);
 					bool ok = m != null && m.award && !m.got;
 					if (ok) m.got = true;
+					if (ok) foreach (Goods g in m.goods) QiYuReplies.AddGoods(c, g.id, g.num);
 					c.Push(48, new WireWriter().Byte(4).Bool(ok).ToArray());
 				}
 			});

@@ -71,8 +71,7 @@ namespace StandIn
 		public static void Register(StandIns s)
 		{
 			Accounts accounts = s.Accounts;
-			string file = Path.Combine(Path.GetDirectoryName(typeof(Stages).Assembly.Location), "stages.json");
-			Stages stages = JsonSerializer.Deserialize<Stages>(File.ReadAllText(file), new JsonSerializerOptions { ReadCommentHandling = JsonCommentHandling.Skip });
+			Stages stages = Load();
 			Dispatch d = s.GameServer.Dispatch;
 
 			// [7][1] a big level: [int bigId] -> GetBigGuanQiaInfoResponse: bool opened; BigLevelInfoVO.bytesRead_special
@@ -175,6 +174,13 @@ namespace StandIn
 			});
 		}
 
+		// stages.json beside the stand-in
+		public static Stages Load()
+		{
+			string file = Path.Combine(Path.GetDirectoryName(typeof(Stages).Assembly.Location), "stages.json");
+			return JsonSerializer.Deserialize<Stages>(File.ReadAllText(file), new JsonSerializerOptions { ReadCommentHandling = JsonCommentHandling.Skip });
+		}
+
 		// Goods into the bag, each pushed as ↓16/1 (short loc; int id; short num), loc as SchoolWriter numbers the goods
 		static void Give(Connection c, School sc, List<Goods> goods)
 		{
@@ -233,9 +239,14 @@ namespace StandIn
 			foreach (Disciple dz in line) w.Int(dz.id).UTF(dz.id.ToString()).UTF(dz.id.ToString()).Byte(0).Int(dz.qiXue).Int(dz.qiXue).UTF("").UTF("");
 			w.UTF("").Byte(st.monsters.Count);
 			foreach (Monster m in st.monsters) w.Int(m.id).UTF(m.showId).UTF(m.name).Byte(0).Int(m.hp).Int(m.hp).UTF("").UTF("");
-			for (int i = 0; i < st.turns.Count; i++) {
-				w.Byte(i + 1).Byte(st.turns[i].Count);
-				foreach (StageAction x in st.turns[i])
+			// only the actions between fighters there are (a smaller line-up than the script's); a turn left empty is left out
+			Predicate<int> there = id => id < 100 ? id < line.Count : id - 100 < st.monsters.Count;
+			int n = 0;
+			foreach (List<StageAction> turn in st.turns) {
+				List<StageAction> acts = turn.FindAll(x => there(x.src) && there(x.tgt));
+				if (acts.Count == 0) continue;
+				w.Byte(++n).Byte(acts.Count);
+				foreach (StageAction x in acts)
 					w.Int(x.src).Bool(false).Int(x.skill).Byte(1).Int(x.tgt).Short(x.type).Int(x.dmg).Short(x.ctype).Int(x.counter);
 			}
 			w.Byte(-1);

@@ -60,7 +60,7 @@ namespace StandIn
 				Account a = c.State as Account;
 				if (a == null) { c.Fault(r, 500, LoginFailed); return; }
 				lock (accounts.Lock) {
-					c.Reply(r, SchoolWriter.Write(a.school));
+					c.Reply(r, SchoolWriter.Write(a.school, a.roleId));
 					ChatReplies.Badges(c, a.school); // J15: the badges follow
 				}
 			});

@@ -19,6 +19,8 @@ namespace StandIn
 		public List<Rival> rivals { get; set; } = new List<Rival>();
 		public int lastReport { get; set; } // the rival of the last challenge (its battle report)
 		public List<ZhengBaTab> zhengBa { get; set; } = new List<ZhengBaTab>(); // the zhengba awards by tab (1 rank, 2 level)
+		public int challenges { get; set; } // the challenges left today, of maxChallenges
+		public int maxChallenges { get; set; }
 	}
 
 	// Another player: rank, level, team (disciple id at loc), and what a fight with him gives (win, honour).
@@ -58,16 +60,17 @@ namespace StandIn
 
 	public static class LunJianReplies
 	{
-		const string Claimed = "LunJianAwardClaimed", NoRival = "LunJianNoRival", NoZhengBa = "LunJianZhengBaNotReady";
+		const string Claimed = "LunJianAwardClaimed", NoRival = "LunJianNoRival", NoZhengBa = "LunJianZhengBaNotReady", NoChallenges = "DaSheCiShuYongWan";
 
 		public static void Register(StandIns s)
 		{
 			Accounts accounts = s.Accounts;
 			StandInServer gs = s.GameServer;
+			List<int> needExp = GuanQiaReplies.Load().needExp;
 			// [12][1] arena info -> empty; ↓12/1 LunJianInfoVO
 			gs.Dispatch.Block(12, 1, (r, c) => {
-				LunJian lj = (c.State as Account)?.school.lunJian;
-				lock (accounts.Lock) { c.Reply(r); if (lj != null) c.Push(12, Info(lj)); }
+				School sc = (c.State as Account)?.school;
+				lock (accounts.Lock) { c.Reply(r); if (sc?.lunJian != null) c.Push(12, Info(sc, needExp)); }
 			});
 			// [12][4] other opponents -> empty; ↓12/4 byte n x player, byte m x top player
 			gs.Dispatch.Block(12, 4, (r, c) => {
@@ -78,8 +81,8 @@ namespace StandIn
 					c.Push(12, Players(new WireWriter().Byte(4), lj.rivals).ToArray());
 				}
 			});
-			// [12][3 int rivalId, int index] challenge -> empty; ↓12/3 BATTLE + awards, ↓12/10 int honour won, int honour;
-			// ↓12/1 the info with the new rank (a win takes the rival's rank if better)
+			// [12][3 int rivalId, int index] challenge (one of the challenges left) -> empty; ↓12/3 BATTLE + awards, ↓12/11 int challenges
+			// left, int of; ↓12/10 int honour won, int honour; ↓12/1 the info with the new rank (a win takes the rival's rank if better)
 			gs.Dispatch.Block(12, 3, (r, c) => {
 				Account a = c.State as Account;
 				int id = r.Fields.Int();
@@ -87,11 +90,14 @@ namespace StandIn
 					LunJian lj = a?.school.lunJian;
 					Rival rv = lj?.rivals.Find(x => x.id == id);
 					if (rv == null) { c.Fault(r, 500, NoRival); return; }
+					if (lj.challenges <= 0) { c.Fault(r, 500, NoChallenges); return; }
+					lj.challenges--;
 					c.Reply(r);
 					WireWriter w = new WireWriter().Byte(3);
 					Battle(w, a.school, rv.name, rv.team, rv.win);
 					w.Int(0).Bool(false).Int(0).Int(0).Byte(0).Byte(0);
 					c.Push(12, w.ToArray());
+					c.Push(12, new WireWriter().Byte(11).Int(lj.challenges).Int(lj.maxChallenges).ToArray());
 					lj.totalMatch++;
 					lj.lastReport = rv.id;
 					if (!rv.win) return;
@@ -99,7 +105,7 @@ namespace StandIn
 					lj.honor += rv.honor;
 					if (rv.index < lj.index) { int i = rv.index; rv.index = lj.index; lj.index = i; }
 					c.Push(12, new WireWriter().Byte(10).Int(rv.honor).Int(lj.honor).ToArray());
-					c.Push(12, Info(lj));
+					c.Push(12, Info(a.school, needExp));
 				}
 			});
 			// [12][2 int page] ranking page (10 a page from 1, -1 = the school's own) -> empty; ↓12/2 LunJianPaiMingVO
@@ -203,12 +209,14 @@ namespace StandIn
 			});
 		}
 
-		// ↓12/1 LunJianInfoVO: index, honour, matches, level and exp, honour a win gives, the ranking's count, the award,
-		// then the opponents and the top ten
-		static byte[] Info(LunJian lj)
+		// ↓12/1 LunJianInfoVO: index, honour, matches, the school's level and exp (weiwang, of the level's needExp in stages.json),
+		// honour a win gives, the challenges left and their limit, the award, then the opponents and the top ten
+		static byte[] Info(School sc, List<int> needExp)
 		{
+			LunJian lj = sc.lunJian;
 			WireWriter w = new WireWriter().Byte(1).Int(lj.index).Int(lj.honor).Int(lj.totalMatch).Int(lj.winMatch)
-				.Int(1).Int(0).Int(0).Int(100).Int(lj.awardHonor).Int(5).Int(5).Bool(lj.awardReady).Int(lj.awardRank);
+				.Int(sc.level).Int((int)sc.weiWang).Int(0).Int(needExp[System.Math.Min(sc.level, needExp.Count) - 1])
+				.Int(lj.awardHonor).Int(lj.challenges).Int(lj.maxChallenges).Bool(lj.awardReady).Int(lj.awardRank);
 			return Players(w, lj.rivals).ToArray();
 		}
 

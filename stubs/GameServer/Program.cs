@@ -1,5 +1,6 @@
 // Stand-in for the game's servers, written for this project: starts the login web server, the data centre and the game server on 127.0.0.1.
 // usage: dotnet run --project stubs/GameServer [-- --login-port N --dc-port N --gs-port N --accounts FILE]
+// A line "notice TEXT" typed on its console sends TEXT as the server notice to every game joined.
 // (ports default to GameServer.settings; 0 = a free port; the accounts default to accounts.json beside the program)
 using System;
 using System.Collections.Generic;
@@ -27,7 +28,11 @@ namespace StandIn
 			Console.WriteLine("login web server http://127.0.0.1:" + servers.HttpPort + "/, data centre 127.0.0.1:" + servers.DataCentrePort + ", game server 127.0.0.1:" + servers.GameServerPort);
 			ManualResetEvent quit = new ManualResetEvent(false);
 			Console.CancelKeyPress += (s, e) => { e.Cancel = true; quit.Set(); };
-			Console.WriteLine("stand-in servers running; Ctrl-C stops them");
+			Console.WriteLine("stand-in servers running; a line \"notice TEXT\" sends a server notice; Ctrl-C stops them");
+			new Thread(() => {
+				for (string line; (line = Console.ReadLine()) != null; )
+					if (line.StartsWith("notice ")) BagReplies.SendNotice(servers, line.Substring(7));
+			}) { IsBackground = true }.Start();
 			quit.WaitOne();
 			servers.Stop();
 			return 0;

@@ -40,13 +40,15 @@ namespace StandIn
 		public int fullCheerCost { get; set; } // all the cheers left at once
 		public int reviveWait { get; set; } // seconds after an attack before the next
 		public int reviveCost { get; set; } // yuanbao to attack again at once
+		public int shengWang { get; set; } // the shengwang its kill gives (the yuanshen: yuanShen)
 	}
 
 	public class QiYuNoodle { public int index { get; set; } public int state { get; set; } } // state: 0 not yet,1 on the table,2 eaten,3 past
 	public class QiYuFighter { public int id { get; set; } public string name { get; set; } = ""; public int hp { get; set; } public int damage { get; set; } } // the enemy and each hit's damage
 	public class QiYuProtect { public int maxDrives { get; set; } public List<QiYuGoods> awards { get; set; } = new List<QiYuGoods>(); public QiYuFighter enemy { get; set; } = new QiYuFighter(); }
 	public class QiYuGiftTier { public int index { get; set; } public int id { get; set; } public int money { get; set; } }
-	public class QiYuGift { public string aid { get; set; } public long seconds { get; set; } public List<QiYuGiftTier> tiers { get; set; } = new List<QiYuGiftTier>(); }
+	public class QiYuRankAward { public int index { get; set; } public int gold { get; set; } public int giftId { get; set; } } // a recharge ranking place's award (a gift goods)
+	public class QiYuGift { public string aid { get; set; } public long seconds { get; set; } public List<QiYuGiftTier> tiers { get; set; } = new List<QiYuGiftTier>(); public List<QiYuRankAward> rankAwards { get; set; } = new List<QiYuRankAward>(); }
 	public class QiYuRecharge { public int money { get; set; } public bool paid { get; set; } } // an order; only a test's own call may mark it paid
 	public class QiYuFuben { public int id { get; set; } public bool open { get; set; } public List<int> awards { get; set; } = new List<int>(); }
 	public class QiYuDashe
@@ -120,7 +122,7 @@ namespace StandIn
 				foreach (QiYuTab t in q.tabs) w.UTF(t.id).Int(0).Bool(true).Int(t.weight);
 				c.Reply(r, w.ToArray());
 			});
-			// [25][10] sign-in open: SignInInfo.bytesRead; [25][4 byte day] sign: SignInInfo.bytesRead2
+			// [25][10] sign-in open: SignInInfo.bytesRead; [25][4 byte day] sign: SignInInfo.bytesRead2, its awards given (AddGoods)
 			d.Block(25, 10, (r, c) => {
 				lock (accounts.Lock) c.Reply(r, SignIn(q.signIn, State(c), true));
 			});
@@ -130,6 +132,7 @@ namespace StandIn
 					if (st == null || st.signedToday) { c.Fault(r, 500, SignedToday); return; }
 					st.signedToday = true;
 					st.signDays++;
+					foreach (QiYuGoods g in q.signIn.awards) AddGoods(c, g.id, g.num);
 					c.Reply(r, SignIn(q.signIn, st, false));
 				}
 			});
@@ -166,7 +169,7 @@ namespace StandIn
 					c.Reply(r, w.ToArray());
 				}
 			});
-			// [47][2] free: bool,int free left,int pos; [47][3] one: bool,int pos; [47][4] ten: bool,byte n×int pos. The drawn goods go to the bag (↓16/1).
+			// [47][2] free: bool,int free left,int pos; [47][3] one: bool,int pos; [47][4] ten: bool,byte n×int pos. The drawn goods go to the bag (↓16/1), 元宝 and 银币 to the school (AddGoods).
 			d.Block(47, 2, (r, c) => {
 				lock (accounts.Lock) {
 					QiYuState st = State(c);
@@ -178,6 +181,10 @@ namespace StandIn
 			});
 			d.Block(47, 3, (r, c) => Bought(r, c, accounts, 1));
 			d.Block(47, 4, (r, c) => Bought(r, c, accounts, 10));
+			// [46][1] the main UI's Bubai entry: int boss,bool open (its blood not gone),int seconds left
+			d.Block(46, 1, (r, c) => {
+				lock (accounts.Lock) c.Reply(r, new WireWriter().Int(q.bubai.bossId).Bool(State(c).bossDamage < q.bubai.maxHp).Int(q.bubai.seconds).ToArray());
+			});
 			// [46][2] Bubai open: QyBuBaiInfo (int boss,int yuanShen,bool open,long hp,long maxHp,int time,int players,bool in)
 			d.Block(46, 2, (r, c) => {
 				lock (accounts.Lock) {
@@ -199,7 +206,7 @@ namespace StandIn
 			d.Block(46, 9, (r, c) => { lock (accounts.Lock) c.Reply(r, Rank(c, q.bubai)); });
 			// [46][3] attack: the BATTLE block (the disciple hits the boss for the data's damage); pushes ↓46/6 QyBuBaiZhanDou and ↓46/7 QyStateChanged,
 			// and when the boss's blood is gone ↓46/12 QyBuBaiEnd (bool killed,int yuanshen,int my damage,int shengwang,int shengwang added,
-			// int damage per 10000 of the boss,byte n×QyBubaiPaihang)
+			// int damage per 10000 of the boss,byte n×QyBubaiPaihang); the kill's yuanshen and shengwang go to the school (↓13/27, ↓13/26)
 			d.Block(46, 3, (r, c) => {
 				lock (accounts.Lock) {
 					Account a = c.State as Account;
@@ -213,9 +220,16 @@ namespace StandIn
 					Battle(r, c, a, new QiYuFighter { id = b.bossId, name = "boss", hp = (int)System.Math.Min(hp, int.MaxValue), damage = dmg }, 1);
 					c.Push(46, new WireWriter().Byte(6).Int(1).UTF(a.school.campName).Int(b.diziId).Int(dmg).Long(b.maxHp - st.bossDamage).ToArray());
 					c.Push(46, BossState(new WireWriter().Byte(7), b, st).ToArray());
-					if (st.bossDamage >= b.maxHp)
-						c.Push(46, new WireWriter().Byte(12).Bool(true).Int(b.yuanShen).Int((int)st.bossDamage).Int(a.school.shengWang).Int(0)
+					if (st.bossDamage >= b.maxHp) {
+						if (dmg > 0) { // this attack killed it
+							a.school.yuanShen += b.yuanShen;
+							a.school.shengWang += b.shengWang;
+							c.Push(13, new WireWriter().Byte(27).Long(a.school.yuanShen).ToArray());
+							c.Push(13, new WireWriter().Byte(26).Int(a.school.shengWang).ToArray());
+						}
+						c.Push(46, new WireWriter().Byte(12).Bool(true).Int(b.yuanShen).Int((int)st.bossDamage).Int(b.shengWang).Int(0)
 							.Int((int)(st.bossDamage * 10000 / b.maxHp)).Bytes(Rank(c, b)).ToArray());
+					}
 				}
 			});
 			// [46][5 byte 1 one|2 all left] cheer, [46][4] revive: nothing; yuanbao (↓13/8) and ↓46/7 QyStateChanged
@@ -306,7 +320,22 @@ namespace StandIn
 					c.Reply(r, new WireWriter().Bool(true).Byte(index).Byte(GiftFlag(st, t)).ToArray());
 				}
 			});
-			// [45][1] Dashe open, [45][3] refresh (free ones first, then yuanbao): QyDasheInfo; [45][2] join the open one: the BATTLE block, then ↓45/4 QyDasheInfo
+			// [44][4] recharge ranking: byte n×(byte place,int roleId,UTF name,byte vip,long paid) the accounts that paid, most first;
+			// byte m×(int place,int gold,int gift goods) the data's rank awards
+			d.Block(44, 4, (r, c) => {
+				lock (accounts.Lock) {
+					List<Account> paid = accounts.accounts.FindAll(x => x.school != null && Paid(x.school.qiyu) > 0);
+					paid.Sort((x, y) => Paid(y.school.qiyu).CompareTo(Paid(x.school.qiyu)));
+					WireWriter w = new WireWriter().Byte(paid.Count);
+					for (int i = 0; i < paid.Count; i++)
+						w.Byte(i + 1).Int(paid[i].roleId).UTF(paid[i].school.campName).Byte(paid[i].school.vipLvl).Long(Paid(paid[i].school.qiyu));
+					w.Byte(q.gift.rankAwards.Count);
+					foreach (QiYuRankAward x in q.gift.rankAwards) w.Int(x.index).Int(x.gold).Int(x.giftId);
+					c.Reply(r, w.ToArray());
+				}
+			});
+			// [45][1] Dashe open, [45][3] refresh (free ones first, then yuanbao): QyDasheInfo; [45][2] join the open one: the BATTLE block, its awards
+			// when won (one each, ↓16/1), then ↓45/4 QyDasheInfo
 			d.Block(45, 1, (r, c) => { lock (accounts.Lock) c.Reply(r, Dashe(q.dashe, State(c))); });
 			d.Block(45, 3, (r, c) => {
 				lock (accounts.Lock) {
@@ -328,7 +357,8 @@ namespace StandIn
 					QiYuState st = a.school.qiyu;
 					if (st.dasheJoined >= q.dashe.joins) { c.Fault(r, 500, NoDasheJoins); return; }
 					st.dasheJoined++;
-					Battle(r, c, a, q.dashe.enemy);
+					if (Battle(r, c, a, q.dashe.enemy))
+						foreach (QiYuFuben f in q.dashe.boards[st.dasheBoard]) if (f.open) foreach (int id in f.awards) AddGoods(c, id, 1);
 					c.Push(45, new WireWriter().Byte(4).Bytes(Dashe(q.dashe, st)).ToArray());
 				}
 			});
@@ -352,9 +382,16 @@ namespace StandIn
 			return hp <= 0;
 		}
 
-		static void AddGoods(Connection c, int id, int num)
+		// GoodsConfigData's 元宝 and 银币: given, they raise the school's yuanbao (↓13/8) and silver (↓13/9) instead of going to the bag
+		public const int YuanBaoItem = 13000001, SilverItem = 13000002;
+
+		// Goods given: into the bag (↓16/1 short loc,int id,short num), or yuanbao or silver.
+		public static void AddGoods(Connection c, int id, int num)
 		{
-			List<Goods> goods = (c.State as Account).school.goods;
+			School s = (c.State as Account).school;
+			if (id == YuanBaoItem) { s.yuanBao += num; c.Push(13, new WireWriter().Byte(8).Long(s.yuanBao).ToArray()); return; }
+			if (id == SilverItem) { s.money += num; c.Push(13, new WireWriter().Byte(9).Long(s.money).ToArray()); return; }
+			List<Goods> goods = s.goods;
 			int loc = goods.FindIndex(x => x.id == id);
 			if (loc < 0) { goods.Add(new Goods { id = id }); loc = goods.Count - 1; }
 			goods[loc].num += num;
@@ -412,17 +449,13 @@ namespace StandIn
 			return w.ToArray();
 		}
 
-		// The next position of the data's draw order; its goods go into the bag.
+		// The next position of the data's draw order; its goods are given (AddGoods).
 		static int Draw(Connection c, QiYuChouJiang cj)
 		{
 			Account a = c.State as Account;
 			int pos = cj.draws[a.school.qiyu.drawn++ % cj.draws.Count];
 			QiYuGoods g = cj.pool.Find(x => x.pos == pos);
-			List<Goods> goods = a.school.goods;
-			int loc = goods.FindIndex(x => x.id == g.id);
-			if (loc < 0) { goods.Add(new Goods { id = g.id }); loc = goods.Count - 1; }
-			goods[loc].num += g.num;
-			c.Push(16, new WireWriter().Byte(1).Short(loc + 1).Int(g.id).Short(goods[loc].num).ToArray());
+			AddGoods(c, g.id, g.num);
 			return pos;
 		}
 

@@ -6,12 +6,12 @@ namespace StandIn
 		// YuanFenType's values (DIZI, ZHUANGBEI, JINENG, ZHENFA): HeroPlayerInfoVO.bytesRead stores the type bytes it reads back into them.
 		private static readonly int[] YuanFenTypes = { 5, 7, 6, 4 };
 
-		public static byte[] Write(School s)
+		public static byte[] Write(School s, int id)
 		{
 			WireWriter w = new WireWriter();
 			// bytesWriteForBaseInfo: int id; UTF campName; (bytesWriteForUpLv) long campWeiWang; int campLv; int maxDiZiLv; int maxDiZiStrengthenLv;
 			// long money; long yuanBao; int ShengWang; int tiLi; int nextTiLi; int allTiLi; int yuanQi; int nextYuanQi; int allYuanQi
-			w.Int(1).UTF(s.campName).Long(s.weiWang).Int(s.level).Int(s.maxDiZiLv).Int(0);
+			w.Int(id).UTF(s.campName).Long(s.weiWang).Int(s.level).Int(s.maxDiZiLv).Int(0);
 			w.Long(s.money).Long(s.yuanBao).Int(s.shengWang).Int(s.tiLi).Int(0).Int(s.allTiLi).Int(s.yuanQi).Int(0).Int(s.allYuanQi);
 			// bytesWriteForHead: UTF headId
 			w.UTF(s.headId);
@@ -53,7 +53,7 @@ namespace StandIn
 			w.Byte(s.guide.Count);
 			foreach (int step in s.guide) w.Byte(step);
 			ZhuShouReplies.Write(w, s);
-			w.Int(0);
+			w.Int(s.yuanShen);
 			return w.ToArray();
 		}
 

@@ -1,6 +1,7 @@
 // Stand-in for the game's servers, written for this project: the YongChuang tower (module 26): its floors, fights and ranking, all from accounts.json.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace StandIn
 {
@@ -18,18 +19,21 @@ namespace StandIn
 		public List<TowerAttr> attrs { get; set; } = new List<TowerAttr>();
 	}
 
-	// The tower's data: the attributes offered, the floors, the ranking.
+	// The tower's data: the attributes offered, the five a run holds (ShuXingJianSuoConfigData keys), the floors, the ranking.
 	public class TowerData
 	{
 		public List<TowerAttr> attrs { get; set; } = new List<TowerAttr>();
+		public List<string> held { get; set; } = new List<string>();
 		public List<Floor> floors { get; set; } = new List<Floor>();
 		public List<Ranked> ranking { get; set; } = new List<Ranked>();
 	}
 
+	// An attribute: its name and value; offered, the stars its pick costs.
 	public class TowerAttr
 	{
 		public string name { get; set; }
 		public string data { get; set; }
+		public int star { get; set; }
 	}
 
 	// A floor: three guards to choose from.
@@ -145,17 +149,23 @@ namespace StandIn
 					c.Reply(r, w.ToArray());
 				}
 			});
-			// [26][3] pick an attribute: [byte index] -> YongChuangGetAttrResponse (empty); push [26] 4 the attributes now held
-			// (byte n, n x (UTF name; UTF data)): the one picked added.
+			// [26][3] pick an attribute: [byte index] -> YongChuangGetAttrResponse (empty); its stars spent, push [26] 4 the five
+			// attributes held (byte n, n x (UTF name; UTF data)) with the one picked added to its sum, and [26] 5 the run's stars left.
 			s.GameServer.Dispatch.Block(26, 3, (r, c) => {
 				Account a = c.State as Account;
 				int index = r.Fields.Byte();
-				if (a == null || index < 0 || index >= data.attrs.Count) { c.Fault(r, 500, NoGuard); return; }
 				lock (accounts.Lock) {
-					a.school.tower.attrs.Add(data.attrs[index]);
-					WireWriter w = new WireWriter().Byte(4).Byte(a.school.tower.attrs.Count);
-					foreach (TowerAttr at in a.school.tower.attrs) w.UTF(at.name).UTF(at.data);
+					Tower t = a?.school.tower;
+					if (t == null || index < 0 || index >= data.attrs.Count || t.shengYuStar < data.attrs[index].star) { c.Fault(r, 500, NoGuard); return; }
+					TowerAttr pick = data.attrs[index];
+					t.shengYuStar -= pick.star;
+					if (t.attrs.Count == 0) foreach (string name in data.held) t.attrs.Add(new TowerAttr { name = name, data = "0" });
+					TowerAttr sum = t.attrs.Find(x => x.name == pick.name);
+					if (sum != null) sum.data = (Number(sum.data) + Number(pick.data)).ToString(CultureInfo.InvariantCulture);
+					WireWriter w = new WireWriter().Byte(4).Byte(t.attrs.Count);
+					foreach (TowerAttr at in t.attrs) w.UTF(at.name).UTF(at.data);
 					c.Push(26, w.ToArray());
+					c.Push(26, Base(new WireWriter().Byte(5), t).ToArray());
 					c.Reply(r);
 				}
 			});
@@ -183,6 +193,8 @@ namespace StandIn
 				c.Reply(r, w.ToArray());
 			});
 		}
+
+		static decimal Number(string s) { return decimal.Parse(s, CultureInfo.InvariantCulture); }
 
 		// The floor the run stands on (the last one again past the top).
 		private static Floor FloorOf(TowerData data, Tower t)

@@ -2,11 +2,10 @@
 // account's state and the data file's zhaoXian.
 using System;
 using System.Collections.Generic;
-using System.Text.Json;
 
 namespace StandIn
 {
-	// A recruit item: its goods id and how many one recruit uses (as ZhaoXianXiaoHaoConfigData says).
+	// A recruit item: its goods id and how many one recruit uses (as ZhaoXianXiaoHaoConfigData says; 元宝, 13000001: the yuanbao it costs).
 	public class ZhaoXianItem
 	{
 		public int id { get; set; }
@@ -14,7 +13,7 @@ namespace StandIn
 	}
 
 	// The board's data: the boards a refresh goes through in turn, the event board (none = closed) and its days left,
-	// the yuanbao a refresh costs, the recruit items by position, the seconds until the board and the items change.
+	// the yuanbao a refresh costs, the recruit items by position, the seconds until the board and the items change, the soul stones a recruit gives.
 	public class ZhaoXianRule
 	{
 		public List<List<int>> boards { get; set; } = new List<List<int>>();
@@ -24,6 +23,7 @@ namespace StandIn
 		public List<ZhaoXianItem> items { get; set; } = new List<ZhaoXianItem>();
 		public int listCd { get; set; }
 		public int itemCd { get; set; }
+		public int hunPo { get; set; }
 	}
 
 	public static class ZhaoXianReplies
@@ -60,30 +60,35 @@ namespace StandIn
 					c.Reply(r, w.ToArray());
 				}
 			});
-			// [41][4 int mode, int tag] recruit with the item at position tag: the first disciple of the board (mode 1) or the event
-			// board (2) the school lacks joins it; pushes ↓16/1 the item's count left and ↓13/17 the new disciple
-			// -> bool true; int tag; int item id there now; int disciple id; int 1; then pushes ↓41/6 the board
+			// [41][4 int mode, int tag] recruit with the item at position tag (元宝: the school's yuanbao): the data's soul stones of the
+			// first disciple of the board (mode 1) or the event board (2) the school lacks; pushes ↓16/1 the item's count left (or ↓13/8
+			// the yuanbao) and ↓13/18 the soul stones -> bool true; int tag; int item id there now; int disciple id; int soul stones given;
+			// then pushes ↓41/6 the board
 			gs.Dispatch.Block(41, 4, (r, c) => {
 				School school = (c.State as Account)?.school;
 				ZhaoXianRule rule = accounts.zhaoXian;
 				int mode = r.Fields.Int(), tag = r.Fields.Int();
 				lock (accounts.Lock) {
 					ZhaoXianItem item = school != null && tag >= 0 && tag < rule.items.Count ? rule.items[tag] : null;
-					int loc = item == null ? -1 : school.goods.FindIndex(g => g.id == item.id);
-					if (loc < 0 || school.goods[loc].num < item.num) { c.Fault(r, 500, BagReplies.NotEnoughGoods); return; }
+					bool yuanBao = item != null && item.id == QiYuReplies.YuanBaoItem;
+					if (yuanBao && school.yuanBao < item.num) { c.Fault(r, 500, BagReplies.NotEnoughYuanBao); return; }
+					int loc = item == null || yuanBao ? -1 : school.goods.FindIndex(g => g.id == item.id);
+					if (!yuanBao && (loc < 0 || school.goods[loc].num < item.num)) { c.Fault(r, 500, BagReplies.NotEnoughGoods); return; }
 					int dizi = (mode == 2 ? rule.huoDong : Board(rule, school)).Find(id => !school.disciples.Exists(d => d.id == id));
 					if (dizi == 0) { c.Fault(r, 500, "MeiDiZi"); return; }
-					Goods goods = school.goods[loc];
-					goods.num -= item.num;
-					c.Push(16, new WireWriter().Byte(1).Short(loc + 1).Int(goods.id).Short(goods.num).ToArray());
-					Disciple d = JsonSerializer.Deserialize<Disciple>(JsonSerializer.Serialize(accounts.newDisciple));
-					d.id = dizi;
-					d.loc = 0;
-					school.disciples.Add(d);
-					WireWriter add = new WireWriter().Byte(17).Byte(1);
-					SchoolWriter.Disciple(add, school, d);
-					c.Push(13, add.ToArray());
-					c.Reply(r, new WireWriter().Bool(true).Int(tag).Int(item.id).Int(dizi).Int(1).ToArray());
+					if (yuanBao) {
+						school.yuanBao -= item.num;
+						c.Push(13, new WireWriter().Byte(8).Long(school.yuanBao).ToArray());
+					} else {
+						Goods goods = school.goods[loc];
+						goods.num -= item.num;
+						c.Push(16, new WireWriter().Byte(1).Short(loc + 1).Int(goods.id).Short(goods.num).ToArray());
+					}
+					HunPo hp = school.hunpo.Find(h => h.id == dizi);
+					if (hp == null) school.hunpo.Add(hp = new HunPo { id = dizi });
+					hp.num += rule.hunPo;
+					c.Push(13, new WireWriter().Byte(18).Byte(1).Int(dizi).Int(hp.num).ToArray());
+					c.Reply(r, new WireWriter().Bool(true).Int(tag).Int(item.id).Int(dizi).Int(rule.hunPo).ToArray());
 					c.Push(41, State(rule, school, new WireWriter().Byte(6)).ToArray());
 				}
 			});

@@ -29,8 +29,9 @@ namespace Game.Tests.Ui
 		}
 
 		// The chat button; the panel shows the room's recent messages; a frame later its input (SensitiveScreen) has started.
+		// (xia: its own messages are told by its role id, 2)
 		static void OpenChat() {
-			LogInAsHero();
+			LogIn("xia", "123456", "峨眉派");
 			Click(MainUICtroler.instance.panels.Find(p => p.name == "Buttonchat").transform);
 			Assert.True(RunUntil(() => ChatControl.instance != null && !string.IsNullOrEmpty(Last)));
 			Frame.Run();
@@ -49,14 +50,14 @@ namespace Game.Tests.Ui
 			Assert.Contains("武当派 : 来了", Lines());
 			Say("有人组队吗");
 			Assert.Equal("", Input.GetComponent<UIInput>().text);
-			Assert.True(RunUntil(() => Last == "逍遥派 : [02d705]有人组队吗[-]"));
+			Assert.True(RunUntil(() => Last == "峨眉派 : [02d705]有人组队吗[-]"));
 		}
 
 		[Fact]
 		public void ASensitiveWordIsMasked() {
 			OpenChat();
 			Say("你这个傻瓜");
-			Assert.True(RunUntil(() => Last == "逍遥派 : [02d705]你这个**[-]"));
+			Assert.True(RunUntil(() => Last == "峨眉派 : [02d705]你这个**[-]"));
 		}
 
 		[Fact]

@@ -120,6 +120,7 @@ namespace Game.Tests.Ui
 			Click(get);
 			Assert.True(RunUntil(() => !get.gameObject.activeSelf));
 			Assert.Equal("领取成功", Notice);
+			Assert.Equal(5500, School.money); // its 银币 x500
 		}
 
 		// Account "chuan": 张无忌 in the line-up, 杨逍 (level 3, 60 exp) out of it, 2 经验丹.

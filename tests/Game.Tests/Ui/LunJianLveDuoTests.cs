@@ -45,6 +45,9 @@ namespace Game.Tests.Ui
 			Transform zhujiao = Arena.Find("zhujiao");
 			Assert.Equal("8", Label(zhujiao.Find("Labelnumber1")));
 			Assert.Equal("100", Label(zhujiao.Find("Labelnumber2")));
+			Assert.Equal("12级", Label(Arena.Find("labelHero/Labellevel")));
+			Assert.Equal("3", Label(Arena.Find("BottomRight/LabelLeft")));
+			Assert.Equal("5", Label(Arena.Find("BottomRight/LabelRight")));
 			Click(Rival("令狐冲"));
 			Transform popup = Arena.Find("luanjianPopup(Clone)");
 			Assert.Equal("令狐冲", Label(popup.Find("Info/LabelName")));
@@ -55,6 +58,7 @@ namespace Game.Tests.Ui
 			RunUntil(() => (result = GameObject.Find("UI Root (2D)/Camera/Anchor/UI/battleUI")?.transform.Find("BattleResult(Clone)")) != null && Label(zhujiao.Find("Labelnumber1")) == "5");
 			Assert.Equal("5", Label(zhujiao.Find("Labelnumber1")));
 			Assert.Equal("130", Label(zhujiao.Find("Labelnumber2")));
+			Assert.Equal("2", Label(Arena.Find("BottomRight/LabelLeft")));
 			// the result's continue comes back to the arena
 			Assert.False(Arena.gameObject.activeInHierarchy);
 			Click(result.Find("ButtonContinue"));

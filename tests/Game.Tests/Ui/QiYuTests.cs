@@ -40,6 +40,7 @@ namespace Game.Tests.Ui
 			Click(panel.Find("ButtonSign"));
 			RunUntil(() => Label(panel.Find("LabelDay")) == "1/7" && Notice == "领取成功！");
 			Assert.False(panel.Find("ButtonSign").gameObject.activeSelf);
+			Assert.Equal(2, School.getGoodsByGoodsId(13000005).num); // the day's awards in the bag
 			// a second tap (the button shown again): the server has the day signed already and refuses it
 			panel.Find("ButtonSign").gameObject.SetActive(true);
 			Click(panel.Find("ButtonSign"));
@@ -70,6 +71,11 @@ namespace Game.Tests.Ui
 			Assert.Equal(" (0/1)", Label(panel.Find("ButtonFree/Label")));
 			Assert.True(panel.Find("ButtonFree/yiFaBu").gameObject.activeSelf);
 			Assert.Equal(3, School.getGoodsByGoodsId(11000015).num);
+			// the next draw (50 yuanbao) is 元宝 x10: the school's yuanbao, not an item in the bag
+			Click(panel.Find("ButtonOne"));
+			RunUntil(() => School.yuanBao == 160);
+			Assert.Equal(160, School.yuanBao);
+			Assert.Null(School.getGoodsByGoodsId(13000001));
 		}
 
 		[Fact]
@@ -86,6 +92,17 @@ namespace Game.Tests.Ui
 			RunUntil(() => !grid.Find("10/Button").gameObject.activeSelf && School.yuanBao == 250);
 			Assert.False(grid.Find("10/Button").gameObject.activeSelf);
 			Assert.Equal(250, School.yuanBao);
+		}
+
+		[Fact]
+		public void BackOnTheMainUIItsBubaiEntryShowsTheBossOpenAndItsTimeLeft() {
+			Open("QiandaoUI");
+			Click(QiYu.Find("ButtonClose"));
+			Transform entry = MainUICtroler.instance.panels[11].transform;
+			RunUntil(() => entry.gameObject.activeSelf);
+			Assert.True(entry.gameObject.activeSelf);
+			Assert.Equal("bubai2", entry.Find("tiao").GetComponent<UISprite>().spriteName);
+			Assert.Matches("^00:(30:00|29:5[0-9])$", Label(entry.Find("time")));
 		}
 
 		[Fact]
@@ -148,6 +165,12 @@ namespace Game.Tests.Ui
 			Assert.Equal("60", Label(grid.Find("slot1/money")));
 			Assert.False(grid.Find("slot1/Button").GetComponent<UIButton>().enabled);
 			Assert.Equal("", grid.Find("slot1/Button").GetComponent<UIButtonMessage>().functionName);
+			// the ranking: nobody has paid, its list is empty
+			Click(panel.Find("paihangbang"));
+			Transform tips = null;
+			RunUntil(() => (tips = TanChuKuangControl.Instance.transform.Find("PaihangbangTips(Clone)")) != null);
+			Assert.NotNull(tips);
+			Assert.Equal(0, tips.Find("Panel/UIGrid").childCount);
 		}
 
 		[Fact]
@@ -162,6 +185,7 @@ namespace Game.Tests.Ui
 			Click(panel.Find("Tips/ButtonJinRu"));
 			RunUntil(() => BattleUI != null && BattleUI.gameObject.activeSelf && Label(panel.Find("LabelCishu")).Contains("1[-] 次"), 15);
 			Assert.Contains("1[-] 次", Label(panel.Find("LabelCishu")));
+			Assert.Equal(1, School.getGoodsByGoodsId(13000005).num); // the open dungeon's award
 		}
 			// Opens the Bubai tab and enters the boss's battlefield.
 		static Transform EnterBubai(string name = "xia", string school = "峨眉派") {
@@ -220,6 +244,9 @@ namespace Game.Tests.Ui
 			Assert.Equal("100000", Label(result.Find("shanghai")));
 			Assert.Equal("100.00%", Label(result.Find("shanghaibi")));
 			Assert.Equal("x500", Label(result.Find("Slot1/num")));
+			Assert.Equal("x20+0", Label(result.Find("Slot2/num")));
+			Assert.Equal(500, School.YuanShen);
+			Assert.Equal(20, School.ShengWang);
 			Transform row = result.Find("DragPanel/UIGrid").GetChild(0);
 			Assert.Equal("1", Label(row.Find("index")));
 			Assert.Equal("丐帮", Label(row.Find("name")));

@@ -48,7 +48,8 @@ namespace Game.Tests.Ui
 
 		[Fact]
 		public void AWonStageBattleUpdatesTheSchoolAndOpensTheNextStage() {
-			Start();
+			// one disciple in the line-up: the stage's turns for a second fighter are left out
+			Start("\"loc\": 2,", "\"loc\": 0,");
 			Assert.Null(Block(2).GetComponent<UIButtonMessage>().target);
 			Fight(1, 1);
 			Assert.True(RunUntil(() => Result != null && Result.Find("Checkbox2/Checkmark").gameObject.activeSelf, 30));

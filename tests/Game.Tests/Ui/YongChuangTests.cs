@@ -11,20 +11,18 @@ namespace Game.Tests.Ui
 	public class YongChuangTests : IDisposable
 	{
 		readonly string file = Path.Combine(Path.GetTempPath(), "yongchuang-" + Guid.NewGuid() + ".json");
-		readonly GameSession session;
-
-		// The tower wants four in the line-up: the account file with two more disciples placed.
-		public YongChuangTests() {
-			string text = File.ReadAllText(StandIn.Accounts.DefaultFile);
-			File.WriteAllText(file, text.Replace("\"shenJia\": 900 }", "\"shenJia\": 900 }, { \"id\": 10003, \"lv\": 3, \"loc\": 3, \"qiXue\": 360 }, { \"id\": 10004, \"lv\": 3, \"loc\": 4, \"qiXue\": 360 }"));
-			session = new GameSession(file);
-		}
+		GameSession session;
 
 		public void Dispose() { session.Dispose(); File.Delete(file); }
 
 		static Transform Gui { get { return GUIManage.Instance.transform; } }
 
-		static Transform OpenTower() {
+		// The tower wants four in the line-up: the account file with two more disciples placed (and the tower run "tower").
+		Transform OpenTower(string tower = "") {
+			string text = File.ReadAllText(StandIn.Accounts.DefaultFile);
+			File.WriteAllText(file, text.Replace("\"shenJia\": 900 }", "\"shenJia\": 900 }, { \"id\": 10003, \"lv\": 3, \"loc\": 3, \"qiXue\": 360 }, { \"id\": 10004, \"lv\": 3, \"loc\": 4, \"qiXue\": 360 }")
+				.Replace("\"hasYuanQiDanNum\": 2,", "\"hasYuanQiDanNum\": 2," + tower));
+			session = new GameSession(file);
 			LogInAsHero();
 			Click(MainUICtroler.instance.panels[2].transform.Find("QiyuUI"));
 			RunUntil(() => QiYuControl.Instance != null && QiYuControl.Instance.transform.Find("DraggablePanel/UIGrid").childCount > 0);
@@ -54,6 +52,24 @@ namespace Game.Tests.Ui
 			Assert.True(tower.gameObject.activeSelf);
 			Assert.Equal(KindUtil.GetNumTexture(2), tower.Find("group/ge").GetComponent<UISprite>().spriteName);
 			Assert.Equal("3", Label(tower.Find("group/Label12")));
+		}
+
+		[Fact]
+		public void PickingAnAttributeSpendsItsStarsAndTheTowerShowsTheFiveSums() {
+			// five stars left: the first attribute (3 stars) can be picked
+			Transform tower = OpenTower(" \"tower\": { \"nowGuanQian\": 2, \"nowStar\": 5, \"shengYuStar\": 5 },");
+			Transform tips = null;
+			RunUntil(() => (tips = TanChuKuangControl.Instance.transform.Find("TipsMojiaoAttribute(Clone)")) != null);
+			Assert.Equal("+5%", Label(tips.Find("Group/ButtonWuli/Label")));
+			Click(tips.Find("Group/ButtonWuli"));
+			RunUntil(() => Label(tower.Find("group/Label14")) == "2");
+			Assert.Equal("2", Label(tower.Find("group/Label14")));
+			Assert.Equal("气血", Label(tower.Find("group/Label1")));
+			Assert.Equal("+0%", Label(tower.Find("group/Label6")));
+			Assert.Equal("武功", Label(tower.Find("group/Label2")));
+			Assert.Equal("[238e23]+5%", Label(tower.Find("group/Label7")));
+			Assert.Equal("防御", Label(tower.Find("group/Label5")));
+			Assert.Null(TanChuKuangControl.Instance.transform.Find("TipsMojiaoAttribute(Clone)"));
 		}
 
 		[Fact]

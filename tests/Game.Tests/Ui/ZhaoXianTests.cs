@@ -52,7 +52,7 @@ namespace Game.Tests.Ui
 		}
 
 		[Fact]
-		public void TheBoardShowsItsCandidatesAndARecruitAddsTheDisciple() {
+		public void TheBoardShowsItsCandidatesAndARecruitGivesTheDisciplesSoulStones() {
 			Open();
 			Assert.Equal(new[] { 10002, 10003 }, Candidates());
 			Frame.RunFor(2);
@@ -62,9 +62,21 @@ namespace Game.Tests.Ui
 
 			Click(Item.Find("Button"));
 			RunUntil(() => TipsAward.instance != null);
-			Assert.True(School.diZiList.ContainsKey(10003));
+			Assert.Equal(22, School.hunPoList[10003].num);
 			Assert.Equal(0, Goods(13000005));
-			Assert.Contains("小昭", Label(TipsAward.instance.transform.Find("Label")));
+			Assert.Equal("获得 小昭 魂魄 x10", Label(TipsAward.instance.transform.Find("Label")));
+		}
+
+		[Fact]
+		public void ARecruitWithYuanbaoIsPaidFromTheSchoolsYuanbao() {
+			string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "zhaoxian-" + Guid.NewGuid() + ".json");
+			System.IO.File.WriteAllText(file, System.IO.File.ReadAllText(StandIn.Accounts.DefaultFile).Replace("{ \"id\": 13000005, \"num\": 3 } ], \"listCd\"", "{ \"id\": 13000001, \"num\": 132 } ], \"listCd\""));
+			Open(file);
+			Assert.Equal("x132", Label(Item.Find("TipsDiziInfo/NumLabel")));
+			Click(Item.Find("Button"));
+			RunUntil(() => TipsAward.instance != null);
+			Assert.Equal(68, School.yuanBao);
+			Assert.Equal("获得 小昭 魂魄 x10", Label(TipsAward.instance.transform.Find("Label")));
 		}
 
 		[Fact]
@@ -95,7 +107,7 @@ namespace Game.Tests.Ui
 		public void TooFewItemsOpenTheShopTip() {
 			Open();
 			Click(Item.Find("Button"));
-			RunUntil(() => School.diZiList.ContainsKey(10003));
+			RunUntil(() => Goods(13000005) == 0);
 			Click(Item.Find("Button"));
 			Assert.NotNull(Opened("TipsDaoJuYong"));
 		}
