@@ -143,7 +143,7 @@ namespace StandIn
 					c.Reply(r, JingMaiReply(dizi, jm));
 				}
 			});
-			// [24][2 long uid, int diziId, byte loc] jingmai chongzhi: one reset item used (↓13/1), the point becomes the next xuewei
+			// [24][2 long uid, int diziId, byte loc] jingmai chongzhi: one reset item used (↓16/1), the point becomes the next xuewei
 			// of the file's list at level 1; -> as [24][1]
 			gs.Dispatch.Block(24, 2, (r, c) => {
 				School school = (c.State as Account)?.school;
@@ -156,8 +156,8 @@ namespace StandIn
 					int g = school.goods.FindIndex(x => x.id == rule.resetItem);
 					if (g < 0 || school.goods[g].num <= 0) { c.Fault(r, 500, NoItem); return; }
 					school.goods[g].num--;
-					// ↓13/1: byte n x GoodsVO (short loc; int id; short num)
-					c.Push(13, new WireWriter().Byte(1).Byte(1).Short(g + 1).Int(rule.resetItem).Short(school.goods[g].num).ToArray());
+					// ↓16/1: GoodsVO (short loc; int id; short num)
+					c.Push(16, new WireWriter().Byte(1).Short(g + 1).Int(rule.resetItem).Short(school.goods[g].num).ToArray());
 					jm.id = rule.xueWeiIds[(rule.xueWeiIds.IndexOf(jm.id) + 1) % rule.xueWeiIds.Count];
 					jm.lv = 1;
 					jm.exp = 0;

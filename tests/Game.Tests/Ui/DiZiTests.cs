@@ -144,7 +144,7 @@ namespace Game.Tests.Ui
 			Click(jingmai.Find("ButtonYimei"));
 			Click(TanChuKuangControl.Instance.transform.Find("TipsJingmaiRemove(Clone)/ButtonConfirm"));
 			Assert.True(RunUntil(() => Label(jingmai.Find("info/xueweiInfo/LabelName")) == "[00a2ff]膻中穴"));
-			Assert.Equal(0, meridians.Servers.Accounts.Find("hero").school.goods.Find(g => g.id == 11000011).num);
+			Assert.Null(School.getGoodsByGoodsId(11000011));
 
 			Click(DiZiAboutControl.Instance.transform.Find("diziIntroduceUI"));
 			Frame.Run();
