@@ -29,11 +29,11 @@ namespace StandIn
 		public int tuPoHunPoAdd { get; set; }
 	}
 
-	// The meridians: exp to go from level n to n + 1 is levelExp[n - 1]; what a soul stone and an eaten disciple give;
+	// The meridians: exp to go from level n to n + 1 of a xuewei is levelExp[xuewei id][n - 1]; what a soul stone and an eaten disciple give;
 	// the item a reset uses and the xuewei ids a reset goes through.
 	public class JingMaiRule
 	{
-		public List<int> levelExp { get; set; } = new List<int>();
+		public Dictionary<int, List<int>> levelExp { get; set; } = new Dictionary<int, List<int>>();
 		public int hunPoExp { get; set; }
 		public int diZiExp { get; set; }
 		public int resetItem { get; set; }
@@ -139,7 +139,8 @@ namespace StandIn
 						c.Push(13, new WireWriter().Byte(17).Byte(2).Int(e).ToArray());
 						jm.exp += rule.diZiExp;
 					}
-					while (jm.lv <= rule.levelExp.Count && jm.exp >= rule.levelExp[jm.lv - 1]) jm.exp -= rule.levelExp[jm.lv++ - 1];
+					List<int> need = rule.levelExp[jm.id];
+					while (jm.lv <= need.Count && jm.exp >= need[jm.lv - 1]) jm.exp -= need[jm.lv++ - 1];
 					c.Reply(r, JingMaiReply(dizi, jm));
 				}
 			});

@@ -92,6 +92,8 @@ namespace Game.Tests.Ui
 			Click(Slot(11000014).Find("info/equipCao/ButtonFind"));
 			Assert.True(Tips.Instance.gameObject.activeSelf);
 			Assert.Contains("中经验丹", Label(Tips.Instance.commonObj.transform.Find("LabelName")));
+			Click(Tips.Instance.transform.Find("ButtonClose"));
+			Assert.False(Tips.Instance.gameObject.activeSelf);
 			// used, the gift shows its contents; taken, they are in the bag and the school
 			Use(11000014);
 			Transform gift = null;

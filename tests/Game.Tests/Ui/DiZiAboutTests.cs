@@ -89,7 +89,14 @@ namespace Game.Tests.Ui
 			// the empty place opens the picker with the school's skills
 			Click(slot);
 			Assert.True(RunUntil(() => DiZiSkillsControl.Instance != null && DiZiSkillsControl.Instance.gameObject.activeInHierarchy));
-			Transform item = DiZiSkillsControl.Instance.transform.Find("DraggablePanel1/UIGrid/skillGroup_0/Item_0");
+			// its type tabs: 3 lists 凌波步, 1 (shown first) 太极拳 and 降龙掌
+			Transform picker = DiZiSkillsControl.Instance.transform;
+			Click(picker.Find("Tab/3"));
+			Assert.False(picker.Find("DraggablePanel1").gameObject.activeSelf);
+			Assert.Contains("凌波步", Label(picker.Find("DraggablePanel3/UIGrid/skillGroup_0/Item_0/LabelName")));
+			Click(picker.Find("Tab/1"));
+			Assert.True(picker.Find("DraggablePanel1").gameObject.activeSelf);
+			Transform item = picker.Find("DraggablePanel1/UIGrid/skillGroup_0/Item_0");
 			Assert.Contains("太极拳", Label(item.Find("LabelName")));
 			Click(item.Find("ButtonEquip"));
 			Assert.True(RunUntil(() => Label(slot.Find("name")) == "太极拳" && About.gameObject.activeSelf));
@@ -120,6 +127,30 @@ namespace Game.Tests.Ui
 			Assert.Equal("[238e23]神兵", Label(yuanfen.Find("LabelDescription2")));
 			Assert.Equal("[238e23]神兵:穿戴 铁剑。防御 +15[-]", Label(yuanfen.Find("Label6")));
 			Assert.Equal("", Label(yuanfen.Find("LabelDescription3")));
+			// the page's help opens the yuanfen entry of the settings' help; its back shows the page again
+			Click(About.Find("ButtonHelp"));
+			Transform help = GUIManage.Instance.transform.Find("SetUpUI(Clone)/Helper");
+			Assert.Equal("弟子缘分", Label(help.Find("Title")));
+			Assert.False(About.gameObject.activeSelf);
+			Click(help.Find("ButtonBack"));
+			Assert.True(About.gameObject.activeSelf);
+		}
+
+		// The info page's recommendation (Tuijianzhuangbei): ZhuangbeituijianConfigData's items for the level, each with the stage
+		// that drops it (DiaoluoConfigData, XiaoGuanQiaConfigData's INT); GoTo opens that stage's panel on it.
+		[Fact]
+		public void TheRecommendedItemsLeadToTheStageThatDropsThem() {
+			OpenDiZi("张无忌");
+			Click(Info.Find("Tuijianzhuangbei"));
+			Transform page = Info.Find("RecommendEquip");
+			Assert.Equal("铁剑", Label(page.Find("slot_1/name")));
+			Assert.Equal("山门前", Label(page.Find("slot_1/GoToLevelName")));
+			Click(page.Find("Close"));
+			Assert.False(page.gameObject.activeSelf);
+			Click(Info.Find("Tuijianzhuangbei"));
+			Click(page.Find("slot_1/GoTo"));
+			Assert.True(RunUntil(() => GuanQiaUIControl.instance != null && GuanQiaUIControl.instance.gameObject.activeSelf));
+			Assert.True(GuanQiaUIControl.instance.transform.Find("DraggablePanel/UIGrid/xiaoguanka_0/Select").gameObject.activeSelf);
 		}
 
 		// The enyuan page from the menu (Button_X/Panel/enyuanUI): hero's system messages, one with an award to take.

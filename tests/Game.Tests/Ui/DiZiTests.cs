@@ -117,22 +117,35 @@ namespace Game.Tests.Ui
 			return jingmai;
 		}
 
+		// 张无忌 has two points open (百会穴, 膻中穴); the third opens at level 45.
 		[Fact]
 		public void AMeridianLevelUpFromSoulStonesShowsTheNewLevel() {
 			Transform jingmai = OpenMeridians();
+			Click(jingmai.Find("Tab/Checkbox3"));
+			Assert.Equal("45等级开放", Notice);
+			Click(jingmai.Find("Tab/Checkbox2"));
+			Assert.Equal("[00a2ff]膻中穴", Label(jingmai.Find("info/xueweiInfo/LabelName")));
 			Assert.Equal("1", Label(jingmai.Find("info/xueweiInfo/Label2")));
 
 			Click(jingmai.Find("JingmeishengjiUI"));
-			Transform up = GUIManage.Instance.transform.Find("JingmeishengjiUI(Clone)");
-			// one of 赵敏's soul stones: 150 exp, level 1 needs 100
-			Click(up.Find("DraggablePanel2/UIGrid/4_10002"));
+			Transform up = GUIManage.Instance.transform.Find("JingmeishengjiUI(Clone)"), stone = up.Find("DraggablePanel2/UIGrid/4_10002");
+			// 赵敏's soul stones, 150 exp each, level 1 needs 200: two reach level 2; the reset button gives them back
+			Click(stone);
+			Assert.Equal("1", Label(up.Find("info/Label3")));
+			Click(stone);
 			Assert.Equal("2", Label(up.Find("info/Label3")));
+			Click(up.Find("ButtonChongZhi"));
+			Assert.Equal("1", Label(up.Find("info/Label3")));
+			Assert.Equal("4", Label(stone.Find("GameObject/Label")));
+			Click(stone);
+			Click(stone);
 			Click(up.Find("ButtonUpgrade"));
 			RunUntil(() => Label(jingmai.Find("info/xueweiInfo/Label2")) == "2");
 
 			Assert.Equal("2", Label(jingmai.Find("info/xueweiInfo/Label2")));
-			Assert.Equal(50, School.diZiList[10001].jingmai[0].exp);
-			Assert.Equal(3, School.hunPoList[10002].num);
+			Assert.Equal(100, School.diZiList[10001].jingmai[1].exp);
+			Assert.Equal(1, School.diZiList[10001].jingmai[0].lv);
+			Assert.Equal(2, School.hunPoList[10002].num);
 		}
 
 		// The reset (ButtonYimei) asks first; confirmed, the stone is used and the point becomes the next xuewei (accounts.json jingMai).

@@ -101,6 +101,10 @@ namespace Game.Tests.Ui
 			Assert.True(RunUntil(() => Item(3).gameObject.activeSelf && Label(Item(3).Find("LabelName")) != ""));
 			Assert.Contains("铁剑", Label(Item(2).Find("LabelName")));
 			Assert.Contains("铁剑", Label(Item(3).Find("LabelName")));
+			// the clothes tab lists only 布衣
+			Click(EquipControl.Instance.transform.Find("equipPanel/Tab/2"));
+			Assert.True(RunUntil(() => Label(Item(0).Find("LabelName")).Contains("布衣")));
+			Assert.Equal(1, EquipControl.Instance.uiGrid.Find("EquipListitem_0").childCount);
 		}
 	}
 }

@@ -86,6 +86,9 @@ namespace Game.Tests.Ui
 			Assert.True(RunUntil(() => Label(Panel.Find("Info/tili")).StartsWith("50/")));
 			Assert.Equal(2, School.getGoodsByGoodsId(13000005).num);
 			Assert.Equal(1, School.hasChickenNum);
+			// the panel's VIP button opens the VIP screen in its place
+			Click(Panel.Find("ButtonVip"));
+			Assert.True(RunUntil(() => VipControl.Instance != null && Panel == null));
 		}
 
 		[Fact]

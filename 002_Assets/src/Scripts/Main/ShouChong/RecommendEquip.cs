@@ -124,6 +124,7 @@ public class RecommendEquip : MonoBehaviour
 			}
 			
             led["guanqia"] = guanqiadata;
+            led["target"] = goTo;
             if (goTo.GetComponent<UIButtonMessage>() == null)
                 goTo.AddComponent<UIButtonMessage>().data = led;
             else
