@@ -23,10 +23,10 @@ namespace Game.Tests.Ui
 			RunUntil(() => WuXueControl.Instance != null && WuXueControl.Instance.transform.parent != null);
 		}
 
-		// The cards of the main list, in order: (name label, level label).
-		static List<Transform> Cards() {
+		// The cards of a type's list (0 all, 1..4 the types), in order.
+		static List<Transform> Cards(int type = 0) {
 			List<Transform> cards = new List<Transform>();
-			Transform grid = Panel.Find("wuxuePanel/DraggablePanel0/UIGrid");
+			Transform grid = Panel.Find("wuxuePanel/DraggablePanel" + type + "/UIGrid");
 			for (int g = 0; grid.Find("skillGroup_" + g) != null && g < 10; g++)
 				for (int i = 0; i < 4; i++) {
 					Transform card = grid.Find("skillGroup_" + g + "/TipsSkills_" + i);
@@ -54,7 +54,12 @@ namespace Game.Tests.Ui
 			Assert.Contains("吐纳法", Label(cards[3].Find("LabelName")));
 			Assert.Equal("2级", Label(cards[3].Find("LabelLevel")));
 
-			// level 太极拳 up: the three others are offered; feed 凌波步 and 吐纳法
+			// the first type's tab lists its two; level 太极拳 up there: the three others are offered; feed 凌波步 and 吐纳法
+			Click(Panel.Find("wuxuePanel/Tab/1"));
+			Assert.False(Panel.Find("wuxuePanel/DraggablePanel0").gameObject.activeSelf);
+			cards = Cards(1);
+			Assert.Equal(2, cards.Count);
+			Assert.Contains("降龙掌", Label(cards[1].Find("LabelName")));
 			Click(cards[0].Find("upgrade1Panel"));
 			Assert.Equal("1", Label(Panel.Find("upgrade1Panel/Label2")));
 			List<Transform> feed = Feed();
@@ -72,6 +77,14 @@ namespace Game.Tests.Ui
 			Assert.Single(feed);
 			Assert.Contains("降龙掌", Label(feed[0].Find("Name")));
 			Assert.Equal(2, School.skillList.Count);
+			// continue: the level page again; a box ticked and cancelled leaves nothing fed
+			Click(Panel.Find("upgrade1Panel/2/ButtonJiXu"));
+			Assert.True(Panel.Find("upgrade1Panel/1").gameObject.activeSelf && !Panel.Find("upgrade1Panel/2").gameObject.activeSelf);
+			Click(feed[0].Find("Checkbox"));
+			Assert.Equal("28%", Label(Panel.Find("upgrade1Panel/1/Label7")));
+			Click(Panel.Find("upgrade1Panel/1/ButtonCancel"));
+			Assert.Equal("0%", Label(Panel.Find("upgrade1Panel/1/Label7")));
+			Assert.False(feed[0].Find("Checkbox").GetComponent<UICheckbox>().isChecked);
 
 			// back to the list, then the panel's close shows the main UI again
 			Click(Panel.Find("upgrade1Panel/wuxuePanel"));
