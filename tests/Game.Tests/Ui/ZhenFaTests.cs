@@ -67,6 +67,38 @@ namespace Game.Tests.Ui
 		}
 
 		[Fact]
+		public void ADisciplesHeadShowsHisTipsFromWhichHisPageOpensAndHeIsSwappedForOneOutOfTheLineUp() {
+			LogIn("zhen", "123456", "昆仑派");
+			Click(MainUICtroler.instance.panels[2].transform.Find("Manoeuver"));
+			RunUntil(() => ManoeuverControl.Instance != null);
+			Frame.Run();
+			Click(Screen.Find("BuZhen/Left/1/Item"));
+			Assert.Contains("张无忌", Label(Screen.Find("Tips/LabelName")));
+			Click(Screen.Find("Tips/ButtonClose"));
+			Assert.False(Screen.Find("Tips").gameObject.activeSelf);
+
+			// his page; its back button opens the line-up again
+			Click(Screen.Find("BuZhen/Left/1/Item"));
+			Click(Screen.Find("Tips/ButtonChaKan"));
+			Transform about = null;
+			RunUntil(() => (about = GUIManage.Instance.transform.Find("diziAboutUI(Clone)")) != null && DiZiAboutControl.Instance.CurrentDiZiInfo != null);
+			Assert.Equal(10001, DiZiAboutControl.Instance.CurrentDiZiInfo.showId);
+			Click(about.Find("diziIntroduceUI"));
+			RunUntil(() => Screen != null && Screen.gameObject.activeSelf && Screen.Find("BuZhen/Left/1/Item") != null);
+
+			// 换人: the disciples out of the line-up; 杨逍 takes the slot
+			Click(Screen.Find("BuZhen/Left/1/Item"));
+			Click(Screen.Find("Tips/ButtonHuanRen"));
+			Transform first = GUIManage.Instance.transform.Find("DiZiHuanrenUI(Clone)/Panel/DiZiList/dizihuanrenListitem_0/dizihuanrenAboutUI_0");
+			Assert.Contains("杨逍", Label(first.Find("info/name")));
+			Click(first.Find("info/diziHuanRenUI"));
+			RunUntil(() => Label(Screen.Find("BuZhen/shenjia")) == "800");
+			Assert.Equal(10004, School.locDic[1]);
+			Assert.Contains("杨逍", Label(Screen.Find("BuZhen/Left/1/Label")));
+			Assert.False(Screen.Find("Tips").gameObject.activeSelf);
+		}
+
+		[Fact]
 		public void AFormationPutInUseAndLevelledUpShowsItsNewLevel() {
 			OpenManoeuver();
 			Click(Screen.Find("Tab/ZhenFa"));
@@ -90,6 +122,16 @@ namespace Game.Tests.Ui
 			Assert.True(lvUp.Find("2").gameObject.activeSelf);
 			Assert.Equal("2", Label(lvUp.Find("2/Label8")));
 			Assert.Equal(2, School.zhenFaList.Count);
+			// continue: the level page again, offering the other formation; a box ticked and cancelled leaves nothing fed
+			Click(lvUp.Find("2/ButtonJiXu"));
+			Assert.True(lvUp.Find("1").gameObject.activeSelf && !lvUp.Find("2").gameObject.activeSelf);
+			Frame.Run();
+			box = lvUp.Find("Panel/Grid/zfLevelItem_0/Item0/Checkbox");
+			Click(box);
+			Assert.NotEqual("0%", Label(lvUp.Find("1/Label3")));
+			Click(lvUp.Find("1/ButtonCancel"));
+			Assert.Equal("0%", Label(lvUp.Find("1/Label3")));
+			Assert.False(box.GetComponent<UICheckbox>().isChecked);
 			// its return shows the formations and the tabs again
 			Click(lvUp.Find("ButtonReturn"));
 			Assert.True(zhenFa.gameObject.activeSelf && Screen.Find("Tab").gameObject.activeSelf);
