@@ -12,10 +12,11 @@ namespace Game.Tests.Ui
 	{
 		GameSession session;
 
-		// The school at level 12, where both open (ClientSpecialLimintCenter 302: 10, 303: 12).
-		static string Level12() {
+		// The school at level 12, where both open (ClientSpecialLimintCenter 302: 10, 303: 12); more arena rivals can be put before 岳不群.
+		static string Level12(string rivals = "") {
 			string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "j19-accounts-" + Guid.NewGuid() + ".json");
-			System.IO.File.WriteAllText(file, System.IO.File.ReadAllText(StandIn.Accounts.DefaultFile).Replace("\"level\": 3,", "\"level\": 12,"));
+			System.IO.File.WriteAllText(file, System.IO.File.ReadAllText(StandIn.Accounts.DefaultFile).Replace("\"level\": 3,", "\"level\": 12,")
+				.Replace("{ \"id\": 4, \"name\": \"岳不群\"", rivals + "{ \"id\": 4, \"name\": \"岳不群\""));
 			return file;
 		}
 
@@ -25,8 +26,8 @@ namespace Game.Tests.Ui
 
 		static Transform Arena { get { return LunJianControl.Instance.transform; } }
 
-		void OpenArena() {
-			session = new GameSession(Level12());
+		void OpenArena(string rivals = "") {
+			session = new GameSession(Level12(rivals));
 			LogInAsHero();
 			Click(Menu("lujianUI"));
 			RunUntil(() => LunJianControl.Instance != null);
@@ -77,26 +78,53 @@ namespace Game.Tests.Ui
 			Frame.Run();
 			Click(Arena.Find("RivalPlayer/back0/labelPlayer1"));
 			Assert.Equal("岳不群", Label(Arena.Find("luanjianPopup(Clone)/Info/LabelName")));
+			Click(Arena.Find("luanjianPopup(Clone)/ButtonClose"));
+			// the refresh asks for the opponents again: the challenger's name holds the player as sent anew
+			UIButtonEvents challenger = Arena.Find("RivalPlayer/back0/labelPlayer1").GetComponent<UIButtonEvents>();
+			object before = challenger.data;
+			Click(Arena.Find("BottomRight/ButtonUpdate"));
+			Assert.True(RunUntil(() => challenger.data != before && ((PlayerInfo)challenger.data).playerName == "岳不群"));
+			// the help page; its back shows the arena again
+			Click(Arena.Find("ButtonHelp"));
+			Transform help = GUIManage.Instance.transform.Find("SetUpUI(Clone)");
+			Assert.Equal("论剑", Label(help.Find("Helper/Title")));
+			Assert.False(Arena.gameObject.activeSelf);
+			Click(help.Find("Helper/ButtonBack"));
+			Assert.True(Arena.gameObject.activeSelf);
 			// the arena's close shows the main UI again
 			Click(Arena.Find("ButtonClose"));
 			Assert.True(RunUntil(() => Head.gameObject.activeSelf));
 		}
 
 		[Fact]
-		public void TheRankingListsThePlayersInTheirOrder() {
-			OpenArena();
+		public void TheRankingListsThePlayersInTheirOrderTenAPage() {
+			// eight more rivals, ranked 21 to 28: two pages
+			string more = "";
+			for (int i = 20; i < 28; i++) more += "{ \"id\": " + i + ", \"name\": \"路人" + i + "\", \"index\": " + i + ", \"team\": [ { \"id\": 10002, \"loc\": 1 } ] }, ";
+			OpenArena(more);
 			Click(Arena.Find("left/ButtonPaiMing"));
 			Transform page = GUIManage.Instance.transform.Find("lunjianpaihangUI(Clone)");
 			Transform grid = page.Find("Panel/UIGrid");
-			RunUntil(() => grid.childCount == 4);
-			Assert.Equal(4, grid.childCount);
+			RunUntil(() => grid.childCount == 10);
+			Assert.Equal(10, grid.childCount);
 			Assert.False(Arena.gameObject.activeSelf);
 			Assert.Equal("您的排名：8", Label(page.Find("LabelPaiMing")));
-			Assert.Equal("1/1", Label(page.Find("LabelPage")));
+			Assert.Equal("1/2", Label(page.Find("LabelPage")));
 			Assert.Equal("独孤求败", Label(grid.Find("LunJianitem0/LabelName")));
 			Assert.Equal("5", Label(grid.Find("LunJianitem1/LabelNumber")));
 			Assert.Equal("逍遥派", Label(grid.Find("LunJianitem2/LabelName")));
 			Assert.Equal("13", Label(grid.Find("LunJianitem3/LabelNumber")));
+
+			// the next page; the goto (its label at 1) back to the first
+			Click(page.Find("ButtonDown"));
+			RunUntil(() => Label(page.Find("LabelPage")) == "2/2");
+			Frame.Run();
+			Assert.Equal(2, grid.childCount);
+			Assert.Equal("路人27", Label(grid.Find("LunJianitem1/LabelName")));
+			Click(page.Find("ButtonGoto"));
+			RunUntil(() => Label(page.Find("LabelPage")) == "1/2");
+			Frame.Run();
+			Assert.Equal(10, grid.childCount);
 		}
 
 		[Fact]
@@ -175,7 +203,16 @@ namespace Game.Tests.Ui
 			Assert.NotEqual("可领取", Label(button.Find("Label4")));
 			Click(button);
 			Frame.RunFor(1);
-			Assert.Equal(5, School.goodsList[1].num);			Click(page.Find("ButtonClose"));
+			Assert.Equal(5, School.goodsList[1].num);
+			// the level tab lists its award, the ranking tab its two again
+			Click(page.Find("Tab/ButtonLevel"));
+			Frame.Run();
+			Assert.Equal(1, page.Find("Panel/UIGrid").childCount);
+			Assert.Equal("需论剑等级20", Label(page.Find("Panel/UIGrid/LunJianZhengBaItem0/infoLevel/Label4")));
+			Click(page.Find("Tab/ButtonRanking"));
+			Frame.Run();
+			Assert.Equal(2, page.Find("Panel/UIGrid").childCount);
+			Click(page.Find("ButtonClose"));
 			Frame.Run();
 			Assert.True(Arena.gameObject.activeInHierarchy);
 		}

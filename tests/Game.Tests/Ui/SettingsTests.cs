@@ -102,7 +102,7 @@ namespace Game.Tests.Ui
 			OpenSettings();
 			Click(Screen.Find("SetUpMain/ButtonHelp"));
 			Transform grid = Screen.Find("Helper/Back/DragPanel/Grid");
-			Assert.Equal(2, grid.childCount);
+			Assert.Equal(4, grid.childCount);
 			Assert.Equal("如何招募弟子", Label(grid.GetChild(1).Find("Label")));
 			Assert.Equal("如何升级", Label(Screen.Find("Helper/Title")));
 

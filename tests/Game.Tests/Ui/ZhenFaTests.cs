@@ -38,6 +38,13 @@ namespace Game.Tests.Ui
 			Assert.Equal(10002, School.locDic[1]);
 			Assert.Contains("张无忌", Label(left.Find("2/Label")));
 			Assert.Contains("赵敏", Label(left.Find("1/Label")));
+			// the help page; its back shows the line-up again
+			Click(Screen.Find("BuZhen/ButtonHelp"));
+			Transform help = GUIManage.Instance.transform.Find("SetUpUI(Clone)");
+			Assert.Equal("布阵", Label(help.Find("Helper/Title")));
+			Assert.False(Screen.gameObject.activeSelf);
+			Click(help.Find("Helper/ButtonBack"));
+			Assert.True(Screen.gameObject.activeSelf);
 			// the line-up's close shows the main UI again
 			Click(Screen.Find("BuZhen/Close"));
 			Assert.True(RunUntil(() => Head.gameObject.activeSelf));

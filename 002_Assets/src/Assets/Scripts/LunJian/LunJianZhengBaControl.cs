@@ -74,7 +74,7 @@ public class LunJianZhengBaControl : GUIControl
             ZhengBaAward award = (ZhengBaAward)list[i];
             if (award.state == -1)
             {
-                ZhengBaAwardData zhengBaData = LunJianZhengBaAwardConfigData.getSelf().getPaiMingZhengBaAward(i + 1);
+                ZhengBaAwardData zhengBaData = curTab == 1 ? LunJianZhengBaAwardConfigData.getSelf().getPaiMingZhengBaAward(i + 1) : LunJianZhengBaAwardConfigData.getSelf().getLevelZhengBaAward(i + 1);
                 UITools.SetUILabel(tran.FindChild(name + "/Label4"), "需论剑" + name1 + zhengBaData.condition);
                 UITools.SetUILabel(tran.FindChild(name + "/Label5"), "剩余" + award.left + "份");
 
