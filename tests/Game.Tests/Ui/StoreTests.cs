@@ -22,7 +22,7 @@ namespace Game.Tests.Ui
 			Click(MainUICtroler.instance.panels.Find(p => p.name == "StoreUI").transform);
 			RunUntil(() => StoreControl.Instance != null);
 			Click(Store.Find("Tab/StorePanel"));
-			RunUntil(() => Store.Find("StorePanel/DraggablePanel/UIGrid").childCount == 3);
+			RunUntil(() => Store.Find("StorePanel/DraggablePanel/UIGrid").childCount == 4);
 		}
 
 		// The goods' buy button, then the number box's OK (one of it).

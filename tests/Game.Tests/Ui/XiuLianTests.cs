@@ -10,7 +10,7 @@ namespace Game.Tests.Ui
 	[Collection("Engine")]
 	public class XiuLianTests : IDisposable
 	{
-		readonly GameSession session = new GameSession();
+		GameSession session = new GameSession();
 
 		public void Dispose() { session.Dispose(); }
 
@@ -130,6 +130,38 @@ namespace Game.Tests.Ui
 			Assert.Equal("70%", Label(Tab.Find("LabelValue2")));
 			Assert.Equal("亲，增加修炼成功率成功!", Notice);
 			Assert.Equal("使用(1)", Label(use.Find("Button/Label")));
+		}
+
+		[Fact]
+		public void AnItemUsedFromTheCultivationScreenRaisesTheSuccessRateThere() {
+			OpenCultivation();
+			Assert.Equal("修炼成功率:60%", Label(Screen.Find("Font/LabelCGL")));
+			Click(Screen.Find("ButtonCGL"));
+			Transform use = Child(GameObject.Find("UI").transform, "TipsDaoJuYong").Find("DraggablePanel/Grid/XiuLianDaoJuItem_1");
+			Click(use.Find("Button/UserButton"));
+			RunUntil(() => Label(Screen.Find("Font/LabelCGL")) == "修炼成功率:70%");
+
+			Assert.Equal("修炼成功率:70%", Label(Screen.Find("Font/LabelCGL")));
+			Assert.Equal("使用(1)", Label(use.Find("Button/Label")));
+		}
+
+		[Fact]
+		public void WithoutTheTokenEnoughYuanbaoBuysOne() {
+			// xiu with 100 yuanbao and no refresh token
+			string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "xiu-" + Guid.NewGuid() + ".json");
+			System.IO.File.WriteAllText(file, System.IO.File.ReadAllText(StandIn.Accounts.DefaultFile)
+				.Replace("\"yuanBao\": 10, \"shengWang\": 50", "\"yuanBao\": 100, \"shengWang\": 50").Replace("{ \"id\": 11000003, \"num\": 1 }, ", ""));
+			session.Dispose();
+			session = new GameSession(file);
+			OpenCultivation();
+			Assert.Equal("0", Label(Screen.Find("Font/LabelXLP")));
+			Click(Screen.Find("ButtonXLP"));
+			Click(Child(GameObject.Find("UI").transform, "TipsDaoJuYong").Find("DraggablePanel/Grid/XiuLianDaoJuItem_1/Button/ShopButton"));
+			RunUntil(() => Label(Screen.Find("Font/LabelXLP")) == "1");
+
+			Assert.Equal("1", Label(Screen.Find("Font/LabelXLP")));
+			Assert.Equal("购买成功!", Notice);
+			Assert.Equal(50, School.yuanBao);
 		}
 
 		static Transform Child(Transform parent, string name) {
