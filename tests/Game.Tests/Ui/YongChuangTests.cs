@@ -82,6 +82,14 @@ namespace Game.Tests.Ui
 			Assert.Equal("峨眉派", Label(grid.GetChild(0).Find("info/LabelName")));
 			Assert.Equal("20", Label(grid.GetChild(0).Find("info/lvNum")));
 			Assert.Equal("武当派", Label(grid.GetChild(1).Find("info/LabelName")));
+			// the first one's team on the disciple page; its back shows the ranking again
+			Click(grid.GetChild(0).Find("ButtonLook"));
+			Transform about = null;
+			RunUntil(() => (about = Gui.Find("diziAboutUI(Clone)")) != null && DiZiAboutControl.Instance.CurrentDiZiInfo != null);
+			Assert.True(DiZiAboutControl.Instance.isOther);
+			Assert.False(Gui.Find("MojiaopaihangUI(Clone)").gameObject.activeSelf);
+			Click(about.Find("diziIntroduceUI"));
+			Assert.True(RunUntil(() => Gui.Find("MojiaopaihangUI(Clone)").gameObject.activeSelf));
 			// each close goes back: the ranking to the tower, the tower to the adventures hub
 			Click(Gui.Find("MojiaopaihangUI(Clone)/ButtonClose"));
 			Assert.True(RunUntil(() => tower.gameObject.activeInHierarchy));
