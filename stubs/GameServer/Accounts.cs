@@ -120,7 +120,7 @@ namespace StandIn
 		public List<Skill> skills { get; set; } = new List<Skill>(); // the school's martial arts (WuXueReplies)
 		public Tower tower { get; set; } = new Tower(); // the YongChuang tower run (YongChuangReplies)
 		public List<ZhenFa> zhenfa { get; set; } = new List<ZhenFa>(); // J06: the formations
-		public long nowZhenFaId { get; set; } // J06: the formation in use
+		public long nowZhenFaId { get; set; } = -1; // J06: the formation in use (-1 none, as LJPlayerInfoControl reads it)
 		public List<Partner> partners { get; set; } = new List<Partner>(); // J07: the partner slots
 		public QiYuState qiyu { get; set; } = new QiYuState(); // sign-in, awards taken, draws, boss damage (QiYuReplies)
 		public List<WuLinPuEntry> wuLinPu { get; set; } = new List<WuLinPuEntry>(); // the collection book's entries (WuLinPuReplies)

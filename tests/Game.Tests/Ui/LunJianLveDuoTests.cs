@@ -97,6 +97,21 @@ namespace Game.Tests.Ui
 		}
 
 		[Fact]
+		public void TheSchoolsOwnFigureShowsItsRecordAndOpensTheLineUpWhichClosesBackToTheArena() {
+			OpenArena();
+			foreach (UIButtonEvents e in Arena.GetComponentsInChildren<UIButtonEvents>(true))
+				if (e.data is PlayerInfo && ((PlayerInfo)e.data).isHero) Click(e.transform);
+			Transform popup = Arena.Find("luanjianPopup(Clone)");
+			Assert.Equal("逍遥派", Label(popup.Find("Info/LabelName")));
+			Assert.Equal("2场", Label(popup.Find("Info/Label4")));
+			Click(popup.Find("buzheng/ButtonBuzheng"));
+			Transform lineUp = GUIManage.Instance.transform.Find("Manoeuver(Clone)");
+			Assert.False(Arena.gameObject.activeInHierarchy);
+			Click(lineUp.Find("BuZhen/Close"));
+			Assert.True(RunUntil(() => Arena.gameObject.activeInHierarchy));
+		}
+
+		[Fact]
 		public void TheRankingListsThePlayersInTheirOrderTenAPage() {
 			// eight more rivals, ranked 21 to 28: two pages
 			string more = "";
