@@ -160,7 +160,7 @@ namespace Game.Tests.Ui
 			RunUntil(() => Label(Screen.Find("Font/LabelXLP")) == "1");
 
 			Assert.Equal("1", Label(Screen.Find("Font/LabelXLP")));
-			Assert.Equal("购买成功!", Notice);
+			Assert.Equal("50", Label(Screen.Find("Font/LabelYB")));
 			Assert.Equal(50, School.yuanBao);
 		}
 
