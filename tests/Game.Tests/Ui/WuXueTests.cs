@@ -60,6 +60,10 @@ namespace Game.Tests.Ui
 			cards = Cards(1);
 			Assert.Equal(2, cards.Count);
 			Assert.Contains("降龙掌", Label(cards[1].Find("LabelName")));
+			// a card's find button shows the skill's tip
+			Click(cards[0].Find("equipCao/ButtonFind"));
+			Assert.True(Tips.Instance.gameObject.activeSelf);
+			Assert.Contains("太极拳", Label(Tips.Instance.commonObj.transform.Find("LabelName")));
 			Click(cards[0].Find("upgrade1Panel"));
 			Assert.Equal("1", Label(Panel.Find("upgrade1Panel/Label2")));
 			List<Transform> feed = Feed();
