@@ -108,8 +108,10 @@ namespace Game.Tests.Ui
 		[Fact]
 		public void AFormationPutInUseAndLevelledUpShowsItsNewLevel() {
 			OpenManoeuver();
-			Click(Screen.Find("Tab/ZhenFa"));
+			// the line-up's formation panel opens the formations' tab
+			Click(Screen.Find("BuZhen/Right"));
 			Transform zhenFa = Screen.Find("ZhenFa");
+			Assert.False(Screen.Find("BuZhen").gameObject.activeSelf);
 			Assert.True(zhenFa.gameObject.activeSelf);
 			Assert.Contains("一字长蛇阵", Label(zhenFa.Find("LabeName")));
 			Assert.Equal("1", Label(zhenFa.Find("Label1")));
