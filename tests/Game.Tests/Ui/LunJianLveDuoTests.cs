@@ -287,6 +287,9 @@ namespace Game.Tests.Ui
 		[Fact]
 		public void CombiningAFullSetMakesTheItemAndEmptiesTheFragments() {
 			OpenPlunder();
+			// the formation fragments' tab: the school has none
+			Click(Plunder.Find("Tab/2"));
+			Assert.Equal("没有阵法碎片", Notice);
 			Click(Plunder.Find("Panel/UIGrid/2100001"));
 			Assert.Equal("1", Label(Plunder.Find("enableCreateNumber")));
 			Assert.True(Plunder.Find("ButtonPinHe/liang").gameObject.activeSelf);
