@@ -33,7 +33,8 @@ public class GameLauncher : MonoBehaviour
 		GameObject.Find("UI Root (2D)/Camera").AddComponent<UICamera>();
 
 		// 世界地图（关卡）：Grid/Item 里三张底图并排（GameObject 的宽是一张图的宽 1024，放在半个设计屏宽处），
-		// forward、back 标着地图的左右两端，随地图拖动；MapControl 开场把地图摆到左端
+		// forward、back 标着地图的左右两端，随地图拖动；MapControl（在常驻物体上，第一帧就开始）开场把地图摆到左端，
+		// 之后登录时地图初始化再滚到当前大关卡（第 4 关起）
 		Transform map = GameObject.Find("UI Root (2D)/Camera/Anchor/Map").transform;
 		GuanQiaManager guanQia = map.gameObject.AddComponent<GuanQiaManager>();
 		guanQia.AutoMapPosition = map.gameObject.AddComponent<AutoMapPosition>();
@@ -45,7 +46,7 @@ public class GameLauncher : MonoBehaviour
 		guanQia.forward.localPosition = new Vector3(480 - 1024 / 2, 0, 0);
 		guanQia.back = map.Find("Grid/Item/back");
 		guanQia.back.localPosition = new Vector3(480 + 1024 * 5 / 2, 0, 0);
-		MapControl mapControl = map.gameObject.AddComponent<MapControl>();
+		MapControl mapControl = scene.AddComponent<MapControl>();
 		mapControl.trans = guanQia.trans;
 		mapControl.item = guanQia.mapBlockCon.transform;
 

@@ -102,6 +102,15 @@ namespace Game.Tests.Ui
 		}
 
 		[Fact]
+		public void AtTheFourthBigStageTheMapOpensOnThatStage() {
+			Start("{ \"id\": 102 } ] } ] } ],", "{ \"id\": 102 } ] } ] }, { \"id\": 2 }, { \"id\": 3 }, { \"id\": 4 } ],");
+			Frame.RunFor(1);
+			// the fourth stage's block (x 1600 on the map) is on the screen (960 wide, centred on 0), not left of the map's left end
+			float x = GuanQiaManager.getSelf().transform.localPosition.x + Block(4).parent.localPosition.x + Block(4).localPosition.x;
+			Assert.InRange(x, -480f, 480f);
+		}
+
+		[Fact]
 		public void NoodlesOnceALineGiveStamina() {
 			Start();
 			Click(Block(1));
