@@ -166,12 +166,16 @@ namespace Game.Tests.Ui
 			Assert.Equal("60", Label(grid.Find("slot1/money")));
 			Assert.False(grid.Find("slot1/Button").GetComponent<UIButton>().enabled);
 			Assert.Equal("", grid.Find("slot1/Button").GetComponent<UIButtonMessage>().functionName);
-			// the ranking: nobody has paid, its list is empty
+			// the ranking: a row for each place's award (the gift's contents), nobody in it as nobody has paid
 			Click(panel.Find("paihangbang"));
 			Transform tips = null;
 			RunUntil(() => (tips = TanChuKuangControl.Instance.transform.Find("PaihangbangTips(Clone)")) != null);
-			Assert.NotNull(tips);
-			Assert.Equal(0, tips.Find("Panel/UIGrid").childCount);
+			Assert.Equal(2, tips.Find("Panel/UIGrid").childCount);
+			Transform first = tips.Find("Panel/UIGrid").GetChild(0);
+			Assert.Equal("需充值达300金币", Label(first.Find("edu")));
+			Assert.Equal("银币", Label(first.Find("slot0/name")));
+			Assert.Equal("2000", Label(first.Find("slot0/num")));
+			Assert.False(first.Find("info").gameObject.activeSelf);
 		}
 
 		[Fact]
