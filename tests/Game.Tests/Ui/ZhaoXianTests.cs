@@ -80,6 +80,23 @@ namespace Game.Tests.Ui
 		}
 
 		[Fact]
+		public void WithTheEventOpenTheBoardShowsItsTabAndTheTabsSwitchBoards() {
+			string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "zhaoxian-" + Guid.NewGuid() + ".json");
+			System.IO.File.WriteAllText(file, System.IO.File.ReadAllText(StandIn.Accounts.DefaultFile).Replace("\"hunPo\": 10 }", "\"hunPo\": 10, \"huoDong\": [ 10004 ], \"huoDongDays\": 3 }"));
+			Open(file);
+			Assert.True(Board.Find("Tab/HuoDan").GetComponent<UICheckbox>().isChecked);
+			Assert.Equal(new[] { 10004 }, Candidates());
+			Click(Board.Find("Tab/ZhaoXian"));
+			Assert.Equal(new[] { 10002, 10003 }, Candidates());
+			Click(Board.Find("Tab/HuoDan"));
+			Assert.Equal(new[] { 10004 }, Candidates());
+			// a recruit on the event board gives its disciple's soul stones
+			Click(Item.Find("Button"));
+			RunUntil(() => TipsAward.instance != null);
+			Assert.Equal("获得 杨逍 魂魄 x10", Label(TipsAward.instance.transform.Find("Label")));
+		}
+
+		[Fact]
 		public void ARefreshForYuanbaoShowsTheNextBoard() {
 			Open();
 			Click(Board.Find("Fond/ButtonShuaXin"));
