@@ -192,6 +192,27 @@ namespace Game.Tests.Ui
 			Assert.Contains("1[-] 次", Label(panel.Find("LabelCishu")));
 			Assert.Equal(1, School.getGoodsByGoodsId(13000005).num); // the open dungeon's award
 		}
+		[Fact]
+		public void DasheRefreshesFreeFirstThenForYuanbaoOnceConfirmed() {
+			Transform panel = Open("DasheUI");
+			RunUntil(() => DashePanel.instance != null && Label(panel.Find("LabelCishu")).Contains("2[-] 次"));
+			Click(panel.Find("ButtonShuaxin"));
+			RunUntil(() => Label(panel.Find("LabelShuaxin")).StartsWith("免费次数已经用完"));
+			Assert.Equal("[c000ff]大蛇巢穴[-]", Label(panel.Find("Slot2/Labeltitle")));
+			// the next board's open dungeon: its tips close again
+			Click(panel.Find("Slot2"));
+			Assert.True(panel.Find("Tips").gameObject.activeSelf);
+			Click(panel.Find("Tips/ButtonClose"));
+			Assert.False(panel.Find("Tips").gameObject.activeSelf);
+			// no free refresh left: its price is asked first
+			Click(panel.Find("ButtonShuaxin"));
+			Transform ask = TanChuKuangControl.Instance.transform.Find("TipsJingmaiRemove(Clone)");
+			Assert.Equal(200, School.yuanBao);
+			Click(ask.Find("ButtonConfirm"));
+			RunUntil(() => School.yuanBao == 180 && Label(panel.Find("Slot1/Labeltitle")) == "[00ff00]大蛇洞口[-]");
+			Assert.Equal(180, School.yuanBao);
+		}
+
 			// Opens the Bubai tab and enters the boss's battlefield.
 		static Transform EnterBubai(string name = "xia", string school = "峨眉派") {
 			Transform panel = Open("BuBaiShenHuaUI", name, school);
