@@ -154,6 +154,15 @@ namespace Game.Tests.Ui
 			RunUntil(() => BattleUI != null && BattleUI.gameObject.activeSelf && Label(panel.Find("Label1")) == "已保护次数：1/3次", 15);
 			Assert.True(panel.Find("RightPanel/Linqu").gameObject.activeSelf);
 			Assert.False(panel.Find("RightPanel/Qugan").gameObject.activeSelf);
+			// the battle's result continued, back on the hub the award is taken: the robbers can be driven off again
+			Transform result = null;
+			RunUntil(() => (result = BattleUI.Find("BattleResult(Clone)")) != null, 15);
+			Click(result.Find("ButtonContinue"));
+			RunUntil(() => panel.gameObject.activeInHierarchy);
+			Click(panel.Find("RightPanel/Linqu/Button"));
+			RunUntil(() => panel.Find("RightPanel/Qugan").gameObject.activeSelf);
+			Assert.Equal(2, School.getGoodsByGoodsId(11000015).num);
+			Assert.False(panel.Find("RightPanel/Linqu").gameObject.activeSelf);
 		}
 
 		[Fact]
