@@ -41,6 +41,7 @@ namespace StandIn
 		public int reviveWait { get; set; } // seconds after an attack before the next
 		public int reviveCost { get; set; } // yuanbao to attack again at once
 		public int shengWang { get; set; } // the shengwang its kill gives (the yuanshen: yuanShen)
+		public int nextSeconds { get; set; } // once killed: the time until the next boss
 	}
 
 	public class QiYuNoodle { public int index { get; set; } public int state { get; set; } } // state: 0 not yet,1 on the table,2 eaten,3 past
@@ -185,13 +186,16 @@ namespace StandIn
 			d.Block(46, 1, (r, c) => {
 				lock (accounts.Lock) c.Reply(r, new WireWriter().Int(q.bubai.bossId).Bool(State(c).bossDamage < q.bubai.maxHp).Int(q.bubai.seconds).ToArray());
 			});
-			// [46][2] Bubai open: QyBuBaiInfo (int boss,int yuanShen,bool open,long hp,long maxHp,int time,int players,bool in)
+			// [46][2] Bubai open: QyBuBaiInfo (int boss,int yuanShen,bool open,long hp,long maxHp,int time,int players,bool in);
+			// once its blood is gone (the account's own kill) closed: UTF killer,int yuanShen,int seconds to the next
 			d.Block(46, 2, (r, c) => {
 				lock (accounts.Lock) {
 					QiYuBoss b = q.bubai;
 					QiYuState st = State(c);
-					c.Reply(r, new WireWriter().Int(b.bossId).Int(b.yuanShen).Bool(true).Long(b.maxHp - st.bossDamage).Long(b.maxHp)
-						.Int(b.seconds).Int(b.players).Bool(st.bossIn).ToArray());
+					WireWriter w = new WireWriter().Int(b.bossId).Int(b.yuanShen).Bool(st.bossDamage < b.maxHp);
+					if (st.bossDamage >= b.maxHp) w.UTF((c.State as Account).school.campName).Int(b.yuanShen).Int(b.nextSeconds);
+					else w.Long(b.maxHp - st.bossDamage).Long(b.maxHp).Int(b.seconds).Int(b.players).Bool(st.bossIn);
+					c.Reply(r, w.ToArray());
 				}
 			});
 			// [46][10] enter: int my damage,QyStateChanged; [46][13] and [46][9] ranks: byte n×QyBubaiPaihang

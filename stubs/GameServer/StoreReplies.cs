@@ -1,4 +1,4 @@
-// Stand-in for the game's servers, written for this project: the store (goods, gifts, recruit hall), VIP gifts, the recharge list,
+// Stand-in for the game's servers, written for this project: the store (goods, gifts, recruit hall, the yuanshen exchange), VIP gifts, the recharge list,
 // recharge orders and the month card. Recharge is real money: an order is only ever made here and stays unpaid; MarkPaid, called by a
 // test and nothing else, marks one paid.
 using System;
@@ -57,6 +57,7 @@ namespace StandIn
 	{
 		public List<ShopItem> shop { get; set; } = new List<ShopItem>();
 		public List<ShopItem> gifts { get; set; } = new List<ShopItem>();
+		public List<ShopItem> yuanShen { get; set; } = new List<ShopItem>(); // the Bubai yuanshen exchange: price in yuanshen
 		public RecruitRule recruit { get; set; } = new RecruitRule();
 		public List<VipLevel> vip { get; set; } = new List<VipLevel>();
 		public List<Recharge> recharge { get; set; } = new List<Recharge>();
@@ -89,6 +90,7 @@ namespace StandIn
 		public const string NotEnoughYuanBao = "ShangChengYuanBaoBuZu";
 		public const string NoGoods = "ShangPinBuCunZai";
 		public const string NotFree = "MianFeiCiShuBuZu";
+		public const string NotEnoughYuanShen = "YuanShenBuZu";
 
 		// The VIP table SchoolWriter writes at login (the file's store.vip).
 		static List<VipLevel> vipTable = new List<VipLevel>();
@@ -120,13 +122,42 @@ namespace StandIn
 					}
 				});
 			}
+			// [18][6] the yuanshen exchange -> byte n x SC_LBGoodsVO (bytesDuiHuanRead): byte 6; int spId; int goodsId; int count in the bag;
+			// byte num; byte label; byte 2 (yuanshen); int price; bool false; byte limit; byte left; byte 1 (none left: not now); byte buyType [byte buyLimit]
+			gs.Dispatch.Block(18, 6, (r, c) => {
+				School school = (c.State as Account)?.school;
+				lock (accounts.Lock) {
+					WireWriter w = new WireWriter().Byte(data.yuanShen.Count);
+					foreach (ShopItem i in data.yuanShen) {
+						w.Byte(6).Int(i.spId).Int(i.goodsId).Int(Count(school, i.goodsId)).Byte(i.num).Byte(i.label).Byte(2).Int(i.price).Bool(false)
+							.Byte(i.limit).Byte(i.limit < 0 ? -1 : i.limit - Bought(school, i.spId)).Byte(1).Byte(i.buyType);
+						if (i.buyType == 1 || i.buyType == 2) w.Byte(i.buyLimit);
+					}
+					c.Reply(r, w.ToArray());
+				}
+			});
 			// [18][3 int spId, int num] buy: yuanbao taken, the goods added -> int spId; int its count in the bag now;
-			// pushes ↓13/8 the yuanbao left and ↓16/1 the goods
+			// pushes ↓13/8 the yuanbao left and ↓16/1 the goods. A yuanshen exchange takes yuanshen (↓13/27) and adds byte left to the reply
 			gs.Dispatch.Block(18, 3, (r, c) => {
 				School school = (c.State as Account)?.school;
 				int spId = r.Fields.Int(), num = r.Fields.Int();
 				lock (accounts.Lock) {
 					ShopItem i = data.shop.Find(x => x.spId == spId) ?? data.gifts.Find(x => x.spId == spId);
+					ShopItem ys = i == null ? data.yuanShen.Find(x => x.spId == spId) : null;
+					if (ys != null && school != null && num > 0 && (ys.limit < 0 || Bought(school, spId) + num <= ys.limit)) {
+						if (school.yuanShen < ys.price * num) { c.Fault(r, 500, NotEnoughYuanShen); return; }
+						school.yuanShen -= ys.price * num;
+						c.Push(13, new WireWriter().Byte(27).Long(school.yuanShen).ToArray());
+						Add(c, school, ys.goodsId, ys.num * num);
+						Goods y = school.store.bought.Find(x => x.id == spId);
+						if (y == null) school.store.bought.Add(y = new Goods { id = spId });
+						y.num += num;
+						int left = ys.limit < 0 ? -1 : ys.limit - y.num;
+						WireWriter w = new WireWriter().Int(spId).Int(Count(school, ys.goodsId)).Byte(left);
+						if (left <= 0) w.Int(0);
+						c.Reply(r, w.ToArray());
+						return;
+					}
 					if (school == null || i == null || num <= 0 || (i.limit >= 0 && Bought(school, spId) + num > i.limit)) { c.Fault(r, 500, NoGoods); return; }
 					int cost = (i.discount > 0 ? i.discount : i.price) * num;
 					if (school.yuanBao < cost) { c.Fault(r, 500, NotEnoughYuanBao); return; }

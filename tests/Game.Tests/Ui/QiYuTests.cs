@@ -297,6 +297,49 @@ namespace Game.Tests.Ui
 			RunUntil(() => QiYu.gameObject.activeSelf && !Loading.Instance.gameObject.activeSelf);
 			Assert.True(QiYu.gameObject.activeSelf);
 			Assert.False(Loading.Instance.gameObject.activeSelf);
+			// the tab shown again: the boss is gone, its killer named; its ranking opens from there
+			Transform panel = ShowBubaiAgain();
+			RunUntil(() => panel.Find("close").gameObject.activeSelf);
+			Assert.Equal("丐帮", Label(panel.Find("close/jisha/name")));
+			Click(panel.Find("close/BtnView"));
+			Transform tips = null;
+			RunUntil(() => (tips = TanChuKuangControl.Instance.transform.Find("BubaiPaihangTips(Clone)")) != null);
+			Assert.Equal("丐帮", Label(tips.Find("DragPanel/UIGrid").GetChild(0).Find("name")));
+		}
+
+		// Another tab, then the Bubai tab again: it asks for the boss anew.
+		static Transform ShowBubaiAgain() {
+			Click(QiYu.Find("DraggablePanel/UIGrid/QiandaoUI"));
+			Click(QiYu.Find("DraggablePanel/UIGrid/BuBaiShenHuaUI"));
+			return QiYu.Find("BuBaiShenHuaUI");
+		}
+
+		[Fact]
+		public void AfterEnteringTheBattlefieldTheYuanShenStoreExchangesYuanShenForBloodLetters() {
+			Transform battle = EnterBubai();
+			// the battlefield's ranking is hidden until its button shows it
+			Assert.False(battle.Find("Paihangbang").gameObject.activeSelf);
+			Click(battle.Find("state/Btnpaihang"));
+			Assert.True(battle.Find("Paihangbang").gameObject.activeSelf);
+			Click(battle.Find("ButtonClose"));
+			RunUntil(() => QiYu.gameObject.activeSelf);
+			Transform panel = ShowBubaiAgain();
+			RunUntil(() => panel.Find("Btnduihuan").gameObject.activeSelf);
+			Click(panel.Find("Btnduihuan"));
+			RunUntil(() => YuanShenStoreUI.instance != null);
+			Transform store = YuanShenStoreUI.instance.transform;
+			Transform item = store.Find("DaoJuPanel/DraggablePanel/UIGrid/YuanShenList_0/YuanShenItem_0");
+			Assert.Equal("血书", Label(item.Find("info/Cao/LabelName")));
+			Assert.Equal("可兑换2/2次", Label(item.Find("info/buylimit")));
+			Assert.Equal("300", Label(store.Find("Label")));
+			Click(item.Find("info/BtnDuihuan"));
+			RunUntil(() => Label(item.Find("info/buylimit")) == "可兑换1/2次" && KindUtil.GetBagGoodsNum(11000004) == 10);
+			Assert.Equal("200", Label(store.Find("Label")));
+			Assert.Equal(200, School.YuanShen);
+			// back to the hub, which shows the boss with the letters now held
+			Click(store.Find("ButtonReturn"));
+			RunUntil(() => YuanShenStoreUI.instance == null && Label(panel.Find("xueshur/Num")) == "10");
+			Assert.True(panel.gameObject.activeInHierarchy);
 		}
 	}
 }
