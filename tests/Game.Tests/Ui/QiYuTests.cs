@@ -154,6 +154,15 @@ namespace Game.Tests.Ui
 			RunUntil(() => BattleUI != null && BattleUI.gameObject.activeSelf && Label(panel.Find("Label1")) == "已保护次数：1/3次", 15);
 			Assert.True(panel.Find("RightPanel/Linqu").gameObject.activeSelf);
 			Assert.False(panel.Find("RightPanel/Qugan").gameObject.activeSelf);
+			// the battle's result continued, back on the hub the award is taken: the robbers can be driven off again
+			Transform result = null;
+			RunUntil(() => (result = BattleUI.Find("BattleResult(Clone)")) != null, 15);
+			Click(result.Find("ButtonContinue"));
+			RunUntil(() => panel.gameObject.activeInHierarchy);
+			Click(panel.Find("RightPanel/Linqu/Button"));
+			RunUntil(() => panel.Find("RightPanel/Qugan").gameObject.activeSelf);
+			Assert.Equal(2, School.getGoodsByGoodsId(11000015).num);
+			Assert.False(panel.Find("RightPanel/Linqu").gameObject.activeSelf);
 		}
 
 		[Fact]
@@ -166,12 +175,16 @@ namespace Game.Tests.Ui
 			Assert.Equal("60", Label(grid.Find("slot1/money")));
 			Assert.False(grid.Find("slot1/Button").GetComponent<UIButton>().enabled);
 			Assert.Equal("", grid.Find("slot1/Button").GetComponent<UIButtonMessage>().functionName);
-			// the ranking: nobody has paid, its list is empty
+			// the ranking: a row for each place's award (the gift's contents), nobody in it as nobody has paid
 			Click(panel.Find("paihangbang"));
 			Transform tips = null;
 			RunUntil(() => (tips = TanChuKuangControl.Instance.transform.Find("PaihangbangTips(Clone)")) != null);
-			Assert.NotNull(tips);
-			Assert.Equal(0, tips.Find("Panel/UIGrid").childCount);
+			Assert.Equal(2, tips.Find("Panel/UIGrid").childCount);
+			Transform first = tips.Find("Panel/UIGrid").GetChild(0);
+			Assert.Equal("需充值达300金币", Label(first.Find("edu")));
+			Assert.Equal("银币", Label(first.Find("slot0/name")));
+			Assert.Equal("2000", Label(first.Find("slot0/num")));
+			Assert.False(first.Find("info").gameObject.activeSelf);
 		}
 
 		[Fact]
@@ -188,6 +201,27 @@ namespace Game.Tests.Ui
 			Assert.Contains("1[-] 次", Label(panel.Find("LabelCishu")));
 			Assert.Equal(1, School.getGoodsByGoodsId(13000005).num); // the open dungeon's award
 		}
+		[Fact]
+		public void DasheRefreshesFreeFirstThenForYuanbaoOnceConfirmed() {
+			Transform panel = Open("DasheUI");
+			RunUntil(() => DashePanel.instance != null && Label(panel.Find("LabelCishu")).Contains("2[-] 次"));
+			Click(panel.Find("ButtonShuaxin"));
+			RunUntil(() => Label(panel.Find("LabelShuaxin")).StartsWith("免费次数已经用完"));
+			Assert.Equal("[c000ff]大蛇巢穴[-]", Label(panel.Find("Slot2/Labeltitle")));
+			// the next board's open dungeon: its tips close again
+			Click(panel.Find("Slot2"));
+			Assert.True(panel.Find("Tips").gameObject.activeSelf);
+			Click(panel.Find("Tips/ButtonClose"));
+			Assert.False(panel.Find("Tips").gameObject.activeSelf);
+			// no free refresh left: its price is asked first
+			Click(panel.Find("ButtonShuaxin"));
+			Transform ask = TanChuKuangControl.Instance.transform.Find("TipsJingmaiRemove(Clone)");
+			Assert.Equal(200, School.yuanBao);
+			Click(ask.Find("ButtonConfirm"));
+			RunUntil(() => School.yuanBao == 180 && Label(panel.Find("Slot1/Labeltitle")) == "[00ff00]大蛇洞口[-]");
+			Assert.Equal(180, School.yuanBao);
+		}
+
 			// Opens the Bubai tab and enters the boss's battlefield.
 		static Transform EnterBubai(string name = "xia", string school = "峨眉派") {
 			Transform panel = Open("BuBaiShenHuaUI", name, school);
@@ -263,6 +297,49 @@ namespace Game.Tests.Ui
 			RunUntil(() => QiYu.gameObject.activeSelf && !Loading.Instance.gameObject.activeSelf);
 			Assert.True(QiYu.gameObject.activeSelf);
 			Assert.False(Loading.Instance.gameObject.activeSelf);
+			// the tab shown again: the boss is gone, its killer named; its ranking opens from there
+			Transform panel = ShowBubaiAgain();
+			RunUntil(() => panel.Find("close").gameObject.activeSelf);
+			Assert.Equal("丐帮", Label(panel.Find("close/jisha/name")));
+			Click(panel.Find("close/BtnView"));
+			Transform tips = null;
+			RunUntil(() => (tips = TanChuKuangControl.Instance.transform.Find("BubaiPaihangTips(Clone)")) != null);
+			Assert.Equal("丐帮", Label(tips.Find("DragPanel/UIGrid").GetChild(0).Find("name")));
+		}
+
+		// Another tab, then the Bubai tab again: it asks for the boss anew.
+		static Transform ShowBubaiAgain() {
+			Click(QiYu.Find("DraggablePanel/UIGrid/QiandaoUI"));
+			Click(QiYu.Find("DraggablePanel/UIGrid/BuBaiShenHuaUI"));
+			return QiYu.Find("BuBaiShenHuaUI");
+		}
+
+		[Fact]
+		public void AfterEnteringTheBattlefieldTheYuanShenStoreExchangesYuanShenForBloodLetters() {
+			Transform battle = EnterBubai();
+			// the battlefield's ranking is hidden until its button shows it
+			Assert.False(battle.Find("Paihangbang").gameObject.activeSelf);
+			Click(battle.Find("state/Btnpaihang"));
+			Assert.True(battle.Find("Paihangbang").gameObject.activeSelf);
+			Click(battle.Find("ButtonClose"));
+			RunUntil(() => QiYu.gameObject.activeSelf);
+			Transform panel = ShowBubaiAgain();
+			RunUntil(() => panel.Find("Btnduihuan").gameObject.activeSelf);
+			Click(panel.Find("Btnduihuan"));
+			RunUntil(() => YuanShenStoreUI.instance != null);
+			Transform store = YuanShenStoreUI.instance.transform;
+			Transform item = store.Find("DaoJuPanel/DraggablePanel/UIGrid/YuanShenList_0/YuanShenItem_0");
+			Assert.Equal("血书", Label(item.Find("info/Cao/LabelName")));
+			Assert.Equal("可兑换2/2次", Label(item.Find("info/buylimit")));
+			Assert.Equal("300", Label(store.Find("Label")));
+			Click(item.Find("info/BtnDuihuan"));
+			RunUntil(() => Label(item.Find("info/buylimit")) == "可兑换1/2次" && KindUtil.GetBagGoodsNum(11000004) == 10);
+			Assert.Equal("200", Label(store.Find("Label")));
+			Assert.Equal(200, School.YuanShen);
+			// back to the hub, which shows the boss with the letters now held
+			Click(store.Find("ButtonReturn"));
+			RunUntil(() => YuanShenStoreUI.instance == null && Label(panel.Find("xueshur/Num")) == "10");
+			Assert.True(panel.gameObject.activeInHierarchy);
 		}
 	}
 }
