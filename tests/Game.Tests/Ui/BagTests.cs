@@ -94,8 +94,11 @@ namespace Game.Tests.Ui
 			Assert.Contains("中经验丹", Label(Tips.Instance.commonObj.transform.Find("LabelName")));
 			Click(Tips.Instance.transform.Find("ButtonClose"));
 			Assert.False(Tips.Instance.gameObject.activeSelf);
-			// used, the gift shows its contents; taken, they are in the bag and the school
-			Use(11000014);
+			// used from its tip's button, the gift shows its contents; taken, they are in the bag and the school
+			Click(Slot(11000014).Find("info/equipCao/ButtonFind"));
+			Transform use = Tips.Instance.oneObj.transform.Find("Button");
+			Assert.True(use.gameObject.activeInHierarchy);
+			Click(use);
 			Transform gift = null;
 			RunUntil(() => (gift = GiftBagControl.Instance.transform.Find("TipsGift(Clone)")) != null);
 			Transform grid = gift.Find("Panel/UIGrid");

@@ -60,11 +60,11 @@ namespace Game.Tests.Ui
 			cards = Cards(1);
 			Assert.Equal(2, cards.Count);
 			Assert.Contains("降龙掌", Label(cards[1].Find("LabelName")));
-			// a card's find button shows the skill's tip
+			// a card's find button shows the skill's tip, whose 升级 opens the level-up page
 			Click(cards[0].Find("equipCao/ButtonFind"));
 			Assert.True(Tips.Instance.gameObject.activeSelf);
 			Assert.Contains("太极拳", Label(Tips.Instance.commonObj.transform.Find("LabelName")));
-			Click(cards[0].Find("upgrade1Panel"));
+			Click(Tips.Instance.oneObj.transform.Find("Button"));
 			Assert.Equal("1", Label(Panel.Find("upgrade1Panel/Label2")));
 			List<Transform> feed = Feed();
 			Assert.Equal(3, feed.Count);
