@@ -1,4 +1,6 @@
 // Stand-in for the game's servers, written for this project: the equipment requests (J02) on the game server.
+using System.Collections.Generic;
+
 namespace StandIn
 {
 	public static class EquipReplies
@@ -106,11 +108,16 @@ namespace StandIn
 				Equip e = Find(sc, onlyId);
 				Disciple d = sc == null ? null : sc.disciples.Find(x => x.id == diziId);
 				if (e == null || d == null) { c.Fault(r, 500, NoSuch); return; }
+				List<Equip> changed = new List<Equip> { e };
 				if (on) {
-					foreach (Equip o in sc.equips) if (o.dizi == diziId && o.slot == e.slot) o.dizi = 0;
+					foreach (Equip o in sc.equips) if (o.dizi == diziId && o.slot == e.slot) { o.dizi = 0; changed.Add(o); }
 					e.dizi = diziId;
 				}
 				else e.dizi = 0;
+				// ↓9/8 (ZhenFaServer): short n x (long onlyId; int id; UTF name of the disciple wearing it)
+				WireWriter names = new WireWriter().Byte(8).Short(changed.Count);
+				foreach (Equip o in changed) names.Long(o.onlyId).Int(o.id).UTF(o.dizi == 0 ? "" : d.name);
+				c.Push(9, names.ToArray());
 				WireWriter w = new WireWriter().Long(diziOnlyId).Int(diziId);
 				int n = 0;
 				foreach (Equip o in sc.equips) if (o.dizi == diziId) n++;

@@ -70,9 +70,24 @@ namespace Game.Tests.Ui
 			Assert.True(RunUntil(() => Label(slot.Find("name")) == ""));
 			Assert.Empty(School.diZiList[10001].equip);
 
-			// the picker's back leads to the page, the page's close to the main UI
-			Click(slot);
+			// a worn weapon's 更换 lists the other weapon: the server names the wearer of each item put on or taken off
+			Transform weapon = Info.Find("slot_1");
+			Click(weapon);
 			Assert.True(RunUntil(() => DiZiEquipControl.Instance != null && DiZiEquipControl.Instance.gameObject.activeInHierarchy));
+			item = DiZiEquipControl.Instance.transform.Find("DraggablePanel/UIGrid/EquipGroup_0/ItemEquip_0");
+			string worn = Label(item.Find("LabelName"));
+			Click(item.Find("forgePanel"));
+			Assert.True(RunUntil(() => Label(weapon.Find("name")) != "" && About.gameObject.activeSelf));
+			Click(weapon);
+			Assert.True(RunUntil(() => Tips.Instance != null && Tips.Instance.gameObject.activeSelf));
+			Assert.Equal("更换", Label(Tips.Instance.threeObj.transform.Find("Button1/Label")));
+			Click(Tips.Instance.threeObj.transform.Find("Button1"));
+			Assert.True(RunUntil(() => DiZiEquipControl.Instance != null && DiZiEquipControl.Instance.gameObject.activeInHierarchy));
+			item = DiZiEquipControl.Instance.transform.Find("DraggablePanel/UIGrid/EquipGroup_0/ItemEquip_0");
+			Assert.NotEqual(worn, Label(item.Find("LabelName")));
+			Assert.Equal("更换", Label(item.Find("forgePanel/Label")));
+
+			// the picker's back leads to the page, the page's close to the main UI
 			Click(DiZiEquipControl.Instance.transform.Find("ButtonBack"));
 			Assert.True(RunUntil(() => About.gameObject.activeSelf && DiZiEquipControl.Instance == null));
 			Click(About.Find("ButtonClose"));
