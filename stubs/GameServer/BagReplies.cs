@@ -65,7 +65,7 @@ namespace StandIn
 		static void Apply(Connection c, School s, GoodsUse use)
 		{
 			MuBiaoReplies.Reward(c, s, use.money, 0);
-			GuanQiaReplies.Give(c, s, use.goods);
+			Give(c, s, use.goods);
 			if (use.tiLi != 0) {
 				s.tiLi += use.tiLi;
 				if (s.hasChickenNum > 0) s.hasChickenNum--;
@@ -79,6 +79,20 @@ namespace StandIn
 		}
 
 		// The broadcast notice, when a test asks for it: ↓28/100 short 0, UTF text id, byte 1, UTF text (LanguageKit) to every joined link.
+		// Goods into the bag, each pushed as ↓16/1 (short loc; int id; short num), loc as SchoolWriter numbers the goods
+		public static void Give(Connection c, School s, List<Goods> goods)
+		{
+			foreach (Goods g in goods) Add(c, s, g.id, g.num);
+		}
+
+		public static void Add(Connection c, School s, int id, int num)
+		{
+			int loc = s.goods.FindIndex(x => x.id == id);
+			if (loc < 0) { s.goods.Add(new Goods { id = id }); loc = s.goods.Count - 1; }
+			s.goods[loc].num += num;
+			c.Push(16, new WireWriter().Byte(1).Short(loc + 1).Int(id).Short(s.goods[loc].num).ToArray());
+		}
+
 		public static void SendNotice(StandIns s, string text)
 		{
 			foreach (Connection c in s.GameServer.Connections())

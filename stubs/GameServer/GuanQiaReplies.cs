@@ -107,7 +107,7 @@ namespace StandIn
 						for (; sc.level <= stages.needExp.Count && sc.weiWang >= stages.needExp[sc.level - 1]; lvUp = true) sc.weiWang -= stages.needExp[sc.level++ - 1];
 						sc.money += st.money;
 						sl.star = Math.Max(sl.star, st.star);
-						Give(c, sc, st.awards);
+						BagReplies.Give(c, sc, st.awards);
 						changed.Add(sc.bigLevels.Find(x => x.id == bigId));
 						BigLevel opened = OpenNext(stages, sc, bigId, smallId);
 						if (opened != null) changed.Add(opened);
@@ -149,7 +149,7 @@ namespace StandIn
 					Goods have = a.school.goods.Find(x => x.id == stages.buyCount.id);
 					WireWriter w = new WireWriter().Int(bigId).Byte(type).Int(smallId);
 					if (sl != null && have != null && have.num >= stages.buyCount.num) {
-						Give(c, a.school, new List<Goods> { new Goods { id = have.id, num = -stages.buyCount.num } });
+						BagReplies.Add(c, a.school, have.id, -stages.buyCount.num);
 						sl.count = 0;
 						w.Bool(true).Long(a.school.yuanBao);
 					} else w.Bool(false).UTF("物品不足");
@@ -167,7 +167,7 @@ namespace StandIn
 					bool ok = t != null && !t.lingQu && Stars(t) == t.small.Count * 3;
 					if (ok) {
 						t.lingQu = true;
-						Give(c, a.school, stages.bigLevels.Find(x => x.id == bigId).fullStars);
+						BagReplies.Give(c, a.school, stages.bigLevels.Find(x => x.id == bigId).fullStars);
 					}
 					c.Reply(r, new WireWriter().Bool(ok).ToArray());
 				}
@@ -179,16 +179,6 @@ namespace StandIn
 		{
 			string file = Path.Combine(Path.GetDirectoryName(typeof(Stages).Assembly.Location), "stages.json");
 			return JsonSerializer.Deserialize<Stages>(File.ReadAllText(file), new JsonSerializerOptions { ReadCommentHandling = JsonCommentHandling.Skip });
-		}
-
-		// Goods into the bag, each pushed as ↓16/1 (short loc; int id; short num), loc as SchoolWriter numbers the goods
-		internal static void Give(Connection c, School sc, List<Goods> goods)
-		{
-			foreach (Goods g in goods) {
-				Goods have = sc.goods.Find(x => x.id == g.id);
-				if (have != null) have.num += g.num; else sc.goods.Add(have = new Goods { id = g.id, num = g.num });
-				c.Push(16, new WireWriter().Byte(1).Short(sc.goods.IndexOf(have) + 1).Int(have.id).Short(have.num).ToArray());
-			}
 		}
 
 		static SmallLevel Small(School sc, int bigId, int type, int smallId)

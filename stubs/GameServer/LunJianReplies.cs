@@ -149,13 +149,7 @@ namespace StandIn
 					if (lj == null || !lj.awardReady) { c.Fault(r, 500, Claimed); return; }
 					lj.awardReady = false;
 					c.Reply(r);
-					foreach (Goods g in lj.awardGoods) {
-						List<Goods> goods = a.school.goods;
-						Goods have = goods.Find(x => x.id == g.id);
-						if (have == null) { have = new Goods { id = g.id }; goods.Add(have); }
-						have.num += g.num;
-						c.Push(16, new WireWriter().Byte(1).Short(goods.IndexOf(have) + 1).Int(have.id).Short(have.num).ToArray());
-					}
+					BagReplies.Give(c, a.school, lj.awardGoods);
 					c.Push(12, new WireWriter().Byte(9).Bool(false).Int(lj.awardRank).ToArray());
 				}
 			});

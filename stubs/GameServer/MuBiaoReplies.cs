@@ -86,12 +86,7 @@ namespace StandIn
 					bool ok = g != null && g.state == 2;
 					if (ok) {
 						g.state = 1;
-						foreach (Goods i in g.items) {
-							int loc = sc.goods.FindIndex(x => x.id == i.id);
-							if (loc < 0) { sc.goods.Add(new Goods { id = i.id }); loc = sc.goods.Count - 1; }
-							sc.goods[loc].num += i.num;
-							c.Push(16, new WireWriter().Byte(1).Short(loc + 1).Int(i.id).Short(sc.goods[loc].num).ToArray());
-						}
+						BagReplies.Give(c, sc, g.items);
 					}
 					c.Reply(r, new WireWriter().Int(date).Bool(ok).ToArray());
 				}

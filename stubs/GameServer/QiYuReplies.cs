@@ -395,11 +395,7 @@ namespace StandIn
 			School s = (c.State as Account).school;
 			if (id == YuanBaoItem) { s.yuanBao += num; c.Push(13, new WireWriter().Byte(8).Long(s.yuanBao).ToArray()); return; }
 			if (id == SilverItem) { s.money += num; c.Push(13, new WireWriter().Byte(9).Long(s.money).ToArray()); return; }
-			List<Goods> goods = s.goods;
-			int loc = goods.FindIndex(x => x.id == id);
-			if (loc < 0) { goods.Add(new Goods { id = id }); loc = goods.Count - 1; }
-			goods[loc].num += num;
-			c.Push(16, new WireWriter().Byte(1).Short(loc + 1).Int(id).Short(goods[loc].num).ToArray());
+			BagReplies.Add(c, s, id, num);
 		}
 
 		// QyProtectInfo: byte state,byte drives,int item1,int num1,int item2,int num2

@@ -31,10 +31,7 @@ namespace StandIn
 						a.usedCdKeys.Add(key);
 						WireWriter got = new WireWriter().Byte(4).Byte(k.goods.Count);
 						foreach (Goods reward in k.goods) {
-							Goods g = a.school.goods.Find(x => x.id == reward.id);
-							if (g == null) a.school.goods.Add(g = new Goods { id = reward.id });
-							g.num += reward.num;
-							SchoolReplies.GoodsChanged(c, a.school, g, a.school.goods.IndexOf(g) + 1);
+							BagReplies.Add(c, a.school, reward.id, reward.num);
 							got.Byte(3).Int(reward.id).Int(reward.num).Long(0);
 						}
 						c.Push(16, got.ToArray());

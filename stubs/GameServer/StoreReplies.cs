@@ -148,11 +148,8 @@ namespace StandIn
 						if (school.yuanShen < ys.price * num) { c.Fault(r, 500, NotEnoughYuanShen); return; }
 						school.yuanShen -= ys.price * num;
 						c.Push(13, new WireWriter().Byte(27).Long(school.yuanShen).ToArray());
-						Add(c, school, ys.goodsId, ys.num * num);
-						Goods y = school.store.bought.Find(x => x.id == spId);
-						if (y == null) school.store.bought.Add(y = new Goods { id = spId });
-						y.num += num;
-						int left = ys.limit < 0 ? -1 : ys.limit - y.num;
+						BagReplies.Add(c, school, ys.goodsId, ys.num * num);
+						int left = ys.limit < 0 ? -1 : ys.limit - AddBought(school, spId, num);
 						WireWriter w = new WireWriter().Int(spId).Int(Count(school, ys.goodsId)).Byte(left);
 						if (left <= 0) w.Int(0);
 						c.Reply(r, w.ToArray());
@@ -163,10 +160,8 @@ namespace StandIn
 					if (school.yuanBao < cost) { c.Fault(r, 500, NotEnoughYuanBao); return; }
 					school.yuanBao -= cost;
 					c.Push(13, new WireWriter().Byte(8).Long(school.yuanBao).ToArray());
-					Add(c, school, i.goodsId, i.num * num);
-					Goods b = school.store.bought.Find(x => x.id == spId);
-					if (b == null) school.store.bought.Add(b = new Goods { id = spId });
-					b.num += num;
+					BagReplies.Add(c, school, i.goodsId, i.num * num);
+					AddBought(school, spId, num);
 					c.Reply(r, new WireWriter().Int(spId).Int(Count(school, i.goodsId)).ToArray());
 				}
 			});
@@ -237,7 +232,7 @@ namespace StandIn
 					school.yuanBao -= v.teJia;
 					school.store.vipGifts.Add(lv);
 					c.Push(13, new WireWriter().Byte(8).Long(school.yuanBao).ToArray());
-					Add(c, school, v.box, 1);
+					BagReplies.Add(c, school, v.box, 1);
 					c.Push(13, Vip(new WireWriter().Byte(5), school).Byte(school.hasChickenNum).Byte(school.hasYuanQiDanNum).ToArray());
 				}
 			});
@@ -304,14 +299,6 @@ namespace StandIn
 		}
 
 		// Goods added to the bag: ↓16/1 short loc (place in the list); int id; short num
-		static void Add(Connection c, School s, int goodsId, int num)
-		{
-			int loc = s.goods.FindIndex(g => g.id == goodsId);
-			if (loc < 0) { s.goods.Add(new Goods { id = goodsId }); loc = s.goods.Count - 1; }
-			s.goods[loc].num += num;
-			c.Push(16, new WireWriter().Byte(1).Short(loc + 1).Int(goodsId).Short(s.goods[loc].num).ToArray());
-		}
-
 		static int Count(School s, int goodsId)
 		{
 			Goods g = s == null ? null : s.goods.Find(x => x.id == goodsId);
@@ -322,6 +309,14 @@ namespace StandIn
 		{
 			Goods b = s == null ? null : s.store.bought.Find(x => x.id == spId);
 			return b == null ? 0 : b.num;
+		}
+
+		// num more bought of spId; how many are bought now
+		static int AddBought(School s, int spId, int num)
+		{
+			Goods b = s.store.bought.Find(x => x.id == spId);
+			if (b == null) s.store.bought.Add(b = new Goods { id = spId });
+			return b.num += num;
 		}
 
 		// Seconds until a draw is free again: the first when its free draws of the day are used up (until midnight UTC), the others after their wait.
