@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.IO;
 using System.Threading;
 using game.facade.data;
 using game.model.proxy;
@@ -7,6 +8,7 @@ using game.model.vo.HeroPlayer;
 using PureMVC.Patterns;
 using StandIn;
 using UnityEngine;
+using Xunit;
 
 namespace Game.Tests
 {
@@ -26,6 +28,18 @@ namespace Game.Tests
 			start = new GameObject("GameLauncher");
 			start.AddComponent<GameLauncher>();
 			Frame.Run();
+		}
+
+		// A copy of the stand-in's accounts file with text replaced (pairs: from, each there, and to), for a session of its own.
+		public static string AccountsWith(params string[] swaps) {
+			string text = File.ReadAllText(Accounts.DefaultFile);
+			for (int i = 0; i < swaps.Length; i += 2) {
+				Assert.Contains(swaps[i], text);
+				text = text.Replace(swaps[i], swaps[i + 1]);
+			}
+			string file = Path.GetTempFileName();
+			File.WriteAllText(file, text);
+			return file;
 		}
 
 		public void Dispose() {

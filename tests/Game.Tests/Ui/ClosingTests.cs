@@ -35,9 +35,7 @@ namespace Game.Tests.Ui
 		[Fact]
 		public void EachScreenClosesByItsButtonBackToWhereItWasOpened() {
 			// the school at level 12, where plunder opens
-			string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "close-accounts-" + Guid.NewGuid() + ".json");
-			System.IO.File.WriteAllText(file, System.IO.File.ReadAllText(StandIn.Accounts.DefaultFile).Replace("\"level\": 3,", "\"level\": 12,"));
-			session = new GameSession(file);
+			session = new GameSession(AccountsWith("\"level\": 3,", "\"level\": 12,"));
 			LogInAsHero();
 			OpenAndClose(MainButton("Buttonchat"), "ChatUI", s => true);
 			OpenAndClose(MainButton("Buttonluntan"), "MuBiaoUI", s => Label(s.Find("MubiaoSlot0/Name")) != "");

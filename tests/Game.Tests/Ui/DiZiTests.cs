@@ -16,10 +16,8 @@ namespace Game.Tests.Ui
 
 		// The school at level 18, where the meridians open (ClientSpecialLimintCenter 305), with a meridian reset stone.
 		static string Level18() {
-			string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "j03-accounts-" + Guid.NewGuid() + ".json");
-			System.IO.File.WriteAllText(file, System.IO.File.ReadAllText(StandIn.Accounts.DefaultFile).Replace("\"level\": 3,", "\"level\": 18,")
-				.Replace("{ \"id\": 11000021, \"num\": 1 },", "{ \"id\": 11000021, \"num\": 1 }, { \"id\": 11000011, \"num\": 1 },"));
-			return file;
+			return AccountsWith("\"level\": 3,", "\"level\": 18,",
+				"{ \"id\": 11000021, \"num\": 1 },", "{ \"id\": 11000021, \"num\": 1 }, { \"id\": 11000011, \"num\": 1 },");
 		}
 
 		public void Dispose() { (meridians ?? session).Dispose(); }

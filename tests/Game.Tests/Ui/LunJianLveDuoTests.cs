@@ -14,10 +14,7 @@ namespace Game.Tests.Ui
 
 		// The school at level 12, where both open (ClientSpecialLimintCenter 302: 10, 303: 12); more arena rivals can be put before 岳不群.
 		static string Level12(string rivals = "") {
-			string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "j19-accounts-" + Guid.NewGuid() + ".json");
-			System.IO.File.WriteAllText(file, System.IO.File.ReadAllText(StandIn.Accounts.DefaultFile).Replace("\"level\": 3,", "\"level\": 12,")
-				.Replace("{ \"id\": 4, \"name\": \"岳不群\"", rivals + "{ \"id\": 4, \"name\": \"岳不群\""));
-			return file;
+			return AccountsWith("\"level\": 3,", "\"level\": 12,", "{ \"id\": 4, \"name\": \"岳不群\"", rivals + "{ \"id\": 4, \"name\": \"岳不群\"");
 		}
 
 		public void Dispose() { session.Dispose(); }

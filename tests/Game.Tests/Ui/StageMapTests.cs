@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 using static Game.Tests.GameSession;
@@ -16,17 +15,7 @@ namespace Game.Tests.Ui
 
 		// The hero account, changed by replacing text of accounts.json (pairs: from, to).
 		void Start(params string[] swaps) {
-			string file = null;
-			if (swaps.Length > 0) {
-				string text = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "accounts.json"));
-				for (int i = 0; i < swaps.Length; i += 2) {
-					Assert.Contains(swaps[i], text);
-					text = text.Replace(swaps[i], swaps[i + 1]);
-				}
-				file = Path.GetTempFileName();
-				File.WriteAllText(file, text);
-			}
-			session = new GameSession(file);
+			session = new GameSession(swaps.Length > 0 ? AccountsWith(swaps) : null);
 			LogInAsHero();
 		}
 

@@ -148,9 +148,7 @@ namespace Game.Tests.Ui
 		[Fact]
 		public void WithoutTheTokenEnoughYuanbaoBuysOne() {
 			// xiu with 100 yuanbao and no refresh token
-			string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "xiu-" + Guid.NewGuid() + ".json");
-			System.IO.File.WriteAllText(file, System.IO.File.ReadAllText(StandIn.Accounts.DefaultFile)
-				.Replace("\"yuanBao\": 10, \"shengWang\": 50", "\"yuanBao\": 100, \"shengWang\": 50").Replace("{ \"id\": 11000003, \"num\": 1 }, ", ""));
+			string file = AccountsWith("\"yuanBao\": 10, \"shengWang\": 50", "\"yuanBao\": 100, \"shengWang\": 50", "{ \"id\": 11000003, \"num\": 1 }, ", "");
 			session.Dispose();
 			session = new GameSession(file);
 			OpenCultivation();

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 using static Game.Tests.GameSession;
@@ -10,19 +9,16 @@ namespace Game.Tests.Ui
 	[Collection("Engine")]
 	public class YongChuangTests : IDisposable
 	{
-		readonly string file = Path.Combine(Path.GetTempPath(), "yongchuang-" + Guid.NewGuid() + ".json");
 		GameSession session;
 
-		public void Dispose() { session.Dispose(); File.Delete(file); }
+		public void Dispose() { session.Dispose(); }
 
 		static Transform Gui { get { return GUIManage.Instance.transform; } }
 
 		// The tower wants four in the line-up: the account file with two more disciples placed (and the tower run "tower").
 		Transform OpenTower(string tower = "") {
-			string text = File.ReadAllText(StandIn.Accounts.DefaultFile);
-			File.WriteAllText(file, text.Replace("\"shenJia\": 900 }", "\"shenJia\": 900 }, { \"id\": 10003, \"lv\": 3, \"loc\": 3, \"qiXue\": 360 }, { \"id\": 10004, \"lv\": 3, \"loc\": 4, \"qiXue\": 360 }")
-				.Replace("\"hasYuanQiDanNum\": 2,", "\"hasYuanQiDanNum\": 2," + tower));
-			session = new GameSession(file);
+			session = new GameSession(AccountsWith("\"shenJia\": 900 }", "\"shenJia\": 900 }, { \"id\": 10003, \"lv\": 3, \"loc\": 3, \"qiXue\": 360 }, { \"id\": 10004, \"lv\": 3, \"loc\": 4, \"qiXue\": 360 }",
+				"\"hasYuanQiDanNum\": 2,", "\"hasYuanQiDanNum\": 2," + tower));
 			LogInAsHero();
 			Click(MainUICtroler.instance.panels[2].transform.Find("QiyuUI"));
 			RunUntil(() => QiYuControl.Instance != null && QiYuControl.Instance.transform.Find("DraggablePanel/UIGrid").childCount > 0);

@@ -69,9 +69,7 @@ namespace Game.Tests.Ui
 
 		[Fact]
 		public void ARecruitWithYuanbaoIsPaidFromTheSchoolsYuanbao() {
-			string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "zhaoxian-" + Guid.NewGuid() + ".json");
-			System.IO.File.WriteAllText(file, System.IO.File.ReadAllText(StandIn.Accounts.DefaultFile).Replace("{ \"id\": 13000005, \"num\": 3 } ], \"listCd\"", "{ \"id\": 13000001, \"num\": 132 } ], \"listCd\""));
-			Open(file);
+			Open(AccountsWith("{ \"id\": 13000005, \"num\": 3 } ], \"listCd\"", "{ \"id\": 13000001, \"num\": 132 } ], \"listCd\""));
 			Assert.Equal("x132", Label(Item.Find("TipsDiziInfo/NumLabel")));
 			Click(Item.Find("Button"));
 			RunUntil(() => TipsAward.instance != null);
@@ -81,9 +79,7 @@ namespace Game.Tests.Ui
 
 		[Fact]
 		public void WithTheEventOpenTheBoardShowsItsTabAndTheTabsSwitchBoards() {
-			string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "zhaoxian-" + Guid.NewGuid() + ".json");
-			System.IO.File.WriteAllText(file, System.IO.File.ReadAllText(StandIn.Accounts.DefaultFile).Replace("\"hunPo\": 10 }", "\"hunPo\": 10, \"huoDong\": [ 10004 ], \"huoDongDays\": 3 }"));
-			Open(file);
+			Open(AccountsWith("\"hunPo\": 10 }", "\"hunPo\": 10, \"huoDong\": [ 10004 ], \"huoDongDays\": 3 }"));
 			Assert.True(Board.Find("Tab/HuoDan").GetComponent<UICheckbox>().isChecked);
 			Assert.Equal(new[] { 10004 }, Candidates());
 			Click(Board.Find("Tab/ZhaoXian"));
@@ -108,9 +104,7 @@ namespace Game.Tests.Ui
 
 		[Fact]
 		public void ARefreshWithoutTheYuanbaoIsRefused() {
-			string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "j13-accounts-" + Guid.NewGuid() + ".json");
-			System.IO.File.WriteAllText(file, System.IO.File.ReadAllText(StandIn.Accounts.DefaultFile).Replace("\"yuanBao\": 200,", "\"yuanBao\": 10,"));
-			Open(file);
+			Open(AccountsWith("\"yuanBao\": 200,", "\"yuanBao\": 10,"));
 			Click(Board.Find("Fond/ButtonShuaXin"));
 			Frame.RunFor(1);
 			Transform buZu = Opened("WuPinBuZu");

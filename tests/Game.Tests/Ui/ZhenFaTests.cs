@@ -155,11 +155,8 @@ namespace Game.Tests.Ui
 
 		// The account file with a third disciple (小昭) out of the line-up, free to be a partner.
 		static string WithFreeDisciple() {
-			string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "j07-accounts.json");
-			string text = System.IO.File.ReadAllText(StandIn.Accounts.DefaultFile);
 			string free = "{ \"id\": 10003, \"lv\": 2, \"loc\": 0, \"qiXue\": 330, \"wuLi\": 55, \"neiLi\": 44, \"shenFa\": 33, \"fangYu\": 22 }, ";
-			System.IO.File.WriteAllText(file, text.Replace("\"disciples\": [", "\"disciples\": [ " + free));
-			return file;
+			return AccountsWith("\"disciples\": [", "\"disciples\": [ " + free);
 		}
 
 		public void Dispose() { session.Dispose(); }
