@@ -1,4 +1,4 @@
-// Stand-in for NGUI's controls (buttons, UIButtonMessage, UICheckbox, UIInput, UISlider, UIScrollBar, UIEventListener), written for this project; a click is SendMessage("OnClick").
+// Stand-in for NGUI's controls (buttons, UIButtonMessage, UIButtonActivate, UICheckbox, UIInput, UISlider, UIScrollBar, UIEventListener), written for this project; a click is SendMessage("OnClick").
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -27,6 +27,15 @@ public class UIButtonMessage : MonoBehaviour
 		if (!includeChildren) { to.SendMessage(functionName, value, SendMessageOptions.DontRequireReceiver); return; }
 		foreach (Transform t in to.GetComponentsInChildren<Transform>(true)) t.gameObject.SendMessage(functionName, value, SendMessageOptions.DontRequireReceiver);
 	}
+}
+
+// A click sets the target's active state (a prefab's close without code).
+public class UIButtonActivate : MonoBehaviour
+{
+	public GameObject target;
+	public bool state = true;
+
+	void OnClick() { if (enabled && target != null) target.SetActive(state); }
 }
 
 public class UICheckbox : MonoBehaviour

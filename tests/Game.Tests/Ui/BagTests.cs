@@ -43,6 +43,8 @@ namespace Game.Tests.Ui
 			LogInAsHero();
 			OpenBag();
 			Assert.Equal("3", Count(13000005));
+			// five goods: the second page's last slot is an empty frame
+			Assert.False(Bag.Find("xingnangPanel/DraggablePanel/Grid/PackageListitem_1/PackageAboutUI_3/info").gameObject.activeSelf);
 			Use(13000005);
 			RunUntil(() => Count(13000005) == "2" && School.tiLi == 50);
 			Assert.Equal("2", Count(13000005));
@@ -103,6 +105,13 @@ namespace Game.Tests.Ui
 			RunUntil(() => (gift = GiftBagControl.Instance.transform.Find("TipsGift(Clone)")) != null);
 			Transform grid = gift.Find("Panel/UIGrid");
 			Assert.Equal(new[] { "13000002", "13000005" }, new[] { grid.GetChild(0).name, grid.GetChild(1).name });
+			// an item of the gift opens its tip, closed back to the gift
+			Click(grid.GetChild(1));
+			Assert.True(Tips.Instance.gameObject.activeSelf);
+			Assert.Contains("拉面", Label(Tips.Instance.commonObj.transform.Find("LabelName")));
+			Click(Tips.Instance.transform.Find("ButtonClose"));
+			Assert.False(Tips.Instance.gameObject.activeSelf);
+			Assert.True(gift.gameObject.activeInHierarchy);
 			Click(gift.Find("ButtonUpgrade"));
 			RunUntil(() => School.money == 6000 && Slot(13000005) != null && Slot(11000014) == null);
 			Assert.Equal("2", Count(13000005));

@@ -56,6 +56,7 @@ namespace Game.Tests.Ui
 			Transform item = DiZiEquipControl.Instance.transform.Find("DraggablePanel/UIGrid/EquipGroup_0/ItemEquip_0");
 			Assert.Contains("布衣", Label(item.Find("LabelName")));
 			Assert.Equal("装备", Label(item.Find("forgePanel/Label")));
+			Assert.False(item.parent.Find("ItemEquip_1").gameObject.activeSelf);
 			Click(item.Find("forgePanel"));
 			Assert.True(RunUntil(() => Label(slot.Find("name")) == "布衣" && About.gameObject.activeSelf));
 			Assert.Equal("1", Label(slot.Find("lv")));
@@ -66,6 +67,7 @@ namespace Game.Tests.Ui
 			Assert.True(RunUntil(() => Tips.Instance != null && Label(Tips.Instance.threeObj.transform.Find("Button3/Label")) != ""));
 			Transform unload = Tips.Instance.threeObj.transform.Find("Button3");
 			Assert.Equal("卸下", Label(unload.Find("Label")));
+			Assert.Equal("打造", Label(Tips.Instance.threeObj.transform.Find("Button2/Label")));
 			Click(unload);
 			Assert.True(RunUntil(() => Label(slot.Find("name")) == ""));
 			Assert.Empty(School.diZiList[10001].equip);

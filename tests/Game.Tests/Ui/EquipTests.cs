@@ -62,17 +62,18 @@ namespace Game.Tests.Ui
 			Click(Tips.Instance.twoObj.transform.Find("Button1"));
 			Transform confirm = TanChuKuangControl.Instance.transform.Find("sellEquipTips(Clone)");
 			Assert.Contains("布衣", Label(confirm.Find("Name")));
+			Assert.Equal("800", Label(confirm.Find("yinliang")));
 			Click(confirm.Find("ButtonConfirm"));
 
 			Assert.True(RunUntil(() => !Item(2).gameObject.activeSelf));
 			Assert.Contains("青钢剑", Label(Item(0).Find("LabelName")));
 			Assert.Contains("铁剑", Label(Item(1).Find("LabelName")));
 			Assert.False(School.equipList.ContainsKey(2));
-			RunUntil(() => School.money == 5040);
+			RunUntil(() => School.money == 5800);
 			// back to the main UI (the screen's close button): the money label shows the price paid
 			Click(EquipControl.Instance.transform.Find("ButtonClose"));
 			Frame.Run();
-			Assert.Equal("银币：5040", Label(Mount.Find("money")));
+			Assert.Equal("银币：5800", Label(Mount.Find("money")));
 		}
 
 		// 铁剑's rebuild gives 武功+5 in place of 防御+3 (accounts.json "rebuild").

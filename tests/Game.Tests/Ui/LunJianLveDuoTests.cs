@@ -184,10 +184,12 @@ namespace Game.Tests.Ui
 			Click(Arena.Find("left/ButtonPaiMing"));
 			Transform page = GUIManage.Instance.transform.Find("lunjianpaihangUI(Clone)");
 			RunUntil(() => page.Find("Panel/UIGrid").childCount == 4);
-			// 令狐冲 (second) fought the school last: his report
+			// 令狐冲 (second) fought the school last and lost: his report, replayed to the won result's banner and stars
 			Click(page.Find("Panel/UIGrid/LunJianitem1/ButtonDetailed"));
 			Transform result = null;
 			RunUntil(() => (result = GameObject.Find("UI Root (2D)/Camera/Anchor/UI/battleUI")?.transform.Find("BattleResult(Clone)")) != null);
+			Assert.True(RunUntil(() => result.Find("Checkbox3/Checkmark").gameObject.activeSelf));
+			Assert.True(result.Find("Sprite (dasheng)").gameObject.activeSelf);
 			Click(result.Find("ButtonContinue"));
 			Frame.Run();
 			Assert.False(GameObject.Find("UI Root (2D)/Camera/Anchor/UI/battleUI").activeSelf);

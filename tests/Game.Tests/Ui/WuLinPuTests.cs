@@ -55,8 +55,23 @@ namespace Game.Tests.Ui
 			Assert.False(Book.Find("WuLinPu/UIGrid/WuLinPuItem_2/Have").gameObject.activeSelf);
 			Click(Book.Find("Tab/Tab_1"));
 			Assert.Equal(new[] { "青钢剑" }, Marked());
+			TipClosesBackToTheBook(Entry("青钢剑"), "TipsEquip");
+			Click(Book.Find("Tab/Tab_2"));
+			Assert.Equal(new[] { "太极拳" }, Marked());
+			TipClosesBackToTheBook(Entry("太极拳"), "TipsJiNeng");
 			Click(Book.Find("Tab/Tab_3"));
 			Assert.Equal(new[] { "天罡北斗阵" }, Marked());
+			TipClosesBackToTheBook(Entry("天罡北斗阵"), "TipsZhenFa");
+		}
+
+		// An entry's tip (made over the book) closed by its own button.
+		static void TipClosesBackToTheBook(Transform entry, string tip) {
+			Click(entry);
+			Transform t = Book.Find(tip + "(Clone)");
+			Assert.True(t.gameObject.activeSelf);
+			Click(t.Find("ButtonClose"));
+			Assert.False(t.gameObject.activeSelf);
+			Assert.True(Book.gameObject.activeInHierarchy);
 		}
 	}
 }

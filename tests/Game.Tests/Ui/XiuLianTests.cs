@@ -130,6 +130,11 @@ namespace Game.Tests.Ui
 			Assert.Equal("70%", Label(Tab.Find("LabelValue2")));
 			Assert.Equal("亲，增加修炼成功率成功!", Notice);
 			Assert.Equal("使用(1)", Label(use.Find("Button/Label")));
+			// the tip's own close leaves the tab
+			Click(Child(GameObject.Find("UI").transform, "TipsDaoJuYong").Find("ButtonClose"));
+			Frame.Run();
+			Assert.Null(Child(GameObject.Find("UI").transform, "TipsDaoJuYong"));
+			Assert.True(Tab.gameObject.activeInHierarchy);
 		}
 
 		[Fact]

@@ -100,6 +100,13 @@ namespace Game.Tests.Ui
 			Assert.Equal(new[] { 10001, 10002, 10003 }, Candidates());
 			Assert.Equal(185, School.yuanBao);
 			Assert.Equal("185", Label(Board.Find("Fond/LabelJinBi")));
+			// the third candidate's tip, closed back to the board
+			Click(Board.Find("ZhaoXianUI/TipsDiziHuoInfo_2"));
+			Assert.Contains("小昭", Label(Opened("TipsDiZi").Find("LabelName")));
+			Click(Opened("TipsDiZi").Find("ButtonClose"));
+			Frame.Run();
+			Assert.Null(Opened("TipsDiZi"));
+			Assert.True(Board.gameObject.activeInHierarchy);
 		}
 
 		[Fact]
@@ -121,6 +128,11 @@ namespace Game.Tests.Ui
 			RunUntil(() => Goods(13000005) == 0);
 			Click(Item.Find("Button"));
 			Assert.NotNull(Opened("TipsDaoJuYong"));
+			// nothing bought, the tip's own close leaves the board
+			Click(Opened("TipsDaoJuYong").Find("ButtonClose"));
+			Frame.Run();
+			Assert.Null(Opened("TipsDaoJuYong"));
+			Assert.True(Board.gameObject.activeInHierarchy);
 		}
 	}
 }

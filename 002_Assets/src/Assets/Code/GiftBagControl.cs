@@ -112,6 +112,7 @@ public class GiftBagControl : MonoBehaviour
 
         game.util.Dictionary data = new game.util.Dictionary();
         data["number"] = System.Convert.ToInt32(num);
+        data["target"] = item.gameObject;
         UIButtonMessage UIBM2 = item.gameObject.AddComponent<UIButtonMessage>();
         UIBM2.target = gameObject;
         UIBM2.functionName = "ShowTipsNew";

@@ -194,6 +194,7 @@ public class BattleManager : MonoBehaviour
 		result = (GameObject)Instantiate(Resources.Load("battleAssets/BattleResult"));
 		result.transform.parent = root.transform;
 		result.GetComponent("BattleResultControl");
+		sbi.diZiLv = sbi.diZiLv ?? new Dictionary<long, string>();// 战报回放：没有弟子升级
 		UIButtonMessage msg = result.transform.Find("ButtonContinue").GetComponent<UIButtonMessage>();
 		msg.target = gameObject;
 		msg.functionName = "backToMap";
