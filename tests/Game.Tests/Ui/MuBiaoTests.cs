@@ -9,7 +9,7 @@ namespace Game.Tests.Ui
 	[Collection("Engine")]
 	public class MuBiaoTests : IDisposable
 	{
-		readonly GameSession session = new GameSession();
+		GameSession session = new GameSession();
 
 		public void Dispose() { session.Dispose(); }
 
@@ -44,19 +44,47 @@ namespace Game.Tests.Ui
 			Assert.Equal(250, School.yuanBao);
 		}
 
+		static Transform Gift { get { return GUIManage.Instance.transform.Find("KaifulibaoUI(Clone)"); } }
+
+		static Transform OpeningGiftButton { get { return MainUICtroler.instance.panels.Find(p => p.name == "Kaifulibao").transform; } }
+
 		[Fact]
-		public void TheOpeningGiftsReachTheLuaPanel() {
+		public void TheOpeningGiftsDayIsClaimedOnceAndThePanelClosesToTheMainUI() {
 			LogInAsHero();
-			LuaUIControl panel = LuaUIControl.Instance["KaifulibaoControl"];
-			panel.data = null;
-			Click(MainUICtroler.instance.panels.Find(p => p.name == "Kaifulibao").transform);
-			Assert.True(RunUntil(() => panel.data != null));
-			KaifulibaoInfoVO vo = (KaifulibaoInfoVO)((game.util.Dictionary)panel.data)["vo"];
-			Assert.Equal(3, vo.libaoNum);
-			Assert.Equal(KaifulibaoVo.LibaoState.HAS_GET, vo.kaifulibaoInfo[0].state);
-			Assert.Equal(KaifulibaoVo.LibaoState.CAN_GET, vo.kaifulibaoInfo[1].state);
-			Assert.Equal(new[] { 13000006, 11000015 }, vo.kaifulibaoInfo[1].libaoItems.ConvertAll(i => i.itemId).ToArray());
-			Assert.Equal(3, vo.kaifulibaoInfo[1].libaoItems[1].itemNum);
+			int pills = KindUtil.GetBagGoodsNum(13000006), exp = KindUtil.GetBagGoodsNum(11000015);
+			Click(OpeningGiftButton);
+			Assert.True(RunUntil(() => Gift != null && Label(Gift.Find("Day_1/Date")) == "第1天"));
+			Assert.False(MainUICtroler.instance.panels[9].activeSelf);
+			Assert.True(Gift.Find("Day_1/HasGet").gameObject.activeSelf);
+			Assert.False(Gift.Find("Day_1/ButtonGet").gameObject.activeSelf);
+			Assert.Equal("拉面", Label(Gift.Find("Day_1/Item_1/Name")));
+			Assert.Equal("元气丹", Label(Gift.Find("Day_2/Item_1/Name")));
+			Assert.Equal("经验丹", Label(Gift.Find("Day_2/Item_2/Name")));
+			Assert.Equal("×3", Label(Gift.Find("Day_2/Item_2/Num")));
+			Assert.False(Gift.Find("Day_2/Item_3").gameObject.activeSelf);
+			Assert.True(Gift.Find("Day_3/NoGet").gameObject.activeSelf);
+			Assert.False(Gift.Find("Day_3/ButtonGet").gameObject.activeSelf);
+			Assert.False(Gift.Find("Day_4").gameObject.activeSelf);
+
+			// the second day's gift is claimed: its goods reach the bag and the day shows claimed, with no claim left
+			Assert.True(Gift.Find("Day_2/ButtonGet").gameObject.activeSelf);
+			Click(Gift.Find("Day_2/ButtonGet"));
+			Assert.True(RunUntil(() => Gift.Find("Day_2/HasGet").gameObject.activeSelf));
+			Assert.False(Gift.Find("Day_2/ButtonGet").gameObject.activeSelf);
+			Assert.Equal(pills + 1, KindUtil.GetBagGoodsNum(13000006));
+			Assert.Equal(exp + 3, KindUtil.GetBagGoodsNum(11000015));
+
+			Click(Gift.Find("ButtonClose"));
+			Assert.True(RunUntil(() => Gift == null && MainUICtroler.instance.panels[9].activeSelf && GUIManage.Instance.GetTheNowShowUI().Count == 0));
+
+			// below level 3 the opening gift does not open
+			session.Dispose();
+			session = new GameSession(AccountsWith("\"level\": 3,", "\"level\": 2,"));
+			LogInAsHero();
+			Click(OpeningGiftButton);
+			Assert.Equal("队伍等级需3级开启", Notice);
+			Frame.RunFor(1);
+			Assert.Null(Gift);
 		}
 	}
 }
