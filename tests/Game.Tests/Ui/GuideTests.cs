@@ -6,11 +6,11 @@ using static Game.Tests.GameSession;
 namespace Game.Tests.Ui
 {
 	// J20: the new-player guide: a new school's first step points at the first stage on the map; clicking it moves the guide on
-	// and tells the server; an account whose guide is done sees none.
+	// and tells the server; at login it goes on from the first step the server does not keep; an account whose guide is done sees none.
 	[Collection("Engine")]
 	public class GuideTests : IDisposable
 	{
-		readonly GameSession session = new GameSession();
+		GameSession session;
 
 		public void Dispose() { session.Dispose(); }
 
@@ -18,8 +18,9 @@ namespace Game.Tests.Ui
 		static GuideManager Guide { get { return GuideManager.Instance; } }
 		static Transform Stage1 { get { return GuanQiaManager.getSelf().mapBlockCon.transform.Find("xiaoguankaUI_1"); } }
 
-		// Registers, creates the school and chooses the first disciple: the main UI opens.
-		static void NewSchool() {
+		// Registers (the accounts changed as AccountsWith does), creates the school and chooses the first disciple: the main UI opens.
+		void NewSchool(params string[] swaps) {
+			session = new GameSession(swaps.Length > 0 ? AccountsWith(swaps) : null);
 			Type(LoginScreen.Find("Input_Name"), "newcomer");
 			Type(LoginScreen.Find("Input_Pwd"), "secret");
 			Click(LoginScreen.Find("Button_Register"));
@@ -33,6 +34,18 @@ namespace Game.Tests.Ui
 			Click(offered.Find("10001"));
 			RunUntil(() => MainUICtroler.instance.panels.Count == 12 && Label(Head.Find("name1")) == "天山派");
 		}
+
+		// Step n shown: clicks what it points at; the server keeps the step. Returns what was clicked, as parent/name.
+		string Step(int n) {
+			Assert.True(RunUntil(() => GuideManager.isShow && GuideManager.NowIndex == n, 30));
+			Transform target = UICamera.CurrentGuidGameObject.transform;
+			string named = target.parent.name + "/" + target.name;
+			Click(target);
+			Assert.True(RunUntil(() => session.Servers.Accounts.Find("newcomer").school.guide[n - 1] == 1));
+			return named;
+		}
+
+		static Transform Award { get { return GetGoodsShowInfoControl.Instance.transform.GetChild(0); } }
 
 		[Fact]
 		public void ANewSchoolsFirstStepPointsAtTheFirstStageAndClickingItMovesTheGuideOn() {
@@ -71,10 +84,44 @@ namespace Game.Tests.Ui
 			Assert.Equal("ButtonContinue", UICamera.CurrentGuidGameObject.name);
 			Assert.Equal("BattleResult(Clone)", UICamera.CurrentGuidGameObject.transform.parent.name);
 			Assert.True(RunUntil(() => session.Servers.Accounts.Find("newcomer").school.guide[1] == 1));
+
+			// the continue goes back to the stage panel: once the battle's award is closed, step 4 points at its close,
+			// and the main UI's store is step 5
+			Step(3);
+			Assert.True(RunUntil(() => GuanQiaUIControl.instance.gameObject.activeSelf && GuideManager.isShow));
+			Click(Award.Find("ButtonClose"));
+			Assert.Equal("xiaoguankaUI(Clone)/ButtonClose", Step(4));
+			Assert.True(RunUntil(() => GuideManager.isShow));
+			Assert.Same(MainUICtroler.instance.panels[3], UICamera.CurrentGuidGameObject);
+			Assert.Equal(5, GuideManager.NowIndex);
+		}
+
+		[Fact]
+		public void AtLoginTheGuideGoesOnFromStep5ThroughTheStoreTheLineUpAndTheNextStage() {
+			NewSchool("\"guide\": [0, 0, 0, 0, ", "\"guide\": [1, 1, 1, 1, ");
+			// the store: a recruit, its disciple accepted, the store closed
+			Assert.Equal("Panel(Clone)/StoreUI", Step(5));
+			Assert.Equal("RecruitPanel/ButtonRecruit3", Step(6));
+			Assert.Equal("TipsRecruitApprentice(Clone)/ButtonAccept", Step(7));
+			Assert.Equal("StoreUI(Clone)/ButtonClose", Step(8));
+			// the line-up: its first slot, the recruited disciple put there, the line-up closed
+			Assert.Equal("Shiji/Manoeuver", Step(9));
+			Assert.Equal("Left/1", Step(10));
+			Assert.Equal("info/diziShangZhenUI", Step(11));
+			Assert.True(RunUntil(() => session.Servers.Accounts.Find("newcomer").school.disciples.Find(d => d.id != 10001).loc == 1));
+			Assert.Equal("BuZhen/Close", Step(12));
+			// the first big stage on the map, then its level to fight next (102, row 1: 101 and 102 are open)
+			Assert.Equal("Item/xiaoguankaUI_1", Step(13));
+			Assert.Equal("UIGrid/xiaoguanka_1", Step(14));
+			Assert.Equal("BattleResult(Clone)/ButtonContinue", Step(15));
+			// back on the stage panel, refreshed, with the award (goods: step 16 is an equipment award's)
+			Assert.True(RunUntil(() => GuanQiaUIControl.instance.gameObject.activeSelf && GuanQiaUIControl.instance.transform.Find("DraggablePanel/UIGrid/xiaoguanka_1/Star2").gameObject.activeSelf));
+			Assert.Equal("TipsDaoju(Clone)", Award.name);
 		}
 
 		[Fact]
 		public void AnAccountWhoseGuideIsDoneShowsNone() {
+			session = new GameSession();
 			LogInAsHero();
 			Frame.RunFor(1);
 			Assert.Equal(0, GuideManager.NowIndex);

@@ -35,6 +35,14 @@ namespace Game.Tests.Ui
 			Click(GuanQiaUIControl.instance.transform.Find("DraggablePanel/UIGrid/xiaoguanka_" + row));
 		}
 
+		// The result's continue goes back to the stage panel; its close goes back to the map.
+		static void Continue() {
+			Click(Result.Find("ButtonContinue"));
+			Assert.True(RunUntil(() => GuanQiaUIControl.instance.gameObject.activeSelf));
+			Click(GuanQiaUIControl.instance.transform.Find("ButtonClose"));
+			Assert.True(RunUntil(() => GuanQiaUIControl.instance == null && MainUICtroler.instance.panels[9].activeSelf));
+		}
+
 		[Fact]
 		public void AWonStageBattleUpdatesTheSchoolAndOpensTheNextStage() {
 			// one disciple in the line-up: the stage's turns for a second fighter are left out
@@ -46,7 +54,12 @@ namespace Game.Tests.Ui
 			Assert.Equal("+150", Label(Result.Find("money")));
 			Assert.False(Result.Find("Checkbox3/Checkmark").gameObject.activeSelf);
 
+			// back on the stage panel, refreshed: the level fought has its 2 stars
 			Click(Result.Find("ButtonContinue"));
+			Transform fought = null;
+			Assert.True(RunUntil(() => GuanQiaUIControl.instance.gameObject.activeSelf && (fought = GuanQiaUIControl.instance.transform.Find("DraggablePanel/UIGrid/xiaoguanka_1")).Find("Star2").gameObject.activeSelf));
+			Assert.False(fought.Find("Star3").gameObject.activeSelf);
+			Click(GuanQiaUIControl.instance.transform.Find("ButtonClose"));
 			Assert.True(RunUntil(() => MainUICtroler.instance.panels[9].activeSelf));
 			Assert.Equal("银币：5150", Label(Mount.Find("money")));
 			Assert.StartsWith("150/", Label(Head.Find("Label1")));
@@ -54,7 +67,7 @@ namespace Game.Tests.Ui
 			Assert.False(BattleUI.gameObject.activeSelf);
 			Assert.Same(GuanQiaManager.getSelf().gameObject, Block(2).GetComponent<UIButtonMessage>().target);
 			Assert.Equal(2, School.bigLvList.Count);
-			// the award, shown over the map: one more noodle in the bag (3 before)
+			// the award: one more noodle in the bag (3 before)
 			Transform award = Child(GetGoodsShowInfoControl.Instance.transform, "TipsDaoju(Clone)");
 			Assert.NotNull(award);
 			Assert.Equal("4", Label(award.Find("Label1")));
@@ -160,8 +173,7 @@ namespace Game.Tests.Ui
 			Frame.RunFor(1);
 			Assert.NotEqual("", Label(Result.Find("tisheng1/Label")));
 			Assert.True(string.IsNullOrEmpty(Label(Result.Find("weiwang"))));
-			Click(Result.Find("ButtonContinue"));
-			Assert.True(RunUntil(() => MainUICtroler.instance.panels[9].activeSelf));
+			Continue();
 			Assert.Equal("银币：5000", Label(Mount.Find("money")));
 		}
 
@@ -171,8 +183,7 @@ namespace Game.Tests.Ui
 			Start();
 			Fight(1, 1);
 			Assert.True(RunUntil(() => Result != null, 30));
-			Click(Result.Find("ButtonContinue"));
-			Assert.True(RunUntil(() => MainUICtroler.instance.panels[9].activeSelf));
+			Continue();
 
 			// 竹林 (big level 2) has a story in JuQingConfigData: its lines come before the battle, a click on the background goes on
 			Fight(2, 1);
@@ -187,8 +198,7 @@ namespace Game.Tests.Ui
 			Click(bg);
 			Assert.True(RunUntil(() => Result != null, 30));
 			Assert.Null(Child(stage, "_LRoleDL"));
-			Click(Result.Find("ButtonContinue"));
-			Assert.True(RunUntil(() => MainUICtroler.instance.panels[9].activeSelf));
+			Continue();
 
 			// the story was shown: the next battle there starts at once
 			Fight(2, 1);

@@ -201,7 +201,7 @@ public class BattleManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// 结果界面的“继续”：离开战斗回到打开战斗的界面（关卡战斗回到地图：关掉小关卡界面，主界面按新数据刷新），再逐个显示奖励
+	/// 结果界面的“继续”：离开战斗回到打开战斗的界面（关卡战斗回到小关卡界面，按服务端新数据刷新；关掉它回到地图，主界面按新数据刷新），再逐个显示奖励
 	/// </summary>
 	void backToMap()
 	{
@@ -231,7 +231,7 @@ public class BattleManager : MonoBehaviour
 				PureMVC.Patterns.Facade.GetInstance(game.facade.GameFacade.NET_FACADE).SendNotification("YONGCHUANG_PANEL");
 			}
 		} else if (GuanQiaUIControl.instance != null) {
-			GUIManage.Instance.CloseRequestUI(GuanQiaUIControl.instance.gameObject);
+			GuanQiaManager.getSelf().requestCurGuanQia(null);
 		} else {
 			GUIManage.Instance.showMainUI();
 		}
