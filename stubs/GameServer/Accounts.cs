@@ -169,6 +169,23 @@ namespace StandIn
 
 		public static string DefaultFile { get { return Path.Combine(Path.GetDirectoryName(typeof(Accounts).Assembly.Location), "accounts.json"); } }
 
+		// A field of the client's config table (Resources/config/TABLE.txt beside the program or in 005_Game above it: a line of
+		// column names, a line of titles, then a row per id); null when the table, the row or the column is missing.
+		public static string Config(string table, int id, string column)
+		{
+			string file = Path.Combine(AppContext.BaseDirectory, "Resources", "config", table + ".txt");
+			for (DirectoryInfo d = new DirectoryInfo(AppContext.BaseDirectory); !File.Exists(file) && d != null; d = d.Parent)
+				file = Path.Combine(d.FullName, "005_Game", "Resources", "config", table + ".txt");
+			if (!File.Exists(file)) return null;
+			string[] lines = File.ReadAllLines(file);
+			int col = Array.IndexOf(lines[0].Split('\t'), column);
+			foreach (string line in lines) {
+				string[] f = line.Split('\t');
+				if (col >= 0 && f.Length > col && f[0] == id.ToString()) return f[col];
+			}
+			return null;
+		}
+
 		public static Accounts Load(string file)
 		{
 			JsonSerializerOptions o = new JsonSerializerOptions { ReadCommentHandling = JsonCommentHandling.Skip, AllowTrailingCommas = true };
@@ -241,6 +258,7 @@ namespace StandIn
 		public List<GoodsUse> goodsUse { get; set; } = new List<GoodsUse>(); // what using a goods gives (BagReplies)
 		public TowerData yongChuang { get; set; } = new TowerData(); // the YongChuang tower's floors and ranking (YongChuangReplies)
 		public QiYuData qiyu { get; set; } = new QiYuData(); // the adventures hub's data (QiYuReplies)
+		public int lveDuoYuanQi { get; set; } // the yuanqi a plunder attack takes (LveDuoReplies)
 		public ZhaoXianRule zhaoXian { get; set; } = new ZhaoXianRule(); // the recruit board's data (ZhaoXianReplies)
 		public List<ChatLine> chat { get; set; } = new List<ChatLine>(); // J15: the world chat's recent messages (ChatReplies)
 		public StoreData store { get; set; } = new StoreData(); // J14: the store, gifts, recruit hall, VIP table and recharge offers (StoreReplies)

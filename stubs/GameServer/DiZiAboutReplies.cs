@@ -25,7 +25,7 @@ namespace StandIn
 		{
 			Accounts accounts = s.Accounts;
 			// [9/6] wear: [long diziOnlyId][int diziId][byte loc][long skillOnlyId][int skillId]: the skill goes to that place, in place of
-			// the one there (and off any other disciple) -> WuXueZhuangBeiResponse: the disciple's skills
+			// the one there (and off any other disciple) -> ↓9/6 the wearers of the skills moved, WuXueZhuangBeiResponse: the disciple's skills
 			s.GameServer.Dispatch.Block(9, 6, (r, c) => {
 				r.Fields.Long();
 				int diziId = r.Fields.Int(), loc = r.Fields.Byte();
@@ -35,10 +35,13 @@ namespace StandIn
 					Disciple d = sc?.disciples.Find(x => x.id == diziId);
 					Skill k = sc?.skills.Find(x => x.onlyId == onlyId);
 					if (d == null || k == null) { c.Fault(r, 500, EquipReplies.NoSuch); return; }
-					foreach (Skill o in sc.skills) if (o.dizi == diziId && o.loc == loc) TakeOff(o);
+					System.Collections.Generic.List<Skill> moved = sc.skills.FindAll(o => o.dizi == diziId && o.loc == loc && o != k);
+					foreach (Skill o in moved) TakeOff(o);
 					k.dizi = diziId;
 					k.loc = loc;
 					k.diZi = d.name;
+					moved.Add(k);
+					Wearers(c, moved);
 					WireWriter w = new WireWriter();
 					Worn(w, sc, d);
 					c.Reply(r, w.ToArray());
@@ -67,7 +70,7 @@ namespace StandIn
 					c.Push(48, new WireWriter().Byte(4).Bool(ok).ToArray());
 				}
 			});
-			// [9/7] take off: [long diziOnlyId][int diziId][byte loc] -> SkillUnloadResponse: the disciple's skills left
+			// [9/7] take off: [long diziOnlyId][int diziId][byte loc] -> ↓9/6 its wearer gone, SkillUnloadResponse: the disciple's skills left
 			s.GameServer.Dispatch.Block(9, 7, (r, c) => {
 				r.Fields.Long();
 				int diziId = r.Fields.Int(), loc = r.Fields.Byte();
@@ -77,6 +80,7 @@ namespace StandIn
 					Skill k = sc?.skills.Find(x => x.dizi == diziId && x.loc == loc);
 					if (d == null || k == null) { c.Fault(r, 500, EquipReplies.NoSuch); return; }
 					TakeOff(k);
+					Wearers(c, new System.Collections.Generic.List<Skill> { k });
 					WireWriter w = new WireWriter();
 					Worn(w, sc, d);
 					c.Reply(r, w.ToArray());
@@ -89,6 +93,14 @@ namespace StandIn
 			k.dizi = 0;
 			k.loc = 0;
 			k.diZi = "";
+		}
+
+		// ↓9/6 (ZhenFaServer): short n x (long skillId; int orderId; UTF name of the disciple wearing it)
+		static void Wearers(Connection c, System.Collections.Generic.List<Skill> skills)
+		{
+			WireWriter w = new WireWriter().Byte(6).Short(skills.Count);
+			foreach (Skill k in skills) w.Long(k.onlyId).Int(k.id).UTF(k.diZi);
+			c.Push(9, w.ToArray());
 		}
 
 		// The skills a disciple wears, HeroPlayerSkillVO.bytesReadForDiZi: byte n, n x (int orderId; long skillId; byte loc; short lv; bool isTianFu)

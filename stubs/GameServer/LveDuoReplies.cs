@@ -21,6 +21,7 @@ namespace StandIn
 	{
 		const string NoSet = "LveDuoNoSuiPian";
 		const string NoCard = "LveDuoNoFanPai";
+		const string NoYuanQi = "yuanqibuzu";
 
 		public static void Register(StandIns s)
 		{
@@ -62,7 +63,7 @@ namespace StandIn
 			});
 			// [35][3 byte type, int id, byte piece, int roleId] attack -> byte type, int id, byte piece, int roleId (the target), BATTLE,
 			// int exp, bool lvUp, int diZiExp, int money, byte 0 disciples, byte 0, and on a win byte n x int the cards' goods;
-			// a win adds the piece
+			// a win adds the piece; the attack takes the data's lveDuoYuanQi, pushed ↓13/20 (BagReplies)
 			gs.Dispatch.Block(35, 3, (r, c) => {
 				Account a = c.State as Account;
 				SuiPianSet set = Find(c, r.Fields);
@@ -70,6 +71,10 @@ namespace StandIn
 					int piece = r.Fields.Byte(), roleId = r.Fields.Int();
 					Rival h = set?.holders.Find(x => x.id == roleId);
 					if (h == null || piece < 0 || piece >= set.counts.Count) { c.Fault(r, 500, NoSet); return; }
+					School sc = a.school;
+					if (sc.yuanQi < accounts.lveDuoYuanQi) { c.Fault(r, 500, NoYuanQi); return; }
+					sc.yuanQi -= accounts.lveDuoYuanQi;
+					c.Push(13, new WireWriter().Byte(20).Byte(sc.hasYuanQiDanNum).Int(sc.yuanQi).Int(0).Int(sc.allYuanQi).ToArray());
 					if (h.win) set.counts[piece]++;
 					won = h.win ? set : null;
 					WireWriter w = new WireWriter().Byte(set.type).Int(set.id).Byte(piece).Int(h.id);

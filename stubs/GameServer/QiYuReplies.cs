@@ -42,6 +42,7 @@ namespace StandIn
 		public int reviveCost { get; set; } // yuanbao to attack again at once
 		public int shengWang { get; set; } // the shengwang its kill gives (the yuanshen: yuanShen)
 		public int nextSeconds { get; set; } // once killed: the time until the next boss
+		public Goods enter { get; set; } = new Goods(); // the goods entering its battlefield takes (BubaiShenhuaPanel asks for 5 血书)
 	}
 
 	public class QiYuNoodle { public int index { get; set; } public int state { get; set; } } // state: 0 not yet,1 on the table,2 eaten,3 past
@@ -182,9 +183,9 @@ namespace StandIn
 			});
 			d.Block(47, 3, (r, c) => Bought(r, c, accounts, 1));
 			d.Block(47, 4, (r, c) => Bought(r, c, accounts, 10));
-			// [46][1] the main UI's Bubai entry: int boss,bool open (its blood not gone),int seconds left
+			// [46][1] the main UI's Bubai entry: int boss,bool open (its blood not gone),int seconds left (killed: to the next boss)
 			d.Block(46, 1, (r, c) => {
-				lock (accounts.Lock) c.Reply(r, new WireWriter().Int(q.bubai.bossId).Bool(State(c).bossDamage < q.bubai.maxHp).Int(q.bubai.seconds).ToArray());
+				lock (accounts.Lock) c.Reply(r, Entry(new WireWriter(), q.bubai, State(c)).ToArray());
 			});
 			// [46][2] Bubai open: QyBuBaiInfo (int boss,int yuanShen,bool open,long hp,long maxHp,int time,int players,bool in);
 			// once its blood is gone (the account's own kill) closed: UTF killer,int yuanShen,int seconds to the next
@@ -198,10 +199,16 @@ namespace StandIn
 					c.Reply(r, w.ToArray());
 				}
 			});
-			// [46][10] enter: int my damage,QyStateChanged; [46][13] and [46][9] ranks: byte n×QyBubaiPaihang
+			// [46][10] enter: int my damage,QyStateChanged; the first entry takes the data's goods (↓16/1); [46][13] and [46][9] ranks: byte n×QyBubaiPaihang
 			d.Block(46, 10, (r, c) => {
 				lock (accounts.Lock) {
 					QiYuState st = State(c);
+					School sc = (c.State as Account).school;
+					if (!st.bossIn && q.bubai.enter.num > 0) {
+						Goods have = sc.goods.Find(x => x.id == q.bubai.enter.id);
+						if (have == null || have.num < q.bubai.enter.num) { c.Fault(r, 500, BagReplies.NotEnoughGoods); return; }
+						BagReplies.Add(c, sc, have.id, -q.bubai.enter.num);
+					}
 					st.bossIn = true;
 					c.Reply(r, BossState(new WireWriter().Int((int)st.bossDamage), q.bubai, st).ToArray());
 				}
@@ -210,7 +217,8 @@ namespace StandIn
 			d.Block(46, 9, (r, c) => { lock (accounts.Lock) c.Reply(r, Rank(c, q.bubai)); });
 			// [46][3] attack: the BATTLE block (the disciple hits the boss for the data's damage); pushes ↓46/6 QyBuBaiZhanDou and ↓46/7 QyStateChanged,
 			// and when the boss's blood is gone ↓46/12 QyBuBaiEnd (bool killed,int yuanshen,int my damage,int shengwang,int shengwang added,
-			// int damage per 10000 of the boss,byte n×QyBubaiPaihang); the kill's yuanshen and shengwang go to the school (↓13/27, ↓13/26)
+			// int damage per 10000 of the boss,byte n×QyBubaiPaihang); the kill's yuanshen and shengwang go to the school (↓13/27, ↓13/26),
+			// and the main UI's entry shows it killed (↓46/11, as [46][1])
 			d.Block(46, 3, (r, c) => {
 				lock (accounts.Lock) {
 					Account a = c.State as Account;
@@ -233,6 +241,7 @@ namespace StandIn
 						}
 						c.Push(46, new WireWriter().Byte(12).Bool(true).Int(b.yuanShen).Int((int)st.bossDamage).Int(b.shengWang).Int(0)
 							.Int((int)(st.bossDamage * 10000 / b.maxHp)).Bytes(Rank(c, b)).ToArray());
+						c.Push(46, Entry(new WireWriter().Byte(11), b, st).ToArray());
 					}
 				}
 			});
@@ -472,6 +481,13 @@ namespace StandIn
 				for (int i = 0; i < times; i++) w.Int(Draw(c, cj));
 				c.Reply(r, w.ToArray());
 			}
+		}
+
+		// The main UI's Bubai entry ([46][1], ↓46/11)
+		static WireWriter Entry(WireWriter w, QiYuBoss b, QiYuState st)
+		{
+			bool open = st.bossDamage < b.maxHp;
+			return w.Int(b.bossId).Bool(open).Int(open ? b.seconds : b.nextSeconds);
 		}
 
 		// QyStateChanged: int attack wait (seconds),int cheer cost (0 none left),int full cheer cost,int yuanbao used,int shengwang added,int attacks

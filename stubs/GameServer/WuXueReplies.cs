@@ -1,5 +1,6 @@
 // Stand-in for the game's servers, written for this project: the martial arts (wuxue, module 14) of the school.
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace StandIn
 {
@@ -37,8 +38,8 @@ namespace StandIn
 				}
 			});
 			// [14][1] level a skill up by feeding others: [int id][long onlyId][byte n, n x (int id, long onlyId)]
-			// -> pushes [14] 2 (the fed ones removed) and [14] 3 (the skill at its new level), then the reply WuXueLevelResponse: byte 1 = done.
-			// The level goes up by one for each request; the fed skills are gone.
+			// -> pushes [13] 9 the silver left, [14] 2 (the fed ones removed) and [14] 3 (the skill at its new level), then the reply
+			// WuXueLevelResponse: byte 1 = done. The level goes up by one for each request, for the silver the level page shows; the fed skills are gone.
 			s.GameServer.Dispatch.Block(14, 1, (r, c) => {
 				Account a = c.State as Account;
 				if (a == null) { c.Fault(r, 500, LoginReplies.LoginFailed); return; }
@@ -55,6 +56,10 @@ namespace StandIn
 						if (f != null) fed.Add(f);
 					}
 					if (skill == null || fed.Count == 0) { c.Fault(r, 500, NoSkill); return; }
+					long cost = LevelMoney("JiNengConfigData", skill.id, skill.lv);
+					if (a.school.money < cost) { c.Fault(r, 500, EquipReplies.NoMoney); return; }
+					a.school.money -= cost;
+					c.Push(13, new WireWriter().Byte(9).Long(a.school.money).ToArray());
 					// WuXueServer's REM_SKILL reads long then int and matches them with the skill's orderId (the table id) and skillId (its own id)
 					WireWriter rem = new WireWriter().Byte(2).Byte(fed.Count);
 					foreach (Skill f in fed) {
@@ -70,6 +75,13 @@ namespace StandIn
 					c.Reply(r, new WireWriter().Byte(1).ToArray());
 				}
 			});
+		}
+
+		// A level-up's silver at level lv as the level pages show it (WuXueControl, ZhenFaLvUp): the table's shenJia "base;per level".
+		public static long LevelMoney(string table, int id, int lv)
+		{
+			string[] p = (Accounts.Config(table, id, "shenJia") ?? "0;0").Split(';');
+			return (long)System.Math.Round(float.Parse(p[0], CultureInfo.InvariantCulture) + lv * float.Parse(p[1], CultureInfo.InvariantCulture));
 		}
 
 		// A text id of 005_Game/Resources/config/LanguageConfigData.txt

@@ -76,11 +76,11 @@ namespace StandIn
 	public static class YongChuangReplies
 	{
 		// YongChuangInfo.bytesReadForBase: byte yiChuang; byte maxChuang; short maxYiChuang; short maxStar; short nowStar; short shengYuStar;
-		// short nowGuanQian; byte shengYuGetAward; byte shengYuGetAttr; int paiMing
+		// short nowGuanQian; byte shengYuGetAward; byte shengYuGetAttr; int paiMing (0 unranked, as the battle result hides it; the ranking's -1)
 		public static WireWriter Base(WireWriter w, Tower t)
 		{
 			return w.Byte(t.yiChuang).Byte(t.maxChuang).Short(t.maxYiChuang).Short(t.maxStar).Short(t.nowStar).Short(t.shengYuStar)
-				.Short(t.nowGuanQian).Byte(0).Byte(0).Int(t.paiMing);
+				.Short(t.nowGuanQian).Byte(0).Byte(0).Int(Math.Max(t.paiMing, 0));
 		}
 
 		// YongChuangInfo.bytesRead: the base, then the attributes held (byte n, n x (UTF name; UTF data))
@@ -109,7 +109,8 @@ namespace StandIn
 				}
 			});
 			// [26][2] fight a guard: [short id] -> YongChuangAttackResponse: the BATTLE block (the school's line-up against the guard, its hits,
-			// its outcome) and byte 0 awards; int yuanBao; byte star; int ewaiMoney. Before it, push [26] 5 the run moved on (YongChuangInfo base).
+			// its outcome) and byte 0 awards; int yuanBao; byte star; int ewaiMoney. Before it, push [26] 5 the run moved on (YongChuangInfo base)
+			// and, on a win, [13] 9 the silver with the guard's money.
 			s.GameServer.Dispatch.Block(26, 2, (r, c) => {
 				Account a = c.State as Account;
 				if (a == null) { c.Fault(r, 500, LoginReplies.LoginFailed); return; }
@@ -138,6 +139,7 @@ namespace StandIn
 						t.maxYiChuang = Math.Max(t.maxYiChuang, t.nowGuanQian - 1);
 						t.maxStar = Math.Max(t.maxStar, t.nowStar);
 						a.school.money += g.money;
+						c.Push(13, new WireWriter().Byte(9).Long(a.school.money).ToArray());
 					} else {
 						// the run ends: one of the day's runs used, back to the first floor
 						t.yiChuang++;

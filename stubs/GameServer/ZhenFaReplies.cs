@@ -38,8 +38,8 @@ namespace StandIn
 					c.Push(15, new WireWriter().Byte(4).Long(id).ToArray());
 				}
 			});
-			// [15/1 int orderId, long zhenFaId, byte n, n x (int orderId, long zhenFaId) eaten] -> byte 1 (levelled up);
-			// then ↓15/3 (int orderId, long zhenFaId, short lv) and ↓15/2 byte n, n x (int, long) the eaten ones removed
+			// [15/1 int orderId, long zhenFaId, byte n, n x (int orderId, long zhenFaId) eaten] -> ↓13/9 the silver left after the cost the
+			// level page shows, byte 1 (levelled up); then ↓15/3 (int orderId, long zhenFaId, short lv) and ↓15/2 byte n, n x (int, long) the eaten ones removed
 			gs.Dispatch.Block(15, 1, (r, c) => {
 				School sc = SchoolOf(c);
 				r.Fields.Int();
@@ -48,6 +48,10 @@ namespace StandIn
 				lock (accounts.Lock) {
 					ZhenFa z = sc == null ? null : sc.zhenfa.Find(x => x.id == id);
 					if (z == null) { c.Fault(r, 500, LoginReplies.LoginFailed); return; }
+					long cost = WuXueReplies.LevelMoney("ZhenFaConfigData", z.orderId, z.lv);
+					if (sc.money < cost) { c.Fault(r, 500, EquipReplies.NoMoney); return; }
+					sc.money -= cost;
+					c.Push(13, new WireWriter().Byte(9).Long(sc.money).ToArray());
 					WireWriter removed = new WireWriter().Byte(2).Byte(n);
 					for (int i = 0; i < n; i++) {
 						int order = r.Fields.Int();

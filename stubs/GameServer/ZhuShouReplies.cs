@@ -18,7 +18,7 @@ namespace StandIn
 		{
 			Accounts accounts = s.Accounts;
 			// [36][1 int id] claim an achievement or daily task -> int id; bool taken (false: already taken or unknown);
-			// the reward as pushes [13][9] money, [13][8] yuanbao
+			// the reward as pushes [13][9] money, [13][8] yuanbao; the assistant's badge (1001 or 1002, MainUICtroler sums them) one fewer, ↓28/20
 			s.GameServer.Dispatch.Block(36, 1, (r, c) => {
 				School sc = (c.State as Account)?.school;
 				if (sc == null) { c.Fault(r, 500, "MeiDiZi"); return; }
@@ -29,6 +29,8 @@ namespace StandIn
 					if (ok) {
 						t.got = true;
 						MuBiaoReplies.Reward(c, sc, t.money, t.yuanBao);
+						Badge b = sc.badges.Find(x => (x.id == 1001 || x.id == 1002) && x.num > 0);
+						if (b != null) { b.num--; ChatReplies.Badges(c, sc); }
 					}
 					c.Reply(r, new WireWriter().Int(id).Bool(ok).ToArray());
 				}

@@ -263,6 +263,7 @@ namespace Game.Tests.Ui
 			Transform list = null;
 			RunUntil(() => (list = GUIManage.Instance.transform.Find("lveduoduishouUI(Clone)")) != null && Label(list.Find("duishouList/duishouItem_0/LabelName")) == "田伯光");
 			Assert.Equal("10", Label(list.Find("duishouList/duishouItem_0/LabelLevel")));
+			Assert.Equal("10/20", Label(list.Find("yuanqi")));
 			Frame.RunFor(2);
 			Click(list.Find("duishouList/duishouItem_0/ButtonQiangDuo"));
 			Transform result = null;
@@ -279,6 +280,10 @@ namespace Game.Tests.Ui
 			Click(cards.Find("slot1"));
 			RunUntil(() => School.goodsList[1].num == 5);
 			Assert.True(cards.Find("one").gameObject.activeSelf);
+			// the attack took one yuanqi: the main UI's head shows it once plunder is closed
+			Click(Plunder.Find("ButtonClose"));
+			Assert.True(RunUntil(() => Head.gameObject.activeInHierarchy));
+			Assert.Equal("9/20", Label(Head.Find("Label2")));
 		}
 
 		[Fact]

@@ -226,6 +226,7 @@ namespace Game.Tests.Ui
 		static Transform EnterBubai(string name = "xia", string school = "峨眉派") {
 			Transform panel = Open("BuBaiShenHuaUI", name, school);
 			RunUntil(() => BubaiShenhuaPanel.Instance != null && Label(panel.Find("open/xueliang")).EndsWith("/100000"));
+			Assert.Equal("5", Label(panel.Find("xueshul/Num"))); // the 血书 entering takes
 			Click(panel.Find("open/BtnTiaozhan"));
 			RunUntil(() => BubaiShenhuaUI.Instance != null && BubaiShenhuaUI.Instance.gameObject.activeSelf);
 			return BubaiShenhuaUI.Instance.transform;
@@ -276,6 +277,8 @@ namespace Game.Tests.Ui
 		public void TheBossKilledShowsTheResultWithTheDamageRanking() {
 			// bai has done 99000 of the boss's 100000 already: one attack kills it
 			Transform battle = EnterBubai("bai", "丐帮");
+			Transform entry = MainUICtroler.instance.panels[11].transform;
+			Assert.Equal("bubai2", entry.Find("tiao").GetComponent<UISprite>().spriteName);
 			AttackAndContinue(battle);
 			RunUntil(() => BubaiResultUI.Instance != null && BubaiResultUI.Instance.gameObject.activeSelf);
 			Transform result = BubaiResultUI.Instance.transform;
@@ -286,6 +289,9 @@ namespace Game.Tests.Ui
 			Assert.Equal("x20+0", Label(result.Find("Slot2/num")));
 			Assert.Equal(500, School.YuanShen);
 			Assert.Equal(20, School.ShengWang);
+			// the main UI's entry shows it killed, counting down to the next boss
+			Assert.Equal("bubai1", entry.Find("tiao").GetComponent<UISprite>().spriteName);
+			Assert.Matches("^(01:00:00|00:59:5[0-9])$", Label(entry.Find("time")));
 			Transform row = result.Find("DragPanel/UIGrid").GetChild(0);
 			Assert.Equal("1", Label(row.Find("index")));
 			Assert.Equal("丐帮", Label(row.Find("name")));
@@ -325,6 +331,7 @@ namespace Game.Tests.Ui
 			RunUntil(() => QiYu.gameObject.activeSelf);
 			Transform panel = ShowBubaiAgain();
 			RunUntil(() => panel.Find("Btnduihuan").gameObject.activeSelf);
+			Assert.Equal("0", Label(panel.Find("xueshur/Num")));
 			Click(panel.Find("Btnduihuan"));
 			RunUntil(() => YuanShenStoreUI.instance != null);
 			Transform store = YuanShenStoreUI.instance.transform;
@@ -333,13 +340,14 @@ namespace Game.Tests.Ui
 			Assert.Equal("可兑换2/2次", Label(item.Find("info/buylimit")));
 			Assert.Equal("300", Label(store.Find("Label")));
 			Click(item.Find("info/BtnDuihuan"));
-			RunUntil(() => Label(item.Find("info/buylimit")) == "可兑换1/2次" && KindUtil.GetBagGoodsNum(11000004) == 10);
+			RunUntil(() => Label(item.Find("info/buylimit")) == "可兑换1/2次" && KindUtil.GetBagGoodsNum(11000004) == 5);
 			Assert.Equal("200", Label(store.Find("Label")));
 			Assert.Equal(200, School.YuanShen);
 			// back to the hub, which shows the boss with the letters now held
 			Click(store.Find("ButtonReturn"));
-			RunUntil(() => YuanShenStoreUI.instance == null && Label(panel.Find("xueshur/Num")) == "10");
+			RunUntil(() => YuanShenStoreUI.instance == null && Label(panel.Find("xueshur/Num")) == "5");
 			Assert.True(panel.gameObject.activeInHierarchy);
+			Assert.Equal("5", Label(panel.Find("xueshur/Num")));
 		}
 	}
 }

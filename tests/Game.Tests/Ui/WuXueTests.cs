@@ -66,6 +66,9 @@ namespace Game.Tests.Ui
 			Assert.Contains("太极拳", Label(Tips.Instance.commonObj.transform.Find("LabelName")));
 			Click(Tips.Instance.oneObj.transform.Find("Button"));
 			Assert.Equal("1", Label(Panel.Find("upgrade1Panel/Label2")));
+			// the page shows the silver held and the level-up's cost (JiNengConfigData shenJia 100;20 at level 1), which it takes
+			Assert.Equal("5000", Label(Panel.Find("upgrade1Panel/Label1")));
+			Assert.Equal("120", Label(Panel.Find("upgrade1Panel/1/Label8")));
 			List<Transform> feed = Feed();
 			Assert.Equal(3, feed.Count);
 			foreach (Transform item in feed)
@@ -76,6 +79,8 @@ namespace Game.Tests.Ui
 			Assert.Equal("2", Label(Panel.Find("upgrade1Panel/Label2")));
 			Assert.Equal("1", Label(Panel.Find("upgrade1Panel/2/Label7")));
 			Assert.Equal("2", Label(Panel.Find("upgrade1Panel/2/Label8")));
+			Assert.Equal("4880", Label(Panel.Find("upgrade1Panel/Label1")));
+			Assert.Equal("140", Label(Panel.Find("upgrade1Panel/1/Label8")));
 			Frame.Run();
 			feed = Feed();
 			Assert.Single(feed);

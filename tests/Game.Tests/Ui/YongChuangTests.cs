@@ -35,6 +35,7 @@ namespace Game.Tests.Ui
 			Transform tower = OpenTower();
 			Assert.Equal(KindUtil.GetNumTexture(1), tower.Find("group/ge").GetComponent<UISprite>().spriteName);
 			Assert.Equal(3, School.chuang.guanQia.Count);
+			Assert.Equal("银币：5000", Label(Mount.Find("money")));
 
 			Click(tower.Find("Button3"));
 			RunUntil(() => School.chuang.nowGuanQian == 2);
@@ -48,6 +49,21 @@ namespace Game.Tests.Ui
 			Assert.True(tower.gameObject.activeSelf);
 			Assert.Equal(KindUtil.GetNumTexture(2), tower.Find("group/ge").GetComponent<UISprite>().spriteName);
 			Assert.Equal("3", Label(tower.Find("group/Label12")));
+			// the next floor's second guard, fought once the tower takes a new attack (two seconds on), ends the run: the result
+			// shows the runs left and no rank for a school not ranked
+			Frame.RunFor(2);
+			Click(tower.Find("Button2"));
+			RunUntil(() => (result = GameObject.Find("UI Root (2D)/Camera/Anchor/UI/battleUI")?.transform.Find("BattleResult(Clone)")) != null);
+			Assert.Equal("本队今日还可以打[238e23]2[-]场", Label(result.Find("group/attrGuan")));
+			Assert.Equal("", Label(result.Find("group/awardGuan")));
+			// back on the main UI, the silver holds the won floor's 100
+			Click(result.Find("ButtonContinue"));
+			RunUntil(() => tower.gameObject.activeInHierarchy);
+			Click(tower.Find("ButtonClose"));
+			RunUntil(() => QiYuControl.Instance.gameObject.activeInHierarchy);
+			Click(QiYuControl.Instance.transform.Find("ButtonClose"));
+			Assert.True(RunUntil(() => Head.gameObject.activeInHierarchy));
+			Assert.Equal("银币：5100", Label(Mount.Find("money")));
 		}
 
 		[Fact]

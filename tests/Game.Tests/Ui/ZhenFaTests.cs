@@ -123,6 +123,9 @@ namespace Game.Tests.Ui
 			// level it up, eating the other 一字长蛇阵 (the first in the list: lower pinZhi first)
 			Click(zhenFa.Find("ButtonLvUp"));
 			Transform lvUp = Screen.Find("ZhenFaShenji");
+			// the page shows the silver held and the level-up's cost (ZhenFaConfigData shenJia 200;20 at level 1), which it takes
+			Assert.Equal("5000", Label(lvUp.Find("Label1")));
+			Assert.Equal("220", Label(lvUp.Find("1/Label4")));
 			Transform box = lvUp.Find("Panel/Grid/zfLevelItem_0/Item0/Checkbox");
 			Click(box);
 			Click(lvUp.Find("1/ButtonLevel"));
@@ -130,6 +133,7 @@ namespace Game.Tests.Ui
 
 			Assert.True(lvUp.Find("2").gameObject.activeSelf);
 			Assert.Equal("2", Label(lvUp.Find("2/Label8")));
+			Assert.Equal("4780", Label(lvUp.Find("Label1")));
 			Assert.Equal(2, School.zhenFaList.Count);
 			// continue: the level page again, offering the other formation; a box ticked and cancelled leaves nothing fed
 			Click(lvUp.Find("2/ButtonJiXu"));

@@ -52,8 +52,12 @@ namespace Game.Tests.Ui
 			Assert.Equal("100/100", Label(Achievement(0).Find("info/JinDuLabel3")));
 			Assert.Equal("2/5", Label(Achievement(1).Find("info/JinDuLabel3")));
 
+			// the main UI's assistant badge counts the two claims waiting, one fewer once this is claimed
+			Transform badge = MainUICtroler.instance.panels.Find(p => p.name == "Button_X").transform.Find("Panel/ZhushouUI/tishiLabel");
+			Assert.True(RunUntil(() => Label(badge) == "2"));
 			Click(Achievement(0).Find("ButtonGet"));
 			Assert.True(RunUntil(() => School.yuanBao == 210 && School.money == 6000));
+			Assert.True(RunUntil(() => Label(badge) == "1"));
 			Assert.True(RunUntil(() => Label(Achievement(0).Find("info/NameLabel1")) == "桃李满门"));
 			Assert.True(School.chengJiuInfos[1].lingQuChengGong);
 		}
