@@ -25,7 +25,7 @@ namespace StandIn
 		public List<YuanFen> yuanfen { get; set; } = new List<YuanFen>(); // its active yuanfen (DiZiAboutReplies)
 	}
 
-	// An item of equipment as EquipVO2 reads it; money is the next level-up's cost, price what selling pays, dizi the wearer (0 none),
+	// An item of equipment as EquipVO2 reads it; money is the next level-up's cost, dizi the wearer (0 none),
 	// slot its place on a disciple (EquipConfigData ztype). Attributes are "type:value" (ShuXingJianSuoConfigData keys);
 	// rebuild: the appended attributes a rebuild gives; forge: the item forging it makes (null: none).
 	public class Equip
@@ -37,7 +37,6 @@ namespace StandIn
 		public int chushi { get; set; }
 		public string chengzhang { get; set; } = "";
 		public int money { get; set; }
-		public int price { get; set; }
 		public int dizi { get; set; }
 		public int slot { get; set; }
 		public List<string> basic { get; set; } = new List<string>();

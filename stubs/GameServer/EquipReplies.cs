@@ -16,7 +16,7 @@ namespace StandIn
 			// -> ChangeZhuangBeiResponse / EquipUnloadResponse: long diziOnlyId; int diziId; byte n, n x (int id; long onlyId) the disciple wears
 			s.GameServer.Dispatch.Block(9, 8, (r, c) => Wear(r, c, accounts, true));
 			s.GameServer.Dispatch.Block(9, 9, (r, c) => Wear(r, c, accounts, false));
-			// [23/2] sell: [int equipId][long onlyId] -> empty; pushes [23][2][int id][long onlyId] (EquipBagServer) and [13][9][long money] (RoleServer)
+			// [23/2] sell: [int equipId][long onlyId] -> empty; pays what the dialog shows (EquipConfigData shenJia at its level x 10); pushes [23][2][int id][long onlyId] (EquipBagServer) and [13][9][long money] (RoleServer)
 			s.GameServer.Dispatch.Block(23, 2, (r, c) => {
 				r.Fields.Int();
 				long onlyId = r.Fields.Long();
@@ -25,7 +25,7 @@ namespace StandIn
 					Equip e = Find(sc, onlyId);
 					if (e == null) { c.Fault(r, 500, NoSuch); return; }
 					sc.equips.Remove(e);
-					sc.money += e.price;
+					sc.money += WuXueReplies.LevelMoney("EquipConfigData", e.id, e.lv - 1) * 10;
 					c.Reply(r);
 					c.Push(23, new WireWriter().Byte(2).Int(e.id).Long(e.onlyId).ToArray());
 					c.Push(13, new WireWriter().Byte(9).Long(sc.money).ToArray());
