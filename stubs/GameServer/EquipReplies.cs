@@ -74,14 +74,8 @@ namespace StandIn
 					if (e == null || e.forge == null) { c.Fault(r, 500, NoSuch); return; }
 					Equip made = e.forge;
 					e.forge = null;
-					long next = 1;
-					foreach (Equip o in sc.equips) next = System.Math.Max(next, o.onlyId + 1);
-					made.onlyId = next;
-					sc.equips.Add(made);
 					c.Reply(r);
-					WireWriter w = new WireWriter().Byte(1);
-					Equip(w, sc, made);
-					c.Push(23, w.ToArray());
+					Add(c, sc, made);
 				}
 			});
 		}
@@ -95,6 +89,19 @@ namespace StandIn
 		private static Equip Find(School s, long onlyId)
 		{
 			return s == null ? null : s.equips.Find(e => e.onlyId == onlyId);
+		}
+
+		// A new item for the school, with the next own id, pushed [23][1][EquipVO2]
+		public static Equip Add(Connection c, School sc, Equip made)
+		{
+			long next = 1;
+			foreach (Equip o in sc.equips) next = System.Math.Max(next, o.onlyId + 1);
+			made.onlyId = next;
+			sc.equips.Add(made);
+			WireWriter w = new WireWriter().Byte(1);
+			Equip(w, sc, made);
+			c.Push(23, w.ToArray());
+			return made;
 		}
 
 		// Equipping puts the item on the disciple in place of the one it wears in the same slot; unloading takes it off.

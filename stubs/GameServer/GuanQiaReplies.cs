@@ -40,6 +40,8 @@ namespace StandIn
 		public int diZiExp { get; set; }
 		public int money { get; set; }
 		public List<Goods> awards { get; set; } = new List<Goods>();
+		// equipment a win gives, each a new item as accounts.json writes one
+		public List<Equip> equips { get; set; } = new List<Equip>();
 	}
 
 	public class Monster
@@ -66,7 +68,7 @@ namespace StandIn
 		// Text ids of 005_Game/Resources/config/LanguageConfigData.txt
 		public const string TiLiBuZu = "GuanQiaTiLiBuZu";
 		public const string NotOpened = "GuanQiaWeiKaiQi";
-		const int AwardGoods = 8;
+		const int AwardEquip = 7, AwardGoods = 8;
 
 		public static void Register(StandIns s)
 		{
@@ -101,6 +103,7 @@ namespace StandIn
 					sc.tiLi -= st.tiLi;
 					sl.count++;
 					List<BigLevel> changed = new List<BigLevel>();
+					List<Equip> made = new List<Equip>();
 					bool lvUp = false;
 					if (st.win) {
 						sc.weiWang += st.exp;
@@ -108,6 +111,7 @@ namespace StandIn
 						sc.money += st.money;
 						sl.star = Math.Max(sl.star, st.star);
 						BagReplies.Give(c, sc, st.awards);
+						foreach (Equip t in st.equips) made.Add(EquipReplies.Add(c, sc, JsonSerializer.Deserialize<Equip>(JsonSerializer.Serialize(t))));
 						changed.Add(sc.bigLevels.Find(x => x.id == bigId));
 						BigLevel opened = OpenNext(stages, sc, bigId, smallId);
 						if (opened != null) changed.Add(opened);
@@ -121,7 +125,7 @@ namespace StandIn
 						SchoolWriter.BigLevel(p, b);
 						c.Push(7, p.ToArray());
 					}
-					c.Reply(r, Battle(sc, st, lvUp).ToArray());
+					c.Reply(r, Battle(sc, st, lvUp, made).ToArray());
 				}
 			});
 
@@ -220,7 +224,7 @@ namespace StandIn
 
 		// The BATTLE block (StartBattleData: int id; UTF showId; UTF name; byte sex; int maxHP; int curHP; UTF atk sound; UTF hit sound):
 		// the left side is the school's line-up, the right the stage's monsters; then the turns, -1, and the result.
-		static WireWriter Battle(School sc, StageSmall st, bool lvUp)
+		static WireWriter Battle(School sc, StageSmall st, bool lvUp, List<Equip> made)
 		{
 			WireWriter w = new WireWriter();
 			List<Disciple> line = sc.disciples.FindAll(x => x.loc > 0);
@@ -242,9 +246,10 @@ namespace StandIn
 			w.Byte(-1);
 			// bool win; byte star; int exp; bool lvUp; int diZiExp; int money; byte 0 disciples levelled up
 			w.Bool(st.win).Byte(st.win ? st.star : 0).Int(st.win ? st.exp : 0).Bool(lvUp).Int(st.win ? st.diZiExp : 0).Int(st.win ? st.money : 0).Byte(0);
-			// awards: byte n x (byte type; int id); int ewaiMoney
-			w.Byte(st.win ? st.awards.Count : 0);
+			// awards: byte n x (byte type; int id; an equipment's EquipVO2); int ewaiMoney
+			w.Byte(st.win ? st.awards.Count + made.Count : 0);
 			if (st.win) foreach (Goods g in st.awards) w.Byte(AwardGoods).Int(g.id);
+			foreach (Equip e in made) EquipReplies.Equip(w.Byte(AwardEquip).Int(e.id), sc, e);
 			w.Int(0);
 			return w;
 		}

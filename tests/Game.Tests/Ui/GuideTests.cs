@@ -97,8 +97,9 @@ namespace Game.Tests.Ui
 		}
 
 		[Fact]
-		public void AtLoginTheGuideGoesOnFromStep5ThroughTheStoreTheLineUpAndTheNextStage() {
-			NewSchool("\"guide\": [0, 0, 0, 0, ", "\"guide\": [1, 1, 1, 1, ");
+		public void AtLoginTheGuideGoesOnFromStep5ThroughTheStoreTheLineUpTheNextStageItsEquipmentAndTheBag() {
+			// steps 1-4 done, the first battle's award (level 101) in the bag
+			NewSchool("\"guide\": [0, 0, 0, 0, ", "\"goods\": [ { \"id\": 13000006, \"num\": 1 } ], \"guide\": [1, 1, 1, 1, ");
 			// the store: a recruit, its disciple accepted, the store closed
 			Assert.Equal("Panel(Clone)/StoreUI", Step(5));
 			Assert.Equal("RecruitPanel/ButtonRecruit3", Step(6));
@@ -114,9 +115,21 @@ namespace Game.Tests.Ui
 			Assert.Equal("Item/xiaoguankaUI_1", Step(13));
 			Assert.Equal("UIGrid/xiaoguanka_1", Step(14));
 			Assert.Equal("BattleResult(Clone)/ButtonContinue", Step(15));
-			// back on the stage panel, refreshed, with the award (goods: step 16 is an equipment award's)
+			// back on the stage panel, refreshed, with the award: an item of equipment (step 16 its close), then the stage panel's close
 			Assert.True(RunUntil(() => GuanQiaUIControl.instance.gameObject.activeSelf && GuanQiaUIControl.instance.transform.Find("DraggablePanel/UIGrid/xiaoguanka_1/Star2").gameObject.activeSelf));
-			Assert.Equal("TipsDaoju(Clone)", Award.name);
+			Assert.Equal("TipEquip(Clone)/ButtonTurnoff", Step(16));
+			Assert.Equal("xiaoguankaUI(Clone)/ButtonClose", Step(17));
+			// the disciples: the first one's weapon slot, the won sword put on, back to the list (closed by hand), then the bag's first item
+			Assert.Equal("Shiji/diziListUI", Step(18));
+			Assert.Equal("info/diziAboutUI", Step(19));
+			Assert.Equal("diziInfoUI/slot_1", Step(20));
+			Assert.Equal("ItemEquip_0/forgePanel", Step(21));
+			Assert.True(RunUntil(() => session.Servers.Accounts.Find("newcomer").school.equips.Exists(e => e.id == 2100001 && e.dizi == 10001)));
+			Assert.Equal("diziAboutUI(Clone)/diziIntroduceUI", Step(22));
+			Assert.True(RunUntil(() => DiZiControl.Instance != null && DiZiControl.Instance.gameObject.activeSelf));
+			Click(DiZiControl.Instance.transform.Find("ButtonClose"));
+			Assert.Equal("Panel/packageUI", Step(23));
+			Assert.Equal("info/ButtoUseing", Step(24));
 		}
 
 		[Fact]

@@ -67,10 +67,13 @@ namespace Game.Tests.Ui
 			Assert.False(BattleUI.gameObject.activeSelf);
 			Assert.Same(GuanQiaManager.getSelf().gameObject, Block(2).GetComponent<UIButtonMessage>().target);
 			Assert.Equal(2, School.bigLvList.Count);
-			// the award: one more noodle in the bag (3 before)
-			Transform award = Child(GetGoodsShowInfoControl.Instance.transform, "TipsDaoju(Clone)");
+			// the award: a new iron sword (its first level's +20) among the school's equipment (3 before), kept by the server
+			Transform award = Child(GetGoodsShowInfoControl.Instance.transform, "TipEquip(Clone)");
 			Assert.NotNull(award);
-			Assert.Equal("4", Label(award.Find("Label1")));
+			Assert.Equal("+20", Label(award.Find("Label1")));
+			Assert.Equal(4, School.equipList.Count);
+			Assert.True(School.equipList.ContainsKey(4) && School.equipList[4].equipId == 2100001);
+			Assert.Equal(4, session.Servers.Accounts.Find("hero").school.equips.Count);
 		}
 
 		// A drag on a stage's block, as NGUI sends it (press, drag, release), then a frame.
