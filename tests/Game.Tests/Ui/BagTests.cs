@@ -49,7 +49,7 @@ namespace Game.Tests.Ui
 			RunUntil(() => Count(13000005) == "2" && School.tiLi == 50);
 			Assert.Equal("2", Count(13000005));
 			// back on the main UI the head shows the stamina
-			Click(Bag.Find("ButtonClose"));
+			Click(Bag.Find("xingnangPanel/ButtonClose"));
 			RunUntil(() => PackageControl.Instance == null);
 			Assert.StartsWith("50/", Label(Head.Find("Label3")));
 		}
@@ -116,7 +116,7 @@ namespace Game.Tests.Ui
 			RunUntil(() => School.money == 6000 && Slot(13000005) != null && Slot(11000014) == null);
 			Assert.Equal("2", Count(13000005));
 			Assert.Null(Slot(11000014));
-			Click(Bag.Find("ButtonClose"));
+			Click(Bag.Find("xingnangPanel/ButtonClose"));
 			RunUntil(() => PackageControl.Instance == null);
 			Assert.Equal("银币：6000", Label(Mount.Find("money")));
 		}

@@ -98,8 +98,8 @@ namespace Game.Tests.Ui
 
 		[Fact]
 		public void AtLoginTheGuideGoesOnFromStep5ThroughTheStoreTheLineUpTheNextStageItsEquipmentAndTheBag() {
-			// steps 1-4 done, the first battle's award (level 101) in the bag
-			NewSchool("\"guide\": [0, 0, 0, 0, ", "\"goods\": [ { \"id\": 13000006, \"num\": 1 } ], \"guide\": [1, 1, 1, 1, ");
+			// steps 1-4 done, the first battle's award (level 101, a gift) in the bag
+			NewSchool("\"guide\": [0, 0, 0, 0, ", "\"goods\": [ { \"id\": 11000015, \"num\": 1 } ], \"guide\": [1, 1, 1, 1, ");
 			// the store: a recruit, its disciple accepted, the store closed
 			Assert.Equal("Panel(Clone)/StoreUI", Step(5));
 			Assert.Equal("RecruitPanel/ButtonRecruit3", Step(6));
@@ -129,7 +129,12 @@ namespace Game.Tests.Ui
 			Assert.True(RunUntil(() => DiZiControl.Instance != null && DiZiControl.Instance.gameObject.activeSelf));
 			Click(DiZiControl.Instance.transform.Find("ButtonClose"));
 			Assert.Equal("Panel/packageUI", Step(23));
+			// the gift's contents, taken (the gift used), the bag closed, the first big stage on the map again
 			Assert.Equal("info/ButtoUseing", Step(24));
+			Assert.Equal("TipsGift(Clone)/ButtonUpgrade", Step(25));
+			Assert.True(RunUntil(() => !session.Servers.Accounts.Find("newcomer").school.goods.Exists(g => g.id == 11000015 && g.num > 0)));
+			Assert.Equal("xingnangPanel/ButtonClose", Step(26));
+			Assert.Equal("Item/xiaoguankaUI_1", Step(27));
 		}
 
 		[Fact]
