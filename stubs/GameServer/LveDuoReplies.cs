@@ -87,7 +87,7 @@ namespace StandIn
 					c.Reply(r, w.ToArray());
 				}
 			});
-			// [35][4 byte type, int id] combine -> bool made; one of each piece is used, an equip made is pushed ↓23/1 EquipVO2
+			// [35][4 byte type, int id] combine -> bool made; one of each piece is used, an equip made goes to the school's equipment, pushed ↓23/1 EquipVO2
 			gs.Dispatch.Block(35, 4, (r, c) => {
 				SuiPianSet set = Find(c, r.Fields);
 				lock (accounts.Lock) {
@@ -96,9 +96,7 @@ namespace StandIn
 					if (full) {
 						for (int i = 0; i < set.counts.Count; i++) set.counts[i]--;
 						set.made++;
-						if (set.type == 1)
-							c.Push(23, new WireWriter().Byte(1).Long(set.id * 100L + set.made).Int(set.id).Short(1).Byte(set.quality).Int(0).UTF("")
-								.Short(2).Int(0).Byte(0).Byte(0).Byte(0).UTF(set.name).ToArray());
+						if (set.type == 1) EquipReplies.Add(c, (c.State as Account).school, new Equip { id = set.id, quality = set.quality });
 					}
 					c.Reply(r, new WireWriter().Bool(full).ToArray());
 				}

@@ -301,6 +301,7 @@ namespace Game.Tests.Ui
 			Click(Plunder.Find("ButtonPinHe"));
 			RunUntil(() => Label(Plunder.Find("enableCreateNumber")) == "0");
 			Assert.Equal(before + 1, System.Linq.Enumerable.Count(School.equipList.Values, e => e.equipId == 2100001));
+			Assert.Equal(before + 1, session.Servers.Accounts.Find("hero").school.equips.FindAll(e => e.id == 2100001).Count);
 			Assert.False(Plunder.Find("LeftItem/1/Tips").gameObject.activeSelf);
 			Assert.False(Plunder.Find("LeftItem/6/Tips").gameObject.activeSelf);
 			Assert.True(Plunder.Find("ButtonPinHe/hui").gameObject.activeSelf);
