@@ -58,8 +58,7 @@ namespace StandIn
 					if (skill == null || fed.Count == 0) { c.Fault(r, 500, NoSkill); return; }
 					long cost = LevelMoney("JiNengConfigData", skill.id, skill.lv);
 					if (a.school.money < cost) { c.Fault(r, 500, EquipReplies.NoMoney); return; }
-					a.school.money -= cost;
-					c.Push(13, new WireWriter().Byte(9).Long(a.school.money).ToArray());
+					MuBiaoReplies.Reward(c, a.school, -cost, 0);
 					// WuXueServer's REM_SKILL reads long then int and matches them with the skill's orderId (the table id) and skillId (its own id)
 					WireWriter rem = new WireWriter().Byte(2).Byte(fed.Count);
 					foreach (Skill f in fed) {

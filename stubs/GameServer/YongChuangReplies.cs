@@ -138,8 +138,7 @@ namespace StandIn
 						t.shengYuStar += star;
 						t.maxYiChuang = Math.Max(t.maxYiChuang, t.nowGuanQian - 1);
 						t.maxStar = Math.Max(t.maxStar, t.nowStar);
-						a.school.money += g.money;
-						c.Push(13, new WireWriter().Byte(9).Long(a.school.money).ToArray());
+						MuBiaoReplies.Reward(c, a.school, g.money, 0);
 					} else {
 						// the run ends: one of the day's runs used, back to the first floor
 						t.yiChuang++;

@@ -50,8 +50,7 @@ namespace StandIn
 					if (z == null) { c.Fault(r, 500, LoginReplies.LoginFailed); return; }
 					long cost = WuXueReplies.LevelMoney("ZhenFaConfigData", z.orderId, z.lv);
 					if (sc.money < cost) { c.Fault(r, 500, EquipReplies.NoMoney); return; }
-					sc.money -= cost;
-					c.Push(13, new WireWriter().Byte(9).Long(sc.money).ToArray());
+					MuBiaoReplies.Reward(c, sc, -cost, 0);
 					WireWriter removed = new WireWriter().Byte(2).Byte(n);
 					for (int i = 0; i < n; i++) {
 						int order = r.Fields.Int();
