@@ -93,6 +93,15 @@ namespace StandIn
 			c.Push(16, new WireWriter().Byte(1).Short(loc + 1).Int(id).Short(s.goods[loc].num).ToArray());
 		}
 
+		// num of a goods out of the bag, pushed as Add does; false, and nothing taken, when the bag holds fewer
+		public static bool Take(Connection c, School s, int id, int num)
+		{
+			Goods g = s.goods.Find(x => x.id == id);
+			if (g == null || g.num < num) return false;
+			Add(c, s, id, -num);
+			return true;
+		}
+
 		public static void SendNotice(StandIns s, string text)
 		{
 			foreach (Connection c in s.GameServer.Connections())

@@ -154,11 +154,8 @@ namespace StandIn
 					JingMaiRule rule = accounts.jingMai;
 					JingMai jm = school?.disciples.Find(d => d.id == id)?.jingmai.Find(j => j.loc == loc);
 					if (jm == null) { c.Fault(r, 500, NoDiZi); return; }
-					int g = school.goods.FindIndex(x => x.id == rule.resetItem);
-					if (g < 0 || school.goods[g].num <= 0) { c.Fault(r, 500, NoItem); return; }
-					school.goods[g].num--;
 					// ↓16/1: GoodsVO (short loc; int id; short num)
-					c.Push(16, new WireWriter().Byte(1).Short(g + 1).Int(rule.resetItem).Short(school.goods[g].num).ToArray());
+					if (!BagReplies.Take(c, school, rule.resetItem, 1)) { c.Fault(r, 500, NoItem); return; }
 					jm.id = rule.xueWeiIds[(rule.xueWeiIds.IndexOf(jm.id) + 1) % rule.xueWeiIds.Count];
 					jm.lv = 1;
 					jm.exp = 0;

@@ -204,11 +204,7 @@ namespace StandIn
 				lock (accounts.Lock) {
 					QiYuState st = State(c);
 					School sc = (c.State as Account).school;
-					if (!st.bossIn && q.bubai.enter.num > 0) {
-						Goods have = sc.goods.Find(x => x.id == q.bubai.enter.id);
-						if (have == null || have.num < q.bubai.enter.num) { c.Fault(r, 500, BagReplies.NotEnoughGoods); return; }
-						BagReplies.Add(c, sc, have.id, -q.bubai.enter.num);
-					}
+					if (!st.bossIn && q.bubai.enter.num > 0 && !BagReplies.Take(c, sc, q.bubai.enter.id, q.bubai.enter.num)) { c.Fault(r, 500, BagReplies.NotEnoughGoods); return; }
 					st.bossIn = true;
 					c.Reply(r, BossState(new WireWriter().Int((int)st.bossDamage), q.bubai, st).ToArray());
 				}

@@ -69,7 +69,7 @@ namespace StandIn
 					if (school.shengWang < e.shengWang) { c.Fault(r, 500, "ShengWangBuZu"); return; }
 					int multiple = 1;
 					if (itemId != 0) {
-						if (itemId != rule.jiXue || !UseGoods(c, school, itemId)) { c.Fault(r, 500, BagReplies.NotEnoughGoods); return; }
+						if (itemId != rule.jiXue || !BagReplies.Take(c, school, itemId, 1)) { c.Fault(r, 500, BagReplies.NotEnoughGoods); return; }
 						multiple = rule.jiXueMultiple;
 					}
 					school.shengWang -= e.shengWang;
@@ -85,7 +85,7 @@ namespace StandIn
 				School school = (c.State as Account)?.school;
 				XiuLianRule rule = accounts.xiuLian;
 				lock (accounts.Lock) {
-					if (school == null || !UseGoods(c, school, rule.refreshItem)) { c.Fault(r, 500, BagReplies.NotEnoughGoods); return; }
+					if (school == null || !BagReplies.Take(c, school, rule.refreshItem, 1)) { c.Fault(r, 500, BagReplies.NotEnoughGoods); return; }
 					school.xiuLianOpen = rule.table.ConvertAll(x => x.id);
 					c.Push(9, Table(rule, school, new WireWriter().Byte(21)).ToArray());
 					c.Reply(r, new WireWriter().Bool(true).ToArray());
@@ -101,7 +101,7 @@ namespace StandIn
 				lock (accounts.Lock) {
 					Disciple dizi = school?.disciples.Find(d => d.id == diziId);
 					XiuLianItem item = accounts.xiuLian.items.Find(x => x.id == itemId);
-					if (dizi == null || item == null || !UseGoods(c, school, itemId)) { c.Fault(r, 500, BagReplies.NotEnoughGoods); return; }
+					if (dizi == null || item == null || !BagReplies.Take(c, school, itemId, 1)) { c.Fault(r, 500, BagReplies.NotEnoughGoods); return; }
 					int value = item.type == 9 ? dizi.xiuLian.xinQing += item.add : dizi.xiuLian.chengGongLv += item.add;
 					c.Push(9, new WireWriter().Byte(24).Long(onlyId).Int(diziId).Byte(item.type).Int(value).ToArray());
 					c.Reply(r, new WireWriter().Bool(true).ToArray());
@@ -124,16 +124,6 @@ namespace StandIn
 		}
 
 		// One of the goods fewer, pushed as ↓16/1 (short loc; int id; short num); false when the school has none
-		static bool UseGoods(Connection c, School school, int id)
-		{
-			int loc = school.goods.FindIndex(g => g.id == id && g.num > 0);
-			if (loc < 0) return false;
-			Goods g = school.goods[loc];
-			g.num--;
-			c.Push(16, new WireWriter().Byte(1).Short(loc + 1).Int(g.id).Short(g.num).ToArray());
-			return true;
-		}
-
 		// HeroPlayerInfoVO.bytesRead's xiulian part: int xinQing; int chengGongLv; byte n x (short attr id; UTF value)
 		public static void Write(WireWriter w, Disciple d)
 		{

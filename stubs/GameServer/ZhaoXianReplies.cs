@@ -80,9 +80,7 @@ namespace StandIn
 						school.yuanBao -= item.num;
 						c.Push(13, new WireWriter().Byte(8).Long(school.yuanBao).ToArray());
 					} else {
-						Goods goods = school.goods[loc];
-						goods.num -= item.num;
-						c.Push(16, new WireWriter().Byte(1).Short(loc + 1).Int(goods.id).Short(goods.num).ToArray());
+						BagReplies.Add(c, school, item.id, -item.num);
 					}
 					HunPo hp = school.hunpo.Find(h => h.id == dizi);
 					if (hp == null) school.hunpo.Add(hp = new HunPo { id = dizi });

@@ -89,11 +89,8 @@ namespace StandIn
 				int loc = r.Fields.Int(), itemId = r.Fields.Int();
 				lock (accounts.Lock) {
 					Partner p = sc == null ? null : sc.partners.Find(x => x.loc == loc);
-					Goods g = sc == null ? null : sc.goods.Find(x => x.id == itemId && x.num > 0);
-					if (p == null || !p.open || g == null || p.next.Count == 0) { c.Reply(r, new WireWriter().Bool(false).ToArray()); return; }
-					g.num--;
 					// ↓16/1 the item's bag entry (GoodsVO: short loc, int id, short num)
-					c.Push(16, new WireWriter().Byte(1).Short(sc.goods.IndexOf(g) + 1).Int(g.id).Short(g.num).ToArray());
+					if (p == null || !p.open || p.next.Count == 0 || !BagReplies.Take(c, sc, itemId, 1)) { c.Reply(r, new WireWriter().Bool(false).ToArray()); return; }
 					p.configId = p.next[0];
 					p.next.RemoveAt(0);
 					p.next.Add(p.configId);
