@@ -168,6 +168,9 @@ namespace StandIn
 
 		public static string DefaultFile { get { return Path.Combine(Path.GetDirectoryName(typeof(Accounts).Assembly.Location), "accounts.json"); } }
 
+		// A copy of a template from the data (a new school, disciple or item), so the template stays as it is
+		public static T Copy<T>(T o) { return JsonSerializer.Deserialize<T>(JsonSerializer.Serialize(o)); }
+
 		// A field of the client's config table (Resources/config/TABLE.txt beside the program or in 005_Game above it: a line of
 		// column names, a line of titles, then a row per id); null when the table, the row or the column is missing.
 		public static string Config(string table, int id, string column)
@@ -215,7 +218,7 @@ namespace StandIn
 		{
 			lock (Lock) {
 				if (a.school == null) {
-					School s = JsonSerializer.Deserialize<School>(JsonSerializer.Serialize(newSchool));
+					School s = Copy(newSchool);
 					s.campName = roleName;
 					a.school = s;
 					int id = 1;
@@ -230,7 +233,7 @@ namespace StandIn
 		public void AddDisciple(Account a, int diziId)
 		{
 			lock (Lock) {
-				Disciple d = JsonSerializer.Deserialize<Disciple>(JsonSerializer.Serialize(newDisciple));
+				Disciple d = Copy(newDisciple);
 				d.id = diziId;
 				d.loc = a.school.disciples.Count + 1;
 				a.school.disciples.Add(d);

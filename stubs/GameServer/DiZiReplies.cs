@@ -58,7 +58,7 @@ namespace StandIn
 					DiZiRule rule = accounts.diziRules.Find(d => d.id == id);
 					if (hp == null || rule == null || hp.num < rule.zhaoMuHunPo) { c.Fault(r, 500, TooFew); return; }
 					if (school.disciples.Exists(d => d.id == id)) { c.Fault(r, 500, NoDiZi); return; }
-					Disciple dizi = Clone(accounts.newDisciple);
+					Disciple dizi = Accounts.Copy(accounts.newDisciple);
 					dizi.id = id;
 					dizi.loc = 0;
 					school.disciples.Add(dizi);
@@ -175,11 +175,6 @@ namespace StandIn
 			hp.num -= num;
 			if (hp.num <= 0) school.hunpo.Remove(hp);
 			c.Push(13, new WireWriter().Byte(18).Byte(1).Int(hp.id).Int(System.Math.Max(hp.num, 0)).ToArray());
-		}
-
-		static Disciple Clone(Disciple d)
-		{
-			return System.Text.Json.JsonSerializer.Deserialize<Disciple>(System.Text.Json.JsonSerializer.Serialize(d));
 		}
 	}
 }

@@ -111,7 +111,7 @@ namespace StandIn
 						sc.money += st.money;
 						sl.star = Math.Max(sl.star, st.star);
 						BagReplies.Give(c, sc, st.awards);
-						foreach (Equip t in st.equips) made.Add(EquipReplies.Add(c, sc, JsonSerializer.Deserialize<Equip>(JsonSerializer.Serialize(t))));
+						foreach (Equip t in st.equips) made.Add(EquipReplies.Add(c, sc, Accounts.Copy(t)));
 						changed.Add(sc.bigLevels.Find(x => x.id == bigId));
 						BigLevel opened = OpenNext(stages, sc, bigId, smallId);
 						if (opened != null) changed.Add(opened);

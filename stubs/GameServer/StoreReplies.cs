@@ -3,7 +3,6 @@
 // test and nothing else, marks one paid.
 using System;
 using System.Collections.Generic;
-using System.Text.Json;
 
 namespace StandIn
 {
@@ -201,7 +200,7 @@ namespace StandIn
 					st.luck += rule.luck;
 					WireWriter w = new WireWriter().Int(draw.id);
 					if (!school.disciples.Exists(d => d.id == draw.id)) {
-						Disciple d = JsonSerializer.Deserialize<Disciple>(JsonSerializer.Serialize(accounts.newDisciple));
+						Disciple d = Accounts.Copy(accounts.newDisciple);
 						d.id = draw.id;
 						d.loc = 0;
 						school.disciples.Add(d);
