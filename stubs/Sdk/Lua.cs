@@ -44,10 +44,7 @@ public class NGUILuaBehaviour : MonoBehaviour
 		lua.Globals["itemName"] = (Func<int, string>)UITools.GetNameFromID;
 		lua.Globals["send"] = (Action<string, object>)((name, body) => PureMVC.Patterns.Facade.GetInstance(GameFacade.NET_FACADE).SendNotification(name, body));
 		// as the other screens close: GUIManage takes it off and shows the main UI when none is left
-		lua.Globals["close"] = (Action)(() => {
-			for (Transform t = transform.parent; t != null; t = t.parent)
-				t.SendMessage("CloseRequestUI", gameObject, SendMessageOptions.DontRequireReceiver);
-		});
+		lua.Globals["close"] = (Action)(() => GUIManage.Instance.CloseRequestUI(gameObject));
 		lua.DoString(((TextAsset)Resources.Load("lua/" + script + ".lua")).text, null, script);
 	}
 
