@@ -42,6 +42,9 @@ namespace StandIn
 					if (sc.money < e.money) { c.Fault(r, 500, NoMoney); return; }
 					sc.money -= e.money;
 					e.lv++;
+					// the next level's attributes are now its own; the next level's grow by chengzhang
+					e.basic = e.next;
+					e.next = e.basic.ConvertAll(x => x.Split(':')[0] + ":" + (int.Parse(x.Split(':')[1]) + int.Parse(e.chengzhang)));
 					c.Reply(r);
 					c.Push(13, new WireWriter().Byte(9).Long(sc.money).ToArray());
 					WireWriter w = new WireWriter().Byte(3);

@@ -10,7 +10,7 @@ namespace StandIn
 		public int type { get; set; } = 1;
 		public int id { get; set; }
 		public string name { get; set; } = "";
-		public int quality { get; set; } = 1;
+		public Equip equip { get; set; } // type 1: the item combined, a whole equipment record as the school's
 		public List<int> counts { get; set; } = new List<int>();
 		public List<Rival> holders { get; set; } = new List<Rival>();
 		public int made { get; set; } // items combined from it
@@ -96,7 +96,7 @@ namespace StandIn
 					if (full) {
 						for (int i = 0; i < set.counts.Count; i++) set.counts[i]--;
 						set.made++;
-						if (set.type == 1) EquipReplies.Add(c, (c.State as Account).school, new Equip { id = set.id, quality = set.quality });
+						if (set.type == 1) EquipReplies.Add(c, (c.State as Account).school, Accounts.Copy(set.equip));
 					}
 					c.Reply(r, new WireWriter().Bool(full).ToArray());
 				}

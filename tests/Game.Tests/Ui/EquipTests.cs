@@ -35,10 +35,16 @@ namespace Game.Tests.Ui
 			Transform forge = Forge(2);
 			Assert.Equal("1级", Label(forge.Find("LabelLevel")));
 			Assert.Equal("100", Label(forge.Find("qianghua/LabelMoney")));
+			Assert.Equal("武功+20\n", Label(forge.Find("qianghua/LabelAttr")));
+			Assert.Equal("武功+22\n", Label(forge.Find("qianghua/LabelNextAttr")));
 
 			Click(forge.Find("qianghua/ButtonQiangHua"));
 			Assert.True(RunUntil(() => Label(forge.Find("LabelLevel")) == "2级"));
 			Assert.Equal("2级", Label(Item(2).Find("LabelLevel")));
+			// the next level's attribute is its own now, and the next grows by 成长 2
+			Assert.Equal("武功+22\n", Label(forge.Find("qianghua/LabelAttr")));
+			Assert.Equal("武功+24\n", Label(forge.Find("qianghua/LabelNextAttr")));
+			Assert.Equal("22", Label(Item(2).Find("LabelNumber1")));
 			RunUntil(() => School.money == 4900);
 			Assert.Equal(4900, School.money);
 		}

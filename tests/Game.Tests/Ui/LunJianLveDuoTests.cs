@@ -1,4 +1,5 @@
 using System;
+using com.game.common.game.model.vo.equip;
 using com.game.common.game.model.vo.lunjian;
 using UnityEngine;
 using Xunit;
@@ -305,6 +306,43 @@ namespace Game.Tests.Ui
 			Assert.False(Plunder.Find("LeftItem/1/Tips").gameObject.activeSelf);
 			Assert.False(Plunder.Find("LeftItem/6/Tips").gameObject.activeSelf);
 			Assert.True(Plunder.Find("ButtonPinHe/hui").gameObject.activeSelf);
+
+			// the item made (own id 4) is whole: 张无忌 wears it from his weapon slot and takes it off, and it sells for what its dialog shows
+			Click(Plunder.Find("ButtonClose"));
+			RunUntil(() => Head.gameObject.activeInHierarchy);
+			Click(MainUICtroler.instance.panels.Find(p => p.name == "Shiji").transform.Find("diziListUI"));
+			RunUntil(() => DiZiControl.Instance != null && DiZiControl.Instance.transform.Find("Panel/DiZiList").childCount > 0);
+			foreach (UILabel name in DiZiControl.Instance.transform.Find("Panel/DiZiList").GetComponentsInChildren<UILabel>(true))
+				if (name.name == "name" && name.text.Contains("张无忌")) Click(name.transform.parent.Find("diziAboutUI"));
+			Transform about = null, weapon = null;
+			RunUntil(() => DiZiAboutControl.Instance != null && (about = DiZiAboutControl.Instance.transform).gameObject.activeInHierarchy);
+			Click(weapon = about.Find("Panel/diziInfoUI/slot_1"));
+			RunUntil(() => DiZiEquipControl.Instance != null && Made(DiZiEquipControl.Instance.transform, 4) != null);
+			Click(Made(DiZiEquipControl.Instance.transform, 4).Find("forgePanel"));
+			Assert.True(RunUntil(() => Label(weapon.Find("name")) == "铁剑" && about.gameObject.activeSelf));
+			Assert.Equal(4, School.diZiList[10001].equip[0].onlyId);
+			Click(weapon);
+			RunUntil(() => Tips.Instance != null && Label(Tips.Instance.threeObj.transform.Find("Button3/Label")) == "卸下");
+			Click(Tips.Instance.threeObj.transform.Find("Button3"));
+			Assert.True(RunUntil(() => Label(weapon.Find("name")) == ""));
+			Click(about.Find("ButtonClose"));
+			RunUntil(() => Head.gameObject.activeInHierarchy);
+			Click(MainUICtroler.instance.panels[2].transform.Find("equipUI"));
+			RunUntil(() => EquipControl.Instance != null && Made(EquipControl.Instance.transform, 4) != null);
+			Click(Made(EquipControl.Instance.transform, 4).Find("info/Box"));
+			Click(Tips.Instance.twoObj.transform.Find("Button1"));
+			Transform confirm = TanChuKuangControl.Instance.transform.Find("sellEquipTips(Clone)");
+			Assert.Equal("1000", Label(confirm.Find("yinliang")));
+			long money = School.money;
+			Click(confirm.Find("ButtonConfirm"));
+			Assert.True(RunUntil(() => School.money == money + 1000 && !School.equipList.ContainsKey(4)));
+		}
+
+		// The screen's shown item holding the school's equipment with this own id.
+		static Transform Made(Transform screen, long onlyId) {
+			foreach (GUIItem g in screen.GetComponentsInChildren<GUIItem>(true))
+				if (g.gameObject.activeInHierarchy && g.GameProperty is EquipVO2 && ((EquipVO2)g.GameProperty).onlyId == onlyId) return g.transform;
+			return null;
 		}
 	}
 }
