@@ -25,7 +25,8 @@ namespace StandIn
 		{
 			Accounts accounts = s.Accounts;
 			// [9/6] wear: [long diziOnlyId][int diziId][byte loc][long skillOnlyId][int skillId]: the skill goes to that place, in place of
-			// the one there (and off any other disciple) -> ↓9/6 the wearers of the skills moved, WuXueZhuangBeiResponse: the disciple's skills
+			// the one there (and off any other disciple) -> ↓9/6 the wearers of the skills moved, ↓9/7 (long, int diziId, the skills worn) the
+			// disciple it was taken from, WuXueZhuangBeiResponse: the disciple's skills
 			s.GameServer.Dispatch.Block(9, 6, (r, c) => {
 				r.Fields.Long();
 				int diziId = r.Fields.Int(), loc = r.Fields.Byte();
@@ -37,11 +38,13 @@ namespace StandIn
 					if (d == null || k == null) { c.Fault(r, 500, EquipReplies.NoSuch); return; }
 					System.Collections.Generic.List<Skill> moved = sc.skills.FindAll(o => o.dizi == diziId && o.loc == loc && o != k);
 					foreach (Skill o in moved) TakeOff(o);
+					Disciple from = sc.disciples.Find(x => x.id == k.dizi && x != d);
 					k.dizi = diziId;
 					k.loc = loc;
 					k.diZi = d.name;
 					moved.Add(k);
 					Wearers(c, moved);
+					if (from != null) c.Push(9, Worn(new WireWriter().Byte(7).Long(from.id).Int(from.id), sc, from).ToArray());
 					WireWriter w = new WireWriter();
 					Worn(w, sc, d);
 					c.Reply(r, w.ToArray());
@@ -104,11 +107,12 @@ namespace StandIn
 		}
 
 		// The skills a disciple wears, HeroPlayerSkillVO.bytesReadForDiZi: byte n, n x (int orderId; long skillId; byte loc; short lv; bool isTianFu)
-		public static void Worn(WireWriter w, School s, Disciple d)
+		public static WireWriter Worn(WireWriter w, School s, Disciple d)
 		{
 			System.Collections.Generic.List<Skill> on = s.skills.FindAll(k => k.dizi == d.id);
 			w.Byte(on.Count);
 			foreach (Skill k in on) w.Int(k.id).Long(k.onlyId).Byte(k.loc).Short(k.lv).Bool(false);
+			return w;
 		}
 	}
 }

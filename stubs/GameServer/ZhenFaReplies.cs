@@ -8,17 +8,18 @@ namespace StandIn
 			Accounts accounts = s.Accounts;
 			StandInServer gs = s.GameServer;
 			// [9/3 byte loc, int diziId] -> empty; the disciple takes the slot (its occupant takes the disciple's old place),
-			// then ↓9/10 int the line-up's shenjia and ↓9/3 byte n, n x (int diziId, byte loc)
+			// then ↓13/22 (long, int diziId, byte loc) each disciple moved, ↓9/10 int the line-up's shenjia and ↓9/3 byte n, n x (int diziId, byte loc)
 			gs.Dispatch.Block(9, 3, (r, c) => {
 				School sc = SchoolOf(c);
 				int loc = r.Fields.Byte(), diziId = r.Fields.Int();
 				lock (accounts.Lock) {
 					Disciple d = sc == null ? null : sc.disciples.Find(x => x.id == diziId);
 					if (d == null) { c.Fault(r, 500, LoginReplies.LoginFailed); return; }
-					Disciple there = sc.disciples.Find(x => x.loc == loc);
-					if (there != null && there != d) there.loc = d.loc;
+					Disciple there = sc.disciples.Find(x => x.loc == loc && x != d);
+					if (there != null) there.loc = d.loc;
 					d.loc = loc;
 					c.Reply(r);
+					foreach (Disciple x in new[] { d, there }) if (x != null) c.Push(13, new WireWriter().Byte(22).Long(x.id).Int(x.id).Byte(x.loc).ToArray());
 					c.Push(9, new WireWriter().Byte(10).Int(SchoolWriter.ShenJia(sc)).ToArray());
 					WireWriter w = new WireWriter().Byte(3);
 					w.Byte(sc.disciples.FindAll(x => x.loc > 0).Count);
@@ -39,7 +40,8 @@ namespace StandIn
 				}
 			});
 			// [15/1 int orderId, long zhenFaId, byte n, n x (int orderId, long zhenFaId) eaten] -> ↓13/9 the silver left after the cost the
-			// level page shows, byte 1 (levelled up); then ↓15/3 (int orderId, long zhenFaId, short lv) and ↓15/2 byte n, n x (int, long) the eaten ones removed
+			// level page shows, ↓15/3 (int orderId, long zhenFaId, short lv), ↓15/2 byte n, n x (int, long) the eaten ones removed, then byte 1
+			// (levelled up): the page redraws at the reply
 			gs.Dispatch.Block(15, 1, (r, c) => {
 				School sc = SchoolOf(c);
 				r.Fields.Int();
@@ -59,9 +61,9 @@ namespace StandIn
 						removed.Int(order).Long(eaten);
 					}
 					z.lv++;
-					c.Reply(r, new WireWriter().Byte(1).ToArray());
 					c.Push(15, new WireWriter().Byte(3).Int(z.orderId).Long(z.id).Short(z.lv).ToArray());
 					c.Push(15, removed.ToArray());
+					c.Reply(r, new WireWriter().Byte(1).ToArray());
 				}
 			});
 			// [9/30] -> the partner slots (xiaohuobanVO)

@@ -119,19 +119,27 @@ namespace Game.Tests.Ui
 			Click(item.Find("ButtonEquip"));
 			Assert.True(RunUntil(() => Label(slot.Find("name")) == "太极拳" && About.gameObject.activeSelf));
 			Assert.Equal(0, School.diZiList[10001].skill[0].loc);
-			// 赵敏's picker lists it first, worn by 张无忌; back to his page
+			// 赵敏's picker lists it first, worn by 张无忌; she takes it over
 			Click(About.Find("ButtonClose"));
 			ClickInList("赵敏", "diziAboutUI");
 			Assert.True(RunUntil(() => DiZiAboutControl.Instance != null && About.gameObject.activeInHierarchy && DiZiAboutControl.Instance.CurrentDiZiInfo.showId == 10002));
 			Click(Info.Find("wuxue_0"));
 			Assert.True(RunUntil(() => DiZiSkillsControl.Instance != null && DiZiSkillsControl.Instance.gameObject.activeInHierarchy));
 			Assert.Equal("装备于张无忌", Label(DiZiSkillsControl.Instance.transform.Find("DraggablePanel1/UIGrid/skillGroup_0/Item_0/LabelEquip")));
-			Click(DiZiSkillsControl.Instance.transform.Find("ButtonBack"));
-			Assert.True(RunUntil(() => About.gameObject.activeSelf && DiZiSkillsControl.Instance == null));
+			Click(DiZiSkillsControl.Instance.transform.Find("DraggablePanel1/UIGrid/skillGroup_0/Item_0/ButtonEquip"));
+			Assert.True(RunUntil(() => Label(Info.Find("wuxue_0/name")) == "太极拳" && About.gameObject.activeSelf));
+			// his page has lost it; his picker lists it worn by her, and he takes it back
 			Click(About.Find("ButtonClose"));
 			ClickInList("张无忌", "diziAboutUI");
 			Assert.True(RunUntil(() => About.gameObject.activeInHierarchy && DiZiAboutControl.Instance.CurrentDiZiInfo.showId == 10001));
 			slot = Info.Find("wuxue_0");
+			Assert.Equal("", Label(slot.Find("name")));
+			Assert.Empty(School.diZiList[10001].skill);
+			Click(slot);
+			Assert.True(RunUntil(() => DiZiSkillsControl.Instance != null && DiZiSkillsControl.Instance.gameObject.activeInHierarchy));
+			Assert.Equal("装备于赵敏", Label(DiZiSkillsControl.Instance.transform.Find("DraggablePanel1/UIGrid/skillGroup_0/Item_0/LabelEquip")));
+			Click(DiZiSkillsControl.Instance.transform.Find("DraggablePanel1/UIGrid/skillGroup_0/Item_0/ButtonEquip"));
+			Assert.True(RunUntil(() => Label(slot.Find("name")) == "太极拳" && About.gameObject.activeSelf));
 
 			// the worn skill's tips: unload
 			Click(slot);
@@ -146,6 +154,8 @@ namespace Game.Tests.Ui
 			item = DiZiSkillsControl.Instance.transform.Find("DraggablePanel1/UIGrid/skillGroup_0/Item_0");
 			Assert.Contains("太极拳", Label(item.Find("LabelName")));
 			Assert.Equal("", Label(item.Find("LabelEquip")));
+			Click(DiZiSkillsControl.Instance.transform.Find("ButtonBack"));
+			Assert.True(RunUntil(() => About.gameObject.activeSelf && DiZiSkillsControl.Instance == null));
 		}
 
 		// Account "chuan": 杨逍's yuanfen (DiZiYuanFenConfigData 1, 2), 神兵 active.

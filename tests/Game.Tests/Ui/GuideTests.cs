@@ -119,12 +119,12 @@ namespace Game.Tests.Ui
 			Assert.True(RunUntil(() => GuanQiaUIControl.instance.gameObject.activeSelf && GuanQiaUIControl.instance.transform.Find("DraggablePanel/UIGrid/xiaoguanka_1/Star2").gameObject.activeSelf));
 			Assert.Equal("TipEquip(Clone)/ButtonTurnoff", Step(16));
 			Assert.Equal("xiaoguankaUI(Clone)/ButtonClose", Step(17));
-			// the disciples: the first one's weapon slot, the won sword put on, back to the list (closed by hand), then the bag's first item
+			// the disciples: the first one's (the recruit in the line-up) weapon slot, the won sword put on, back to the list (closed by hand), then the bag's first item
 			Assert.Equal("Shiji/diziListUI", Step(18));
 			Assert.Equal("info/diziAboutUI", Step(19));
 			Assert.Equal("diziInfoUI/slot_1", Step(20));
 			Assert.Equal("ItemEquip_0/forgePanel", Step(21));
-			Assert.True(RunUntil(() => session.Servers.Accounts.Find("newcomer").school.equips.Exists(e => e.id == 2100001 && e.dizi == 10001)));
+			Assert.True(RunUntil(() => session.Servers.Accounts.Find("newcomer").school.equips.Exists(e => e.id == 2100001 && e.dizi != 10001 && e.dizi != 0)));
 			Assert.Equal("diziAboutUI(Clone)/diziIntroduceUI", Step(22));
 			Assert.True(RunUntil(() => DiZiControl.Instance != null && DiZiControl.Instance.gameObject.activeSelf));
 			Click(DiZiControl.Instance.transform.Find("ButtonClose"));

@@ -54,6 +54,7 @@ namespace Game.Tests.Ui
 		public void ADisciplePlacedInAnEmptySlotRaisesTheShenjiaByItsWorth() {
 			// zhen: 张无忌 (1200) in the line-up, 杨逍 (800) out of it, slot 2 empty
 			LogIn("zhen", "123456", "昆仑派");
+			Assert.Equal("出战：1/4", Label(Mount.Find("chuzhan")));
 			Click(MainUICtroler.instance.panels[2].transform.Find("Manoeuver"));
 			RunUntil(() => ManoeuverControl.Instance != null);
 			Frame.Run();
@@ -71,6 +72,10 @@ namespace Game.Tests.Ui
 			Assert.Equal(10004, School.locDic[2]);
 			Assert.Contains("杨逍", Label(Screen.Find("BuZhen/Left/2/Label")));
 			Assert.True(Screen.Find("BuZhen").gameObject.activeSelf);
+			// the main UI counts him 出战
+			Click(Screen.Find("BuZhen/Close"));
+			Assert.True(RunUntil(() => Head.gameObject.activeSelf));
+			Assert.Equal("出战：2/4", Label(Mount.Find("chuzhan")));
 		}
 
 		[Fact]
@@ -132,19 +137,27 @@ namespace Game.Tests.Ui
 			RunUntil(() => School.zhenFaList[1].zhenFaLv == 2 && !School.zhenFaList.ContainsKey(3));
 
 			Assert.True(lvUp.Find("2").gameObject.activeSelf);
-			Assert.Equal("2", Label(lvUp.Find("2/Label8")));
 			Assert.Equal("4780", Label(lvUp.Find("Label1")));
 			Assert.Equal(2, School.zhenFaList.Count);
-			// continue: the level page again, offering the other formation; a box ticked and cancelled leaves nothing fed
+			// continue: the level page again at level 2 and its cost, offering the other formation; a box ticked and cancelled leaves nothing fed
 			Click(lvUp.Find("2/ButtonJiXu"));
 			Assert.True(lvUp.Find("1").gameObject.activeSelf && !lvUp.Find("2").gameObject.activeSelf);
+			Assert.Equal("2", Label(lvUp.Find("Label2")));
+			Assert.Equal("240", Label(lvUp.Find("1/Label4")));
 			Frame.Run();
 			box = lvUp.Find("Panel/Grid/zfLevelItem_0/Item0/Checkbox");
+			Assert.Equal("2", Label(box.parent.Find("Level"))); // formation 2, the eaten one gone
 			Click(box);
 			Assert.NotEqual("0%", Label(lvUp.Find("1/Label3")));
 			Click(lvUp.Find("1/ButtonCancel"));
 			Assert.Equal("0%", Label(lvUp.Find("1/Label3")));
 			Assert.False(box.GetComponent<UICheckbox>().isChecked);
+			// a second level-up from this page takes the cost it shows
+			Click(box);
+			Click(lvUp.Find("1/ButtonLevel"));
+			RunUntil(() => School.zhenFaList[1].zhenFaLv == 3);
+			Assert.Equal("4540", Label(lvUp.Find("Label1")));
+			Assert.Equal(4540, School.money);
 			// its return shows the formations and the tabs again
 			Click(lvUp.Find("ButtonReturn"));
 			Assert.True(zhenFa.gameObject.activeSelf && Screen.Find("Tab").gameObject.activeSelf);
