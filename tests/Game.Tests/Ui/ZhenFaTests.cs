@@ -138,6 +138,7 @@ namespace Game.Tests.Ui
 
 			Assert.True(lvUp.Find("2").gameObject.activeSelf);
 			Assert.Equal("4780", Label(lvUp.Find("Label1")));
+			Assert.Equal("1 2", Label(lvUp.Find("2/Label7")) + " " + Label(lvUp.Find("2/Label8")));
 			Assert.Equal(2, School.zhenFaList.Count);
 			// continue: the level page again at level 2 and its cost, offering the other formation; a box ticked and cancelled leaves nothing fed
 			Click(lvUp.Find("2/ButtonJiXu"));

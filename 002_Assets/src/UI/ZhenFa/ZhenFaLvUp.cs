@@ -390,8 +390,8 @@ public class ZhenFaLvUp : MonoBehaviour {
 		transform.FindChild("2").gameObject.SetActive(true);
 		if(isSucceed){
 			transform.FindChild("2/Sprite").GetComponent<UISprite>().spriteName = "wuxue17";
-			UITools.SetUILabel(transform.FindChild("2/Label7"), currentVO.zhenFaLv.ToString());
-			UITools.SetUILabel(transform.FindChild("2/Label8"), (currentVO.zhenFaLv+1).ToString());
+			UITools.SetUILabel(transform.FindChild("2/Label7"), (currentVO.zhenFaLv-1).ToString());
+			UITools.SetUILabel(transform.FindChild("2/Label8"), currentVO.zhenFaLv.ToString());
 		}else{
 			transform.FindChild("2/Sprite").GetComponent<UISprite>().spriteName = "wuxue12";
 			UITools.SetUILabel(transform.FindChild("2/Label7"), currentVO.zhenFaLv.ToString());
