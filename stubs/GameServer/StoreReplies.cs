@@ -179,6 +179,7 @@ namespace StandIn
 			});
 			// [18][5 byte type, bool pay] a draw, free or for yuanbao (↓13/8) -> int disciple; bool new [int soul stones given; int stones now];
 			// int wait; [byte free left; byte free a day, for type 1 when wait <= 0]; int luck. A new disciple comes with ↓13/17, stones with ↓13/18.
+			// The draws go in the data's order, but a disciple of it the school does not hold yet is drawn first.
 			gs.Dispatch.Block(18, 5, (r, c) => {
 				School school = (c.State as Account)?.school;
 				int type = r.Fields.Byte();
@@ -197,6 +198,7 @@ namespace StandIn
 						else st.freeAt[type - 1] = Now() + rule.waits[type - 1];
 					}
 					HunPo draw = rule.draws[st.drawn++ % rule.draws.Count];
+					draw = rule.draws.Find(h => !school.disciples.Exists(d => d.id == h.id)) ?? draw;
 					st.luck += rule.luck;
 					WireWriter w = new WireWriter().Int(draw.id);
 					if (!school.disciples.Exists(d => d.id == draw.id)) {

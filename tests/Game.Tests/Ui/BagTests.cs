@@ -105,11 +105,13 @@ namespace Game.Tests.Ui
 			RunUntil(() => (gift = GiftBagControl.Instance.transform.Find("TipsGift(Clone)")) != null);
 			Transform grid = gift.Find("Panel/UIGrid");
 			Assert.Equal(new[] { "13000002", "13000005" }, new[] { grid.GetChild(0).name, grid.GetChild(1).name });
-			// an item of the gift opens its tip, closed back to the gift
+			// an item of the gift opens its tip, with only a close (not the bag's 使用), closed back to the gift
 			Click(grid.GetChild(1));
 			Assert.True(Tips.Instance.gameObject.activeSelf);
 			Assert.Contains("拉面", Label(Tips.Instance.commonObj.transform.Find("LabelName")));
-			Click(Tips.Instance.transform.Find("ButtonClose"));
+			Assert.True(use.gameObject.activeInHierarchy);
+			Assert.Equal("关闭", Label(use.Find("Label")));
+			Click(use);
 			Assert.False(Tips.Instance.gameObject.activeSelf);
 			Assert.True(gift.gameObject.activeInHierarchy);
 			Click(gift.Find("ButtonUpgrade"));

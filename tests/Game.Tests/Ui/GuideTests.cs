@@ -19,7 +19,7 @@ namespace Game.Tests.Ui
 		static Transform Stage1 { get { return GuanQiaManager.getSelf().mapBlockCon.transform.Find("xiaoguankaUI_1"); } }
 
 		// Registers (the accounts changed as AccountsWith does), creates the school and chooses the first disciple: the main UI opens.
-		void NewSchool(params string[] swaps) {
+		void NewSchool(string chosen, params string[] swaps) {
 			session = new GameSession(swaps.Length > 0 ? AccountsWith(swaps) : null);
 			Type(LoginScreen.Find("Input_Name"), "newcomer");
 			Type(LoginScreen.Find("Input_Pwd"), "secret");
@@ -31,14 +31,16 @@ namespace Game.Tests.Ui
 			Click(CreateScreen.Find("Button_Create"));
 			Transform offered = null;
 			RunUntil(() => (offered = CreateScreen.Find("DiZiList")) != null && offered.childCount == 3);
-			Click(offered.Find("10001"));
+			Click(offered.Find(chosen));
 			RunUntil(() => MainUICtroler.instance.panels.Count == 12 && Label(Head.Find("name1")) == "天山派");
 		}
 
-		// Step n shown: clicks what it points at; the server keeps the step. Returns what was clicked, as parent/name.
+		// Step n shown, with no award left open under it: clicks what it points at; the server keeps the step.
+		// Returns what was clicked, as parent/name.
 		string Step(int n) {
 			Assert.True(RunUntil(() => GuideManager.isShow && GuideManager.NowIndex == n, 30));
 			Transform target = UICamera.CurrentGuidGameObject.transform;
+			Assert.True(!GetGoodsShowInfoControl.Instance.gameObject.activeSelf || target.parent.parent == GetGoodsShowInfoControl.Instance.transform);
 			string named = target.parent.name + "/" + target.name;
 			Click(target);
 			Assert.True(RunUntil(() => session.Servers.Accounts.Find("newcomer").school.guide[n - 1] == 1));
@@ -49,7 +51,7 @@ namespace Game.Tests.Ui
 
 		[Fact]
 		public void ANewSchoolsFirstStepPointsAtTheFirstStageAndClickingItMovesTheGuideOn() {
-			NewSchool();
+			NewSchool("10001");
 			Assert.True(RunUntil(() => GuideManager.isShow));
 			Assert.Equal(1, GuideManager.NowIndex);
 			Assert.Same(Stage1.gameObject, UICamera.CurrentGuidGameObject);
@@ -85,10 +87,12 @@ namespace Game.Tests.Ui
 			Assert.Equal("BattleResult(Clone)", UICamera.CurrentGuidGameObject.transform.parent.name);
 			Assert.True(RunUntil(() => session.Servers.Accounts.Find("newcomer").school.guide[1] == 1));
 
-			// the continue goes back to the stage panel: once the battle's award is closed, step 4 points at its close,
-			// and the main UI's store is step 5
+			// the continue goes back to the stage panel under the battle's award: no hand until the award is closed,
+			// then step 4 points at the panel's close, and the main UI's store is step 5
 			Step(3);
-			Assert.True(RunUntil(() => GuanQiaUIControl.instance.gameObject.activeSelf && GuideManager.isShow));
+			Assert.True(RunUntil(() => GuanQiaUIControl.instance.gameObject.activeSelf && GetGoodsShowInfoControl.Instance.gameObject.activeSelf));
+			Frame.RunFor(0.5f);
+			Assert.False(GuideManager.isShow);
 			Click(Award.Find("ButtonClose"));
 			Assert.Equal("xiaoguankaUI(Clone)/ButtonClose", Step(4));
 			Assert.True(RunUntil(() => GuideManager.isShow));
@@ -99,7 +103,7 @@ namespace Game.Tests.Ui
 		[Fact]
 		public void AtLoginTheGuideGoesOnFromStep5ThroughTheStoreTheLineUpTheNextStageItsEquipmentAndTheBag() {
 			// steps 1-4 done, the first battle's award (level 101, a gift) in the bag
-			NewSchool("\"guide\": [0, 0, 0, 0, ", "\"goods\": [ { \"id\": 11000015, \"num\": 1 } ], \"guide\": [1, 1, 1, 1, ");
+			NewSchool("10001", "\"guide\": [0, 0, 0, 0, ", "\"goods\": [ { \"id\": 11000015, \"num\": 1 } ], \"guide\": [1, 1, 1, 1, ");
 			// the store: a recruit, its disciple accepted, the store closed
 			Assert.Equal("Panel(Clone)/StoreUI", Step(5));
 			Assert.Equal("RecruitPanel/ButtonRecruit3", Step(6));
@@ -135,6 +139,17 @@ namespace Game.Tests.Ui
 			Assert.True(RunUntil(() => !session.Servers.Accounts.Find("newcomer").school.goods.Exists(g => g.id == 11000015 && g.num > 0)));
 			Assert.Equal("xingnangPanel/ButtonClose", Step(26));
 			Assert.Equal("Item/xiaoguankaUI_1", Step(27));
+		}
+
+		[Fact]
+		public void ASchoolThatChoseTheDrawOrdersFirstDiscipleRecruitsAnotherAtStep6() {
+			// 10003 chosen, steps 1-4 done: the guide's free draw brings 10001, so its new-disciple tip is step 7
+			NewSchool("10003", "\"guide\": [0, 0, 0, 0, ", "\"guide\": [1, 1, 1, 1, ");
+			Assert.Equal("Panel(Clone)/StoreUI", Step(5));
+			Assert.Equal("RecruitPanel/ButtonRecruit3", Step(6));
+			Assert.Equal("TipsRecruitApprentice(Clone)/ButtonAccept", Step(7));
+			Assert.True(session.Servers.Accounts.Find("newcomer").school.disciples.Exists(d => d.id == 10001));
+			Assert.Equal("StoreUI(Clone)/ButtonClose", Step(8));
 		}
 
 		[Fact]

@@ -63,9 +63,9 @@ public class GuanQiaUIControl : MonoBehaviour
 		// 新手引导第 2 步：指着第一个小关卡
 		if (GuideManager.NowIndex == 2 && rows.Count > 0)
 			GuideManager.Instance.showGuide(2, rows[0].gameObject, Vector2.zero, Vector3.zero);
-		// 第 4 步：指着关闭（回主界面去商店）；第 14 步：指着下一个要打的小关卡（开启了的最后一个）
+		// 第 4 步：没有奖励盖在上面时指着关闭（回主界面去商店；有奖励时奖励关掉再指）；第 14 步：指着下一个要打的小关卡（开启了的最后一个）
 		int next = Array.FindLastIndex(line, id => GetSmallVO(nanDu, id) != null);
-		if (GuideManager.NowIndex == 4)
+		if (GuideManager.NowIndex == 4 && !GetGoodsShowInfoControl.Instance.gameObject.activeSelf)
 			GuideManager.Instance.showGuide(4, transform.FindChild("ButtonClose").gameObject, Vector2.zero, Vector3.zero);
 		if (GuideManager.NowIndex == 14 && next >= 0)
 			GuideManager.Instance.showGuide(14, rows[next].gameObject, Vector2.zero, Vector3.zero);

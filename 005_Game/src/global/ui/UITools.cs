@@ -125,15 +125,14 @@ public class UITools
 	}
 
 	/// <summary>
-	/// 打开物品 Tips（Tips.ShowTips(TipsBigType.WuPin, vo, num)）。
-	/// Tips 与 GUIManage 同批编入，这里按名字调用，免得 UITools 等它们。
+	/// 打开物品 Tips（Tips.ShowTips(TipsBigType.WuPin, vo, num)），只带一个关闭按钮（同 GiftBagControl.ShowTips）。
 	/// </summary>
 	public static void showTips(int goodsId, int num)
 	{
 		GoodsVO vo = new GoodsVO();
 		vo.id = goodsId;
-		System.Reflection.MethodInfo show = Type.GetType("Tips").GetMethod("ShowTips");
-		show.Invoke(null, new object[] { Enum.Parse(show.GetParameters()[0].ParameterType, "WuPin"), new object[] { vo, num } });
+		Tips.Instance.addLinistener(FountController.instance.getInfo(FountController.instance.GuanBin), null, null);
+		Tips.ShowTips(TipsBigType.WuPin, vo, num);
 	}
 
 	/// <summary>

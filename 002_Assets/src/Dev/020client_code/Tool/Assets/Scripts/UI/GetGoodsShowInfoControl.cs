@@ -128,6 +128,10 @@ public class GetGoodsShowInfoControl : MonoBehaviour
         {
             GuideManager.Instance.showGuide(17, GameObject.Find("UI Root (2D)/Camera/Anchor/UI/xiaoguankaUI(Clone)/ButtonClose").gameObject, new Vector2(168.0646f, 29.20236f), new Vector3(-63, -4, 0));
         }
+        if (GuideManager.NowIndex == 4 && list.Count == 0 && GuanQiaUIControl.instance != null && GuanQiaUIControl.instance.gameObject.activeSelf)
+        {
+            GuideManager.Instance.showGuide(4, GuanQiaUIControl.instance.transform.FindChild("ButtonClose").gameObject, Vector2.zero, Vector3.zero);
+        }
 
         gameObject.SetActive(false);
         item.transform.parent = null;
