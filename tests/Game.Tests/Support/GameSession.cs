@@ -97,6 +97,15 @@ namespace Game.Tests
 			LogIn("hero", "123456", "逍遥派");
 		}
 
+		// The main UI's disciple button; the list's item of the disciple named, its button given.
+		public static void ClickInList(string name, string button) {
+			Click(MainUICtroler.instance.panels.Find(p => p.name == "Shiji").transform.Find("diziListUI"));
+			RunUntil(() => DiZiControl.Instance != null && DiZiControl.Instance.transform.Find("Panel/DiZiList").childCount > 0);
+			foreach (Transform page in DiZiControl.Instance.transform.Find("Panel/DiZiList"))
+				foreach (Transform item in page)
+					if (item.Find("info/name") != null && Label(item.Find("info/name")).Contains(name)) { Click(item.Find("info/" + button)); return; }
+		}
+
 		// What HeroPlayerInfoProxy holds: the school as the server last sent it.
 		public static SchoolInfoVO School { get { return DataFacade.GetInstance().RetrieveProxy(ProxyName.HERO_PLAYER_INFO).Data as SchoolInfoVO; } }
 

@@ -16,15 +16,6 @@ namespace Game.Tests.Ui
 		static Transform About { get { return DiZiAboutControl.Instance.transform; } }
 		static Transform Info { get { return About.Find("Panel/diziInfoUI"); } }
 
-		// The main UI's disciple button; the list's item of the disciple named, its button given.
-		static void ClickInList(string name, string button) {
-			Click(MainUICtroler.instance.panels.Find(p => p.name == "Shiji").transform.Find("diziListUI"));
-			RunUntil(() => DiZiControl.Instance != null && DiZiControl.Instance.transform.Find("Panel/DiZiList").childCount > 0);
-			foreach (Transform page in DiZiControl.Instance.transform.Find("Panel/DiZiList"))
-				foreach (Transform item in page)
-					if (item.Find("info/name") != null && Label(item.Find("info/name")).Contains(name)) { Click(item.Find("info/" + button)); return; }
-		}
-
 		// The disciple's own screen, from the list.
 		static void OpenDiZi(string name) {
 			LogInAsHero();

@@ -310,10 +310,7 @@ namespace Game.Tests.Ui
 			// the item made (own id 4) is whole: 张无忌 wears it from his weapon slot and takes it off, and it sells for what its dialog shows
 			Click(Plunder.Find("ButtonClose"));
 			RunUntil(() => Head.gameObject.activeInHierarchy);
-			Click(MainUICtroler.instance.panels.Find(p => p.name == "Shiji").transform.Find("diziListUI"));
-			RunUntil(() => DiZiControl.Instance != null && DiZiControl.Instance.transform.Find("Panel/DiZiList").childCount > 0);
-			foreach (UILabel name in DiZiControl.Instance.transform.Find("Panel/DiZiList").GetComponentsInChildren<UILabel>(true))
-				if (name.name == "name" && name.text.Contains("张无忌")) Click(name.transform.parent.Find("diziAboutUI"));
+			ClickInList("张无忌", "diziAboutUI");
 			Transform about = null, weapon = null;
 			RunUntil(() => DiZiAboutControl.Instance != null && (about = DiZiAboutControl.Instance.transform).gameObject.activeInHierarchy);
 			Click(weapon = about.Find("Panel/diziInfoUI/slot_1"));

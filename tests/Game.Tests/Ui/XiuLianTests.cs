@@ -25,11 +25,7 @@ namespace Game.Tests.Ui
 		// The disciple list, 张无忌's page, its cultivation tab.
 		static void OpenTab() {
 			LogIn("xiu", "123456", "华山派");
-			Click(MainUICtroler.instance.panels.Find(p => p.name == "Shiji").transform.Find("diziListUI"));
-			RunUntil(() => DiZiControl.Instance != null && DiZiControl.Instance.transform.Find("Panel/DiZiList").childCount > 0);
-			foreach (Transform page in DiZiControl.Instance.transform.Find("Panel/DiZiList"))
-				foreach (Transform item in page)
-					if (Label(item.Find("info/name")).Contains("张无忌")) Click(item.Find("info/diziAboutUI"));
+			ClickInList("张无忌", "diziAboutUI");
 			RunUntil(() => DiZiAboutControl.Instance != null && DiZiAboutControl.Instance.gameObject.activeInHierarchy);
 			Frame.Run();
 			Click(DiZiAboutControl.Instance.transform.Find("Panel/Tab/DiZiXiuLianUI"));
