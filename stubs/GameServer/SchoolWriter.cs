@@ -82,7 +82,7 @@ namespace StandIn
 			// long id; int showId (the DiZiCofigData id)
 			w.Long(d.id).Int(d.id);
 			// btyesReadBase: int lv; int breakLv; long exp; long needExp; int price (shenjia); int nowZhenQi; int maxZhenQi
-			w.Int(d.lv).Int(d.breakLv).Long(d.exp).Long(0).Int(0).Int(0).Int(0);
+			w.Int(d.lv).Int(d.breakLv).Long(d.exp).Long(0).Int(d.shenJia).Int(0).Int(0);
 			// bytesReadForAttr: int qiXue, wuLi, neiLi, shenFa, fangYu; then (int, UTF) for mingZhong, shanBi, baoJi, kangBao, huiXin
 			w.Int(d.qiXue).Int(d.wuLi).Int(d.neiLi).Int(d.shenFa).Int(d.fangYu);
 			for (int i = 0; i < 5; i++) w.Int(0).UTF("");

@@ -297,6 +297,15 @@ namespace Game.Tests.Ui
 			Assert.Equal("没有阵法碎片", Notice);
 			Click(Plunder.Find("Panel/UIGrid/2100001"));
 			Assert.Equal("1", Label(Plunder.Find("enableCreateNumber")));
+			// the set's item opens its equipment tip, with one 关闭 that closes it back to plunder
+			Click(Plunder.Find("RightItem"));
+			Assert.True(Tips.Instance.transform.Find("ZhuangBie").gameObject.activeSelf);
+			Assert.Contains("铁剑", Label(Tips.Instance.commonObj.transform.Find("LabelName")));
+			Assert.True(Tips.Instance.oneObj.activeSelf);
+			Assert.Equal("关闭", Label(Tips.Instance.oneObj.transform.Find("Button/Label")));
+			Click(Tips.Instance.oneObj.transform.Find("Button"));
+			Assert.False(Tips.Instance.gameObject.activeSelf);
+			Assert.True(Plunder.gameObject.activeInHierarchy);
 			Assert.True(Plunder.Find("ButtonPinHe/liang").gameObject.activeSelf);
 			int before = System.Linq.Enumerable.Count(School.equipList.Values, e => e.equipId == 2100001);
 			Click(Plunder.Find("ButtonPinHe"));

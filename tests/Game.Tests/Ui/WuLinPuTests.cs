@@ -10,7 +10,7 @@ namespace Game.Tests.Ui
 	[Collection("Engine")]
 	public class WuLinPuTests : IDisposable
 	{
-		readonly GameSession session = new GameSession();
+		GameSession session = new GameSession();
 
 		public void Dispose() { session.Dispose(); }
 
@@ -18,6 +18,10 @@ namespace Game.Tests.Ui
 
 		static void OpenBook() {
 			LogInAsHero();
+			OpenBookFromTheMainUI();
+		}
+
+		static void OpenBookFromTheMainUI() {
 			Click(MainUICtroler.instance.panels.Find(p => p.name == "Button_X").transform.Find("Panel/ZhushouUI"));
 			RunUntil(() => ZhuShouController.instance != null);
 			Click(ZhuShouController.instance.transform.Find("ButtonWuLinPu"));
@@ -62,6 +66,21 @@ namespace Game.Tests.Ui
 			Click(Book.Find("Tab/Tab_3"));
 			Assert.Equal(new[] { "天罡北斗阵" }, Marked());
 			TipClosesBackToTheBook(Entry("天罡北斗阵"), "TipsZhenFa");
+		}
+
+		[Fact]
+		public void EntriesCollectedButNotHeldOpenTheirTips() {
+			// zhen holds no equipment and no martial art, and has collected 张无忌, 青钢剑 and the 心法 吐纳法
+			session.Dispose();
+			session = new GameSession(AccountsWith("\"campName\": \"昆仑派\"", "\"wuLinPu\": [ { \"tag\": 1, \"id\": 10001 }, { \"tag\": 2, \"id\": 2100003 }, { \"tag\": 3, \"id\": 32000004 } ], \"campName\": \"昆仑派\""));
+			LogIn("zhen", "123456", "昆仑派");
+			OpenBookFromTheMainUI();
+			Click(Book.Find("Tab/Tab_1"));
+			TipClosesBackToTheBook(Entry("青钢剑"), "TipsEquip");
+			Assert.Equal("+60", Label(Book.Find("TipsEquip(Clone)/Value1")));
+			Click(Book.Find("Tab/Tab_2"));
+			TipClosesBackToTheBook(Entry("吐纳法"), "TipsJiNeng");
+			Assert.Equal("内力+12", Label(Book.Find("TipsJiNeng(Clone)/Label1")));
 		}
 
 		// An entry's tip (made over the book) closed by its own button.

@@ -65,6 +65,7 @@ namespace Game.Tests.Ui
 			Assert.False(Screen.Find("BuZhen").gameObject.activeSelf);
 			Transform first = GUIManage.Instance.transform.Find("DiZiHuanrenUI(Clone)/Panel/DiZiList/dizihuanrenListitem_0/dizihuanrenAboutUI_0");
 			Assert.Contains("杨逍", Label(first.Find("info/name")));
+			Assert.Equal("800", Label(first.Find("info/shenjia")));
 			Click(first.Find("info/diziShangZhenUI"));
 			RunUntil(() => Label(Screen.Find("BuZhen/shenjia")) == "2000");
 

@@ -2,6 +2,8 @@ using System;
 using UnityEngine;
 using game.util;
 using game.model.vo.goods;
+using game.model.vo.HeroPlayer;
+using com.game.common.game.model.vo.equip;
 
 /// <summary>
 /// 界面常用的小工具：给标签、精灵、贴图赋值，品质框，格子，数值换算。
@@ -125,13 +127,27 @@ public class UITools
 	}
 
 	/// <summary>
-	/// 打开物品 Tips（Tips.ShowTips(TipsBigType.WuPin, vo, num)），只带一个关闭按钮（同 GiftBagControl.ShowTips）。
+	/// 按 id 位数打开 Tips（同 GiftBagControl.ShowTips）：6 位武学，7 位装备，其余物品（带数量），只带一个关闭按钮。
 	/// </summary>
 	public static void showTips(int goodsId, int num)
 	{
+		Tips.Instance.addLinistener(FountController.instance.getInfo(FountController.instance.GuanBin), null, null);
+		switch (goodsId.ToString().Length)
+		{
+			case 6:
+				HeroPlayerSkillVO skill = new HeroPlayerSkillVO();
+				skill.orderId = goodsId;
+				skill.lv = 1;
+				Tips.ShowTips(TipsBigType.WuGong, skill);
+				return;
+			case 7:
+				EquipVO2 equip = new EquipVO2();
+				equip.getEquipVO(goodsId);
+				Tips.ShowTips(TipsBigType.ZhuangBie, equip);
+				return;
+		}
 		GoodsVO vo = new GoodsVO();
 		vo.id = goodsId;
-		Tips.Instance.addLinistener(FountController.instance.getInfo(FountController.instance.GuanBin), null, null);
 		Tips.ShowTips(TipsBigType.WuPin, vo, num);
 	}
 
