@@ -101,9 +101,16 @@ namespace Game.Tests
 		public static void ClickInList(string name, string button) {
 			Click(MainUICtroler.instance.panels.Find(p => p.name == "Shiji").transform.Find("diziListUI"));
 			RunUntil(() => DiZiControl.Instance != null && DiZiControl.Instance.transform.Find("Panel/DiZiList").childCount > 0);
+			Transform item = ListItem(name);
+			if (item != null) Click(item.Find("info/" + button));
+		}
+
+		// The disciple list's item of the disciple named (null: none).
+		public static Transform ListItem(string name) {
 			foreach (Transform page in DiZiControl.Instance.transform.Find("Panel/DiZiList"))
 				foreach (Transform item in page)
-					if (item.Find("info/name") != null && Label(item.Find("info/name")).Contains(name)) { Click(item.Find("info/" + button)); return; }
+					if (item.Find("info/name") != null && Label(item.Find("info/name")).Contains(name)) return item;
+			return null;
 		}
 
 		// What HeroPlayerInfoProxy holds: the school as the server last sent it.

@@ -41,11 +41,7 @@ namespace Game.Tests.Ui
 			OpenDiZi("张无忌");
 			// the page and the list show each disciple's 身价 from the data
 			Assert.Equal("1200", Label(About.Find("LabelYuanbao")));
-			Transform zhaoMin = null;
-			foreach (Transform page in DiZiControl.Instance.transform.Find("Panel/DiZiList"))
-				foreach (Transform listed in page)
-					if (listed.Find("info/name") != null && Label(listed.Find("info/name")).Contains("赵敏")) zhaoMin = listed;
-			Assert.Equal("900", Label(zhaoMin.Find("info/shenjia")));
+			Assert.Equal("900", Label(ListItem("赵敏").Find("info/shenjia")));
 			Transform slot = Info.Find("slot_2");
 			Assert.Equal("", Label(slot.Find("name")));
 			// the empty slot opens the picker with the items of its kind
