@@ -888,6 +888,10 @@ public class ManoeuverControl : GUIControl
         {
             dynamicFlag = true;
         }
+        else
+        {
+            dynamicFlag = false;
+        }
 
         if (xiaohuoban.IsShow)
         {
@@ -1030,6 +1034,10 @@ public class ManoeuverControl : GUIControl
         if (heros.Count > maxItem)
         {
             dynamicFlag = true;
+        }
+        else
+        {
+            dynamicFlag = false;
         }
         transform.FindChild("BuZhen").gameObject.SetActive(false);
         transform.FindChild("Tab").gameObject.SetActive(false);
