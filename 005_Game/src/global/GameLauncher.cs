@@ -27,7 +27,7 @@ public class GameLauncher : MonoBehaviour
 		scene.AddComponent<VersionControler>();
 		scene.AddComponent<PublicBGCtroler>();
 		scene.AddComponent<ScreenlockControler>();
-		scene.AddComponent<LoadingControl>();
+		scene.transform.Find("Loading").gameObject.AddComponent<LoadingControl>();	// 等待界面：Hide 关掉的是它自己
 		scene.AddComponent<DelayManager>();
 
 		GameObject.Find("UI Root (2D)/Camera").AddComponent<UICamera>();

@@ -23,6 +23,7 @@ namespace Game.Tests.Ui
 			Assert.Equal("银币：5000", Label(Mount.Find("money")));
 			Assert.Equal("金币：200", Label(Mount.Find("yuanbao")));
 			Assert.True(MainUICtroler.instance.panels[2].activeSelf);
+			Assert.False(LoadingControl.Instance.gameObject.activeSelf);	// the loading screen is gone
 		}
 
 		[Fact]

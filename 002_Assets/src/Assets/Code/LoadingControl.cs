@@ -37,6 +37,7 @@ public class LoadingControl : MonoBehaviour
             CancelInvoke("Hide");
         }
         ConnectionAgainLoadingFlag.shouldShowLoad = false;
+        gameObject.SetActive(false);
     
     }
 }
