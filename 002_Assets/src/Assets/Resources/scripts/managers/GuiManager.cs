@@ -709,7 +709,7 @@ public class GUIManage : MonoBehaviour
         {
             foreach (GameObject item in nowShowUI)
             {
-                if (item.name == goName)
+                if (item != null && item.name == goName)
                 {
                     go = item;
                     break;
@@ -790,7 +790,7 @@ public class GUIManage : MonoBehaviour
         {
             foreach (GameObject item in nowShowUI)
             {
-                if (item.name == goName)
+                if (item != null && item.name == goName)
                 {
                     go = item;
                     break;
@@ -834,7 +834,7 @@ public class GUIManage : MonoBehaviour
         {
             foreach (GameObject item in nowShowUI)
             {
-                if (item.name == goName)
+                if (item != null && item.name == goName)
                 {
                     go = item;
                     break;
