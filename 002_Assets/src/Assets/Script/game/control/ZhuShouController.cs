@@ -354,6 +354,7 @@ public class ZhuShouController : UIControl
             trans.gameObject.SetActive(false);
             return false;
         }
+        trans.gameObject.SetActive(true);
         trans.GetComponent<UISprite>().spriteName = spritename;
         return true;
     }
