@@ -407,7 +407,7 @@ public class AttackCommand : BaseCommand
             BattleRole br = BattleManager.getSelf().getBattleRole(effetive.targetId);
             if (br.isDead)
             {
-                break;
+                continue;
             }
             if (effetive.counterType != 0)
             {
