@@ -180,10 +180,16 @@ public class QiYuControl : GUIControl
         {
 
             SetdefaultGameObj();
-            ChangeUI(defaultGameObj);
+            if (defaultGameObj != null)
+            {
+                ChangeUI(defaultGameObj);
+            }
         }
 
-        SetClip();
+        if (defaultGameObj != null)
+        {
+            SetClip();
+        }
 
         if (ZhuShouController.meiriRenWuQianWangHideCallBack != null)
         {
@@ -701,7 +707,7 @@ public class QiYuControl : GUIControl
             Transform item = cellTransform.GetChild(i);
             game.util.Dictionary p = (game.util.Dictionary)item.GetComponent<GUIItem>().GameProperty;
             int wieght = ((QiYuItem)p["data"]).weight;
-            if (wieght > weight)
+            if (defaultGameObj == null || wieght > weight)
             {
                 weight = wieght;
                 defaultGameObj = item.gameObject;
