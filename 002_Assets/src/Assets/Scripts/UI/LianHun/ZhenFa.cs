@@ -303,6 +303,12 @@ public class ZhenFa : MonoBehaviour
         }
         nowZhenFaTrans = selectTrans;
 
+        if (selectTrans == null)
+        {
+            transform.FindChild("ButtonUse/ButtonUsed").gameObject.SetActive(true);
+            transform.FindChild("ButtonUse/ButtonUse").gameObject.SetActive(false);
+            return;
+        }
         selectTrans.FindChild("Sprite (7)").GetComponent<UISprite>().enabled = true;
         SetPanel(selectTrans.gameObject);
     }
