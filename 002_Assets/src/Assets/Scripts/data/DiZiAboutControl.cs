@@ -501,7 +501,7 @@ void InitForHeroList(Dictionary<int,HeroPlayerInfoVO> data,int showId)
 		}
 		else if(yuanfen.activeSelf)
 		{
-			yuanfen.GetComponent<DiZiInfoPanel>().ChangeRole(currentHero);
+			yuanfen.GetComponent<DiZiYuanFen>().ChangeRole(currentHero);
 		}
 	}
 	
