@@ -554,7 +554,7 @@ public class TanChuKuangControl : MonoBehaviour
 		int start = 0;
 		int end = 0;
 		int page = Convert.ToInt32(Math.Floor(config.nowGuanQian * 0.1));
-		if(config.nowGuanQian - 1 == 0){
+		if(page > 0 && (config.nowGuanQian - 1) % 10 == 0){
 			start = (page-1) * 10 + 6;
 			end = page * 10;
 		}else{
@@ -702,6 +702,10 @@ public class TanChuKuangControl : MonoBehaviour
                 txt = ShuXingJianSuoConfigData.getSelf().data[config.nowAddAttr[4]["name"].ToString()].show + (m > 0 ? "[238e23]" : string.Empty) + "+" + m + "%";
 				item.Find("info/Label12").GetComponent<UILabel>().text = "" + txt;
             }
+		}
+		else
+		{
+			this.gameObject.SetActive(false);
 		}
 	}
 	
