@@ -177,7 +177,10 @@ public class lveduoControl:GUIControl
                 uiGrid.parent.localPosition = new Vector3(localPostion.x - lveduoIndex * grid.cellWidth, localPostion.y, localPostion.z);
                 up.clipRange = new Vector4(clip.x + lveduoIndex * grid.cellWidth, clip.y, clip.z, clip.w);
             }
-            ClickItem(lveduoObj);
+            if (lveduoObj != null)
+            {
+                ClickItem(lveduoObj);
+            }
             Checkguid();
         });
     }
@@ -263,17 +266,20 @@ public class lveduoControl:GUIControl
             return data2.pingZhi.CompareTo(data1.pingZhi);
         });
 
-        if (Convert.ToInt32(SelectedTab.name) == 1)
+        if (SelectedTab != null)
         {
-            ReSetCanpian(1);
-        }
-        else if (Convert.ToInt32(SelectedTab.name) == 2)
-        {
-            ReSetCanpian(2);
-        }
-        else if (Convert.ToInt32(SelectedTab.name) == 3)
-        {
-            ReSetCanpian(3);
+            if (Convert.ToInt32(SelectedTab.name) == 1)
+            {
+                ReSetCanpian(1);
+            }
+            else if (Convert.ToInt32(SelectedTab.name) == 2)
+            {
+                ReSetCanpian(2);
+            }
+            else if (Convert.ToInt32(SelectedTab.name) == 3)
+            {
+                ReSetCanpian(3);
+            }
         }
         DelayManager.instance.delayToFunction(0.01f , () =>
         {
@@ -302,7 +308,7 @@ public class lveduoControl:GUIControl
                 suipian = SkillItem;
                 break;
         }
-        Selectedname = SelectedObj.name;
+        Selectedname = SelectedObj != null ? SelectedObj.name : null;
         SelectedObj = null;
         for (int i = 0; i < uiGrid.childCount; i++)
         {
