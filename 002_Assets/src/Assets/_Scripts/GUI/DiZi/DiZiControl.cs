@@ -261,9 +261,7 @@ public class DiZiControl : GUIControl
         }
         else
         {
-            if (pages.Count == 0)
-                return;
-            if (dragglePanel.currentMomentum.magnitude == 0)
+            if (pages.Count > 0 && dragglePanel.currentMomentum.magnitude == 0)
             {
                 float progress = dragglePanel.horizontalScrollBar.scrollValue;
 
@@ -784,6 +782,10 @@ public class DiZiControl : GUIControl
         if (sVo.hunPoList.Count > hunpoMaxCountOfDiZi)
         {
             hunpoDynamicFlag = true;
+        }
+        else
+        {
+            hunpoDynamicFlag = false;
         }
 
         int maxinit = 0;
