@@ -72,6 +72,7 @@ public class MainUICtroler : MonoBehaviour {
 			Loading.Instance.isLoading(true);
 			if(firstShow)
 			{
+				Loading.Instance.isLoading(false);
 				return;
 			}
 			
