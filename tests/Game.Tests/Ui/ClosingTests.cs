@@ -38,7 +38,7 @@ namespace Game.Tests.Ui
 			session = new GameSession(AccountsWith("\"level\": 3,", "\"level\": 12,"));
 			LogInAsHero();
 			OpenAndClose(MainButton("Buttonchat"), "ChatUI", s => true);
-			OpenAndClose(MainButton("Buttonluntan"), "MuBiaoUI", s => Label(s.Find("MubiaoSlot0/Name")) != "");
+			OpenAndClose(MainButton("Buttonluntan"), "MuBiaoUI", s => Label(s.Find("DragPanel/UIGrid/MubiaoSlot0/Name")) != "");
 			OpenAndClose(Menu("enyuanUI"), "enyuanUI", s => SystemPanel.Instance != null && SystemPanel.Instance.uiGrid.childCount == 2);
 
 			// the collection book closes back to the assistant it was opened from

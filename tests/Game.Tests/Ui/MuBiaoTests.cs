@@ -22,7 +22,7 @@ namespace Game.Tests.Ui
 			LogInAsHero();
 			Click(MainUICtroler.instance.panels.Find(p => p.name == "Buttonluntan").transform);
 			Assert.True(RunUntil(() => mubiaoControl.Instance != null));
-			Assert.Equal("初出茅庐", Label(Goals.Find("MubiaoSlot0/Name")));
+			Assert.Equal("初出茅庐", Label(Goals.Find("DragPanel/UIGrid/MubiaoSlot0/Name")));
 			Assert.Equal("队伍达到5级", Label(Goals.Find("des")));
 			Assert.Equal("2.招募一名弟子", Label(Goals.Find("xiaomubiao1/Label")));
 			Assert.True(Goals.Find("xiaomubiao1/Done").gameObject.activeSelf);

@@ -45,7 +45,7 @@ public class mubiaoControl : GUIControl
         for (int i = 0; i < mubiaoinfo.damubiaoNum; i++)
         {
             damubiaoVO damubiao = mubiaoinfo.damubiaoInfo[i];
-            Transform slot = transform.Find("MubiaoSlot" + i);
+            Transform slot = uiGrid.Find("MubiaoSlot" + i);
             if (slot==null)
             {
                 slot = ((GameObject)Instantiate(Resources.Load("UI/element/MubiaoSlot"))).transform;
