@@ -194,6 +194,15 @@ public class ChatControl : GUIControl
         {
             float cachedScrollValue = scrollbar.scrollValue;
             Debug.LogError("我要增加的chat不在最下面");
+            for (int i = 0; i < listView.Count-1; i++)
+            {
+                Transform upperTransform = listView[i].transform;
+                Transform downTransform = listView[i + 1].transform;
+                upperTransform.gameObject.SetActive(downTransform.gameObject.activeSelf);
+                upperTransform.Find("LabelName").GetComponent<UILabel>().text = downTransform.Find("LabelName").GetComponent<UILabel>().text;
+                upperTransform.Find("LabelText").GetComponent<UILabel>().text = string.Empty;
+                upperTransform.Find("vipLv").GetComponent<UILabel>().text = downTransform.Find("vipLv").GetComponent<UILabel>().text;
+            }
             Transform lastTransform = listView[listView.Count-1].transform;
             lastTransform.Find("LabelName").GetComponent<UILabel>().text = _chater.roleName + " : " + ((_chater.roleId == KindUtil.GetHeroInfo().id) ? ("[02d705]" + (NGUITools.StripSymbols(_chater.count) + "[-]")) : NGUITools.StripSymbols(_chater.count));
             lastTransform.Find("LabelText").GetComponent<UILabel>().text = string.Empty;
