@@ -33,6 +33,10 @@ public class UIUtil
 			num5 -= num6;
 			num++;
 		}
+		else
+		{
+			UIUtil.RemoveMoneyComponent(transform, "tong");
+		}
 		bool flag4 = num3 > 0 || isStyle;
 		if (flag4)
 		{
@@ -41,10 +45,18 @@ public class UIUtil
 			num5 -= num7;
 			num++;
 		}
+		else
+		{
+			UIUtil.RemoveMoneyComponent(transform, "yin");
+		}
 		bool flag5 = num2 > 0 || isStyle;
 		if (flag5)
 		{
 			UIUtil.GetMoneyComponent(isBinding, "jin", "jin", jinStrColor + num2 + "[-]", transform, new Vector3(num5, 0f, -1f), Vector3.one);
+		}
+		else
+		{
+			UIUtil.RemoveMoneyComponent(transform, "jin");
 		}
 		bool flag6 = !isRight;
 		if (flag6)
@@ -77,6 +89,16 @@ public class UIUtil
 		transform.parent = targetTrans;
 		transform.localPosition = position;
 		transform.localScale = Vector3.one;
+	}
+
+	private static void RemoveMoneyComponent(Transform parent, string gameObjName)
+	{
+		Transform child = parent.FindChild(gameObjName);
+		if (child != null)
+		{
+			child.parent = null;
+			UnityEngine.Object.Destroy(child.gameObject);
+		}
 	}
 
 	private static float MoneyComponentRealSize(Transform trans)
