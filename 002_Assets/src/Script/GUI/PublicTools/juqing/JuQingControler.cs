@@ -158,6 +158,7 @@ public class JuQingControler : MonoBehaviour
 
     void finalyDs()
     {
+        UIEventListener.Get(PublicBGCtroler.instance.UiTextureBG.gameObject).onClick -= OnBgClick;
         PublicBGCtroler.instance.HideTheTextureBG();
         Destroy(_RRole);
         Destroy(_LRole);
