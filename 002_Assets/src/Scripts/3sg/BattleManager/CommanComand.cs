@@ -1436,7 +1436,7 @@ public class CommanComand :BaseCommand {
 			BattleRole br = BattleManager.getSelf().getBattleRole(currentEffetive.targetId);
 			if (br.isDead) {
 				destroy(br);
-				break;
+				continue;
 			}
 			if (currentEffetive.counterType != 0) {
 		
