@@ -423,6 +423,11 @@ public class WuXueControl : GUIControl
                     guiITem.GameProperty = datas[a];
                 }
             }
+            GUIItem tipItem = btnShowToolTip.GetComponent<GUIItem>();
+            if (tipItem != null)
+            {
+                tipItem.GameProperty = datas[a];
+            }
 
             JiNengData data = JiNengConfigData.getSelf().getWuXueData(datas[a].orderId);
             UITools.SetUILabel3(skillItem.FindChild("LabelName"), data.name, data.pingZhi);
