@@ -81,7 +81,7 @@ public class RecommendEquip : MonoBehaviour
         ZhuangbeituijianData data = ZhuangbeituijianConfigData.getSelf().getZhuangbeituijianData(hero.showId);
 
         int suitID = GetTaozhuangID(data);
-        int[] suitIds = suitID > 0 ? GetSuitIds(suitID) : data.lvEquipID;
+        int[] suitIds = suitID > 0 ? GetSuitIds(suitID) : (int[])data.lvEquipID.Clone();
         
         RefreshYuanfen(data, suitIds);
         Transform root = transform;
