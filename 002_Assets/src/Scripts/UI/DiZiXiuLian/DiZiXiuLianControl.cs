@@ -637,7 +637,7 @@ public class DiZiXiuLianControl : MonoBehaviour
     //修炼
     public void diziXiuLianBt(GameObject go)
     {
-        if (!currentXiuLian.ZhuangTai)
+        if (currentXiuLian == null || !currentXiuLian.ZhuangTai)
         {
             if (isEnable)
             {
