@@ -356,6 +356,12 @@ public class PackageControl:GUIControl
             }
         }
 
+        if (minIndex == int.MaxValue)
+        {
+            UpdateData();
+            return;
+        }
+
         Transform obj=uiGrid.Find("PackageListitem_"+minIndex);
         Transform haveUI = obj.Find("PackageAboutUI_0");
 
