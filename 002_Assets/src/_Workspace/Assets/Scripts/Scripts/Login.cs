@@ -18,6 +18,12 @@ public class LoginController
         String url = "http://" + IPConfig.getSelf().loginIp + ":" + IPConfig.getSelf().loginPort + "/erating/simple/login?name=" + realName + "&password=" + password + "&platform=" + PlatformSelector.Instance.PlatformID;
         WWW www = new WWW(url);
         yield return www;
+        if (www.bytes.Length == 0)
+        {
+            LoginFailAgainLogin();
+            www.Dispose();
+            yield break;
+        }
         IByteBuffer mess = ByteBufferFactory.getNewByteBuffer(www.bytes.Length);
         mess.writeBytes(www.bytes, 0, www.bytes.Length);
         int result = mess.readInt();
