@@ -47,6 +47,12 @@ namespace Game.Tests.Ui
 		}
 
 		[Fact]
+		public void ANameWithAnAmpersandIsRegisteredAndLogsInWhole() {
+			Register("tom&jerry", "secret");
+			Assert.True(CreatPlayerUI.Instance != null && CreatPlayerUI.Instance.gameObject.activeInHierarchy);
+		}
+
+		[Fact]
 		public void ATakenSchoolNameShowsTheServersRefusalAndStaysOnTheCreateScreen() {
 			Register("newcomer", "secret");
 			CreateSchool("逍遥派");

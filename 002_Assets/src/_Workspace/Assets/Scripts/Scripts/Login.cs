@@ -15,7 +15,7 @@ public class LoginController
     public static IEnumerator ExecuteLogin(string realName, string password)
     {
         Debug.LogError("<<<<<<< 登录 ip:" + IPConfig.getSelf().loginIp + "  " + IPConfig.getSelf().loginPort + " " + IPConfig.getSelf().loadConfigPath+ " "+ IPConfig.getSelf().loadConfigPath);
-        String url = "http://" + IPConfig.getSelf().loginIp + ":" + IPConfig.getSelf().loginPort + "/erating/simple/login?name=" + realName + "&password=" + password + "&platform=" + PlatformSelector.Instance.PlatformID;
+        String url = "http://" + IPConfig.getSelf().loginIp + ":" + IPConfig.getSelf().loginPort + "/erating/simple/login?name=" + WWW.EscapeURL(realName) + "&password=" + WWW.EscapeURL(password) + "&platform=" + PlatformSelector.Instance.PlatformID;
         WWW www = new WWW(url);
         yield return www;
         if (www.bytes.Length == 0)

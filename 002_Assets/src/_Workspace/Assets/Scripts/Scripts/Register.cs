@@ -6,7 +6,7 @@ public class RegisterController
 {
     public static IEnumerator ExecuteRegister(string realName, string password)
     {
-		string url = "http://" + IPConfig.getSelf().loginIp + ":" + IPConfig.getSelf().loginPort + "/erating/simple/regist?name=" + realName + "&password=" + password+"&platform="+PlatformSelector.Instance.PlatformID;
+		string url = "http://" + IPConfig.getSelf().loginIp + ":" + IPConfig.getSelf().loginPort + "/erating/simple/regist?name=" + WWW.EscapeURL(realName) + "&password=" + WWW.EscapeURL(password)+"&platform="+PlatformSelector.Instance.PlatformID;
         WWW www = new WWW(url);
 
         yield return www;
@@ -14,6 +14,8 @@ public class RegisterController
         mess.writeBytes(www.bytes, 0, www.bytes.Length);
         if (mess.Length() <= 0)
         {
+            SystemInfoControl.Instance.ShowInfo(FountController.instance.getInfo(FountController.instance.ZhuCeFailXinXi));
+            Loading.Instance.isLoading(false);
             Debug.Log("注册失败信息 ： message.length is zero   返回信息为空");
         }
         else
