@@ -184,6 +184,11 @@ public class Tips:MonoBehaviour
                             SetButton(trans, list[i]);
                         }
                         break;
+                    default:
+                        transOne.gameObject.SetActive(false);
+                        transTwo.gameObject.SetActive(false);
+                        transThree.gameObject.SetActive(false);
+                        break;
                 }
 
                 for (int i = 0; i < Instance.transform.childCount; i++)
@@ -602,6 +607,11 @@ public class Tips:MonoBehaviour
                 Instance.oneObj.SetActive(false);
                 Instance.twoObj.SetActive(false);
                 Instance.threeObj.SetActive(true);
+                break;
+            default:
+                Instance.oneObj.SetActive(false);
+                Instance.twoObj.SetActive(false);
+                Instance.threeObj.SetActive(false);
                 break;
         }
     }
