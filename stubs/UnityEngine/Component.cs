@@ -84,6 +84,8 @@ namespace UnityEngine
 			return StartCoroutine((IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new object[] { value }));
 		}
 
+		public void StopCoroutine(Coroutine routine) { Frame.coroutines.RemoveAll(c => c.handle == routine); }
+
 		public void StopAllCoroutines() { Frame.coroutines.RemoveAll(c => c.owner == this); }
 	}
 }

@@ -13,6 +13,7 @@ public class DelayManager : MonoBehaviour
     bool CanGoON;
 	EnumFuntionTatus status;
     System.Action action;
+    Coroutine delayCoroutine;
 
 	private float second;
 	
@@ -38,7 +39,11 @@ public class DelayManager : MonoBehaviour
         this.action = action;
 		this.second = second;
 		status = EnumFuntionTatus.waiting;
-        StartCoroutine(delay());
+        if (delayCoroutine != null)
+        {
+            StopCoroutine(delayCoroutine);
+        }
+        delayCoroutine = StartCoroutine(delay());
     }
 
     IEnumerator delay()
