@@ -114,6 +114,7 @@ public class DuiWuShengJi : MonoBehaviour
 			GuideManager.NowIndex = 36;
 			TipsGuideControl guideControl = GUIManage.Instance.RequestFirstUI3("TipsGuide").GetComponent<TipsGuideControl>();
 	        guideControl.setCallback(callback);
+			return;
 		}
 		
 		if(ChecklevelUpCenter.Instance.checkTheLevel() == ChecklevelUpCenter.EnumLevelUpEventType.FirstVipAward)
