@@ -311,6 +311,7 @@ public class LunJianControl : GUIControl {
 			UITools.SetUILabel(transform.FindChild("RivalPlayer/back0/labelPlayer3/Labellevel"),"0级");
 			UITools.SetUILabel(transform.FindChild("RivalPlayer/back0/labelPlayer3/Labelname"),"暂无挑战者");
 			transform.FindChild("RivalPlayer/back0/labelPlayer2").GetComponent<UIButtonEvents>().data = null;
+			transform.FindChild("RivalPlayer/back0/labelPlayer3").GetComponent<UIButtonEvents>().data = null;
 		}
 	}
 
