@@ -86,6 +86,7 @@ namespace com.game.net
             if (socket != null && socket.Connected)
             {
                 Log.log("关闭socket ");
+                conned = false;
                 socket.Close();
             }
         }
@@ -230,6 +231,12 @@ namespace com.game.net
 				Log.RuntimeLog("close!");
             }
 
+            sendAsyncResult = false;
+            lock (transfer)
+            {
+                transfer.Clear();
+            }
+            bytesReceived = ByteBufferFactory.getNewByteBuffer();
             this.address = address;
             this.port = port;
 
@@ -253,7 +260,17 @@ namespace com.game.net
                 if (client.socket.Connected)
                 {
 
-                    receiveSize = socket.EndReceive(result);
+                    try
+                    {
+                        receiveSize = socket.EndReceive(result);
+                    }
+                    catch (Exception e)
+                    {
+                        conned = false;
+                        onError(e);
+                        onDisconnect();
+                        return;
+                    }
 					if(DefaultCodeKit.DEBUG){
 	                    Log.log("socket.Available: " + socket.Available);
 					}
@@ -444,6 +461,8 @@ namespace com.game.net
                 catch (Exception e)
                 {
                     Log.log(e);
+                    sendAsyncResult = false;
+                    onError(e);
                 }
             }
             else
