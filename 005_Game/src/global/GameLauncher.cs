@@ -1,3 +1,4 @@
+using System.Globalization;
 using game.controller.net;
 using game.facade;
 using game.facade.net;
@@ -14,6 +15,8 @@ public class GameLauncher : MonoBehaviour
 {
 	void Awake()
 	{
+		// 配置表里的小数以点分隔，与设备的区域设置无关
+		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		Facade.FacadeFactory = GameFacade.CreateFacade;
 		NetFacade.GetInstance().RegisterCommand(NetFacadeCMD.INIT_NET_C, new NetInitCommand());
 		NetFacade.GetInstance().SendNotification(NetFacadeCMD.INIT_NET_C, new string[] { Text("server"), Text("action") });

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Globalization;
 
 public class XiaoGuanQiaConfigData
 {
@@ -12,11 +13,11 @@ public class XiaoGuanQiaConfigData
     };
     static System.Converter<string, float> jingYanConverter = (string s) =>
     {
-        return float.Parse(s);
+        return float.Parse(s, CultureInfo.InvariantCulture);
     };
     static System.Converter<string, float> yinLiangConverter = (string s) =>
     {
-        return float.Parse(s);
+        return float.Parse(s, CultureInfo.InvariantCulture);
     };
     public Dictionary<int, XiaoGuanQiaData>
         dataDic;
@@ -99,7 +100,7 @@ public class XiaoGuanQiaConfigData
             temp.changJing = lineDatas[23];
             temp.shuaXinYuanBao = int.Parse(lineDatas[24]);
             temp.boss = (int.Parse(lineDatas[25] == "" ? "0" : lineDatas[25]) == 1) ? true : false;
-            temp.yaZhi = float.Parse(lineDatas[26] == "" ? "0" : lineDatas[26]);
+            temp.yaZhi = float.Parse(lineDatas[26] == "" ? "0" : lineDatas[26], CultureInfo.InvariantCulture);
             temp.dengJiXiaXian = int.Parse(lineDatas[27]);
             temp.yinXiao = lineDatas[28];
             allYinYue.Add(temp.yinXiao);
