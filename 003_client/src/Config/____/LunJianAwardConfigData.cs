@@ -83,7 +83,7 @@ public class LunJianAwardConfigData
                 data.honor = int.Parse(strs[9]);
             }
 
-            string[] items = strs[10].Split(';');
+            string[] items = strs[10].Split(new char[] { ';' }, System.StringSplitOptions.RemoveEmptyEntries);
             data.AwardItems.Clear();
             for (int j = 0; j < items.Length; j++)
             {
