@@ -64,6 +64,11 @@ public class ServerStatusConfigData
         //从第2行开始解析，前两行不要
         for (int i = 2; i < allTextsLines.Length; i++ )
         {
+            if (string.IsNullOrEmpty(allTextsLines[i].Trim()))
+            {
+                continue;
+            }
+
             ServerStatusConfig data = new ServerStatusConfig();
 
             string[] subTexts = allTextsLines[i].Split('\t');
