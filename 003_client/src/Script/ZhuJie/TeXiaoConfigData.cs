@@ -31,6 +31,8 @@ public class TeXiaoConfigData
             allDatas = new Dictionary<int, TeXiaoConfig>();
         for (int i = 2; i < allLines.Length; i++)
         {
+            if (allLines[i].Trim().Length == 0)
+                continue;
             string[] splits = allLines[i].Split('\t');
             TeXiaoConfig data = new TeXiaoConfig();
             data.TeXiaoID = System.Convert.ToInt32(splits[0]);
