@@ -38,6 +38,8 @@ namespace com.game.common.game.model.vo.equip
             for (int i = 0; i < len; i++)
             {
                 Attribute attr = new Attribute();
+                attr.typeAttr = data.readUTF();
+                attr.valueAttr = data.readUTF();
                 list.Add(attr);
             }
         }
