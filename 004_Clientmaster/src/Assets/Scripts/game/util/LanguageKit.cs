@@ -16,7 +16,7 @@ namespace game.util
 
 			Log.log("hashCoad值为：" + LanguageConfigData.getSelf ().dataDic.ContainsKey(hashcode));
 		
-            LanguageData ckLanageData = LanguageConfigData.getSelf().dataDic[hashcode];
+            LanguageData ckLanageData = LanguageConfigData.getSelf().dataDic.ContainsKey(hashcode) ? LanguageConfigData.getSelf().dataDic[hashcode] : new LanguageData();
                 string returnLanguage=null;
                 returnLanguage=ckLanageData.cont==null?"":ckLanageData.cont;
             int parameterNum = data.readByte();
