@@ -57,7 +57,7 @@ namespace game.util
 			{
 				return this.low.ToString();
 			}
-			return this.high + this.low.ToString();
+			return this.valueOf().ToString();
 		}
 
 		public bool euqals(Long l)
