@@ -12,7 +12,8 @@ public class LveDuoAttackResponse : BaseResponse
     {
         public override void  onFault(IByteBuffer  data)
         {
-           
+            NoticeManager.sendSysWindow(LanguageKit.getLanguageReponse(data));
+            Facade.GetInstance(GameFacade.POP_FACADE).SendNotification("SHOW_HIDE_LOADING", false);
         }
 
         public override void  onSuccess(IByteBuffer  data)
