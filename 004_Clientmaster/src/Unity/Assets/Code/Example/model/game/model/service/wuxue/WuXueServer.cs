@@ -98,6 +98,10 @@ namespace com.game.net.game.model.service.wuxue
 				}
                 case UPDATE_SKILL:
 				{
+					if (childData == null)
+					{
+						break;
+					}
 					HeroPlayerSkillVO skill = new HeroPlayerSkillVO();
 					skill.bytesRead(data);
                     int index = data.readInt();
