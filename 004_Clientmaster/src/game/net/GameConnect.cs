@@ -4,7 +4,7 @@ namespace game.net
 {
 	public class GameConnect:Socket,IConnect
 	{
-		public GameConnect():base(new SocketInformation()){}
+		public GameConnect():base(AddressFamily.InterNetwork,SocketType.Stream,ProtocolType.Tcp){}
 		#region IConnect 成员
 
 		public void send(IByteBuffer data)
