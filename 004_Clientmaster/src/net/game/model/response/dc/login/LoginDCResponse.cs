@@ -29,6 +29,7 @@ namespace game.model.response.dc.login{
 
 			//读取共有多少个角色
 			int roleNum = data.readByte();
+			int totalRoles = roleNum;
 			
 			Log.log("角色数量是："+roleNum);
 			
@@ -39,13 +40,15 @@ namespace game.model.response.dc.login{
 
 			//读取角色列表
 			int i;
-			for(i=0;i<roleNum;i++){
+			for(i=0;i<totalRoles;i++){
 
 				HeroPlayerVO playerVo = new HeroPlayerVO();
 				playerVo.bytesRead(data);
 				
 				Log.log(playerVo.roleName+" "+playerVo.roleId+" "+playerVo.camp);
-				camp.roleList.push(playerVo);
+				if(i<roleNum){
+					camp.roleList.push(playerVo);
+				}
 
 			}
 			
