@@ -91,7 +91,10 @@ public class GuanQiaUIControl : MonoBehaviour
 		line = type == 1 ? data.puTongLine : type == 2 ? data.gaoShouLine : data.zongShiLine;
 		Transform grid = transform.FindChild("DraggablePanel/UIGrid");
 		foreach (Transform row in rows)
+		{
+			row.parent = null;
 			Destroy(row.gameObject);
+		}
 		rows.Clear();
 		for (int i = 0; i < line.Length; i++)
 		{
