@@ -131,6 +131,7 @@ public class LoginAboutControl : MonoBehaviour
 			button.name = "Server_" + i;
 			UILabel label = button.gameObject.AddComponent<UILabel>();
 			label.text = servers[i].serverName;
+			NGUITools.AddWidgetCollider(button.gameObject);
 			SetButton(button, "ChooseServer", servers[i]);
 		}
 		grid.GetComponent<UIGrid>().Reposition();
