@@ -23,6 +23,6 @@ public class YiJieSDKHelper : MonoBehaviour
 	// 价格单位为分；订单号作为回传信息
 	public void YiJieSDKPay(SC_ChongZhiVO goods)
 	{
-		SFOnlineHelper.pay(gameObject, (int)(Convert.ToSingle(goods.xianJiaNumStr) * 100), goods.goodName, Convert.ToInt32(goods.goodCountNumStr), goods.dingdanNum, string.Empty, "PayResult");
+		SFOnlineHelper.pay(gameObject, (int)(Convert.ToDecimal(goods.xianJiaNumStr) * 100), goods.goodName, Convert.ToInt32(goods.goodCountNumStr), goods.dingdanNum, string.Empty, "PayResult");
 	}
 }
