@@ -20,8 +20,8 @@ namespace StandIn
 		public int breakLv { get; set; } // tupo level (DiZiReplies)
 		public List<JingMai> jingmai { get; set; } = new List<JingMai>(); // meridian points (DiZiReplies)
 		public string name { get; set; } = ""; // its name, written on the equipment it wears
-		public int shenJia { get; set; } // J06: the disciple's battle worth, summed over the line-up
-		public XiuLianState xiuLian { get; set; } = new XiuLianState(); // J08: mood, success rate, attributes cultivated (XiuLianReplies)
+		public int shenJia { get; set; } // the disciple's battle worth, summed over the line-up
+		public XiuLianState xiuLian { get; set; } = new XiuLianState(); // mood, success rate, attributes cultivated (XiuLianReplies)
 		public List<YuanFen> yuanfen { get; set; } = new List<YuanFen>(); // its active yuanfen (DiZiAboutReplies)
 	}
 
@@ -46,7 +46,7 @@ namespace StandIn
 		public Equip forge { get; set; }
 	}
 
-	// J06: a formation the school owns (ZhenFaInfoVO: the ZhenFaConfigData id, its own id, its level).
+	// A formation the school owns (ZhenFaInfoVO: the ZhenFaConfigData id, its own id, its level).
 	public class ZhenFa
 	{
 		public int orderId { get; set; }
@@ -54,7 +54,7 @@ namespace StandIn
 		public int lv { get; set; } = 1;
 	}
 
-	// J07: a partner slot: open or locked; its disciple (0 none), its xiaohuobanjiacheng row and value; refresh takes the next row of "next".
+	// A partner slot: open or locked; its disciple (0 none), its xiaohuobanjiacheng row and value; refresh takes the next row of "next".
 	public class Partner
 	{
 		public int loc { get; set; }
@@ -83,7 +83,7 @@ namespace StandIn
 		public int type { get; set; } = 1;
 		public bool noodles { get; set; }
 		public List<SmallLevel> small { get; set; } = new List<SmallLevel>();
-		public bool lingQu { get; set; } // the full-stars reward of this line taken (J17)
+		public bool lingQu { get; set; } // the full-stars reward of this line taken
 	}
 
 	public class SmallLevel
@@ -118,26 +118,26 @@ namespace StandIn
 		public List<Equip> equips { get; set; } = new List<Equip>(); // the equipment bag (EquipVO2); dizi is the disciple wearing it
 		public List<Skill> skills { get; set; } = new List<Skill>(); // the school's martial arts (WuXueReplies)
 		public Tower tower { get; set; } = new Tower(); // the YongChuang tower run (YongChuangReplies)
-		public List<ZhenFa> zhenfa { get; set; } = new List<ZhenFa>(); // J06: the formations
-		public long nowZhenFaId { get; set; } = -1; // J06: the formation in use (-1 none, as LJPlayerInfoControl reads it)
-		public List<Partner> partners { get; set; } = new List<Partner>(); // J07: the partner slots
+		public List<ZhenFa> zhenfa { get; set; } = new List<ZhenFa>(); // the formations
+		public long nowZhenFaId { get; set; } = -1; // the formation in use (-1 none, as LJPlayerInfoControl reads it)
+		public List<Partner> partners { get; set; } = new List<Partner>(); // the partner slots
 		public QiYuState qiyu { get; set; } = new QiYuState(); // sign-in, awards taken, draws, boss damage (QiYuReplies)
 		public List<WuLinPuEntry> wuLinPu { get; set; } = new List<WuLinPuEntry>(); // the collection book's entries (WuLinPuReplies)
 		public int zhaoXianBoard { get; set; } // which of the file's recruit boards is on show (ZhaoXianReplies)
 		public long zhaoXianRefreshed { get; set; } // when that board came, unix seconds; 0 = not yet shown (ZhaoXianReplies)
 		public LunJian lunJian { get; set; } // the arena: rank, honour, award, opponents (LunJianReplies)
 		public List<SuiPianSet> lveDuo { get; set; } = new List<SuiPianSet>(); // plunder: fragment sets and their holders (LveDuoReplies)
-		public List<Badge> badges { get; set; } = new List<Badge>(); // J15: the main UI's badges, pushed when the school enters the game (ChatReplies)
-		public List<MuBiao> muBiao { get; set; } = new List<MuBiao>(); // J16: the goals (MuBiaoReplies)
-		public List<OpeningGift> kaifulibao { get; set; } = new List<OpeningGift>(); // J16: the opening gifts (MuBiaoReplies)
-		public List<ZhuShouTask> chengJiu { get; set; } = new List<ZhuShouTask>(); // J19: the achievements (ZhuShouReplies)
-		public List<ZhuShouTask> meiRi { get; set; } = new List<ZhuShouTask>(); // J19: the daily tasks (ZhuShouReplies)
-		public StoreState store { get; set; } = new StoreState(); // J14: gifts bought, VIP gifts, recharge total, month card, orders, recruit draws (StoreReplies)
+		public List<Badge> badges { get; set; } = new List<Badge>(); // the main UI's badges, pushed when the school enters the game (ChatReplies)
+		public List<MuBiao> muBiao { get; set; } = new List<MuBiao>(); // the goals (MuBiaoReplies)
+		public List<OpeningGift> kaifulibao { get; set; } = new List<OpeningGift>(); // the opening gifts (MuBiaoReplies)
+		public List<ZhuShouTask> chengJiu { get; set; } = new List<ZhuShouTask>(); // the achievements (ZhuShouReplies)
+		public List<ZhuShouTask> meiRi { get; set; } = new List<ZhuShouTask>(); // the daily tasks (ZhuShouReplies)
+		public StoreState store { get; set; } = new StoreState(); // gifts bought, VIP gifts, recharge total, month card, orders, recruit draws (StoreReplies)
 		public List<int> guide { get; set; } = new List<int>(); // the guide's steps 1..n, 1 done, 0 not yet (GuideReplies)
-		public List<int> xiuLianOpen { get; set; } // J08: the cultivations still open; null = all of the file's table (XiuLianReplies)
+		public List<int> xiuLianOpen { get; set; } // the cultivations still open; null = all of the file's table (XiuLianReplies)
 		public List<EnYuanMessage> enyuan { get; set; } = new List<EnYuanMessage>(); // the enyuan page's system messages (DiZiAboutReplies)
-		public int hasChickenNum { get; set; } // J04: how many noodles (lamian) may still be used today (SchoolInfoVO.hasChickenNum, BagReplies)
-		public int hasYuanQiDanNum { get; set; } // J04: how many yuanqi pills may still be used today (SchoolInfoVO.hasYuanQiDanNum, BagReplies)
+		public int hasChickenNum { get; set; } // how many noodles (lamian) may still be used today (SchoolInfoVO.hasChickenNum, BagReplies)
+		public int hasYuanQiDanNum { get; set; } // how many yuanqi pills may still be used today (SchoolInfoVO.hasYuanQiDanNum, BagReplies)
 	}
 
 	public class Account
@@ -150,7 +150,7 @@ namespace StandIn
 		public School school { get; set; }
 		public List<string> usedCdKeys { get; set; } = new List<string>(); // the CD keys this account has used
 		public List<string> bugReports { get; set; } = new List<string>(); // the bug reports it sent (kept in memory)
-		public List<string> debugRequests { get; set; } = new List<string>(); // J18: the debug input's requests it sent, their fields as hex (SettingsReplies)
+		public List<string> debugRequests { get; set; } = new List<string>(); // the debug input's requests it sent, their fields as hex (SettingsReplies)
 	}
 
 	public class Accounts
@@ -262,8 +262,8 @@ namespace StandIn
 		public QiYuData qiyu { get; set; } = new QiYuData(); // the adventures hub's data (QiYuReplies)
 		public int lveDuoYuanQi { get; set; } // the yuanqi a plunder attack takes (LveDuoReplies)
 		public ZhaoXianRule zhaoXian { get; set; } = new ZhaoXianRule(); // the recruit board's data (ZhaoXianReplies)
-		public List<ChatLine> chat { get; set; } = new List<ChatLine>(); // J15: the world chat's recent messages (ChatReplies)
-		public StoreData store { get; set; } = new StoreData(); // J14: the store, gifts, recruit hall, VIP table and recharge offers (StoreReplies)
-		public XiuLianRule xiuLian { get; set; } = new XiuLianRule(); // J08: the cultivations, their costs and gains (XiuLianReplies)
+		public List<ChatLine> chat { get; set; } = new List<ChatLine>(); // the world chat's recent messages (ChatReplies)
+		public StoreData store { get; set; } = new StoreData(); // the store, gifts, recruit hall, VIP table and recharge offers (StoreReplies)
+		public XiuLianRule xiuLian { get; set; } = new XiuLianRule(); // the cultivations, their costs and gains (XiuLianReplies)
 	}
 }

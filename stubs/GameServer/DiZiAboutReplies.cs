@@ -1,4 +1,4 @@
-// Stand-in for the game's servers, written for this project: a disciple's martial arts put on and taken off, its yuanfen, the enyuan page's messages (J03) on the game server.
+// Stand-in for the game's servers, written for this project: a disciple's martial arts put on and taken off, its yuanfen, the enyuan page's messages on the game server.
 namespace StandIn
 {
 	// An active yuanfen of a disciple: its type (5 disciples, 7 equipment, 6 skills, 4 formation) and DiZiYuanFenConfigData id.

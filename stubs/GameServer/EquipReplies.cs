@@ -1,4 +1,4 @@
-// Stand-in for the game's servers, written for this project: the equipment requests (J02) on the game server.
+// Stand-in for the game's servers, written for this project: the equipment requests on the game server.
 using System.Collections.Generic;
 
 namespace StandIn

@@ -1,4 +1,4 @@
-// Stand-in for the game's servers, written for this project: the new-player guide (job J20): each step the player did is kept.
+// Stand-in for the game's servers, written for this project: the new-player guide: each step the player did is kept.
 namespace StandIn
 {
 	public static class GuideReplies

@@ -61,7 +61,7 @@ namespace StandIn
 				if (a == null) { c.Fault(r, 500, LoginFailed); return; }
 				lock (accounts.Lock) {
 					c.Reply(r, SchoolWriter.Write(a.school, a.roleId));
-					ChatReplies.Badges(c, a.school); // J15: the badges follow
+					ChatReplies.Badges(c, a.school); // the badges follow
 				}
 			});
 		}

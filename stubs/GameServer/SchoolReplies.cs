@@ -1,4 +1,4 @@
-// Stand-in for the game's servers, written for this project: the school panel (job J04): its times and the change of name.
+// Stand-in for the game's servers, written for this project: the school panel: its times and the change of name.
 namespace StandIn
 {
 	public static class SchoolReplies

@@ -57,7 +57,7 @@ namespace StandIn
 			return w.ToArray();
 		}
 
-		// J06: the line-up's battle worth: the placed disciples' shenJia from the data file
+		// The line-up's battle worth: the placed disciples' shenJia from the data file
 		public static int ShenJia(School s)
 		{
 			int sum = 0;

@@ -1,4 +1,4 @@
-// Stand-in for the game's servers, written for this project: the settings screen (job J18): CD keys, bug reports, the
+// Stand-in for the game's servers, written for this project: the settings screen: CD keys, bug reports, the
 // account reset, and the main UI's debug input (/send, /sendDC).
 using System.Collections.Generic;
 

@@ -1,4 +1,4 @@
-// Stand-in for the game's servers, written for this project: the line-up, the formations (J06) and the partner slots (J07).
+// Stand-in for the game's servers, written for this project: the line-up, the formations and the partner slots.
 namespace StandIn
 {
 	public static class ZhenFaReplies

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests.Fx
 {
-	// J22: the stand-alone behaviours of 001_1Min and the delayed messages, run by the frame loop.
+	// The stand-alone behaviours of 001_1Min and the delayed messages, run by the frame loop.
 	[Collection("Engine")]
 	public class FxBehaviourTests
 	{

@@ -6,7 +6,7 @@ using static Game.Tests.GameSession;
 
 namespace Game.Tests.Ui
 {
-	// J17: a new school's first battle (山门前, level 101) is the scripted battle of virtrualBattalConfigData: at its turn 2 the battle
+	// A new school's first battle (山门前, level 101) is the scripted battle of virtrualBattalConfigData: at its turn 2 the battle
 	// stops for the story (virtrualBattleJuqingConfigData 1), clicking through it goes on, and the server's result follows.
 	[Collection("Engine")]
 	public class BattleStoryTests : IDisposable

@@ -6,7 +6,7 @@ using static Game.Tests.GameSession;
 
 namespace Game.Tests.Ui
 {
-	// J15: the world chat (ChatUI), opened from the main UI's chat button as a player does; the badges the main UI shows.
+	// The world chat (ChatUI), opened from the main UI's chat button as a player does; the badges the main UI shows.
 	[Collection("Engine")]
 	public class ChatTests : IDisposable
 	{

@@ -5,7 +5,7 @@ using static Game.Tests.GameSession;
 
 namespace Game.Tests.Ui
 {
-	// J02/J03: a disciple's screen (diziAboutUI): equipment and martial skills put on and taken off, chuangong.
+	// A disciple's screen (diziAboutUI): equipment and martial skills put on and taken off, chuangong.
 	[Collection("Engine")]
 	public class DiZiAboutTests : IDisposable
 	{

@@ -5,7 +5,7 @@ using static Game.Tests.GameSession;
 
 namespace Game.Tests.Ui
 {
-	// J03: the disciple list and its soul stones (tupo, hunpo zhaomu), a disciple's meridians; opened from the main UI as a player does.
+	// The disciple list and its soul stones (tupo, hunpo zhaomu), a disciple's meridians; opened from the main UI as a player does.
 	[Collection("Engine")]
 	public class DiZiTests : IDisposable
 	{

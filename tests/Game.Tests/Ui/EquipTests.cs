@@ -5,7 +5,7 @@ using static Game.Tests.GameSession;
 
 namespace Game.Tests.Ui
 {
-	// J02: the equipment screen (equipUI) opened from the main UI: selling through the confirm dialog, levelling up, rebuilding and forging in the forge panel.
+	// The equipment screen (equipUI) opened from the main UI: selling through the confirm dialog, levelling up, rebuilding and forging in the forge panel.
 	[Collection("Engine")]
 	public class EquipTests : IDisposable
 	{

@@ -5,7 +5,7 @@ using static Game.Tests.GameSession;
 
 namespace Game.Tests.Ui
 {
-	// J20: the new-player guide: a new school's first step points at the first stage on the map; clicking it moves the guide on
+	// The new-player guide: a new school's first step points at the first stage on the map; clicking it moves the guide on
 	// and tells the server; at login it goes on from the first step the server does not keep; an account whose guide is done sees none.
 	[Collection("Engine")]
 	public class GuideTests : IDisposable

@@ -5,7 +5,7 @@ using static Game.Tests.GameSession;
 
 namespace Game.Tests.Ui
 {
-	// J21: a stage battle won that raises the school's level shows the level-up popup (DuiWuShengJi) after the awards.
+	// A stage battle won that raises the school's level shows the level-up popup (DuiWuShengJi) after the awards.
 	// The account sheng (level 3, weiwang 390 of 400) wins 山门前 (+20).
 	[Collection("Engine")]
 	public class LevelUpTests : IDisposable

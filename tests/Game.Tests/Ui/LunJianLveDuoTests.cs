@@ -7,7 +7,7 @@ using static Game.Tests.GameSession;
 
 namespace Game.Tests.Ui
 {
-	// J10 the LunJian arena and J11 plunder, opened from the main UI's bottom-right menu as a player does.
+	// The LunJian arena and plunder, opened from the main UI's bottom-right menu as a player does.
 	[Collection("Engine")]
 	public class LunJianLveDuoTests : IDisposable
 	{

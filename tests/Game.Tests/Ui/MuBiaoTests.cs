@@ -5,7 +5,7 @@ using static Game.Tests.GameSession;
 
 namespace Game.Tests.Ui
 {
-	// J16: the goals (MuBiaoUI) and the opening gift (KaifulibaoUI, a Lua panel), opened from the main UI as a player does.
+	// The goals (MuBiaoUI) and the opening gift (KaifulibaoUI, a Lua panel), opened from the main UI as a player does.
 	[Collection("Engine")]
 	public class MuBiaoTests : IDisposable
 	{

@@ -5,7 +5,7 @@ using static Game.Tests.GameSession;
 
 namespace Game.Tests.Ui
 {
-	// J04: the school panel opened from the main UI's head; the change of name and the stamina refill through the confirm dialog.
+	// The school panel opened from the main UI's head; the change of name and the stamina refill through the confirm dialog.
 	[Collection("Engine")]
 	public class SchoolInfoTests : IDisposable
 	{

@@ -6,7 +6,7 @@ using static Game.Tests.GameSession;
 
 namespace Game.Tests.Ui
 {
-	// J18: the settings screen opened from the main UI's menu: sound, CD key, bug report, account reset, help and activities.
+	// The settings screen opened from the main UI's menu: sound, CD key, bug report, account reset, help and activities.
 	[Collection("Engine")]
 	public class SettingsTests : IDisposable
 	{

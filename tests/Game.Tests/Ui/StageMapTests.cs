@@ -5,7 +5,7 @@ using static Game.Tests.GameSession;
 
 namespace Game.Tests.Ui
 {
-	// J17: the stage map, a stage's panel, its battles (the stand-in's stages.json) and the way back to the map.
+	// The stage map, a stage's panel, its battles (the stand-in's stages.json) and the way back to the map.
 	[Collection("Engine")]
 	public class StageMapTests : IDisposable
 	{

@@ -5,7 +5,7 @@ using static Game.Tests.GameSession;
 
 namespace Game.Tests.Ui
 {
-	// J14: the store (StoreUI) from the main UI's StoreUI button; VipUI from the head's VIP button, its recharge list and the month card.
+	// The store (StoreUI) from the main UI's StoreUI button; VipUI from the head's VIP button, its recharge list and the month card.
 	[Collection("Engine")]
 	public class StoreTests : IDisposable
 	{

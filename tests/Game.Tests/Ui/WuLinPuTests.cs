@@ -6,7 +6,7 @@ using static Game.Tests.GameSession;
 
 namespace Game.Tests.Ui
 {
-	// J12: the collection book (WulinPuUI), opened from the assistant (ZhushouUI) of the main UI as a player does.
+	// The collection book (WulinPuUI), opened from the assistant (ZhushouUI) of the main UI as a player does.
 	[Collection("Engine")]
 	public class WuLinPuTests : IDisposable
 	{

@@ -5,7 +5,7 @@ using static Game.Tests.GameSession;
 
 namespace Game.Tests.Ui
 {
-	// J08: a disciple's cultivation, from the disciple's page (diziAboutUI) tab DiZiXiuLianUI; the account xiu is level 30
+	// A disciple's cultivation, from the disciple's page (diziAboutUI) tab DiZiXiuLianUI; the account xiu is level 30
 	// (the tab opens at 22, ClientSpecialLimintCenter 311).
 	[Collection("Engine")]
 	public class XiuLianTests : IDisposable

@@ -6,7 +6,7 @@ using static Game.Tests.GameSession;
 
 namespace Game.Tests.Ui
 {
-	// J13: the recruit board (ZhaoXIanUI), opened from the QiYu panel's ZhaoXian tab of the main UI as a player does.
+	// The recruit board (ZhaoXIanUI), opened from the QiYu panel's ZhaoXian tab of the main UI as a player does.
 	[Collection("Engine")]
 	public class ZhaoXianTests : IDisposable
 	{

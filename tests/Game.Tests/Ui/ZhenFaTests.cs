@@ -6,7 +6,7 @@ using static Game.Tests.GameSession;
 
 namespace Game.Tests.Ui
 {
-	// J06: the line-up and the formations, opened from the main UI's Shiji/Manoeuver button.
+	// The line-up and the formations, opened from the main UI's Shiji/Manoeuver button.
 	[Collection("Engine")]
 	public class ZhenFaTests : IDisposable
 	{
@@ -166,7 +166,7 @@ namespace Game.Tests.Ui
 		}
 	}
 
-	// J07: the partner slots, the XiaoHuoBan tab of the same screen.
+	// The partner slots, the XiaoHuoBan tab of the same screen.
 	[Collection("Engine")]
 	public class XiaoHuoBanTests : IDisposable
 	{

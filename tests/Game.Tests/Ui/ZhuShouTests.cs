@@ -5,7 +5,7 @@ using static Game.Tests.GameSession;
 
 namespace Game.Tests.Ui
 {
-	// J19: the assistant (ZhushouUI): daily tasks and achievements of the school, opened from the main UI as a player does.
+	// The assistant (ZhushouUI): daily tasks and achievements of the school, opened from the main UI as a player does.
 	[Collection("Engine")]
 	public class ZhuShouTests : IDisposable
 	{
