@@ -1440,12 +1440,12 @@ public class CommanComand :BaseCommand {
 			}
 			if (currentEffetive.counterType != 0) {
 		
-				ArrayList AuflMArr = new ArrayList();
-				Effetive AulfMesh = new Effetive();
-				AulfMesh.targetId = sourceId;
-				AulfMesh.damageType = currentEffetive.counterType;
-				AulfMesh.damage = currentEffetive.counter;
-				AuflMArr.Add(AulfMesh);
+				ArrayList counterEffects = new ArrayList();
+				Effetive counterEffect = new Effetive();
+				counterEffect.targetId = sourceId;
+				counterEffect.damageType = currentEffetive.counterType;
+				counterEffect.damage = currentEffetive.counter;
+				counterEffects.Add(counterEffect);
 
 				BattleRole brole = BattleManager.getSelf().getBattleRole(currentEffetive.targetId);
 				string attackName = "effect_can";
@@ -1456,7 +1456,7 @@ public class CommanComand :BaseCommand {
 				}
 				
 				
-				AttackCommand command = new AttackCommand("situ里面的反击", BattleManager.getSelf().createCommandCompleteHandle(), currentEffetive.targetId, AuflMArr, string.Empty, attackName, this.turnNum, Role.ACTION_ATK, false, 0,false);
+				AttackCommand command = new AttackCommand("situ里面的反击", BattleManager.getSelf().createCommandCompleteHandle(), currentEffetive.targetId, counterEffects, string.Empty, attackName, this.turnNum, Role.ACTION_ATK, false, 0,false);
 
 				BattleManager.getSelf().insertBattleCommand(command);
 				BattleManager.getSelf().showHeadTxt(br.logicRole.isRight, br.battleRole, "反击", 0.8f);
