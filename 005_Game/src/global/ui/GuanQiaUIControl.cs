@@ -91,10 +91,7 @@ public class GuanQiaUIControl : MonoBehaviour
 		line = type == 1 ? data.puTongLine : type == 2 ? data.gaoShouLine : data.zongShiLine;
 		Transform grid = transform.FindChild("DraggablePanel/UIGrid");
 		foreach (Transform row in rows)
-		{
-			row.parent = null;
-			Destroy(row.gameObject);
-		}
+			NGUITools.Destroy(row.gameObject);
 		rows.Clear();
 		for (int i = 0; i < line.Length; i++)
 		{

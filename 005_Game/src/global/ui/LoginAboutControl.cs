@@ -120,11 +120,7 @@ public class LoginAboutControl : MonoBehaviour
 		serverList.SetActive(true);
 		Transform grid = Child("ServerList/Grid");
 		foreach (Transform old in grid.GetComponentsInChildren<Transform>(true))
-			if (old != grid)
-			{
-				old.parent = null;
-				Destroy(old.gameObject);
-			}
+			if (old != grid) NGUITools.Destroy(old.gameObject);
 		for (int i = 0; i < servers.Count; i++)
 		{
 			Transform button = NGUITools.AddChild(grid.gameObject).transform;

@@ -96,8 +96,7 @@ public class UIUtil
 		Transform child = parent.FindChild(gameObjName);
 		if (child != null)
 		{
-			child.parent = null;
-			UnityEngine.Object.Destroy(child.gameObject);
+			NGUITools.Destroy(child.gameObject);
 		}
 	}
 
