@@ -37,10 +37,9 @@ public class JuQingControler : MonoBehaviour
 
         generatorTheList();
 
-        if (data.LeftID == -1)
         {
             game.model.vo.HeroPlayer.SchoolInfoVO heroInfo = KindUtil.GetHeroInfo();
-			string name=heroInfo.headId;
+			string name = data.LeftID == -1 ? heroInfo.headId : GuaiWuConfigData.getSelf().getGuaiWuData(data.LeftID).showId;
             _LRole = Instantiate(Resources.Load("role/" + name + "/"+name+"_model")) as GameObject;
             _LRole.transform.Find("Xuetiao").gameObject.SetActive(false);
             _LRole.transform.Find("spriteRole").GetComponent<UISprite>().spriteName = name + "_stand_1";
