@@ -468,6 +468,7 @@ namespace com.game.net
             else
             {
 				Log.log("无效的发送回调");
+                sendAsyncResult = false;
             }
         }
 
